@@ -1,0 +1,16 @@
+namespace OptinManagerWeb
+{
+    public static class Constants
+    {
+        public static readonly string Title;
+        public static readonly int RecordsPerPage;
+        public static readonly string BaseURL;
+
+        static Constants()
+        {
+            Title = "";
+            RecordsPerPage = 25;
+            BaseURL = "";
+        }
+    }
+}

@@ -1,0 +1,483 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Threading;
+using AWAI.Framework.Classes;
+using AWAI.Framework.Classes.KAPI;
+using AWAI.Framework.Classes.HistoryType;
+using Mailmerge4Act.Merge;
+using LanraTro.Config;
+using DevExpress.XtraRichEdit;
+using DevExpress.XtraRichEdit.API.Native;
+using LanraTro.Lang;
+using OptinManagerWeb.Classes;
+using Mailmerge4Act.Plugin;
+using Act4CASL.Shared;
+using System.Data;
+
+namespace OptinManagerWeb.Forms
+{
+    public partial class SendEmailWizard : DevExpress.XtraBars.Ribbon.RibbonForm
+    {
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private bool ProcessContact(Contact contactMin, IEnumerable<Field> fieldsToRemove, MailMergeHelper docServer, int iCounter)
+        {
+            List<string> toAddresses = cmbEmailFrom.Text.Split(',', ';').ToList<string>();
+            List<string> ccAddresses = cmbEmail2.Text.Split(',', ';').ToList<string>();
+
+            int emailCounter = 0;
+            EmailEngine engine = null;
+            string strRegarding = "";
+            string sTempPath = "";
+            string strSignature = "";
+            Contact contactMerge = null;
+            Contact contact = ContactEntityService.GetContactByID(contactMin.ID);
+            Contact currentUser = ContactEntityService.GetContactByID(ContactEntityService.CurrentUserID);
+            contactMerge = contact;
+
+            _logger.Log("Process contact: " + contact);
+            Fields.FirstOrDefault(x => x.AliasName.ToLower().Equals(cAppSettings.FieldName.ToLower()));
+
+            if (Merge2Word)
+            {
+                strRegarding = Path.GetFileNameWithoutExtension(TemplateFile);
+                using (DataTable tableData = docServer.CreateMergeTable(currentUser, contactMerge, null, new Dictionary<string, string>()))
+                {
+                    var sTempFile = docServer.PerformMailMergeWithFormat(TemplateFile, tableData,
+                        DevExpress.XtraRichEdit.DocumentFormat.Doc, "Merged_Email_{0}.doc", Path.GetTempPath());
+                    if (cmbStationary.SelectedIndex == 2 || cmbStationary.SelectedIndex == 3)
+                    {
+                        strSignature = docServer.GetPlainTextBodyForHistory(sTempFile);
+                    }
+
+                    if (chkHistory.Checked)
+                    {
+                        if (cmbStationary.SelectedIndex == 0)
+                        {
+                            strSignature = "";
+                        }
+                        else if (cmbStationary.SelectedIndex == 1)
+                        {
+                            strSignature = txtBody.Text;
+                        }
+                        var historyType = ContactEntityService.GetHistoryTypes().FirstOrDefault(x => x.Name == cAppSettings.HistoryTypeName);
+                        if (historyType == null)
+                        {
+                            historyType = ContactEntityService.GetHistoryTypeById(SystemHistoryType.Email);
+                        }
+                        History history = new History
+                        {
+                            Contacts = new List<ContactLink>
+                            {
+                                new ContactLink
+                                {
+                                    ID = contact.ID,
+                                },
+                            },
+                            HistoryTypeID = historyType.ID,
+                            StartTime = DateTimeOffset.Now,
+                            EndTime = DateTimeOffset.Now,
+                            Regarding = strRegarding,
+                            Details = strSignature,
+                        };
+                        ContactEntityService.CreateHistory(history, HistoryFormat.Text);
+                        historyType = null;
+                    }
+                    docServer.AppendDocumentForMerge2Word(sTempFile, iCounter);
+                    tableData.Dispose();
+                    return true;
+                }
+            }
+            if (string.IsNullOrEmpty(contact.EmailAddress))
+            {
+                _logger.Log("Contact has no email address", LogLevel.Warning);
+                return false;
+            }
+            engine = new EmailEngine
+            {
+                LogoData = Resource.mm4alogo,
+                EmailAddress = cAppSettings.EmailSettings.EmailAddress,
+                EmailFrom = cAppSettings.EmailSettings.DisplayName,
+                SMTPHost = cAppSettings.EmailSettings.SMTPSettings.ServerAddress,
+                SMTPPassword = new AESHelper().Decrypt(cAppSettings.EmailSettings.SMTPSettings.Password),
+                SMTPPort = (int)cAppSettings.EmailSettings.SMTPSettings.Port,
+                SMTPUsername = cAppSettings.EmailSettings.SMTPSettings.Username,
+                UseSSL = cAppSettings.EmailSettings.SMTPSettings.UseSSL,
+                UseTLS = cAppSettings.EmailSettings.SMTPSettings.UseTLS,
+                EmailType = cAppSettings.EmailSettings.EmailType,
+            };
+            engine.ReloadSMTPSettings();
+            if (cAppSettings.EmailSettings.RecordSentMessages)
+            {
+                engine.IMAPHost = cAppSettings.EmailSettings.IMAPSettings.ServerAddress;
+                engine.IMAPPassword = new AESHelper().Decrypt(cAppSettings.EmailSettings.IMAPSettings.Password);
+                engine.IMAPPort = (int)cAppSettings.EmailSettings.IMAPSettings.Port;
+                engine.IMAPUsername = cAppSettings.EmailSettings.IMAPSettings.Username;
+                engine.UseSSLIMAP = cAppSettings.EmailSettings.IMAPSettings.UseSSL;
+                engine.UseTLSIMAP = cAppSettings.EmailSettings.IMAPSettings.UseTLS;
+                engine.ReloadIMAPSettings();
+            }
+            if (engine.EmailType != EmailType.SMTP)
+            {
+                m_authTokens = new OAuthManager().LoadConfig() ?? new OAuthTokens();
+                engine.OAuthAccessToken = m_authTokens.AccessToken;
+                engine.ReloadSMTPSettings();
+            }
+            if (engine.EmailType != EmailType.SMTP)
+            {
+                if (m_authTokens == null || DateTimeOffset.Now > m_authTokens.ExpiryTime)
+                {
+                    m_authTokens = engine.RefreshAndSaveTokens(engine.EmailType, m_authTokens.RefreshToken);
+                    if (m_authTokens == null || string.IsNullOrEmpty(m_authTokens.AccessToken))
+                    {
+                        throw new Exception("Failed to get access token");
+                    }
+                    engine.OAuthAccessToken = m_authTokens.AccessToken;
+                    engine.ReloadSMTPSettings();
+                }
+            }
+
+            Mailmerge4Act.Plugin.Logger.GetInstance.Log("Process contact: " + contactMerge.ToString());
+            strRegarding = CreateSubjectFromCode(txtSubject.Text, contactMerge);
+
+            var field = Fields.FirstOrDefault(x => x.AliasName.ToLower().Equals(cAppSettings.FieldName.ToLower()));
+            if (field == null)
+            {
+                throw new Exception("Missing field " + cAppSettings.FieldName);
+            }
+            if ((FieldValueHelper.GetContactFieldValue(contactMerge, field)?.ToString() ?? "").Contains(cAppSettings.FieldValue))
+            {
+                Mailmerge4Act.Plugin.Logger.GetInstance.Log("Email field failed check", LogLevel.Warning);
+                return false;
+            }
+
+            using (DataTable tableData = docServer.CreateMergeTable(currentUser, contactMerge, null, new Dictionary<string, string>()))
+            {
+                string sFile = "";
+                List<string> sSendToList;
+
+                if (!FromStationery)
+                {
+                    if (IsHTMLMerge)
+                    {
+                        // make a copy of html file
+                        string tmp = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + "_merged.html");
+                        File.Copy(TemplateFile, tmp);
+                        sFile = tmp;
+                    }
+                    else
+                    {
+                        sFile = docServer.PerformMailMergeWithFormat(TemplateFile, tableData,
+                        DocumentFormat.Mht, "Merged_Email_{0}.mht", Path.GetTempPath());
+                    }
+                }
+                else // stationary, need to save a temp file
+                {
+                    string tempFile = "MM4A_EmailWizard_" + Guid.NewGuid() + "Merged_Email_{0}.mht";
+                    //remove any mergefields in Subject line
+                    string sSubject = CreateSubjectFromCode(cAppSettings.GreetingText, contactMerge);
+                    ParagraphAlignment paragraphAlignment = ParagraphAlignment.Left;
+                    if (cAppSettings.StationeryLogoAlign == DocumentAlign.Left)
+                    {
+                        paragraphAlignment = ParagraphAlignment.Left;
+                    }
+                    else if (cAppSettings.StationeryLogoAlign == DocumentAlign.Right)
+                    {
+                        paragraphAlignment = ParagraphAlignment.Right;
+                    }
+                    else if (cAppSettings.StationeryLogoAlign == DocumentAlign.Center)
+                    {
+                        paragraphAlignment = ParagraphAlignment.Center;
+                    }
+
+                    TemplateFile = docServer.SaveDocumentFromStationerySettings(sSubject, dxEmailBody.Document.HtmlText
+                        , cAppSettings.ClosingTextStationery, tempFile, cAppSettings.AutoCenterStationeryEmail, cAppSettings.StationeryEmailWidth
+                        , ImageHelper.Base64ToImage(cAppSettings.StationeryLogo), paragraphAlignment);
+
+                    sFile = TemplateFile;
+                }
+                
+                sSendToList = new List<string>();
+                if (chkMultiSendTo.Checked && m_bIsMultipleReceipient)
+                {
+                    toAddresses = new List<string>();
+                }
+                if (chkCcMultiSendTo.Checked && m_bIsMultipleReceipient)
+                {
+                    ccAddresses = new List<string>();
+                }
+                m_bIsMultipleReceipient = true;
+                if (cAppSettings.UseAllEmailFields)
+                {
+                    sSendToList = GetEmailFields(contactMerge).ToList();
+                    if (sSendToList.Count == 0)
+                    {
+                        throw new Exception("Contact has no email fields");
+                    }
+                }
+                else
+                {
+                    if (string.IsNullOrEmpty(contactMerge.EmailAddress))
+                    {
+                        throw new Exception("Contact has no email fields");
+                    }
+                    sSendToList.Add(contactMerge.EmailAddress);
+                }
+                
+                engine.CreateEML(Path.GetFileNameWithoutExtension(TemplateFile)
+                    , sSendToList
+                    , toAddresses
+                    , ccAddresses
+                    , strRegarding
+                    , sFile
+                    , rbAttachDoc.Checked
+                    , txtAttachment.Text
+                    , ref strSignature
+                    , cAppSettings.EmailSettings.RecordSentMessages
+                    , bin, sTempPath
+                    , cAppSettings.FooterSettings
+                    , IsHTMLMerge);
+                File.Delete(sFile);
+                if (string.IsNullOrEmpty(strSignature))
+                {
+                    // failed to send don't do anything with
+                    failedToSendIDs.Add(contactMerge.ID);
+                    return false;
+                }
+                if (chkHistory.Checked)
+                {
+                    if (cmbStationary.SelectedIndex == 0)
+                    {
+                        strSignature = "";
+                    }
+                    else if (cmbStationary.SelectedIndex == 1)
+                    {
+                        strSignature = txtBody.Text;
+                    }
+                    var historyType = ContactEntityService.GetHistoryTypes().FirstOrDefault(x => x.Name == cAppSettings.HistoryTypeName);
+                    if (historyType == null)
+                    {
+                        historyType = ContactEntityService.GetHistoryTypeById(SystemHistoryType.Email);
+                    }
+                    History history = new History
+                    {
+                        Contacts = new List<ContactLink>
+                        {
+                            new ContactLink
+                            {
+                                ID = contactMerge.ID,
+                            },
+                        },
+                        HistoryTypeID = historyType.ID,
+                        StartTime = DateTimeOffset.Now,
+                        EndTime = DateTimeOffset.Now,
+                        Regarding = strRegarding,
+                        Details = strSignature
+                    };
+                    ContactEntityService.CreateHistory(history, HistoryFormat.Text);
+                    historyType = null;
+                }
+                emailCounter++;
+                if (chkLimEmails.Checked && emailCounter >= batchNumEmails.Value)
+                {
+                    emailCounter = 0;
+                    engine.DisconnectSMTP();
+                    Thread.Sleep((int)(batchWaitTime.Value * 1000));
+                }
+
+                tableData.Dispose();
+                contactMerge = null;
+            }
+            return false;
+        }
+
+        // Gets all email addresses of the contact
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private HashSet<string> GetEmailFields(Contact contact)
+        {
+            HashSet<string> emailFields = new HashSet<string>();
+            foreach (var field in Fields)
+            {
+                if (field.Type == FieldType.Email)
+                {
+                    string email = FieldValueHelper.GetContactFieldValue(contact, field);
+                    if (email != "")
+                    {
+                        emailFields.Add(email.ToLower());
+                    }
+                }
+            }
+
+            return emailFields;
+        }
+
+        // Gets all email addresses of the entity
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private HashSet<string> GetEmailFields(AWAI.Framework.Classes.KAPI.MutableEntityExtended contact)
+        {
+            HashSet<string> emailFields = new HashSet<string>();
+            foreach (var field in Fields)
+            {
+                if (field.Type == FieldType.Email)
+                {
+                    string email = (contact.GetFieldValue(field.AliasName) ?? "").ToString();
+                    if (email != "")
+                    {
+                        emailFields.Add(email.ToLower());
+                    }
+                }
+            }
+
+            return emailFields;
+        }
+
+        // handle <Prefix:FieldName>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private string CreateSubjectFromCode(string sData, AWAI.Framework.Classes.KAPI.MutableEntityExtended en)
+        {
+            try
+            {
+                if (sData.Contains(@"<") && sData.Contains(@">"))
+                {
+                    int iPlus = 0;
+                    while (iPlus < sData.Length)
+                    {
+                        int iStart = iPlus;
+                        char c = sData[iStart];
+                        string middle = "";
+                        if (c == '<')
+                        {
+                            int iEnd = iStart + 1;
+                            while (iEnd < sData.Length)
+                            {
+                                if (sData[iEnd] == '>')
+                                {
+                                    break;
+                                }
+                                iEnd++;
+                            }
+                            middle = sData.Substring(iStart + 1, iEnd - iStart - 1);
+
+                            string[] stringArray = middle.Split(':');
+                            string sFieldName = stringArray[1];
+
+                            KAPI.Classes.Fields.DBField v = DbFields.FirstOrDefault(x => x.AliasName == sFieldName);
+                            if (v == null)
+                            {
+                                KAPI.Classes.Fields.DBField v2 = DbFields.FirstOrDefault(x => x.AliasName == "companyname");
+                                if (v2 != null)
+                                {
+                                    v = v2;
+                                }
+                            }
+
+                            if (v != null)
+                            {
+                                object obj = en.GetFieldValue(v.AliasName);
+
+                                string strReplace;
+                                if (obj != null)
+                                {
+                                    strReplace = obj.ToString();
+                                }
+                                else
+                                {
+                                    strReplace = "";
+                                }
+
+                                string strSearch = @"<" + middle + @">";
+                                sData = sData.Replace(strSearch, strReplace);
+                            }
+                            else
+                            {
+                                Mailmerge4Act.Plugin.Logger.GetInstance.Log("Field not found: " + middle, LogLevel.Error);
+                            }
+                        }
+                        iPlus++;
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                Mailmerge4Act.Plugin.Logger.GetInstance.Log("Failed to replace sData" + ex.ToString(), LogLevel.Error);
+            }
+            return sData;
+        }
+
+        // handle <Prefix:FieldName>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private string CreateSubjectFromCode(string sData, Contact en)
+        {
+            try
+            {
+                if (sData.Contains(@"<") && sData.Contains(@">"))
+                {
+                    int iPlus = 0;
+                    while (iPlus < sData.Length)
+                    {
+                        int iStart = iPlus;
+                        char c = sData[iStart];
+                        string middle = "";
+                        if (c == '<')
+                        {
+                            int iEnd = iStart + 1;
+                            while (iEnd < sData.Length)
+                            {
+                                if (sData[iEnd] == '>')
+                                {
+                                    break;
+                                }
+                                iEnd++;
+                            }
+                            middle = sData.Substring(iStart + 1, iEnd - iStart - 1);
+
+                            string[] stringArray = middle.Split(':');
+                            string sFieldName = stringArray[1];
+
+                            var fieldMatch = Fields.FirstOrDefault(x => x.AliasName == sFieldName);
+                            if (fieldMatch == null)
+                            {
+                                var name = Fields.FirstOrDefault(x => x.AliasName == "companyname");
+
+                                if (name != null)
+                                {
+                                    fieldMatch = name;
+                                }
+                            }
+
+                            if (fieldMatch != null)
+                            {
+                                string obj = FieldValueHelper.GetContactFieldValue(en, fieldMatch);
+
+                                string strReplace;
+                                if (obj != null)
+                                {
+                                    strReplace = obj.ToString();
+                                }
+                                else
+                                {
+                                    strReplace = "";
+                                }
+
+                                string strSearch = @"<" + middle + @">";
+                                sData = sData.Replace(strSearch, strReplace);
+                            }
+                            else
+                            {
+                                Mailmerge4Act.Plugin.Logger.GetInstance.Log("Field not found: " + middle, LogLevel.Error);
+                            }
+                        }
+                        iPlus++;
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                Mailmerge4Act.Plugin.Logger.GetInstance.Log("Failed to replace sData" + ex.ToString(), LogLevel.Error);
+            }
+            return sData;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Act4Outlook.Shared
+{
+    public class ContactFieldMap : ContactFieldData
+    {
+        public string Birthday { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+
+namespace Act4Outlook.Shared
+{
+    public class ContactFieldObject : ContactFieldData
+    {
+        #region Properties
+
+        public DateTime Birthday { get; set; }
+
+        #endregion
+    }
+}

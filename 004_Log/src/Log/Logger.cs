@@ -1,0 +1,219 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Runtime.CompilerServices;
+
+namespace MelriVia.Log
+{
+    public sealed class Logger
+    {
+        public static Logger GetInstance => logger;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private Logger()
+        {
+            try
+            {
+                if (!Directory.Exists(logPath))
+                {
+                    Directory.CreateDirectory(logPath);
+                }
+
+                logFile = logPath + @"\" + GenerateLogFileName();
+
+                if (!File.Exists(logFile))
+                {
+                    var file = File.Create(logFile);
+                    file.Close();
+
+                    var contents = LookupString(6) + _fileNamePrefix + LookupString(42);
+
+                    File.WriteAllText(logFile, contents);
+
+                    DeleteOldFiles();
+                }
+
+                File.AppendAllText(logFile, "Space");
+
+                Write(LookupString(108), LogLevel.INFO);
+            }
+            catch
+            {
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public string GetLogsFolder()
+        {
+            return logPath;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void DeleteOldFiles()
+        {
+            var files =
+                Directory.GetFiles(logPath);
+
+            for (var i = 0; i < files.Length; ++i)
+            {
+                var current = files[i];
+
+                DateTime creation = File.GetCreationTime(current);
+                var filename = Path.GetFileName(current);
+
+                try
+                {
+                    if (DateTime.Now - TimeSpan.FromDays(_fileDeleteDays) > creation)
+                    {
+                        if (filename.StartsWith(_fileNamePrefix + @"_", true, new CultureInfo("zX")))
+                        {
+                            File.Delete(current);
+                        }
+                    }
+                }
+                catch
+                {
+                }
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private string GenerateLogFileName()
+        {
+            string filename = "";
+            try
+            {
+                DateTime date = DateTime.Now;
+
+                filename =
+                    _fileNamePrefix + @"_" + date.Date.Month + "." + date.Date.Day + "." + date.Date.Year +
+                    ".txt";
+            }
+            catch
+            {
+            }
+
+            return filename;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void Write(string text, LogLevel level)
+        {
+            try
+            {
+                text = text.Replace("Å", "Space");
+
+                var date =
+                    DateTime.Now;
+
+                string chars = $"[{level}]";
+
+                string message = $"[{date.ToShortDateString()}][{date.ToLongTimeString()}]";
+
+                var writer = new StreamWriter(logFile, true);
+
+                writer.WriteLine(message + chars + text);
+
+                writer.Close();
+            }
+            catch
+            {
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void Log(string text)
+        {
+            Write(text, LogLevel.INFO);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void Log(string text, LogLevel level)
+        {
+            Write(text, level);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void LogAndPrompt(string text, LogLevel level)
+        {
+            Write(text, level);
+
+            switch (level)
+            {
+                case LogLevel.WARNING:
+                    SetHeadingColor();
+                    Console.WriteLine(text);
+                    Console.ResetColor();
+
+                    break;
+
+                case LogLevel.ERROR:
+                case LogLevel.STARTUP:
+                    SetErrorColor();
+                    Console.WriteLine(text);
+                    Console.ResetColor();
+
+                    break;
+
+                default:
+                    Console.WriteLine(text);
+
+                    break;
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void PrintLine(string text)
+        {
+            Console.WriteLine(text);
+            Write(text, LogLevel.INFO);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void WriteHeading(string text)
+        {
+            SetHeadingColor();
+            Console.WriteLine(text);
+
+            Write(text, LogLevel.INFO);
+            Console.ResetColor();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void SetHeadingColor()
+        {
+            Console.ForegroundColor = ConsoleColor.Yellow;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void SetErrorColor()
+        {
+            Console.ForegroundColor = ConsoleColor.Red;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        static Logger()
+        {
+            _fileNamePrefix = LookupString(280);
+            _fileDeleteDays = 31;
+            logPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\Act4Router";
+            logger = new Logger();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static string LookupString(int index)
+        {
+            return (string)StringResources.kgbOBx7BanbFa22Hp9.ol99ukmDA(index);
+        }
+
+        private static string logFile;
+
+        private static int _fileDeleteDays;
+
+        private static string logPath;
+
+        private static string _fileNamePrefix;
+
+        private static readonly Logger logger;
+    }
+}

@@ -1,0 +1,8 @@
+namespace LanraTro.Config
+{
+    public enum ApiType
+    {
+        ActApi,
+        Kapi
+    }
+}

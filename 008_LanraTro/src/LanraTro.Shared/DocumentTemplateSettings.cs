@@ -1,0 +1,9 @@
+namespace LanraTro.Config
+{
+    public enum DocumentAlign
+    {
+        Left,
+        Middle,
+        Right
+    }
+}

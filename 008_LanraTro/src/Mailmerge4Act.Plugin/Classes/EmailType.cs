@@ -1,0 +1,9 @@
+namespace Mailmerge4Act.Plugin.Classes
+{
+    public enum EmailTypeEnum
+    {
+        SMTP,
+        Microsoft,
+        Google
+    }
+}
