@@ -26,16 +26,16 @@ namespace MelriVia.Log
                     var file = File.Create(logFile);
                     file.Close();
 
-                    var contents = LookupString(6) + _fileNamePrefix + LookupString(42);
+                    var contents = "\r\n------------- " + _fileNamePrefix + " Log File -------------\r\n\r\n";
 
                     File.WriteAllText(logFile, contents);
 
                     DeleteOldFiles();
                 }
 
-                File.AppendAllText(logFile, "Space");
+                File.AppendAllText(logFile, "\r\n");
 
-                Write(LookupString(108), LogLevel.INFO);
+                Write("Program Started.", LogLevel.INFO);
             }
             catch
             {
@@ -101,7 +101,7 @@ namespace MelriVia.Log
         {
             try
             {
-                text = text.Replace("Å", "Space");
+                text = text.Replace("\n", "\r\n");
 
                 var date =
                     DateTime.Now;
@@ -194,16 +194,10 @@ namespace MelriVia.Log
         [MethodImpl(MethodImplOptions.NoInlining)]
         static Logger()
         {
-            _fileNamePrefix = LookupString(280);
+            _fileNamePrefix = "Act4Router";
             _fileDeleteDays = 31;
             logPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\Act4Router";
             logger = new Logger();
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static string LookupString(int index)
-        {
-            return (string)StringResources.kgbOBx7BanbFa22Hp9.ol99ukmDA(index);
         }
 
         private static string logFile;

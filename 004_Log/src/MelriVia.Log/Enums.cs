@@ -9,6 +9,11 @@ namespace MelriVia.Log
         INFO = 1,
         WARNING = 2,
         ERROR = 3,
-        FATAL = 4
+        FATAL = 4,
+        STARTUP = 5,
+        Debug = DEBUG,
+        Warning = WARNING,
+        Warn = WARNING,
+        Error = ERROR
     }
 }

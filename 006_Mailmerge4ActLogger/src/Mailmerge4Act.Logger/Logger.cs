@@ -12,7 +12,11 @@ namespace Mailmerge4Act.Plugin
         INFO,
         WARNING,
         ERROR,
-        FATAL
+        FATAL,
+        Debug = DEBUG,
+        Warning = WARNING,
+        Warn = WARNING,
+        Error = ERROR
     }
 
     [Serializable]

@@ -3,6 +3,11 @@ namespace LanraTro.Config
     public enum ApiType
     {
         ActApi,
-        Kapi
+        Kapi,
+        Evsarel = ActApi,
+        SOAP = ActApi,
+        Awai = ActApi,
+        AWAI = ActApi,
+        AWAIFramework = ActApi
     }
 }

@@ -3,11 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Mailmerge4Act.Plugin.Classes;
-using LanraTro.Logger;
 using Newtonsoft.Json;
-using Optin.Manager.Shared.Classes;
-using Optin.Manager.Shared.Classes.PostSettings;
-using Optin.Manager.Shared.Classes.PostSettings.Enums;
 
 namespace LanraTro.Config
 {

@@ -203,6 +203,12 @@ namespace LanraTro.Lang {
         /// <summary>
         ///   Looks up a localized string similar to Button.
         /// </summary>
+        public static string CAPTION_Greeting {
+            get {
+                return ResourceManager.GetString("CAPTION_Greeting", resourceCulture);
+            }
+        }
+        
         public static string EmailTemplateText {
             get {
                 return ResourceManager.GetString("EmailTemplateText", resourceCulture);

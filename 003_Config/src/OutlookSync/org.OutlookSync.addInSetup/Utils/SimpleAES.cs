@@ -14,6 +14,14 @@ namespace MelriVia.Config
         private ICryptoTransform encryptor, decryptor;
         private UTF8Encoding encoder;
 
+        public SimpleAES()
+        {
+            var aes = new AesCryptoServiceProvider();
+            encryptor = aes.CreateEncryptor(key, vector);
+            decryptor = aes.CreateDecryptor(key, vector);
+            encoder = new UTF8Encoding();
+        }
+
         /// <summary>
         /// Generates an encryption key.
         /// </summary>
