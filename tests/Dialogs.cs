@@ -1,0 +1,35 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace Enterprise.Tests
+{
+    /// <summary>Answers the modal dialogs (message boxes and forms shown with ShowDialog) that a test's action opens,
+    /// so that no test waits for a person. Returns "caption: text" of each dialog answered.</summary>
+    public static class Dialogs
+    {
+        public static List<string> Answer(DialogResult answer, Action action) => Answer(f => answer, action);
+
+        public static List<string> Answer(Func<Form, DialogResult> answer, Action action)
+        {
+            var seen = new List<string>();
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    var text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(form);
+                    seen.Add(form.Text + ": " + text);
+                    form.DialogResult = answer(form);
+                    form.Close();
+                }
+            };
+            timer.Start();
+            try { action(); }
+            finally { timer.Dispose(); }
+            return seen;
+        }
+    }
+}
