@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Runtime.InteropServices;
 using Outlook = Microsoft.Office.Interop.Outlook;
 using MelriVia.Log;
@@ -96,6 +97,15 @@ namespace Act4Outlook.OutlookAddin {
 			Logger.GetInstance.Log("sender is null", MelriVia.Log.LogLevel.Error);
 			return mail.SenderEmailAddress;
 		}
+
+        public static bool isEmailFolder(Outlook.MAPIFolder f) => f.Items.OfType<Outlook.MailItem>().Any();
+
+        public static void NotifyNewOpp(Outlook.Application app, EventHandler onClick) {
+            var icon = new System.Windows.Forms.NotifyIcon { Icon = System.Drawing.SystemIcons.Information, BalloonTipTitle = "Act!", BalloonTipText = "The opportunity has been created in Act!.", Visible = true };
+            icon.BalloonTipClicked += onClick;
+            icon.BalloonTipClosed += (s, e) => icon.Dispose();
+            icon.ShowBalloonTip(5000);
+        }
 
         public static void ReleaseComObject(object o) {
 			try {

@@ -86,7 +86,7 @@ namespace MelriVia.OutlookAddin
             try
             {
                 _oConfigManager = new ConfigManager();
-                apiHelper = new ApiHelper();
+                apiHelper = ApiHelper.Instance;
                 kapiHelper = new KapiHelper();
 
                 _oConfigurationItem = _oConfigManager.GetConfigurationItem();

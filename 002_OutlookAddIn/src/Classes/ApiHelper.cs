@@ -24,10 +24,11 @@ using Activity = AWAI.Framework.Classes.Activity;
 using Exception = System.Exception;
 using Group = AWAI.Framework.Classes.Groups.Group;
 using Opportunity = AWAI.Framework.Classes.Opportunity;
+using APIType = System.Int32;
 
 namespace MelriVia.OutlookAddin.Classes
 {
-    class ApiHelper
+    public class ApiHelper
     {
         private DateTime _lastLoginTime = DateTime.Now - TimeSpan.FromMinutes(70);
 
@@ -89,6 +90,18 @@ namespace MelriVia.OutlookAddin.Classes
             }
         }
 
+
+        public bool IsAuthenticated => IsLoggedIn;
+        public Guid UserId => ((AWAIFramework) _framework).CurrentUserID;
+        public int GetApiType() => APIType;
+        public int LookupContactsByEmail(string email, bool attachToUsers, string exclusionField, string exclusionValue) => LookupContactCountBy(email, attachToUsers, exclusionField, exclusionValue);
+        public Activity InsertActivity(ActivityApiObject activityObject) => CreateActivity(activityObject);
+        public Activity AddActivity(ActivityApiObject activityObject) => CreateActivity(activityObject);
+        public void Login(string username, string password, string webAPIURL, string database)
+        {
+            _baseUrl = webAPIURL;
+            LogIn(username, password, database);
+        }
 
         private ApiHelper()
         {

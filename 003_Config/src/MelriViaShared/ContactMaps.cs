@@ -2,6 +2,9 @@ namespace Act4Outlook.Shared
 {
     public class ContactFieldData
     {
+        public const string OVERWRITE_ACT = "Overwrite";
+        public const string OVERWRITE_ACT_IF_BLANK = "Keep";
+
         public string FullName { get; set; }
 
 

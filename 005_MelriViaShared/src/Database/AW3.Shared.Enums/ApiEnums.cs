@@ -98,6 +98,10 @@ namespace MelriVia.Shared
         LookupCompaniesWithFilter = 2,
         LookupGroupsWithFilter = 3,
         LookupOppsWithFilter = 4,
+        Contacts = LookupContactsWithFilter,
+        Companies = LookupCompaniesWithFilter,
+        Groups = LookupGroupsWithFilter,
+        Opportunities = LookupOppsWithFilter,
         GetMaxRecordLimit = 5
     };
 
