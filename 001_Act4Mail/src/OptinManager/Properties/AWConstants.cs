@@ -1,3 +1,5 @@
+using System;
+
 namespace OptinManagerWeb
 {
     public static class Constants
@@ -10,7 +12,7 @@ namespace OptinManagerWeb
         {
             Title = "";
             RecordsPerPage = 25;
-            BaseURL = "";
+            BaseURL = Environment.GetEnvironmentVariable("OPTIN_SERVICE_URL") ?? "";
         }
     }
 }
