@@ -8,6 +8,8 @@ namespace Enterprise.Tests
     public static class TestEnv
     {
         public static readonly string Root;
+        /// <summary>The port the opt-in service stand-in listens on; the plug-in reads it from OPTIN_SERVICE_URL once.</summary>
+        public static readonly int OptinPort = FreePort();
 
         static TestEnv()
         {
@@ -15,9 +17,34 @@ namespace Enterprise.Tests
             Directory.CreateDirectory(Path.Combine(Root, "config"));
             if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("XDG_CONFIG_HOME")))
                 Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Root, "config"));
+            Environment.SetEnvironmentVariable("OPTIN_SERVICE_URL", "http://127.0.0.1:" + OptinPort + "/");
         }
 
         public static void Init() { }
+
+        public static string RepoFile(string relative)
+        {
+            var dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "Enterprise.sln"))) dir = Path.GetDirectoryName(dir);
+            return Path.Combine(dir, relative);
+        }
+
+        /// <summary>A temp copy of the Act! stand-in's sample database.</summary>
+        public static string CopyOfSampleDatabase()
+        {
+            string db = Path.Combine(Root, Guid.NewGuid() + ".json");
+            File.Copy(RepoFile("stubs/ActApi/sample-database.json"), db);
+            return db;
+        }
+
+        public static int FreePort()
+        {
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
 
         /// <summary>The log file whose text holds the marker. The loggers join their paths with '\', which under Mono
         /// makes one file name in the folder above, so both that folder and the log folder itself are searched.</summary>

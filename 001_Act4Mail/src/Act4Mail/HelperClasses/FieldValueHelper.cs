@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using System.Reflection;
-using CALDAVIO.Framework.Classes;
+using AWAI.Framework.Classes;
 
 namespace OptinManagerWeb.Classes
 {

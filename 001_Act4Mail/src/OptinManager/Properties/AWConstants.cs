@@ -7,6 +7,7 @@ namespace OptinManagerWeb
         public static readonly string Title;
         public static readonly int RecordsPerPage;
         public static readonly string BaseURL;
+        public const string PhoneTypeFieldExtension = ".PhoneType";
 
         static Constants()
         {

@@ -1,0 +1,35 @@
+using System;
+using System.Collections.Generic;
+using AWAI.Framework;
+using LanraTro.Config;
+using LanraTro.Lang;
+
+namespace OptinManager.ActPlugin
+{
+    /// <summary>The plug-in class that Act! creates: on log-on it loads the configuration, connects to Act! and offers
+    /// one menu command (caption → action) per screen.</summary>
+    public class ActPlugin
+    {
+        public Dictionary<string, Action> Commands { get; } = new Dictionary<string, Action>();
+        public ConfigurationItem Config { get; private set; }
+        public AWAIFramework Api { get; private set; }
+        public KAPIFramework Kapi { get; private set; }
+
+        public void OnActLogon()
+        {
+            Config = new ConfigurationManager().LoadConfig() ?? new ConfigurationItem();
+            WebAPISettings web = Config.WebAPISettings;
+            if (web.ApiType == ApiType.Kapi)
+            {
+                Kapi = new KAPIFramework(web.APIURL, web.Database, web.Username, web.Password);
+                Kapi.Login();
+            }
+            else
+            {
+                Api = new AWAIFramework(web.APIURL, web.Database, web.Username, web.Password);
+                Api.LogIn();
+            }
+            Commands[Strings.OptinManPlugin_OnActLogon_Update_Contact_Permissions] = () => new frmUpdate(Api, Config).Show();
+        }
+    }
+}
