@@ -7,7 +7,7 @@ using System.Windows.Forms;
 namespace Enterprise.Tests
 {
     /// <summary>Answers the modal dialogs (message boxes and forms shown with ShowDialog) that a test's action opens,
-    /// so that no test waits for a person. Returns "caption: text" of each dialog answered.</summary>
+    /// so that no test waits for a person (an answer of None leaves that dialog open). Returns "caption: text" of each dialog answered.</summary>
     public static class Dialogs
     {
         public static List<string> Answer(DialogResult answer, Action action) => Answer(f => answer, action);
@@ -20,9 +20,11 @@ namespace Enterprise.Tests
             {
                 foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
                 {
+                    var result = answer(form);
+                    if (result == DialogResult.None) continue;
                     var text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(form);
                     seen.Add(form.Text + ": " + text);
-                    form.DialogResult = answer(form);
+                    form.DialogResult = result;
                     form.Close();
                 }
             };

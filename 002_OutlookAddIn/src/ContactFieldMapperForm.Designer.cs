@@ -84,13 +84,13 @@ namespace Act4Outlook.OutlookPlugin
             }
         }
 
-        private void GetActivityTypes()
+        internal void GetActivityTypes()
         {
             cbType.Items.Clear();
             cbType.Items.AddRange(this.ActivityTypes.ToArray());
         }
 
-        private void GetHistoryTypes()
+        internal void GetHistoryTypes()
         {
             cbHistoryType.Items.Clear();
             cbHistoryType.Items.AddRange(this.HistoryTypes.ToArray());

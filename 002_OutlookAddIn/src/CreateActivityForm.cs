@@ -36,6 +36,13 @@ namespace Act4Outlook.OutlookPlugin
         public List<AWAI.Framework.Classes.KAPI.MutableEntityExtended> SelectedOpportunitiesK;
         public List<string> lstReceipiants;
         public string subjectstr;
+        public Microsoft.Office.Interop.Outlook.Application OutlookApp { get; set; }
+        public string Subject { get => InitialRegarding; set => InitialRegarding = value; }
+        internal TextBox txtDescription => txtDetails;
+        internal DateTimePicker dtpEndDate => dtpEndTime;
+        internal CheckBox chkPrivate => chbxIsPrivate;
+        internal CheckBox chkReminder => chbxIsAlarmed;
+        internal NumericUpDown numReminderMinutes => nudAlarmDuration;
         #endregion
 
         #region Controls
@@ -292,7 +299,7 @@ namespace Act4Outlook.OutlookPlugin
                     _KapiHelper.CreateActivity(activityObject);
                 }
 
-                MessageBox.Show("", "", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show("Activity created", "", MessageBoxButtons.OK, MessageBoxIcon.Information);
 
                 this.Close();
 
@@ -335,7 +342,7 @@ namespace Act4Outlook.OutlookPlugin
             try
             {
 
-                Microsoft.Office.Interop.Outlook.Application outlookApp = (Microsoft.Office.Interop.Outlook.Application)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("0006F03A-0000-0000-C000-000000000046")));
+                Microsoft.Office.Interop.Outlook.Application outlookApp = OutlookApp;
 
                 Microsoft.Office.Interop.Outlook.AppointmentItem oAppointment = (Microsoft.Office.Interop.Outlook.AppointmentItem)outlookApp.CreateItem(Microsoft.Office.Interop.Outlook.OlItemType.olAppointmentItem);
                 outlookApp.ActiveInspector();

@@ -73,6 +73,7 @@ The item list is printed at start and after --send / --receive.";
             else
             {
                 host.PrintButtons();
+                host.AnswerDialogs();
                 foreach (var action in actions)
                 {
                     host.Log(action.Key + " " + action.Value);
@@ -239,6 +240,24 @@ The item list is printed at start and after --send / --receive.";
         }
 
         public List<object> Incoming() => incoming;
+
+        /// <summary>Scripted runs: every modal dialog (message box or form) the add-in opens is printed and closed with OK.</summary>
+        public void AnswerDialogs()
+        {
+            var answered = new HashSet<Forms.Form>();
+            var timer = new Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Forms.Form f in Forms.Application.OpenForms.Cast<Forms.Form>().Where(f => f.Modal && answered.Add(f)).ToList())
+                {
+                    object text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f) ?? f.GetType().FullName;
+                    Log("  dialog '" + f.Text + "': " + text + " (answered OK)");
+                    Forms.MethodInvoker close = () => { f.DialogResult = Forms.DialogResult.OK; f.Close(); };
+                    if (f.InvokeRequired) f.BeginInvoke(close); else close();
+                }
+            };
+            timer.Start();
+        }
 
         public void Click(RibbonButton b)
         {

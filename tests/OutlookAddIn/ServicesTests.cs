@@ -114,7 +114,7 @@ namespace Enterprise.Tests
             Assert.Equal(0, Count(LookupCommand.Opportunities, "washer x"));
         }
 
-        static Outlook.Application Mailbox(string json)
+        internal static Outlook.Application Mailbox(string json)
         {
             var path = Path.Combine(TestEnv.Root, Guid.NewGuid() + ".json");
             File.WriteAllText(path, "{ 'accounts': [ { 'smtpAddress': 'chris@actdemo.example' } ], 'folders': { " + json + " } }");
@@ -123,7 +123,7 @@ namespace Enterprise.Tests
             return app;
         }
 
-        static List<T> Items<T>(Outlook.Application app, Outlook.OlDefaultFolders folder) => app.Session.GetDefaultFolder(folder).Items.OfType<T>().ToList();
+        internal static List<T> Items<T>(Outlook.Application app, Outlook.OlDefaultFolders folder) => app.Session.GetDefaultFolder(folder).Items.OfType<T>().ToList();
 
         [Fact]
         public void SyncsActivitiesOutlookToAct()
@@ -150,7 +150,7 @@ namespace Enterprise.Tests
             Assert.Matches(@"\\b\s*Bring\s*\\b0\s*hops & malt", rtf);
         }
 
-        static ContactFieldMap Map() => new ContactFieldMap { Email1 = "E-mail", JobTitle = "Title", MobilePhone = "Mobile Phone" };
+        internal static ContactFieldMap Map() => new ContactFieldMap { Email1 = "E-mail", JobTitle = "Title", MobilePhone = "Mobile Phone" };
 
         [Fact]
         public void SyncsContactsOutlookToAct()

@@ -6,6 +6,7 @@ namespace MelriVia.OutlookAddin
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Tools.Office.ProgrammingModel.dll", "17.0.0.0")]
     internal sealed class ThisRibbonCollection : Microsoft.Office.Tools.Ribbon.RibbonCollectionBase
     {
+        internal ThisRibbonCollection(Microsoft.Office.Tools.Ribbon.RibbonFactory factory) : base(factory) { }
         
         internal MelriVia.OutlookAddin.ThisRibbonCollection this[Microsoft.Office.Interop.Outlook.Inspector inspector]
         {

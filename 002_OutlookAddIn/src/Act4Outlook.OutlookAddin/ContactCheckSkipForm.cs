@@ -15,8 +15,6 @@ namespace Act4Outlook.OutlookAddin
 
         public ContactCheckSkipForm()
         {
-            cJxwT5Abi5ieaPFhYb.VGBw0HDkD6ecRxNgrT.mTgnZ4NzUlLI4();
-            hNJLCiplBTy12BdXED(this);
             InitializeComponent();
         }
 
@@ -45,11 +43,6 @@ namespace Act4Outlook.OutlookAddin
             base.Dispose(disposing);
         }
 
-        private static string GetText(int id)
-        {
-            return (string)btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(id);
-        }
-
         private void InitializeComponent()
         {
             ComponentResourceManager resources = new ComponentResourceManager(typeof(ContactCheckSkipForm));
@@ -60,31 +53,31 @@ namespace Act4Outlook.OutlookAddin
             SuspendLayout();
 
             lblPrompt.Location = new Point(12, 9);
-            lblPrompt.Name = GetText(182);
+            lblPrompt.Name = "lblPrompt";
             lblPrompt.Size = new Size(521, 51);
             lblPrompt.TabIndex = 0;
 
             btnCreate.Location = new Point(296, 69);
-            btnCreate.Name = GetText(204);
+            btnCreate.Name = "btnCreate";
             btnCreate.Size = new Size(75, 23);
             btnCreate.TabIndex = 1;
-            btnCreate.Text = GetText(226);
+            btnCreate.Text = "Create";
             btnCreate.UseVisualStyleBackColor = true;
             btnCreate.Click += new EventHandler(btnCreate_Click);
 
             btnSkip.Location = new Point(377, 69);
-            btnSkip.Name = GetText(244);
+            btnSkip.Name = "btnSkip";
             btnSkip.Size = new Size(75, 23);
             btnSkip.TabIndex = 2;
-            btnSkip.Text = GetText(262);
+            btnSkip.Text = "Skip";
             btnSkip.UseVisualStyleBackColor = true;
             btnSkip.Click += new EventHandler(btnSkip_Click);
 
             btnSkipAll.Location = new Point(458, 69);
-            btnSkipAll.Name = GetText(276);
+            btnSkipAll.Name = "btnSkipAll";
             btnSkipAll.Size = new Size(75, 23);
             btnSkipAll.TabIndex = 3;
-            btnSkipAll.Text = GetText(300);
+            btnSkipAll.Text = "Skip all";
             btnSkipAll.UseVisualStyleBackColor = true;
             btnSkipAll.Click += new EventHandler(btnSkipAll_Click);
 
@@ -96,12 +89,12 @@ namespace Act4Outlook.OutlookAddin
             Controls.Add(btnCreate);
             Controls.Add(lblPrompt);
             FormBorderStyle = FormBorderStyle.FixedSingle;
-            Icon = (Icon)resources.GetObject(GetText(322));
+            Icon = (Icon)resources.GetObject("$this.Icon");
             MaximizeBox = false;
             MinimizeBox = false;
-            Name = GetText(346);
+            Name = "ContactCheckSkipForm";
             StartPosition = FormStartPosition.CenterParent;
-            Text = GetText(390);
+            Text = "Contact not found in Act!";
             ResumeLayout(false);
         }
     }

@@ -210,7 +210,7 @@ namespace Act4Outlook.OutlookAddin.Forms
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void SetEditValue(object a, object b) {
-            ((DevExpress.XtraEditors.BaseEdit)a).EditValue = b;
+            ((MarqueeProgressBarControl)a).EditValue = b;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetResourceString(object a, object b) {
@@ -226,7 +226,7 @@ namespace Act4Outlook.OutlookAddin.Forms
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetStyleControlAppearance(object a) {
-            return ((BaseStyleControl)a).Appearance;
+            return ((DevExpress.XtraWaitForm.ProgressPanel)a).Appearance;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static Color GetTransparentColor() {

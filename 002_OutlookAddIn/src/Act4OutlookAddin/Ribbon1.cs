@@ -14,7 +14,6 @@ using Exception = System.Exception;
 using System.Threading.Tasks;
 using MelriVia.Config;
 using MelriVia.Log;
-using Act4Outlook.Lang;
 using MelriVia.Lic;
 using MelriVia.OutlookAddin.Classes;
 using MelriVia.Shared;
@@ -55,11 +54,24 @@ namespace MelriVia.OutlookAddin
         KapiHelper kapiHelper = null;
         string mappedMailLink4hd = "";
         string actToken4hd = "";
+        private IRibbonUI wHf9v79n4e { get => ribbon; set => ribbon = value; }
+        private ConfigurationItem f7H9EslQd3 => _oConfigurationItem;
+        private ConfigurationItem appConfig => _oConfigurationItem;
+        private ConfigManager xY09lDxPcT => _oConfigManager;
+        private ConfigManager configManager => _oConfigManager;
+        private ApiHelper nKf9FVdka7 => apiHelper;
+        private KapiHelper sPF9R6Xtfd => kapiHelper;
+        private Logger UVT94jfT6q => _logger;
+        private LoaderForm NbZ9Ci6RJJ { get => frmProgress; set => frmProgress = value; }
+        private QuickAttachProgress z9H9tY0DDp { get => _pbarQuickAttach; set => _pbarQuickAttach = value; }
+        private string scg9c6RwS3 => Title;
+        private string vCa9xD8FCN => TitleErr;
+        private string lMJfkxEE03, qOFfpULwHD;
         public Ribbon1()
         {
             tokenSourceActivity = new CancellationTokenSource();
 
-            syncEngine = new MelriVia.OutlookAddin.Classes.SyncEngine();
+            syncEngine = MelriVia.OutlookAddin.Classes.SyncEngine.Instance;
             actToken4hd = "";
 
             _logger = LogUtility.GetLogger();

@@ -45,6 +45,13 @@ namespace MelriVia.OutlookAddin.Classes
             Api.Initialize(username, password, database, webAPIURL);
         }
 
+        public bool IsAuthenticated => IsLoggedIn;
+        public void Login(string username, string password, string webAPIURL, string database)
+        {
+            Initialize(username, password, database, webAPIURL);
+            LogIn(username, password, database);
+        }
+
         public bool LogIn(string username, string password, string databasename)
         {
             Initialize(username, password, databasename, _baseUrl);
@@ -114,5 +121,10 @@ namespace MelriVia.OutlookAddin.Classes
         public List<string> GetProcesses() => Api.GetProcesses();
         public List<ProductDto> GetProductsDtoList() => Api.GetProductsDtoList();
         public List<string> GetStagesForProcess(string process) => Api.GetStagesForProcess(process);
+        public List<string> GetProducts() => Api.GetProducts();
+        public List<string> GetHistoryTypes() => _framework.GetHistoryTypes().Select(x => x.Name).ToList();
+        public List<AWAI.Framework.Classes.HistoryType.History> GetHistoriesForContactID(Guid contactId) => Api.GetHistoriesForContactID(contactId);
+        public void CreateOpportunity(List<Guid> selectedContacts, string subject, int status, string proc, string stage, string prod, decimal quantity, decimal price, decimal total, DateTime closeDate) =>
+            Api.CreateOpportunity(selectedContacts, subject, status, proc, stage, prod, quantity, price, total, closeDate);
     }
 }

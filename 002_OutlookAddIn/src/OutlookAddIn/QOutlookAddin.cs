@@ -1,16 +1,14 @@
 using DevExpress.XtraRichEdit;
 using System;
 using System.Windows.Forms;
-using AppMan = Act4Mail.OutlookAddIn.ThisAddIn;
+using AppMan = MelriVia.OutlookAddin.ThisAddIn;
 using MelriVia.Config;
 using MelriVia.Shared;
 using MelriVia.Log;
 using System.Linq;
 using System.Collections.Generic;
-using Act4Mail.OutlookAddIn;
 using Outlook = Microsoft.Office.Interop.Outlook;
 using Office = Microsoft.Office.Core;
-using Act4Outlook.Lang;
 using Act4Outlook.OutlookAddin;
 using Newtonsoft.Json;
 using System.Resources;
@@ -19,7 +17,6 @@ using Microsoft.Office.Tools;
 using Microsoft.Office.Core;
 using MelriVia.OutlookAddin.Forms;
 using MelriVia.OutlookAddin.Classes;
-using DevExpress.XtraEditors;
 using Act4Outlook.Shared;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
@@ -225,13 +222,13 @@ namespace MelriVia.OutlookAddin
 
         #region User Controls
 
-        private void CloseLoader()
+        private void CloseLoaderForm()
         {
             this.NbZ9Ci6RJJ.Close();
             this.NbZ9Ci6RJJ.Dispose();
         }
 
-        private void ShowLoader()
+        private void RunLoaderForm()
         {
             this.NbZ9Ci6RJJ = new LoaderForm();
             this.NbZ9Ci6RJJ.ShowDialog();
@@ -243,7 +240,7 @@ namespace MelriVia.OutlookAddin
             this.z9H9tY0DDp.Dispose();
         }
 
-        private void ShowQuickAttachProgress()
+        private void TaskLoop()
         {
             this.z9H9tY0DDp = new QuickAttachProgress();
             this.z9H9tY0DDp.ShowDialog();

@@ -6,7 +6,6 @@ using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Office.Core;
 using Microsoft.Office.Interop.Outlook;
-using Act4Outlook.Common.Classes;
 using Act4Outlook.OutlookPlugin;
 using Act4Outlook.OutlookAddin;
 using MelriVia.Log;
@@ -181,11 +180,11 @@ namespace MelriVia.OutlookAddin
 
                         if (f7H9EslQd3.ActEdition == 0)
                         {
-                            nKf9FVdka7.AttachEmailToAct(new_location, selected_mail.Subject, selected_mail.Body, selected_mail.EntryID, owners, null, null, null, f7H9EslQd3.AddRecipientsToPosting, hasAttach, return_value, f7H9EslQd3.AddHistoryToThread, f7H9EslQd3.AddRelatedToParent, f7H9EslQd3.SendAsNotification);
+                            nKf9FVdka7.AttachEmailToAct(new_location, selected_mail.Subject, selected_mail.Body, selected_mail.SentOn, owners, null, null, null, f7H9EslQd3.AddRecipientsToPosting, hasAttach, return_value, f7H9EslQd3.AddHistoryToThread, f7H9EslQd3.AddRelatedToParent, f7H9EslQd3.SendAsNotification);
                         }
                         else if (f7H9EslQd3.ActEdition == 1)
                         {
-                            sPF9R6Xtfd.AttachEmailToAct(new_location, selected_mail.Subject, selected_mail.Body, selected_mail.EntryID, owners, null, null, null, f7H9EslQd3.AddRecipientsToPosting, hasAttach, return_value, f7H9EslQd3.AddHistoryToThread, f7H9EslQd3.AddRelatedToParent, f7H9EslQd3.SendAsNotification);
+                            sPF9R6Xtfd.AttachEmailToAct(new_location, selected_mail.Subject, selected_mail.Body, selected_mail.SentOn, owners, null, null, null, f7H9EslQd3.AddRecipientsToPosting, hasAttach, return_value, f7H9EslQd3.AddHistoryToThread, f7H9EslQd3.AddRelatedToParent, f7H9EslQd3.SendAsNotification);
                         }
                         selected_mail.Move(Common.XPFindFolder.GetStoredFolder());
                         StoredMailsCount++;

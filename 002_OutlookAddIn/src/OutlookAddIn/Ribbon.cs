@@ -138,55 +138,6 @@ namespace MelriVia.OutlookAddin
             }
         }
     
-        public void CreateActivityInActFromMeetingItem(Microsoft.Office.Interop.Outlook.AppointmentItem appointment)
-        {
-            try
-            {
-                if (!this.PerformInitializeAndLoginCheck())
-                {
-                    return;
-                }
-
-                Act4Outlook.OutlookPlugin.CreateActivityForm actFormCA = new Act4Outlook.OutlookPlugin.CreateActivityForm(this.f7H9EslQd3);
-                actFormCA.IsFromMeeting = true;
-                actFormCA.Subject = appointment.Subject;
-
-                List<string> lstEmailaddresses = new List<string>();
-
-                if (appointment.Recipients != null)
-                {
-                    foreach (Microsoft.Office.Interop.Outlook.Recipient Recipient in appointment.Recipients)
-                    {
-                        lstEmailaddresses.Add(Recipient.Address);
-                    }
-                }
-
-                List<AWAI.Framework.Classes.Contact> l_lstCont = this.nKf9FVdka7.LookupContactListObjectByEmails(lstEmailaddresses, true, this.f7H9EslQd3.ApiUri, this.f7H9EslQd3.SessionId);
-                actFormCA.SelectedContacts = l_lstCont;
-
-                actFormCA.txtDescription.Text = appointment.Body;
-                actFormCA.dtStartDate.EditValue = appointment.Start;
-                actFormCA.dtEndDate.EditValue = appointment.End;
-                actFormCA.tmStartTime.EditValue = appointment.Start;
-                actFormCA.tmEndTime.EditValue = appointment.End;
-                actFormCA.bxTimeless.Checked = appointment.AllDayEvent;
-
-                if (appointment.Sensitivity == Microsoft.Office.Interop.Outlook.OlSensitivity.olPrivate || appointment.Sensitivity == Microsoft.Office.Interop.Outlook.OlSensitivity.olConfidential)
-                {
-                    actFormCA.bxTimeless.Checked = true;
-                }
-
-                actFormCA.bxAlarm.Checked = appointment.ReminderSet;
-                actFormCA.spnAlarmLeadTime.Value = Convert.ToDecimal(appointment.ReminderMinutesBeforeStart);
-
-                actFormCA.Show();
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show("An error occurred: " + ex.Message, this.scg9c6RwS3, MessageBoxButtons.OK, MessageBoxIcon.Hand);
-            }
-        }
-
         public void SendEmailToAct(IRibbonControl control)
         {
             try

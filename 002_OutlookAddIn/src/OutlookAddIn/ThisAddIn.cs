@@ -17,7 +17,6 @@ namespace MelriVia.OutlookAddin
     using Act4Outlook.Shared;
     using MelriVia.OutlookAddin.Classes;
     using AWAI.Framework.Classes;
-    using Act4Outlook.Lang;
     using MelriVia.Config;
     using MelriVia.Lic;
     using System.IO;
@@ -45,7 +44,19 @@ namespace MelriVia.OutlookAddin
         private List<string> manuallySentMailIDs = new List<string>();
         private List<string> fakEmailsToAddIn = new List<string>();
         private Office.CommandBarButton toolbarPushButton;
+        private System.Timers.Timer _incomingTimer;
+        public event EventHandler activateReadingMessage;
+        internal Config.ConfigurationItem Configuration => _config;
+        internal static Outlook.Application outlookInstance => _outlookApplication;
         #endregion
+
+        public ThisAddIn(Factory factory, IServiceProvider serviceProvider) : base(factory, serviceProvider)
+        {
+            Globals.Factory = factory;
+        }
+
+        /// <summary>The licence service is up (the start-up check, CheckLicensed, gates the commands).</summary>
+        public bool IsLicenseValid() => QLicenseManager.GetInstance.IsInitialized;
 
         #region Methods
         /// <summary>
@@ -281,6 +292,25 @@ namespace MelriVia.OutlookAddin
         /// <param name="e">Event Arguments</param>
         private void ThisAddIn_Shutdown(object sender, System.EventArgs e)
         {
+        }
+
+        private void ThisAddIn_Startup(object sender, System.EventArgs e)
+        {
+            _outlookApplication = Application;
+            InitializeAddinComponents();
+            _outlookApplication.ItemSend += _outlookApplication_ItemSend;
+            Outlook.NameSpace ns = _outlookApplication.GetNamespace("MAPI");
+            ns.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderSentMail).Items.ItemAdd += OnSentEmail;
+            ns.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderInbox).Items.ItemAdd += OnIncomingEmail;
+            ns.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderCalendar).Items.ItemAdd += OnMeetingCreated;
+            _incomingTimer = new System.Timers.Timer(5000);
+            _incomingTimer.Elapsed += _incomingTimer_Elapsed;
+            _incomingTimer.Start();
+            SyncEngine.Instance.Initialize(Application);
+            if (GetApplicationVersion() < 14)
+            {
+                SetupGui();
+            }
         }
 
         /// <summary>
@@ -670,26 +700,26 @@ namespace MelriVia.OutlookAddin
                 f.SelectedContacts = selectedActContacts;
 
                 // Set email details
-                f.tbDescription.Text = appointment.Body;
+                f.txtDetails.Text = appointment.Body;
 
-                f.dtpScheduleOn.Value = appointment.StartInStartTimeZone;
-                f.dtpScheduleAt.Value = appointment.StartInStartTimeZone;
-                f.dtpCompleteOn.Value = appointment.EndInEndTimeZone;
-                f.dtpCompleteAt.Value = appointment.EndInEndTimeZone;
+                f.dtpStartDate.Value = appointment.StartInStartTimeZone;
+                f.dtpStartTime.Value = appointment.StartInStartTimeZone;
+                f.dtpEndDate.Value = appointment.EndInEndTimeZone;
+                f.dtpEndTime.Value = appointment.EndInEndTimeZone;
 
                 // Check "Entire Day"
-                f.cbEntireDay.Checked = (appointment.AllDayEvent);
+                f.chbxIsTimeless.Checked = (appointment.AllDayEvent);
 
                 // Check "Private"
                 if (appointment.Sensitivity == Microsoft.Office.Interop.Outlook.OlSensitivity.olPrivate
                     || appointment.Sensitivity == Microsoft.Office.Interop.Outlook.OlSensitivity.olConfidential)
                 {
-                    f.cbPrivate.Checked = true;
+                    f.chkPrivate.Checked = true;
                 }
 
                 // Set Remind Alarm buzz/minute
-                f.cbAlarm.Checked = (appointment.ReminderSet);
-                f.numAlarm.Value = appointment.ReminderMinutesBeforeStart;
+                f.chkReminder.Checked = (appointment.ReminderSet);
+                f.numReminderMinutes.Value = appointment.ReminderMinutesBeforeStart;
 
                 // Show
                 f.Show();

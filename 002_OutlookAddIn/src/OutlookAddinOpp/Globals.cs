@@ -14,7 +14,6 @@ namespace MelriVia.OutlookAddin
         private static ThisAddIn thisAddIn;
         private static Microsoft.Office.Tools.Outlook.Factory factory;
         private static ThisRibbonCollection ribbons;
-        private static ThisFormRegionCollection formRegions;
 
         private Globals()
         {
@@ -63,18 +62,6 @@ namespace MelriVia.OutlookAddin
                     ribbons = new ThisRibbonCollection(factory.GetRibbonFactory());
                 }
                 return ribbons;
-            }
-        }
-
-        internal static ThisFormRegionCollection FormRegions
-        {
-            get
-            {
-                if ((formRegions == null))
-                {
-                    formRegions = new ThisFormRegionCollection(Globals.ThisAddIn.GetFormRegions());
-                }
-                return formRegions;
             }
         }
     }

@@ -1,8 +1,11 @@
 using MelriVia.Config;
 using MelriVia.Log;
 using MelriVia.OutlookAddin.Classes;
-using CALDAVIO.Framework.Classes;
-using CALDAVIO.Framework.Classes.KAPI;
+using AWAI.Framework.Classes;
+using AWAI.Framework.Classes.KAPI;
+using CALDAVIO = AWAI;
+using Companies = AWAI.Framework.Classes.Companies;
+using Groups = AWAI.Framework.Classes.Groups;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -12,7 +15,6 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Newtonsoft.Json;
 using Microsoft.Office.Interop.Outlook;
-using DevExpress.Utils.Extensions;
 
 namespace Act4Outlook.OutlookPlugin
 {
@@ -29,10 +31,10 @@ namespace Act4Outlook.OutlookPlugin
         public List<object> SelectedRecords { get => _selectedRecords; set => _selectedRecords = value; }
 
         ConfigurationItem _config;
-        public ConfigurationItem config { get => _config; set => _config = value; }
+        public ConfigurationItem config { get => _config ?? Tag as ConfigurationItem; set => _config = value; }
 
         bool _importingMail = false;
-        public bool IsImportingMail { get => _importingMail; internal set => _importingMail = value; }
+        public bool IsImportingMail { get => _importingMail; set => _importingMail = value; }
 
         bool sendAndLink = false;
         public bool IsSendAndLink { get => sendAndLink; set => sendAndLink = value; }

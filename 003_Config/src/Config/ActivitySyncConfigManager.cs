@@ -35,6 +35,8 @@ namespace Act4Outlook.Config
         /// Load configuration from file
         /// </summary>
         /// <returns>SyncConfigItem if file exists, null otherwise</returns>
+        public SyncConfigItem GetSyncConfigItem() => LoadConfig();
+        public bool UpsertConfig(SyncConfigItem config) => SaveConfig(config);
         public SyncConfigItem LoadConfig()
         {
             try

@@ -11,6 +11,7 @@ namespace Act4Outlook.Config
         /// Gets or sets Last time synchronisation completed
         /// </summary>
         public long LastSyncTicks { get; set; }
+        [Newtonsoft.Json.JsonIgnore] public long OLLastSyncTime { get => LastSyncTicks; set => LastSyncTicks = value; }
 
         #endregion
     }

@@ -2,7 +2,7 @@ using System;
 
 namespace Act4Outlook.Shared
 {
-    public class ContactFieldObject : ContactFieldData
+    public partial class ContactFieldObject : ContactFieldData
     {
         #region Properties
 

@@ -6,6 +6,15 @@ namespace Act4Outlook.Shared
         DetailsAndAttachmentIndividually,
         AttachmentOnly,
         DetailsOnly,
-        SubjectOnly
+        SubjectOnly,
+
+        // SendToActForm's names. EMAIL: a mail filed by hand, its details with the .msg attached.
+        // Contact .. Email: the five entries of its record-type list, in the order of the values above.
+        EMAIL = DetailsAndAttachmentIndividually,
+        Contact = DetailsAndAttachment,
+        Master = DetailsAndAttachmentIndividually,
+        Folder = AttachmentOnly,
+        Billing = DetailsOnly,
+        Email = SubjectOnly
     }
 }

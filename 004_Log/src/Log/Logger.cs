@@ -9,6 +9,9 @@ namespace MelriVia.Log
     {
         public static Logger GetInstance => logger;
 
+        public static void LogInfo(string text) => logger.Log(text, LogLevel.INFO);
+        public static void LogError(string text) => logger.Log(text, LogLevel.ERROR);
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         private Logger()
         {

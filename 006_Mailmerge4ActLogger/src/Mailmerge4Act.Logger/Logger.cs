@@ -32,6 +32,7 @@ namespace Mailmerge4Act.Plugin
 
         private static readonly Logger instance = new Logger();
         public static Logger GetInstance { get { return instance; } }
+        public static Logger Instance => instance;
 
         private Logger()
         {
@@ -142,6 +143,10 @@ namespace Mailmerge4Act.Plugin
             Write(text, LogLevel.INFO);
         }
 
+        public void Info(string text) => Log(text);
+
+        public void DoLog(string text, LogLevel level = LogLevel.INFO) => Log(text, level);
+
         public void Log(string text, LogLevel level)
         {
             Write(text, level);
@@ -170,5 +175,12 @@ namespace Mailmerge4Act.Plugin
             Write(text, LogLevel.INFO);
             MessageBox.Show(text, sAddonTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
+    }
+
+    /// <summary>The logger as the settings form's sign-in tests call it.</summary>
+    public static class GlobalLogger
+    {
+        public static Logger Instance => Logger.Instance;
+        public static void WriteLog(Logger logger, string text, LogLevel level) => logger.Log(text, level);
     }
 }

@@ -8,6 +8,9 @@ namespace LanraTro.Config
         SOAP = ActApi,
         Awai = ActApi,
         AWAI = ActApi,
-        AWAIFramework = ActApi
+        AWAIFramework = ActApi,
+        AppServer = ActApi,
+        Rest = Kapi,
+        Independent = Kapi
     }
 }

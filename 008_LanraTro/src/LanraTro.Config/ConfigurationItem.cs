@@ -7,7 +7,7 @@ using Newtonsoft.Json;
 
 namespace LanraTro.Config
 {
-    public class ConfigurationItem
+    public partial class ConfigurationItem
     {
         /// <summary>
         /// Settings for retrieving records from Web API

@@ -79,5 +79,7 @@ namespace LanraTro.Config
                 throw new Exception(Lang.Resources.ConfigurationSaveError + ex.Message, ex);
             }
         }
+
+        public bool SaveConfigurationDetails(ConfigurationItem config) => SaveConfig(config);
     }
 }

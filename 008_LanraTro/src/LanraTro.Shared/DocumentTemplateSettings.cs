@@ -4,6 +4,7 @@ namespace LanraTro.Config
     {
         Left,
         Middle,
-        Right
+        Right,
+        Center = Middle
     }
 }

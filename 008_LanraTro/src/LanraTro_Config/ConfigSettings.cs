@@ -27,6 +27,7 @@ namespace LanraTro.Config
     public class WebAPISettings
     {
         public ApiType ApiType { get; set; }
+        [Newtonsoft.Json.JsonIgnore] public ApiType APIType { get => ApiType; set => ApiType = value; }
 
         public string? APIURL { get; set; }
 

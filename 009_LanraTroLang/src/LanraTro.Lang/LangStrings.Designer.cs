@@ -1425,5 +1425,23 @@ namespace LanraTro.Lang {
                 return ResourceManager.GetString("SyncSettingsForm_LoadStrings_Sync_Now", resourceCulture);
             }
         }
+        
+        public static string CAPTION_WARNING {
+            get {
+                return ResourceManager.GetString("CAPTION_WARNING", resourceCulture);
+            }
+        }
+        
+        public static string SyncNowForm_OnSyncComplete_Error_ {
+            get {
+                return ResourceManager.GetString("SyncNowForm_OnSyncComplete_Error_", resourceCulture);
+            }
+        }
+        
+        public static string SyncSettingsForm_TimerOnTick_Processed_records__ {
+            get {
+                return ResourceManager.GetString("SyncSettingsForm_TimerOnTick_Processed_records__", resourceCulture);
+            }
+        }
     }
 }

@@ -99,6 +99,14 @@ namespace Microsoft.Office.Interop.Outlook
             }
         }
 
+        /// <summary>Creates a subfolder with the given name.</summary>
+        public MAPIFolder Add(string Name, object Type = null)
+        {
+            var folder = new Folder(Name);
+            List.Add(folder);
+            return folder;
+        }
+
         public IEnumerator GetEnumerator() => List.ToArray().GetEnumerator();
     }
 

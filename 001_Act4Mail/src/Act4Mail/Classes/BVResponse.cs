@@ -1,5 +1,3 @@
-using AWAI.Connector.CAPI;
-
 namespace OptinManagerWeb.Classes
 {
     public class BVResponse

@@ -10,14 +10,8 @@ using LanraTro.Lang;
 using Newtonsoft.Json;
 using OptinManagerWeb.Classes;
 using OptinManagerWeb.Lang;
-using OptinManagerWeb.Merge;
-using OptinManagerWeb.Shared.Constants;
 using System.Net.Http;
 using System.Windows.Forms;
-using Act4Outlook.Merge;
-using AWAI.Connector.CAPI;
-using AWAI.Framework.ConnectorInterface;
-using AWAI.ObjModels;
 using Newtonsoft.Json.Linq;
 using Encoding = System.Text.Encoding;
 

@@ -8,12 +8,10 @@ using System.Windows.Forms;
 using System.Text.RegularExpressions;
 using AWAI.Framework;
 using AWAI.Framework.Classes.KAPI;
-using AWAI.Framework.Helpers;
 using LanraTro.Config;
-using LanraTro.Logger;
 using AWAI.Framework.Classes;
 using AWAI.Framework.Classes.Groups;
-using AWAI.Framework.MailManager;
+using Group = AWAI.Framework.Classes.Groups.Group;
 using Newtonsoft.Json;
 using System.Security.AccessControl;
 using LanraTro.Lang;
@@ -23,30 +21,18 @@ namespace OptinManagerWeb.Forms
 {
     public partial class SendEmailWizard : DevExpress.XtraBars.Ribbon.RibbonForm
     {
-        private readonly AWAIFramework _awaiFramework;
-        private readonly KAPIFramework _kapiFramework;
-        private ConfigurationItem configurationItem;
-        private List<AWAI.Framework.Classes.Field> contactsFields;
-        private List<Contact> allContacts;
-        private List<Contact> selectedContacts;
+        private AWAIFramework _awaiFramework => awaiFramework;
+        private KAPIFramework _kapiFramework => kapiFramework;
+        private ConfigurationItem configurationItem => configuration;
+        private List<AWAI.Framework.Classes.Field> contactsFields => fields;
+        private List<Contact> allContacts => contacts;
         private int currentRecordIndex;
-        private BackgroundWorker backgroundWorker;
         private Mailmerge4Act.Plugin.InsertMergeFieldForm _mailmerge4ActForm;
 
         /// <summary>
         /// Required designer variable.
         /// </summary>
-        private System.ComponentModel.IContainer components;
-
-        private System.Windows.Forms.RadioButton radioButton3;
-        private System.Windows.Forms.RadioButton radioButton1;
         private DevExpress.XtraWizard.WizardPage wizardPageListSelection;
-        private DevExpress.XtraGrid.Views.Grid.GridView gridView1;
-        private DevExpress.XtraGrid.Views.Grid.GridView gridView2;
-
-        private DevExpress.XtraEditors.ComboBoxEdit comboBoxEdit1;
-
-        private DevExpress.XtraEditors.LabelControl labelControl1;
 
         private DevExpress.XtraEditors.TextEdit txtFilePath;
         private System.Windows.Forms.Panel panelSendLater;
@@ -77,7 +63,7 @@ namespace OptinManagerWeb.Forms
         {
             if (gridView1.RowCount > 0)
             {
-                foreach (var index in gridView1.GetSelectedRows().Reverse())
+                foreach (var index in Enumerable.Reverse(gridView1.GetSelectedRows()))
                 {
                     selectedContacts.RemoveAt(index);
                 }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
-using CALDAVIO.Framework.Classes;
+using AWAI.Framework.Classes;
 using LanraTro.Lang;
 using Mailmerge4Act.Plugin;
 

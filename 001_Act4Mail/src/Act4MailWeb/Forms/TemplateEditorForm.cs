@@ -145,7 +145,6 @@ namespace LanraTroWeb.Forms
         public CustomRichEditCommandFactoryService(RichEditControl control, IRichEditCommandFactoryService service, string BaseDirectory)
         {
             InitializeRuntime();
-            PCm5bVa4WH499i07Nce(this);
             EnsureArgumentNotNull(control, GetString(19310));
             EnsureArgumentNotNull(service, GetString(19328));
             this.control = control;
@@ -172,12 +171,11 @@ namespace LanraTroWeb.Forms
 
         internal static void InitializeRuntime()
         {
-            cJxwT5Abi5ieaPFhYb.VGBw0HDkD6ecRxNgrT.qyMnqp1zjBsCF();
         }
 
         internal static object GetString(int c)
         {
-            return btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(c);
+            return c == 19310 ? "control" : "service";
         }
 
         internal static void EnsureArgumentNotNull(object c, object e)

@@ -6,14 +6,10 @@ using DevExpress.XtraRichEdit.Services;
 using System.Net.Sockets;
 using System.Data.OleDb;
 using System.Data;
-using AWAI.Framework.Logger;
-using LanraTro.Framework.Config;
 using LanraTro.Config;
 using Newtonsoft.Json;
 using System.IO;
 using DevExpress.XtraRichEdit;
-using SpellChecker;
-using AWAI.Framework.Utilities;
 
 using Mailmerge4Act.Merge;
 using Mailmerge4Act.Plugin;

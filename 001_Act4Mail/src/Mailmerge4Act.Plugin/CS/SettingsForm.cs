@@ -4,7 +4,6 @@ using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTab;
 using Mailmerge4Act.Merge;
-using LanraTro.Logger;
 
 namespace Mailmerge4Act.Plugin
 {

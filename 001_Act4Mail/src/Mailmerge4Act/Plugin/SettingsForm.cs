@@ -7,7 +7,6 @@ namespace Mailmerge4Act.Plugin
     using DevExpress.XtraBars.Ribbon;
     using DevExpress.XtraEditors;
     using LanraTro.Config;
-    using LanraTro.Logger;
     using Mailmerge4Act.Merge;
     using Mailmerge4Act.Plugin.Classes;
     using Act4CASL.Shared.Config;

@@ -1,6 +1,7 @@
 using AWAI.Framework;
 using AWAI.Framework.Classes;
 using AWAI.Framework.Classes.Groups;
+using Group = AWAI.Framework.Classes.Groups.Group;
 using AWAI.Framework.Classes.KAPI;
 using AWAI.Framework.Filtering;
 using Act4CASL.Shared;
@@ -72,7 +73,7 @@ namespace OptinManagerWeb.Forms
 
                         while (true)
                         {
-                            if (e.Cancel)
+                            if (beDf4YLarC.CancellationPending)
                             {
                                 e.Result = Resource.ProcessCancelled;
                                 break;
@@ -130,7 +131,7 @@ namespace OptinManagerWeb.Forms
 
                         while (true)
                         {
-                            if (e.Cancel)
+                            if (beDf4YLarC.CancellationPending)
                             {
                                 e.Result = Resource.ProcessCancelled;
                                 break;
@@ -476,7 +477,7 @@ namespace OptinManagerWeb.Forms
                         to.Add(str);
                     }
 
-                    email.CreateEML(Path.GetFileNameWithoutExtension(TemplateFile), to, ccemails, toemails, subject, msgFile, SKxpn7Tkq5.Checked, Pu5pYlpYB2.Text, ref historyBody, eWpfUK4VAd.EmailSettings.RecordSentMessages, jKMbfy8kCJ, txtHistDescr, eWpfUK4VAd.FooterSettings, IsHTMLMerge);
+                    email.CreateEML(Path.GetFileNameWithoutExtension(TemplateFile), to, toemails, ccemails, subject, msgFile, SKxpn7Tkq5.Checked, Pu5pYlpYB2.Text, ref historyBody, eWpfUK4VAd.EmailSettings.RecordSentMessages, jKMbfy8kCJ, txtHistDescr, eWpfUK4VAd.FooterSettings, IsHTMLMerge);
 
                     // delete the msg file since we don't need it anymore
                     File.Delete(msgFile);

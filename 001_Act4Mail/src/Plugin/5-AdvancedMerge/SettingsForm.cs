@@ -7,9 +7,7 @@ using DevExpress.XtraEditors;
 using KAPI.Classes.Fields;
 using KAPI.Classes.Histories;
 using LanraTro.Config;
-using LanraTro.Logger;
 using Mailmerge4Act.Plugin.Classes;
-using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraBars.Ribbon;
 using LanraTro.Lang;
 
@@ -175,29 +173,29 @@ namespace Mailmerge4Act.Plugin
                 gCqCv1lu0b.Signature = ziekK4DHW3.Text;
                 gCqCv1lu0b.FieldName = mmBkU0Fpwi.Text;
                 gCqCv1lu0b.TagFieldName = CfQkgMHaxJ.Text;
-                gCqCv1lu0b.GmailConfig.ImapSettings.IdleTimeout = kMJk5BAu6p.Value;
+                gCqCv1lu0b.GmailConfig.SmtpSettings.IdleTimeout = kMJk5BAu6p.Value;
                 if (gCqCv1lu0b.ActSettings.APIType == ApiType.AppServer) // app server 
-                    gCqCv1lu0b.HistoryType = Util.GetHistoryTypeName((AWAI.Framework.Classes.HistoryType.HistoryType)vxSkEbA3OK.SelectedIndex);
+                    gCqCv1lu0b.HistoryType = Util.GetHistoryTypeName((AWAI.Framework.Classes.HistoryType.HistoryType)vxSkEbA3OK.SelectedItem);
                 else // rest api
-                    gCqCv1lu0b.HistoryType = Util.GetHistoryTypeName((KAPI.Classes.Histories.HistoryType)vxSkEbA3OK.SelectedIndex);
+                    gCqCv1lu0b.HistoryType = Util.GetHistoryTypeName((KAPI.Classes.Histories.HistoryType)vxSkEbA3OK.SelectedItem);
 
                 gCqCv1lu0b.GmailConfig.SenderDisplayName = SZTksJgIU4.Text;
                 gCqCv1lu0b.GmailConfig.SentItemsFolder = mjykRKqaML.Text;
                 gCqCv1lu0b.GmailConfig.EmailSignature = iM0kIxShWv.Checked;
 
-                gCqCv1lu0b.GmailConfig.SmtpSettings.Server = MlBCNO5v84.Text;
-                gCqCv1lu0b.GmailConfig.SmtpSettings.UserName = BxNke3P1tn.Text;
-                gCqCv1lu0b.GmailConfig.SmtpSettings.Password = new AESHelper().Encrypt(MxDCcY4SwR.Text);
-                gCqCv1lu0b.GmailConfig.SmtpSettings.Port = FXekkw4ROV.Value;
-                gCqCv1lu0b.GmailConfig.SmtpSettings.UseSsl = Csbkfv4mbl.Checked;
-                gCqCv1lu0b.GmailConfig.SmtpSettings.RequiresAuthentication = P55kdjJJFD.Checked;
+                gCqCv1lu0b.GmailConfig.ImapSettings.Server = MlBCNO5v84.Text;
+                gCqCv1lu0b.GmailConfig.ImapSettings.UserName = BxNke3P1tn.Text;
+                gCqCv1lu0b.GmailConfig.ImapSettings.Password = new AESHelper().Encrypt(MxDCcY4SwR.Text);
+                gCqCv1lu0b.GmailConfig.ImapSettings.Port = FXekkw4ROV.Value;
+                gCqCv1lu0b.GmailConfig.ImapSettings.UseSsl = Csbkfv4mbl.Checked;
+                gCqCv1lu0b.GmailConfig.ImapSettings.RequiresAuthentication = P55kdjJJFD.Checked;
 
-                gCqCv1lu0b.GmailConfig.ImapSettings.Server = pP3kxMYuTW.Text;
-                gCqCv1lu0b.GmailConfig.ImapSettings.UserName = jijkWVlU8r.Text;
-                gCqCv1lu0b.GmailConfig.ImapSettings.Password = new AESHelper().Encrypt(o60klKSPvy.Text);
-                gCqCv1lu0b.GmailConfig.ImapSettings.Port = SQCktCqnLd.Value;
-                gCqCv1lu0b.GmailConfig.ImapSettings.UseSsl = YykkmV3NBX.Checked;
-                gCqCv1lu0b.GmailConfig.ImapSettings.RequiresAuthentication = KBhkDZm9RJ.Checked;
+                gCqCv1lu0b.GmailConfig.SmtpSettings.Server = pP3kxMYuTW.Text;
+                gCqCv1lu0b.GmailConfig.SmtpSettings.UserName = jijkWVlU8r.Text;
+                gCqCv1lu0b.GmailConfig.SmtpSettings.Password = new AESHelper().Encrypt(o60klKSPvy.Text);
+                gCqCv1lu0b.GmailConfig.SmtpSettings.Port = SQCktCqnLd.Value;
+                gCqCv1lu0b.GmailConfig.SmtpSettings.UseSsl = YykkmV3NBX.Checked;
+                gCqCv1lu0b.GmailConfig.SmtpSettings.RequiresAuthentication = KBhkDZm9RJ.Checked;
 
                 gCqCv1lu0b.PresetSettings = gCqCv1lu0b.PresetSettings;
 

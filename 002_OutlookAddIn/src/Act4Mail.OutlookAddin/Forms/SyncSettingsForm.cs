@@ -7,12 +7,10 @@ using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using Microsoft.Office.Interop.Outlook;
-using Act4;
-using MelriVia.Classes;
-using MelriVia.CommonClasses;
 using MelriVia.OutlookAddin.Classes;
 using Microsoft.Office.Tools.Outlook;
 using MelriVia.Log;
+using LanraTro.Lang;
 using Outlook = Microsoft.Office.Interop.Outlook;
 using Exception = System.Exception;
 
@@ -36,56 +34,71 @@ namespace Act4Outlook.OutlookAddin.Forms
 
         private MelriVia.Config.ConfigurationItem configItem;
 
-        private System.ComponentModel.IContainer components;
-        private DevExpress.XtraBars.FormAssistant formAssistant1;
-        private DevExpress.XtraEditors.LabelControl labelControl1;
         private DevExpress.XtraTab.XtraTabControl xtraTabControl1;
-        private DevExpress.XtraTab.XtraTabPage xtraTabPage1;
-        private DevExpress.XtraTab.XtraTabPage xtraTabPage2;
         private DevExpress.XtraEditors.SimpleButton simpleButton1;
         private DevExpress.XtraEditors.SimpleButton simpleButton2;
-        private DevExpress.XtraEditors.CheckEdit checkEdit1;
-        private DevExpress.XtraEditors.ComboBoxEdit comboBoxEdit2;
+        private DevExpress.XtraEditors.CheckEdit checkEdit1 => cbSyncCalendarToOutlook;
+        private DevExpress.XtraEditors.ComboBoxEdit comboBoxEdit2 => cbSyncDirection;
         private DevExpress.XtraEditors.LabelControl labelControl2;
-        private DevExpress.XtraEditors.ComboBoxEdit comboBoxEdit3;
-        private DevExpress.XtraEditors.LabelControl labelControl3;
-        private DevExpress.XtraEditors.GroupControl groupControl1;
+        private DevExpress.XtraEditors.ComboBoxEdit comboBoxEdit3 => cbSyncOnTimerTriggered;
         private DevExpress.XtraEditors.GroupControl groupControl2;
-        private DevExpress.XtraEditors.ComboBoxEdit comboBoxEdit4;
-        private DevExpress.XtraEditors.LabelControl labelControl4;
+        private DevExpress.XtraEditors.ComboBoxEdit comboBoxEdit4 => cbCbDateFolder;
         private DevExpress.XtraEditors.LabelControl labelControl5;
         private DevExpress.XtraEditors.LabelControl labelControl6;
-        private DevExpress.XtraEditors.ComboBoxEdit comboBoxEdit5;
-        private DevExpress.XtraEditors.CheckEdit checkEdit2;
+        private DevExpress.XtraEditors.ComboBoxEdit comboBoxEdit5 => cbFolderActivity;
+        private DevExpress.XtraEditors.CheckEdit checkEdit2 => cbCalendarOnCardIsNotCompulsory;
         private DevExpress.XtraEditors.GroupControl groupControl3;
-        private DevExpress.XtraEditors.CheckEdit checkEdit3;
-        private DevExpress.XtraEditors.CheckEdit checkEdit4;
-        private DevExpress.XtraEditors.LabelControl labelControl7;
-        private DevExpress.XtraEditors.ComboBoxEdit comboBoxEdit6;
-        private DevExpress.XtraEditors.ComboBoxEdit comboBoxEdit7;
+        private DevExpress.XtraEditors.CheckEdit checkEdit3 => cbContactOnCardIsNotCompulsory;
+        private DevExpress.XtraEditors.CheckEdit checkEdit4 => cbSyncContactsToOutlook;
+        private DevExpress.XtraEditors.ComboBoxEdit comboBoxEdit6 => cbSyncOnTimerTriggeredContacts;
+        private DevExpress.XtraEditors.ComboBoxEdit comboBoxEdit7 => cbSyncDirectionContacts;
         private DevExpress.XtraEditors.LabelControl labelControl8;
-        private DevExpress.XtraTab.XtraTabPage xtraTabPage3;
         private DevExpress.XtraEditors.GroupControl groupControl4;
         private DevExpress.XtraEditors.SimpleButton simpleButton3;
         private DevExpress.XtraEditors.LabelControl labelControl9;
         private DevExpress.XtraEditors.GroupControl groupControl5;
         private DevExpress.XtraEditors.SimpleButton simpleButton4;
         private DevExpress.XtraEditors.PanelControl panelControl1;
-        private DevExpress.XtraWaitForm.ProgressPanel progressPanel1;
         private DevExpress.XtraEditors.SimpleButton simpleButton5;
-        private DevExpress.XtraTab.XtraTabControl xtraTabControl2;
-        private DevExpress.XtraTab.XtraTabPage xtraTabPage4;
-        private DevExpress.XtraTab.XtraTabPage xtraTabPage5;
+        private DevExpress.XtraTab.XtraTabControl xtraTabControl2 => tbcSyncStatus;
         private DevExpress.XtraEditors.GroupControl groupControl6;
         private DevExpress.XtraEditors.LabelControl labelControl10;
-        private DevExpress.XtraEditors.ComboBoxEdit comboBoxEdit1;
-        private DevExpress.XtraEditors.LabelControl labelControl11;
+        private DevExpress.XtraEditors.ComboBoxEdit comboBoxEdit1 => cbSyncQueue;
         private DevExpress.XtraEditors.SimpleButton simpleButton6;
-        private DevExpress.XtraEditors.MarqueeProgressBarControl marqueeProgressBarControl1;
-        private DevExpress.XtraEditors.MarqueeProgressBarControl marqueeProgressBarControl2;
+        private DevExpress.XtraEditors.MarqueeProgressBarControl marqueeProgressBarControl1 => pbSyncProgress;
+        private DevExpress.XtraEditors.MarqueeProgressBarControl marqueeProgressBarControl2 => pbBar;
         private DevExpress.XtraEditors.SimpleButton simpleButton7;
         private DevExpress.XtraEditors.SimpleButton simpleButton8;
-        private DevExpress.XtraEditors.LabelControl labelControl12;
+
+        private static string SyncModeItem1 => LangStrings.SyncSettingsForm_LoadCombos_Outlook_to_Act_;
+        private static string SyncModeItem2 => LangStrings.SyncSettingsForm_LoadCombos_Act__to_Outlook;
+        private static string SyncModeItem3 => LangStrings.SyncSettingsForm_LoadCombos__2_way_sync;
+        private static string IntervalItem1 => LangStrings.SyncSettingsForm_LoadCombos__5_minutes;
+        private static string IntervalItem2 => LangStrings.SyncSettingsForm_LoadCombos__10_minutes;
+        private static string IntervalItem3 => LangStrings.SyncSettingsForm_LoadCombos__30_minutes;
+        private static string IntervalItem4 => LangStrings.SyncSettingsForm_LoadCombos__1_hours;
+        private static string IntervalItem5 => LangStrings.SyncSettingsForm_LoadCombos__2_hours;
+        private static string IntervalItem6 => LangStrings.SyncSettingsForm_LoadCombos__4_hours;
+        private static string IntervalItem7 => LangStrings.SyncSettingsForm_LoadCombos__6_hours;
+        private static string IntervalItem8 => LangStrings.SyncSettingsForm_LoadCombos__8_hours;
+        private static string IntervalItem9 => LangStrings.SyncSettingsForm_LoadCombos__10_hours;
+        private static string IntervalItem10 => LangStrings.SyncSettingsForm_LoadCombos__12_hours;
+        private static string IntervalItem11 => LangStrings.SyncSettingsForm_LoadCombos__24_hours;
+        private static string RangeItem1 => LangStrings.SyncSettingsForm_LoadCombos__1_day;
+        private static string RangeItem2 => LangStrings.SyncSettingsForm_LoadCombos__7_days;
+        private static string RangeItem3 => LangStrings.SyncSettingsForm_LoadCombos__14_days;
+        private static string RangeItem4 => LangStrings.SyncSettingsForm_LoadCombos__1_months;
+        private static string RangeItem5 => LangStrings.SyncSettingsForm_LoadCombos__2_months;
+        private static string RangeItem6 => LangStrings.SyncSettingsForm_LoadCombos__6_months;
+        private static string RangeItem7 => LangStrings.SyncSettingsForm_LoadCombos__1_year;
+
+        public SyncSettingsForm(Microsoft.Office.Interop.Outlook.Application app) : this() {
+            OutlookApp = app;
+        }
+
+        public void SetSettings(Microsoft.Office.Interop.Outlook.Application app) {
+            OutlookApp = app;
+        }
 
         public SyncSettingsForm() {
             InitializeComponent();
@@ -111,7 +124,7 @@ namespace Act4Outlook.OutlookAddin.Forms
                 t.Start();
             }
             catch (Exception Ex) {
-                MelriVia.Log.Act4Log.WriteToLog(this.Name, Ex.ToString(), log_level: MelriVia.Log.LogLevel.Error);
+                MelriVia.Log.Logger.GetInstance.Log(Ex.ToString(), MelriVia.Log.LogLevel.Error);
                 XtraMessageBox.Show(Ex.Message, "", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
             LoadComplete = true;
@@ -122,7 +135,7 @@ namespace Act4Outlook.OutlookAddin.Forms
 
         private void TimerOnTick(object sender, EventArgs e) {
             try {
-                progressPanel1.Description = Lng.Elem(1570) + loadingTot;
+                progressPanel1.Description = LangStrings.SyncSettingsForm_TimerOnTick_Processed_records__ + loadingTot;
             }
             catch (Exception) {
             }
@@ -138,14 +151,14 @@ namespace Act4Outlook.OutlookAddin.Forms
                 comboBoxEdit1.SelectedIndex = 0;
             }
 
-            if (!string.IsNullOrEmpty(configItem.Contacts.SelectedGroup)) {
-                comboBoxEdit1.SelectedItem = configItem.Contacts.SelectedGroup;
+            if (!string.IsNullOrEmpty(configItem.ContactSyncSettings.GroupName)) {
+                comboBoxEdit1.SelectedItem = configItem.ContactSyncSettings.GroupName;
             }
 
         }
 
         private void LoadGroupsOnStartup() {
-            Groups = new ApiHelper().GetAllGroupNames();
+            Groups = ApiHelper.Instance.GetAllGroupNames();
         }
         
         /// <summary>
@@ -154,19 +167,19 @@ namespace Act4Outlook.OutlookAddin.Forms
         private void LoadConfig() {
             MelriVia.Config.ConfigManager cnn = new MelriVia.Config.ConfigManager();
 
-            configItem = cnn.GetCurrentConfig() ??  new MelriVia.Config.ConfigurationItem();
+            configItem = cnn.LoadConfig() ??  new MelriVia.Config.ConfigurationItem();
 
-            checkEdit1.Checked = configItem.Calendar.Enabled;
-            comboBoxEdit2.SelectedIndex = configItem.Calendar.SyncMode;
-            comboBoxEdit3.SelectedIndex = configItem.Calendar.SyncInterval;
-            comboBoxEdit5.SelectedIndex = configItem.Calendar.PastRange;
-            comboBoxEdit4.SelectedIndex = configItem.Calendar.FutureRange;
-            checkEdit2.Checked = configItem.Calendar.AutoSync;
+            checkEdit1.Checked = configItem.ActivitySyncSettings.Enabled;
+            comboBoxEdit2.SelectedIndex = configItem.ActivitySyncSettings.SyncDirection;
+            comboBoxEdit3.SelectedIndex = configItem.ActivitySyncSettings.SyncInterval;
+            comboBoxEdit5.SelectedIndex = configItem.ActivitySyncSettings.PastActivities;
+            comboBoxEdit4.SelectedIndex = configItem.ActivitySyncSettings.FutureActivities;
+            checkEdit2.Checked = configItem.ActivitySyncSettings.SyncNewRecordsOnly;
 
-            checkEdit4.Checked = configItem.Contacts.Enabled;
-            comboBoxEdit7.SelectedIndex = configItem.Contacts.SyncMode;
-            comboBoxEdit6.SelectedIndex = configItem.Contacts.SyncInterval;
-            checkEdit3.Checked = configItem.Contacts.AutoSync;
+            checkEdit4.Checked = configItem.ContactSyncSettings.Enabled;
+            comboBoxEdit7.SelectedIndex = configItem.ContactSyncSettings.SyncDirection;
+            comboBoxEdit6.SelectedIndex = configItem.ContactSyncSettings.SyncInterval;
+            checkEdit3.Checked = configItem.ContactSyncSettings.SyncNewRecordsOnly;
         }
 
         /// <summary>

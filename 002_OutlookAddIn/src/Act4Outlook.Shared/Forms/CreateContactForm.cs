@@ -31,6 +31,11 @@ namespace Act4Outlook.OutlookPlugin
         private ContactFieldSelectForm _contactFieldSelectForm;
         public string ContactName { get; internal set; }
         public string ContactEmailAddress { get; internal set; }
+        // the names the ribbon commands use
+        public string CreateAccContactEmail { get => ContactEmailAddress; set => ContactEmailAddress = value; }
+        public string CreateAccContactName { get => ContactName; set => ContactName = value; }
+        public void PrepareContactMailDialog(string emailAddress) => ContactEmailAddress = emailAddress;
+        public Label lblNoContacts => label1;
         private List<Field> lstAWAPIContactFields;
         private List<DBField> lstAWMDBContactFields;
 
@@ -60,7 +65,7 @@ namespace Act4Outlook.OutlookPlugin
         }
         private void LoadSelectedFields()
         {
-            conf_Item = (ConfigurationItem)_configManager.LoadConfig();
+            conf_Item = (ConfigurationItem)_configManager.LoadConfig() ?? conf_Item ?? configItem;
             dgv.AllowUserToAddRows = false;
             LoadActFields();
             dgv.Refresh();
@@ -511,7 +516,7 @@ namespace Act4Outlook.OutlookPlugin
                     //Check if assign Company
                     if (cb_SelectContactCompany.Checked)
                     {
-                        string companyNameString = contactFields.GetFieldValue("Name")?.ToString();
+                        string companyNameString = contactFields.GetFieldValue("Company")?.ToString();
                         Guid relatedCompanyId = KapiHelper.Instance.CreateCompany(companyNameString);
                         KapiHelper.Instance.AssignContactToCompany(createdContactId, relatedCompanyId);
                     }
@@ -649,7 +654,7 @@ namespace Act4Outlook.OutlookPlugin
         }
         public void btn_Accept_Click(object sender, EventArgs e)
         {
-            conf_Item = (ConfigurationItem)_configManager.LoadConfig();
+            conf_Item = (ConfigurationItem)_configManager.LoadConfig() ?? conf_Item ?? configItem;
             dgv.AllowUserToAddRows = false;
             LoadActFields();
             dgv.Refresh();

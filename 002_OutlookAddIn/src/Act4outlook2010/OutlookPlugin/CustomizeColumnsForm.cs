@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using MelriVia.Shared.Classes;
 using MelriVia.OutlookAddin.Classes;
 using Act4Outlook.Shared;
 
@@ -46,12 +45,16 @@ namespace Act4Outlook.OutlookPlugin
 
         private void btn_accept_Click(object sender, EventArgs e)
         {
+            this.SelectedFields = lbSelectedFields.Items.Cast<object>().Select(x => x.ToString()).ToList();
+            SaveColumns(this.SelectedFields);
             this.DialogResult = DialogResult.OK;
         }
 
         private void ContactFieldSelectForm_Load(object sender, EventArgs e)
         {
-            foreach (var fieldName in this.SelectedFields)
+            if (this.SelectedFields == null) this.SelectedFields = LoadColumns();
+            lbSelectedFields.Items.AddRange(this.SelectedFields.ToArray());
+            foreach (var fieldName in AllColumns())
             {
                 if (this.SelectedFields != null && this.SelectedFields.Contains(fieldName)) continue;
                 
@@ -59,6 +62,30 @@ namespace Act4Outlook.OutlookPlugin
             }
         }
 
+
+        private string RecordType => _type == EntityType.Contact ? "Contact" : _type == EntityType.Group ? "Group" : _type == EntityType.Opportunity ? "Opportunity" : "Company";
+
+        /// <summary>The Act! fields of the record type, by display name.</summary>
+        private IEnumerable<string> AllColumns() => _api.GetFields().Where(f => f.RecordType == RecordType).Select(f => f.DisplayName);
+
+        /// <summary>The record type's columns in the column settings (ColumnConfigManager), which EntityLinkForm shows.</summary>
+        private List<string> LoadColumns()
+        {
+            var saved = new MelriVia.Config.ColumnConfigManager().LoadConfig() ?? new MelriVia.Config.ColumnConfigItem();
+            return (_type == EntityType.Contact ? saved.ContactColumns : _type == EntityType.Group ? saved.GroupColumns
+                : _type == EntityType.Opportunity ? saved.OppColumns : saved.CompanyColumns) ?? new List<string>();
+        }
+
+        private void SaveColumns(List<string> columns)
+        {
+            var manager = new MelriVia.Config.ColumnConfigManager();
+            var saved = manager.LoadConfig() ?? new MelriVia.Config.ColumnConfigItem();
+            if (_type == EntityType.Contact) saved.ContactColumns = columns;
+            else if (_type == EntityType.Group) saved.GroupColumns = columns;
+            else if (_type == EntityType.Opportunity) saved.OppColumns = columns;
+            else saved.CompanyColumns = columns;
+            manager.SaveConfig(saved);
+        }
 
         private void buttonUp_Click(object sender, EventArgs e)
         {

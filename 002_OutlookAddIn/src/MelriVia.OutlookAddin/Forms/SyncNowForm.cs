@@ -20,7 +20,7 @@ namespace Act4Outlook.OutlookAddin.Forms
 {
     public class SyncNowForm : XtraForm
     {
-        private readonly bool _newRecordsOnly;
+        private bool _newRecordsOnly;
         private readonly SyncType _syncType;
         private CancellationTokenSource _cts;
         private int _progress;
@@ -32,6 +32,19 @@ namespace Act4Outlook.OutlookAddin.Forms
         public string OverwriteAction { get; set; }
         public HashSet<string> FieldsToDupeCheck { get; set; }
         public string GroupName { get; set; }
+        public DateTime StartDate { set => FromDate = value; }
+        public DateTime EndDate { set => ToDate = value; }
+        public string CalendarCategory { set => ActivityType = value; }
+        public string ContactGroup { set => GroupName = value; }
+        public bool UpdateExistingContacts { set => _newRecordsOnly = !value; }
+
+        public void SyncConfigData(ConfigurationItem config)
+        {
+            ContactFieldMap = config.ContactMap;
+            OverwriteAction = config.OverwriteAction;
+            FieldsToDupeCheck = config.FieldsToDupeCheck;
+            GroupName = config.ContactSyncSettings.GroupName;
+        }
 
         public SyncNowForm(SyncType syncType, bool newRecordsOnly)
         {

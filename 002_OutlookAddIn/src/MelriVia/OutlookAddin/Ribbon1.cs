@@ -1,7 +1,6 @@
 using Act4Outlook.Shared;
 using MelriVia.Config;
 using MelriVia.OutlookAddin.Classes;
-using MelriVia.OutlookAddin.UserControls;
 using MelriVia.Shared;
 using Microsoft.Office.Core;
 using Microsoft.Office.Interop.Outlook;
@@ -28,17 +27,8 @@ namespace MelriVia.OutlookAddin
             obj.StartDate = activity.Start;
             obj.EndDate = activity.End;
             obj.Subject = activity.Subject;
-            obj.Duration = activity.Duration;
             obj.AllDayEvent = activity.AllDayEvent;
-            obj.Categories = activity.Categories;
-            obj.DirectSendEnabled = f7H9EslQd3.DirectSendEnabled;
             obj.Body = activity.Body;
-
-            if (f7H9EslQd3.PortalType == 0)
-                obj.OwnerId = nKf9FVdka7.UserId;
-
-            if (f7H9EslQd3.PortalType == 1)
-                obj.OwnerId = sPF9R6Xtfd.UserId;
 
             if (activity.Sensitivity == OlSensitivity.olPrivate || activity.Sensitivity == OlSensitivity.olConfidential)
                 obj.IsPrivate = true;
@@ -126,7 +116,7 @@ namespace MelriVia.OutlookAddin
                 {
                     nKf9FVdka7.Login(this.f7H9EslQd3.UserName, new SimpleAES().Decrypt(this.f7H9EslQd3.Password), this.f7H9EslQd3.WebApiUrl, this.f7H9EslQd3.OrganizationName);
 
-                    if (!nKf9FVdka7.IsLoggedIn(this.f7H9EslQd3.UserName, new SimpleAES().Decrypt(this.f7H9EslQd3.Password), this.f7H9EslQd3.WebApiUrl))
+                    if (!nKf9FVdka7.IsLoggedIn)
                         throw new System.Exception(GetTrn("MMOL_LOGINFAILED"));
                 }
                 catch (System.Exception x)
@@ -150,7 +140,7 @@ namespace MelriVia.OutlookAddin
                 {
                     sPF9R6Xtfd.Login(this.f7H9EslQd3.UserName, new SimpleAES().Decrypt(this.f7H9EslQd3.Password), this.f7H9EslQd3.WebApiUrl, this.f7H9EslQd3.OrganizationName);
 
-                    if (!sPF9R6Xtfd.IsLoggedIn(this.f7H9EslQd3.UserName, new SimpleAES().Decrypt(this.f7H9EslQd3.Password), this.f7H9EslQd3.WebApiUrl))
+                    if (!sPF9R6Xtfd.IsLoggedIn)
                         throw new System.Exception(GetTrn("MMOL_LOGINFAILED"));
                 }
                 catch (System.Exception x)

@@ -4,9 +4,7 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using Act4Outlook.OutlookAddin.Ocx;
 using MelriVia.Shared;
-using DevExpress.XtraBars.Ribbon.Gallery;
 using DevExpress.XtraEditors;
 using DevExpress.XtraWaitForm;
 using Microsoft.Office.Interop.Outlook;
@@ -17,6 +15,26 @@ namespace Act4Outlook.OutlookAddin.Forms
 {
     public partial class SyncSettingsForm : XtraForm
     {
+        private DevExpress.XtraTab.XtraTabControl lbUNro1gIo => tbcSyncStatus;
+        private ProgressPanel ktcNS5IwdR => progressPanel1;
+        private PanelControl oI9Nk1gaDI => panelClear;
+        private SimpleButton gsoNp561SR => btnCancelSync;
+        private System.Windows.Forms.Timer DlK7TMRXV => timer1;
+        private int sCiehN7ex { get => loadingTot; set => loadingTot = value; }
+        private CancellationTokenSource CpTKvZVsV { get => cancelLoad; set => cancelLoad = value; }
+        private CancellationTokenSource C1Tqn6IUn => cancelGroup;
+        private CheckEdit AAKjWoPVb => cbSyncCalendarToOutlook;
+        private CheckEdit UFnxY8DxE => cbCalendarOnCardIsNotCompulsory;
+        private CheckEdit h19zaFTu2 => cbSyncContactsToOutlook;
+        private CheckEdit uaLRtZEOO => cbContactOnCardIsNotCompulsory;
+        private ComboBoxEdit HhB1YIkj2 => cbSyncDirection;
+        private ComboBoxEdit gM9U4dNt0 => cbSyncOnTimerTriggered;
+        private ComboBoxEdit hAb4gfNba => cbFolderActivity;
+        private ComboBoxEdit v7tcu9O5R => cbCbDateFolder;
+        private ComboBoxEdit D3hNZIGjLU => cbSyncDirectionContacts;
+        private ComboBoxEdit yvWNNl9aGS => cbSyncOnTimerTriggeredContacts;
+        private ComboBoxEdit umlNB7vvuJ => cbSyncQueue;
+        private MelriVia.Config.ConfigurationItem avNX5qVYI => configItem;
         private void btnSave_Click(object sender, EventArgs e)
         {
             try
@@ -31,20 +49,20 @@ namespace Act4Outlook.OutlookAddin.Forms
                 //première page = général/reset
 
                 var manager = new MelriVia.Config.ConfigManager();
-                var config = (MelriVia.Config.ConfigurationItem)manager.GetConfig() ?? new MelriVia.Config.ConfigurationItem();
+                var config = (MelriVia.Config.ConfigurationItem)manager.LoadConfig() ?? new MelriVia.Config.ConfigurationItem();
 
-                config.GeneralSettings.Reset_DateCalendarSelected = AAKjWoPVb.Checked;
-                config.GeneralSettings.Reset_CalendarPrefix = HhB1YIkj2.Text;
-                config.GeneralSettings.Reset_TimeSelector_To = gM9U4dNt0.Text;
-                config.GeneralSettings.Reset_TimeSelector_From = hAb4gfNba.Text;
-                config.GeneralSettings.Reset_Duration = v7tcu9O5R.Text;
-                config.GeneralSettings.Reset_Localisation = UFnxY8DxE.Checked;
+                config.ActivitySyncSettings.Enabled = AAKjWoPVb.Checked;
+                config.ActivitySyncSettings.SyncDirection = HhB1YIkj2.SelectedIndex;
+                config.ActivitySyncSettings.SyncInterval = gM9U4dNt0.SelectedIndex;
+                config.ActivitySyncSettings.PastActivities = hAb4gfNba.SelectedIndex;
+                config.ActivitySyncSettings.FutureActivities = v7tcu9O5R.SelectedIndex;
+                config.ActivitySyncSettings.SyncNewRecordsOnly = UFnxY8DxE.Checked;
                 //deuxième page = lotus
-                config.LotusSettings.EnvL8eConcernedUsers = h19zaFTu2.Checked;
-                config.LotusSettings.EnvL8Prefix = D3hNZIGjLU.Text;
-                config.LotusSettings.EnvL8Days = yvWNNl9aGS.Text;
-                config.LotusSettings.Localisation = uaLRtZEOO.Checked;
-                config.LotusSettings.SchemaVersion = umlNB7vvuJ.Text;
+                config.ContactSyncSettings.Enabled = h19zaFTu2.Checked;
+                config.ContactSyncSettings.SyncDirection = D3hNZIGjLU.SelectedIndex;
+                config.ContactSyncSettings.SyncInterval = yvWNNl9aGS.SelectedIndex;
+                config.ContactSyncSettings.SyncNewRecordsOnly = uaLRtZEOO.Checked;
+                config.ContactSyncSettings.GroupName = umlNB7vvuJ.Text;
 
                 manager.SaveConfig(config);
 
@@ -54,7 +72,7 @@ namespace Act4Outlook.OutlookAddin.Forms
             }
             catch (Exception ex)
             {
-                FormDiagnostic.WriteLog(Resources.Resources.SchemeVersionError, ex.ToString(), MelriVia.Log.LogLevel.Error);
+                MelriVia.Log.Logger.GetInstance.Log(ex.ToString(), MelriVia.Log.LogLevel.Error);
                 XtraMessageBox.Show(ex.Message, string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
@@ -268,5 +286,22 @@ namespace Act4Outlook.OutlookAddin.Forms
                 if (nameSpace != null) Marshal.ReleaseComObject(nameSpace);
             }
         }
+    }
+}
+
+namespace Act4Outlook.OutlookAddin.Forms.Resources
+{
+    using LanraTro.Lang;
+
+    internal static class Resources
+    {
+        internal static string MessageBox => LangStrings.SyncSettingsForm_LoadStrings_Act4Outlook_Sync_Settings;
+        internal static string RestrictionInformation => LangStrings.SyncSettingsForm_btnSave_Click_Please_select_a_valid_Act__Group_before_saving_;
+        internal static string DifferedInformation => LangStrings.SyncSettingsForm_btnSave_Click_Settings_saved_successfully__Please_restart_Outlook_to_apply_the_changes_;
+        internal static string ConfirmCalendarClear => LangStrings.SyncSettingsForm_btnClearCalendar_Click_Do_you_really_wish_to_delete_all_Calendar_entries_in_Outlook_;
+        internal static string ConfirmContactClear => LangStrings.SyncSettingsForm_btnClearContacts_Click_Do_you_really_wish_to_delete_all_Contact_entries_in_Outlook_;
+        internal static string CancelDone => LangStrings.SyncSettingsForm_ClearCalendarFinish_Clearing_of_data_has_been_cancelled_;
+        internal static string ErrorPrefix => LangStrings.SyncNowForm_OnSyncComplete_Error_;
+        internal static string ActionDone => LangStrings.SyncSettingsForm_ClearContactsFinish_Data_cleared_successfully_;
     }
 }

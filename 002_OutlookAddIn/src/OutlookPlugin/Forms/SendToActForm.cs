@@ -2,19 +2,15 @@ using Act4Outlook.Shared;
 using Act4Outlook.Shared.Utils;
 using MelriVia.Log;
 using MelriVia.Config;
-using CALDAVIO.Framework.Classes;
-using CALDAVIO.Framework.ClientRest.Data;
-using CALDAVIO.Framework.Constants;
-using CALDAVIO.Framework.Classes.Companies;
-using CALDAVIO.Framework.Classes.Groups;
-using CALDAVIO.Framework.Classes.KAPI;
-using CALDAVIO.Framework.Util;
+using AWAI.Framework.Classes;
+using AWAI.Framework.Classes.Companies;
+using AWAI.Framework.Classes.Groups;
+using AWAI.Framework.Classes.KAPI;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Newtonsoft.Json;
-using CALDAVIO.Framework.ServiceHandling.API;
 
 namespace Act4Outlook.OutlookPlugin
 {

@@ -3,15 +3,16 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using CALDAVIO.Framework.Classes;
-using CALDAVIO.Framework.Classes.Companies;
-using CALDAVIO.Framework.Classes.Groups;
+using AWAI.Framework.Classes;
+using AWAI.Framework.Classes.Companies;
+using AWAI.Framework.Classes.Groups;
+using CALDAVIO = AWAI;
 using Act4Outlook.Shared;
 using Microsoft.Office.Tools.Ribbon;
 using Outlook = Microsoft.Office.Interop.Outlook;
 using Microsoft.Office.Interop.Outlook;
 using Microsoft.Office.Tools.Outlook;
-using Act4Outlook.Util;
+using MelriVia.Shared;
 using MelriVia.Log;
 using MelriVia.OutlookAddin.Classes;
 using Newtonsoft.Json;
@@ -24,7 +25,8 @@ namespace Act4Outlook.OutlookPlugin
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void UpdateContact(List<Contact> lstContact, ContactFieldMap contactMap, ContactFieldObject contactData, UpdateType updateType, List<Company> Company, List<Group> GroupList, List<Opportunity> OppList)
         {
-            var fieldMap = contactMap;
+            var fieldMap = ToInternalNames(contactMap);
+            _updateType = updateType;
             var Fields = ApiHelper.Instance.GetContactFields();
             foreach (var contact in lstContact)
             {
@@ -34,7 +36,7 @@ namespace Act4Outlook.OutlookPlugin
                     contact.Company = Company[0].Name;
                     contact.CompanyID = Company[0].ID.ToString();
                 }
-                fieldMap.FullName = "FirstName";
+                fieldMap.FullName = "FullName";
                 contactData.FullName = contact.FullName;
                 contactData.Company = contact.Company;
                 WriteValueToContact(contact, contactData.FullName, Fields.FirstOrDefault(f => f.InternalName == fieldMap.FullName));

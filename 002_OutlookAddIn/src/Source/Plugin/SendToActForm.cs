@@ -5,16 +5,15 @@ using System.IO;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Microsoft.Office.Interop.Outlook;
-using CALDAVIO.Framework.Classes;
+using AWAI.Framework.Classes;
 using Act4Outlook.Shared;
 using MelriVia.Log;
 using MelriVia.Shared;
 using MelriVia.Config;
-using DevExpress.XtraEditors;
 using MelriVia.OutlookAddin.Classes;
-using CALDAVIO.Framework.Classes.Companies;
-using CALDAVIO.Framework.Classes.KAPI;
-using CALDAVIO.Framework.Classes.Groups;
+using AWAI.Framework.Classes.Companies;
+using AWAI.Framework.Classes.KAPI;
+using AWAI.Framework.Classes.Groups;
 using Newtonsoft.Json;
 
 namespace Act4Outlook.OutlookPlugin
@@ -29,7 +28,7 @@ namespace Act4Outlook.OutlookPlugin
             foreach (object obj in this.SelectedRecords)
             {
                 this.Invoke(new MethodInvoker(this.AdvanceProgress));
-                bool cancelConfirmed = e.Cancel && MessageBox.Show(LanraTro.Lang.Res.getstr(23218), LanraTro.Lang.Res.getstr(1344), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
+                bool cancelConfirmed = d4h9yRHOdH.CancellationPending && MessageBox.Show(LanraTro.Lang.Res.getstr(23218), LanraTro.Lang.Res.getstr(1344), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
                 if (cancelConfirmed)
                 {
                     break;

@@ -18,11 +18,6 @@ partial class EULAForm
 		base . Dispose ( disposing ) ;
 	}
 
-	internal static string GetString ( int id )
-	{
-		return ( string ) btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA ( id ) ;
-	}
-
 	private void InitializeComponent ( )
 	{
 		System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager ( typeof ( EULAForm ) ) ;
@@ -32,17 +27,17 @@ partial class EULAForm
 		txtEula . Anchor = System . Windows . Forms . AnchorStyles . Top | System . Windows . Forms . AnchorStyles . Bottom | System . Windows . Forms . AnchorStyles . Left | System . Windows . Forms . AnchorStyles . Right ;
 		txtEula . Location = new System . Drawing . Point ( 12 , 12 ) ;
 		txtEula . Multiline = true ;
-		txtEula . Name = GetString ( 422 ) ;
+		txtEula . Name = "txtEula" ;
 		txtEula . ReadOnly = true ;
 		txtEula . ScrollBars = System . Windows . Forms . ScrollBars . Vertical ;
 		txtEula . Size = new System . Drawing . Size ( 568 , 394 ) ;
 		txtEula . TabIndex = 1 ;
 		btnClose . Anchor = System . Windows . Forms . AnchorStyles . Bottom ;
 		btnClose . Location = new System . Drawing . Point ( 242 , 419 ) ;
-		btnClose . Name = GetString ( 438 ) ;
+		btnClose . Name = "btnClose" ;
 		btnClose . Size = new System . Drawing . Size ( 75 , 23 ) ;
 		btnClose . TabIndex = 0 ;
-		btnClose . Text = GetString ( 458 ) ;
+		btnClose . Text = "Close" ;
 		btnClose . UseVisualStyleBackColor = true ;
 		btnClose . Click += new System . EventHandler ( btnClose_Click ) ;
 		AutoScaleDimensions = new System . Drawing . SizeF ( 6F , 13F ) ;
@@ -50,10 +45,10 @@ partial class EULAForm
 		ClientSize = new System . Drawing . Size ( 592 , 454 ) ;
 		Controls . Add ( btnClose ) ;
 		Controls . Add ( txtEula ) ;
-		Icon = ( System.Drawing.Icon ) resources . GetObject ( GetString ( 322 ) ) ;
-		Name = GetString ( 472 ) ;
+		Icon = ( System.Drawing.Icon ) resources . GetObject ( "$this.Icon" ) ;
+		Name = "EULAForm" ;
 		StartPosition = System . Windows . Forms . FormStartPosition . CenterParent ;
-		Text = GetString ( 492 ) ;
+		Text = "End user License Agreement" ;
 		Load += new System . EventHandler ( EULAForm_Load ) ;
 		ResumeLayout ( false ) ;
 		PerformLayout ( ) ;

@@ -8,8 +8,6 @@ namespace Act4Outlook.OutlookAddin
     {
         public EULAForm()
         {
-            InitializeRuntime();
-            Cr3XCUeYiIxECMMmCDp(this);
             InitializeComponent();
         }
 
@@ -22,7 +20,5 @@ namespace Act4Outlook.OutlookAddin
         {
             Close();
         }
-
-        internal static void InitializeRuntime() { cJxwT5Abi5ieaPFhYb.VGBw0HDkD6ecRxNgrT.mTgnZ4NzUlLI4(); }
     }
 }

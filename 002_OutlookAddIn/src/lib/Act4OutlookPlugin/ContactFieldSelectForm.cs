@@ -18,6 +18,9 @@ namespace Act4Outlook.OutlookPlugin
 
         public string ContactEmailAddress { get; internal set; }
 
+        /// <summary>OK, as CreateContactForm names it.</summary>
+        public Button btn_Accept => btn_accept;
+
         public ContactFieldSelectForm()
         {
             InitializeComponent();
@@ -37,6 +40,7 @@ namespace Act4Outlook.OutlookPlugin
             selectedlstFields = new List<string>();
             _lstContactFields.ForEach(x => selectedlstFields.Add(x));
 
+            if (_ConfigManager.LoadConfig() == null) _ConfigManager.SaveConfig(new ConfigurationItem());
             _CurrentConfigurationItem = _ConfigManager.LoadConfig();
             _OldConfigurationItem = _ConfigManager.LoadConfig();
 

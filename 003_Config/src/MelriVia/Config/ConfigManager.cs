@@ -33,6 +33,9 @@ namespace MelriVia.Config
         /// 读取配置
         /// </summary>
         /// <returns>配置库对象</returns>
+        public ConfigurationItem GetConfigurationItem() => LoadConfig();
+        public bool Save(ConfigurationItem config) => SaveConfig(config);
+        public static bool UpsertConfig(ConfigurationItem config) => new ConfigManager().SaveConfig(config);
         public ConfigurationItem LoadConfig()
         {
             FileStream stream = null;

@@ -27,6 +27,8 @@ namespace MelriVia.Config
         /// Whether to sync new records only
         /// </summary>
         public bool SyncNewRecordsOnly { get; set; } = false;
+        [JsonIgnore] public bool SyncAtStartup => Enabled;
+        [JsonIgnore] public bool LogLevel => SyncNewRecordsOnly;
 
         /// <summary>
         /// Determines the sync interval describing how often the server should be queried for new data.
@@ -73,6 +75,7 @@ namespace MelriVia.Config
         /// Name of folder where contacts will be synced
         /// </summary>
         public string GroupName { get; set; } = "";
+        [JsonIgnore] public string FolderName => GroupName;
     }
 
     /// <summary>
@@ -88,6 +91,8 @@ namespace MelriVia.Config
         /// Range index of future activities to sync.
         /// </summary>
         public int FutureActivities { get; set; } = 2;
+        [JsonIgnore] public DateTime OutlookSyncFromDate => GetPastActivityDate();
+        [JsonIgnore] public DateTime IntervalFromDateToSyncFrom => GetFutureActivityDate();
 
         /// <summary>
         /// Returns date range for past activities

@@ -23,6 +23,16 @@ namespace MelriVia.Shared
         public string ActivityType { get; set; }
         public bool IsPrivate { get; set; }
         public string Priority { get; set; }
+        public Guid Id { get => ID; set => ID = value; }
+        public string Subject { get => Regarding; set => Regarding = value; }
+        public string Body { get => Details; set => Details = value; }
+        public bool Timeless { get => IsTimeless; set => IsTimeless = value; }
+        public bool AllDayEvent { get => IsTimeless; set => IsTimeless = value; }
+        public bool Alarm { get => IsAlarmed; set => IsAlarmed = value; }
+        public bool Private { get => IsPrivate; set => IsPrivate = value; }
+        public DateTimeOffset StartDate { get => StartTime; set => StartTime = value; }
+        public DateTimeOffset EndDate { get => EndTime; set => EndTime = value; }
+        public string OfferId { get => Location; set => Location = value; }
 
         public ActivityApiObject()
         {

@@ -4,6 +4,11 @@ namespace Mailmerge4Act.Plugin.Classes
     {
         SMTP,
         Microsoft,
-        Google
+        Google,
+        Smtp = SMTP,
+        Gmail = SMTP,
+        Outlook = Microsoft,
+        EWS = Google,
+        Other = Google
     }
 }

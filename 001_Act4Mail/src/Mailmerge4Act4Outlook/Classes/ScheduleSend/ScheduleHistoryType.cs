@@ -7,5 +7,6 @@ namespace Mailmerge4Act.Plugin.Classes.ScheduleSend
         SubjectAndDetails = 2,
         SubjectAndBody = 3,
         SubjectBodyAndAttachments = 4,
+        Message_Only = 5,
     }
 }

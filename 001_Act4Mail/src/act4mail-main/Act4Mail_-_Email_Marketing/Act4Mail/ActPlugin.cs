@@ -29,7 +29,9 @@ namespace OptinManager.ActPlugin
                 Api = new AWAIFramework(web.APIURL, web.Database, web.Username, web.Password);
                 Api.LogIn();
             }
+            Commands[Strings.ActPlugin_OnActLogon_Create_Edit_Templates] = () => new LanraTroWeb.Forms.TemplateEditorForm(Config.DefaultTemplateFolder) { Open = true, TablesAndFields = new Dictionary<string, List<string>> { ["Contact"] = Api?.GetFields(AWAI.Framework.Classes.RecordType.Contact).ConvertAll(f => f.DisplayName) ?? Kapi.GetFields(AWAI.Framework.Classes.RecordType.Contact).ConvertAll(f => f.DisplayName) } }.Show();
             Commands[Strings.OptinManPlugin_OnActLogon_Update_Contact_Permissions] = () => new frmUpdate(Api, Config).Show();
+            Commands[Strings.ActPlugin_OnActLogon_LanraTro_Settings] = () => new Mailmerge4Act.Plugin.SettingsForm(Api, Kapi, Config).ShowDialog();
         }
     }
 }

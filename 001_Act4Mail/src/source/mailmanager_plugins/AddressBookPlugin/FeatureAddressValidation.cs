@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using DevExpress.Data.Filtering;
 using System.ComponentModel;
 
 using AWAI.Framework;
@@ -10,7 +9,6 @@ using AWAI.Framework.Classes;
 using AWAI.Framework.Filtering;
 
 using LanraTro.Lang;
-using LanraTro.Logger;
 using Mailmerge4Act.Merge;
 using LanraTro.Config;
 using Mailmerge4Act.Plugin;

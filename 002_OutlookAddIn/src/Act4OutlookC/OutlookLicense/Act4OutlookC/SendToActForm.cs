@@ -5,7 +5,8 @@ using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 using Act4Outlook.Shared;
 using MelriVia.OutlookAddin.Classes;
-using CALDAVIO.Framework.Classes.KAPI;
+using AWAI.Framework.Classes.KAPI;
+using MelriVia.Shared;
 
 
 namespace Act4Outlook.OutlookPlugin

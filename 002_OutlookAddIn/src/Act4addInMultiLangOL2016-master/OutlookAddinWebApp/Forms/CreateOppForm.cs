@@ -2,8 +2,8 @@ using Act4Outlook.OutlookAddin;
 using MelriVia.Log;
 using MelriVia.OutlookAddin.Classes;
 
-using CALDAVIO.Framework.Classes;
-using CALDAVIO.Framework.Classes.KAPI;
+using AWAI.Framework.Classes;
+using AWAI.Framework.Classes.KAPI;
 
 using Microsoft.Office.Tools.Outlook;
 
@@ -26,6 +26,11 @@ namespace MelriVia.OutlookAddin.Forms
         public Config.ConfigurationItem Config { get; set; }
         public string Subject { get; set; }
         public Microsoft.Office.Interop.Outlook.MailItem MailItem { get; set; }
+        public ApiHelper _api { get => Act; set => Act = value; }
+        public KapiHelper _kapi { get => Kapi; set => Kapi = value; }
+        public int AppMode { get => ApiType; set => ApiType = value; }
+        public Config.ConfigurationItem conf_item { get => Config; set => Config = value; }
+        public string EmailSubject { get => Subject; set => Subject = value; }
 
         #endregion Properties
 
@@ -62,6 +67,16 @@ namespace MelriVia.OutlookAddin.Forms
         public CreateOppForm()
         {
             InitializeComponent();
+        }
+
+        public CreateOppForm(KapiHelper kapi, ApiHelper act, Config.ConfigurationItem config, Microsoft.Office.Interop.Outlook.MailItem mailItem, string subject, int apiType) : this()
+        {
+            Kapi = kapi;
+            Act = act;
+            Config = config;
+            MailItem = mailItem;
+            Subject = subject;
+            ApiType = apiType;
         }
 
         #endregion Constructor
@@ -209,9 +224,17 @@ namespace MelriVia.OutlookAddin.Forms
 
                     CreateHistory(SelectedContacts);
                 }
+                else if (ApiType == 1)
+                {
+                    Kapi.CreateOpportunity(SelectedContacts, txtOppName.Text, 0, cbProcess.Text, cbOppStage.Text, cbProduct.Text,
+                        nupdOppQuantity.Value, nupdOppPrice.Value, nupdOppTotal.Value, dtpOppCloseDate.Value);
+
+                    CreateHistory(SelectedContacts);
+                }
 
                 MessageBox.Show("Opportunity created", "", MessageBoxButtons.OK, MessageBoxIcon.Information);
 
+                DialogResult = DialogResult.OK;
                 Close();
             }
             catch (Exception ex)
@@ -227,6 +250,7 @@ namespace MelriVia.OutlookAddin.Forms
             Logger.GetInstance.Log("Subject: " + MailItem.Subject);
             string tempDir = System.IO.Path.GetTempPath();
             string filePath = System.IO.Path.Combine($"{tempDir}\\Mail-Manager-for-Act!", $"{Act4Outlook.Shared.Helpers.MakeValidFileName(MailItem.Subject)}.msg");
+            Directory.CreateDirectory(Path.GetDirectoryName(filePath));
             if (File.Exists(filePath))
             {
                 File.Delete(filePath);
@@ -515,6 +539,7 @@ namespace MelriVia.OutlookAddin.Forms
             this.btnCancel.Size = new System.Drawing.Size(75, 23);
             this.btnCancel.TabIndex = 42;
             this.btnCancel.Text = "Cancel";
+            this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             // 
             // btnCreate
             // 

@@ -1,6 +1,3 @@
-using DevExpress.XtraEditors;
-using AWAI.Framework.Crypto;
-using KAPI.Classes;
 using KAPI.Classes.Fields;
 using System;
 using System.Collections.Generic;
@@ -16,6 +13,7 @@ namespace Act4Outlook.OutlookPlugin
         #region Private Helper methods
         private void WriteValueToContact(AWAI.Framework.Classes.Contact contact, string fieldValue, AWAI.Framework.Classes.Field f)
         {
+            if (f != null && !string.IsNullOrEmpty(fieldValue) && (_updateType != MelriVia.Shared.UpdateType.OverwriteIfBlank || string.IsNullOrEmpty(_api.GetActContactFieldValue(contact, f.DisplayName))))
             {
                 contact.SetField(f.Name, fieldValue);
             }
@@ -411,6 +409,7 @@ namespace Act4Outlook.OutlookPlugin
         {
             this.Invoke(new MethodInvoker(delegate ()
             {
+                EnableControls();
             }));
         }
 

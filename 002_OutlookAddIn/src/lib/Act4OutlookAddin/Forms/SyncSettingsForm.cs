@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
+using LanraTro.Lang;
 
 namespace Act4Outlook.OutlookAddin.Forms
 {
@@ -19,13 +20,13 @@ namespace Act4Outlook.OutlookAddin.Forms
 
                     File.Delete(contactManager.sConfigPath);
 
-                    MessageBox.Show(Globals.ThisAddIn.GetResxSyncUiText("SynSetttingsClearLastSyncBatchComplete"), Globals.ThisAddIn.GetResxSyncUiText("SynSetttingsClearLastSyncCaption"),
+                    MessageBox.Show(LangStrings.SyncSettingsForm_btnClearLastSyncContact_Click_Last_sync_date_has_been_cleared__Your_next_sync_will_sync_all_available_records_, LangStrings.SyncSettingsForm_LoadStrings_Clear_Last_Sync_Date,
                         MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.ToString(), Globals.ThisAddIn.GetResxSyncUiText("SynSetttingsClearLastSyncCaption"), MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                MessageBox.Show(ex.ToString(), LangStrings.SyncSettingsForm_LoadStrings_Clear_Last_Sync_Date, MessageBoxButtons.OK, MessageBoxIcon.Stop);
             }
         }
 
@@ -35,16 +36,14 @@ namespace Act4Outlook.OutlookAddin.Forms
             
             SyncType selectedType = SyncType.ACTToO365;
 
-            if (D3hNZIGjLU.SelectedIndex != 0) selectedType = SyncType.O365ToACT;
+            if (D3hNZIGjLU.SelectedIndex == 0) selectedType = SyncType.O365ToACT;
 
-            syncwindow = new SyncNowForm(selectedType, avNX5qVYI.SyncSchedule.IsEnabled);
+            syncwindow = new SyncNowForm(selectedType, uaLRtZEOO.Checked);
 
             //Copy data from selected config.
             try {
-                syncwindow.SyncConfigData(avNX5qVYI.Clone());
-                syncwindow.SyncCountryCodeHint = avNX5qVYI.SyncCountryCodeHint;
+                syncwindow.SyncConfigData(avNX5qVYI);
                 syncwindow.FieldsToDupeCheck = avNX5qVYI.FieldsToDupeCheck;
-                syncwindow.FieldsToCompare = avNX5qVYI.FieldsToCompare.ToList();
 
                 syncwindow.ShowDialog();
             }
@@ -66,19 +65,19 @@ namespace Act4Outlook.OutlookAddin.Forms
             
             SyncType selectedType = SyncType.ACTActivityToO365;
 
-            if (HhB1YIkj2.SelectedIndex != 0) selectedType = SyncType.O365ToACTActivity;
+            if (HhB1YIkj2.SelectedIndex == 0) selectedType = SyncType.O365ToACTActivity;
 
-            syncwindow = new SyncNowForm(selectedType, avNX5qVYI.SyncSchedule.IsEnabled);
+            syncwindow = new SyncNowForm(selectedType, UFnxY8DxE.Checked);
 
-            ActivitySyncFromIfAny = avNX5qVYI.SyncSchedule.SyncStartDate;
-            ActivitySyncToIfAny = avNX5qVYI.SyncSchedule.SyncEndDate;
+            ActivitySyncFromIfAny = avNX5qVYI.ActivitySyncSettings.GetPastActivityDate();
+            ActivitySyncToIfAny = avNX5qVYI.ActivitySyncSettings.GetFutureActivityDate();
 
             //Copy data from selected config.
             try
             {
-                syncwindow.DateSyncActivityFrom = ActivitySyncFromIfAny;
-                syncwindow.DateSyncActivityTo = ActivitySyncToIfAny;
-                syncwindow.ActivityTypesToSync = avNX5qVYI.ActivityTypesToSync;
+                syncwindow.FromDate = ActivitySyncFromIfAny;
+                syncwindow.ToDate = ActivitySyncToIfAny;
+                syncwindow.ActivityType = avNX5qVYI.ActivityType;
 
                 syncwindow.ShowDialog();
             }
@@ -94,7 +93,7 @@ namespace Act4Outlook.OutlookAddin.Forms
         {
             if (HhB1YIkj2.SelectedIndex == 2 && LoadComplete)
             {
-                XtraMessageBox.Show(Globals.ThisAddIn.GetResxUIText("SynSettingsActivityChange"), Globals.ThisAddIn.GetResxUIText("SettingsFormTitle"),
+                XtraMessageBox.Show(LangStrings.SyncSettingsForm_cbSyncDirection_SelectedIndexChanged_You_have_selected_2_way_sync__To_ensure_Act4Outlook_does_not_create_duplicates__please_ensure_either_Act__or_Outlook_Calendar_is_cleared_prior_to_the_first_sync_, LangStrings.SyncSettingsForm_LoadStrings_Act4Outlook_Sync_Settings,
                     MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
         }
@@ -105,7 +104,7 @@ namespace Act4Outlook.OutlookAddin.Forms
             {
                 if (LoadComplete)
                 {
-                    XtraMessageBox.Show(Globals.ThisAddIn.GetResxUIText("SynSettingsContactChange"), Globals.ThisAddIn.GetResxUIText("SettingsFormTitle"),
+                    XtraMessageBox.Show(LangStrings.SyncSettingsForm_cbSyncDirection_SelectedIndexChanged_You_have_selected_2_way_sync__To_ensure_Act4Outlook_does_not_create_duplicates__please_ensure_either_Act__or_Outlook_Contacts_list_is_cleared_prior_to_the_first_sync_, LangStrings.SyncSettingsForm_LoadStrings_Act4Outlook_Sync_Settings,
                         MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 }
             }
@@ -118,15 +117,6 @@ namespace Act4Outlook.OutlookAddin.Forms
             {
                 lbUNro1gIo.SelectedTabPageIndex = 2;
             }
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (fybPfTAUB != null))
-            {
-                fybPfTAUB.Dispose();
-            }
-            base.Dispose(disposing);
         }
     }
 

@@ -102,6 +102,7 @@ namespace MelriVia.Config
         /// </summary>
         /// <param name="EncryptedString">String to be decrypted</param>
         /// <returns>Decrypted string</returns>
+        public string Decrypt(string EncryptedString) => DecryptString(EncryptedString);
         public String DecryptString(String EncryptedString)
         {
             if (String.IsNullOrEmpty(EncryptedString))

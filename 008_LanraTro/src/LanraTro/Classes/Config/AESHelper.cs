@@ -52,6 +52,10 @@ namespace LanraTro.Config
             return _utfEncoding.GetString(Decrypt(Convert.FromBase64String(encrypted)));
         }
 
+        public string EncryptString(string unencrypted) => Encrypt(unencrypted);
+
+        public string DecryptString(string encrypted) => Decrypt(encrypted);
+
         /// <summary>
         /// Used to encrypt the byes passed
         /// </summary>

@@ -3,7 +3,7 @@ using System.Xml.Serialization;
 
 namespace Mailmerge4Act.Plugin.Classes
 {
-    public class EmailServerSettings
+    public partial class EmailServerSettings
     {
         public string ServerAddress { get; set; }
         public string Username { get; set; }

@@ -2,7 +2,7 @@ using System;
 
 namespace Mailmerge4Act.Plugin.Classes
 {
-    public class EmailSettings
+    public partial class EmailSettings
     {
         public String DisplayName { get; set; }
         public String EmailAddress { get; set; }

@@ -3,14 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using AWAI.Framework;
-using DevExpress.XtraRichEdit.Model;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using AWAI.Framework.Filtering;
 using AWAI.Framework.Classes;
 using AWAI.Framework.Classes.HistoryType;
 using DevExpress.Utils;
-using DevExpress.Data;
 using Mailmerge4Act.Plugin;
 using AWAI.Framework.Classes.Groups;
 using DevExpress.XtraWizard;
@@ -22,10 +20,7 @@ using AWAI.Framework.Classes.KAPI;
 using System.Text.RegularExpressions;
 using Newtonsoft.Json;
 using LanraTro.Config;
-using Mailmerge4Act.Plugin.Wrapper;
-using LanraTro.Logger;
 using OptinManager.Shared.Classes;
-using OptinManagerWeb.Forms.Enums;
 using OptinManagerWeb.Classes;
 using KAPI.Classes.Fields;
 
@@ -37,48 +32,6 @@ namespace OptinManagerWeb.Forms
     public partial class SendEmailWizard : DevExpress.XtraBars.Ribbon.RibbonForm
     {
         #region Logging
-
-        /// <summary>
-        /// Create a Log in the infostore for the Email sent
-        /// </summary>
-        private void CreateHistoryEmailSent(Contact contact)
-        {
-            try
-            {
-                A1Zfy0kDPX.DoLog(Lang.SendEmailWizard.StartCreateHistoryEmailSent);
-
-                //Add log that email has been sent.
-                var subject = "";
-                if (ORafTjoPyG.Mail != null)
-                {
-                    subject = Environment.NewLine + Lang.SendEmailWizard.Subject + ORafTjoPyG.Mail.Subject;
-                }
-
-                var body = Environment.NewLine + Lang.SendEmailWizard.To + contact.ToString();
-                body += Environment.NewLine + Lang.SendEmailWizard.ID + contact.ID.ToString();
-                var data = subject + body;
-
-                History history;
-                var historyType = ORafTjoPyG.GetSystemHistoryType(SystemHistoryType.EmailSent);
-
-                history = new History
-                {
-                    Contacts = new List<ContactLink> { new ContactLink(contact.ID) },
-                    Notes = History.CreateNotes(ORafTjoPyG.GetCurrentUser(), historyType.ID),
-                    UserID = ORafTjoPyG.GetCurrentUser(),
-                    UserDomain = Environment.UserDomainName,
-                    Source = Lang.SendEmailWizard.CampaignManager,
-                    Subject = data
-                };
-
-                ORafTjoPyG.SetHistory(history, historyType.Name);
-
-            }
-            catch (Exception ex)
-            {
-                A1Zfy0kDPX.DoLog(Lang.SendEmailWizard.ErrorCreateHistoryEmailSent + ex.Message, LogLevel.Error);
-            }
-        }
 
         /// <summary>
         /// Handles the LogAdded event of the Logger control.

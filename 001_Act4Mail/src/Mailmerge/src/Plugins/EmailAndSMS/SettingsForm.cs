@@ -35,36 +35,36 @@ namespace Mailmerge4Act.Plugin
         private DevExpress.XtraTab.XtraTabControl xtraTabControl1;
         private DevExpress.XtraTab.XtraTabPage xtraTabPageImap;
         private DevExpress.XtraTab.XtraTabPage xtraTabPageSmtp;
-        private TextEdit txtImapUserName;
+        private TextEdit txtImapUserName => imapUserTextEdit;
         private LabelControl labelControl1;
-        private TextEdit txtImapPassword;
+        private TextEdit txtImapPassword => imapPasswordTextEdit;
         private LabelControl labelControl2;
-        private TextEdit txtImapHost;
+        private TextEdit txtImapHost => imapHostTextEdit;
         private LabelControl labelControl3;
-        private TextEdit txtSenderAddress;
+        private TextEdit txtSenderAddress => senderAddressTextEdit;
         private LabelControl labelControl4;
-        private TextEdit txtSenderName;
+        private TextEdit txtSenderName => senderNameTextEdit;
         private LabelControl labelControl5;
-        private SpinEdit spinImapPort;
-        private CheckEdit chkImapAuthentication;
-        private CheckEdit chkImapSsl;
+        private SpinEdit spinImapPort => imapPortSpinEdit;
+        private CheckEdit chkImapAuthentication => imapSecurityCheckEdit2;
+        private CheckEdit chkImapSsl => imapSecurityCheckEdit1;
         private CheckEdit checkEdit1;
         private LabelControl labelControl6;
         private LabelControl labelControl7;
         private LabelControl labelControl8;
-        private CheckEdit chkSmtpAuthentication;
-        private CheckEdit chkSmtpSsl;
+        private CheckEdit chkSmtpAuthentication => smtpSecurityCheckEdit2;
+        private CheckEdit chkSmtpSsl => smtpSecurityCheckEdit1;
         private CheckEdit checkEdit2;
-        private SpinEdit spinSmtpPort;
-        private TextEdit txtSmtpPassword;
+        private SpinEdit spinSmtpPort => smtpPortSpinEdit;
+        private TextEdit txtSmtpPassword => smtpPasswordTextEdit;
         private LabelControl labelControl9;
         private LabelControl labelControl10;
-        private TextEdit txtSmtpHost;
+        private TextEdit txtSmtpHost => smtpHostTextEdit;
         private LabelControl labelControl11;
-        private TextEdit txtSmtpUserName;
+        private TextEdit txtSmtpUserName => smtpUserTextEdit;
         private LabelControl labelControl12;
         private LabelControl labelControl13;
-        private CheckEdit chkSaveToSentItems;
+        private CheckEdit chkSaveToSentItems => smtpOptionCheckEdit;
         private SimpleButton simpleButton1;
         private SimpleButton simpleButton2;
         private SimpleButton simpleButton3;
@@ -72,26 +72,26 @@ namespace Mailmerge4Act.Plugin
         private LabelControl labelControl14;
         private SimpleButton simpleButton4;
         private HyperlinkLabelControl hyperlinkLabelControl1;
-        private SpinEdit spinSmtpTimeout;
+        private SpinEdit spinSmtpTimeout => smtpTimeoutSpinEdit;
         private LabelControl labelControl15;
         private HyperlinkLabelControl hyperlinkLabelControl2;
         private TabPage tabPage3;
         private SimpleButton simpleButton5;
-        private ComboBoxEdit cboHistoryType;
+        private ComboBoxEdit cboHistoryType => historyTypeComboBox;
         private LabelControl labelControl16;
         private SimpleButton simpleButton6;
         private TextEdit txtTestRecipient;
         private LabelControl labelControl17;
         private LabelControl labelControl18;
         private LabelControl labelControl19;
-        private DevExpress.XtraEditors.ComboBoxEdit cboMailPreset;
+        private DevExpress.XtraEditors.ComboBoxEdit cboMailPreset => presetComboBox;
         private SimpleButton simpleButton7;
         private GroupControl groupControl2;
         private SimpleButton simpleButton8;
-        private TextBox txtSignature;
+        private TextBox txtSignature => pathTextBox;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Label label2;
-        private DevExpress.XtraTab.XtraTabControl xtraTabControl2;
+        private DevExpress.XtraTab.XtraTabControl xtraTabControl2 => providerTabControl;
         private DevExpress.XtraTab.XtraTabPage xtraTabPage1;
         private DevExpress.XtraTab.XtraTabPage xtraTabPage2;
         private SimpleButton simpleButton9;
@@ -104,9 +104,9 @@ namespace Mailmerge4Act.Plugin
         private SimpleButton simpleButton12;
         private DevExpress.XtraWaitForm.ProgressPanel progressPanel2;
         private System.Windows.Forms.Label label3;
-        private System.Windows.Forms.RadioButton rbSmtp;
-        private System.Windows.Forms.RadioButton rbEws;
-        private System.Windows.Forms.RadioButton rbOutlook;
+        private System.Windows.Forms.RadioButton rbSmtp => smtpRadioButton;
+        private System.Windows.Forms.RadioButton rbEws => googleRadioButton;
+        private System.Windows.Forms.RadioButton rbOutlook => officeRadioButton;
 
         public SettingsForm(AWAIFramework api, KAPIFramework kapi, ConfigurationItem config)
         {
@@ -156,12 +156,13 @@ namespace Mailmerge4Act.Plugin
                 ReloadMailSettingsFromPreset();
                 txtSignature.Text = _config.Signature;
                 cboMailPreset.Text = _config.MailPreset;
-                txtTestRecipient.Text = _config.TestRecipient;
                 txtSenderAddress.Text = _config.Email.SenderAddress;
                 txtSenderName.Text = _config.Email.SenderName;
                 chkSaveToSentItems.Checked = _config.Email.SaveToSentItems;
                 spinSmtpTimeout.Value = _config.Email.Smtp.Timeout;
                 SelectHistoryTypeFromGuid();
+                mmBkU0Fpwi.Text = _config.FieldName;
+                CfQkgMHaxJ.Text = _config.TagFieldName;
                 txtImapUserName.Text = _config.Email.Imap.UserName;
                 txtImapHost.Text = _config.Email.Imap.Host;
                 txtImapPassword.Text = new AESHelper().Decrypt(_config.Email.Imap.Password);
@@ -191,7 +192,7 @@ namespace Mailmerge4Act.Plugin
             {
                 foreach (KAPI.Classes.Histories.HistoryType entry in cboHistoryType.Properties.Items)
                 {
-                    if (entry.Id != _config.HistoryTypeGuid)
+                    if (entry.Name != _config.HistoryTypeName)
                     {
                         continue;
                     }
@@ -203,7 +204,7 @@ namespace Mailmerge4Act.Plugin
             {
                 foreach (AWAI.Framework.Classes.HistoryType.HistoryType entry in cboHistoryType.Properties.Items)
                 {
-                    if (entry.Id != _config.HistoryTypeGuid)
+                    if (entry.Name != _config.HistoryTypeName)
                     {
                         continue;
                     }

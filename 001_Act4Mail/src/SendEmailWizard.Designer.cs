@@ -1,0 +1,256 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Drawing;
+using System.Windows.Forms;
+using AWAI.Framework;
+using AWAI.Framework.Classes;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraRichEdit;
+using DevExpress.XtraWizard;
+using KAPI.Classes.Fields;
+using KAPI.Classes.Histories;
+using LanraTro.Config;
+using Mailmerge4Act.Merge;
+using Mailmerge4Act.Plugin;
+
+namespace OptinManagerWeb.Forms
+{
+    /// <summary>The wizard's layout, and the names the other pieces use for D_.cs's state and controls.</summary>
+    public partial class SendEmailWizard
+    {
+        // obfuscated names (FeatureAddressValidation.cs, OptinManagerWeb/Forms/SendEmailWizard.cs, frmSendEmail.cs)
+        Mailmerge4Act.Plugin.Logger A1Zfy0kDPX => logger;
+        ConfigurationItem eWpfUK4VAd => configuration;
+        AWAIFramework ORafTjoPyG => awaiFramework;
+        KAPIFramework Lr9f8WwSvr => kapiFramework;
+        List<Field> xmNfqlw92D { get => fields; set => fields = value; }
+        List<DBField> JbTfJOLoiQ { get => dbFields; set => dbFields = value; }
+        List<HistoryType> zPUf2YF4Cu { get => historyTypes; set => historyTypes = value; }
+        List<Contact> k2SfKk7BgZ { get => contacts; set => contacts = value; }
+        List<Contact> U6Af60H5xf { get => selectedContacts; set => selectedContacts = value; }
+        BackgroundWorker beDf4YLarC { get => backgroundWorker; set => backgroundWorker = value; }
+        Queue<Guid> dHZbpcu3TG { get => contactIdQueue; set => contactIdQueue = value; }
+        OAuthTokens DiBbdXrLUB { get => oauthTokens; set => oauthTokens = value; }
+        bool shGfXVx8ST { get => isLoaded; set => isLoaded = value; }
+        WizardControl dfabm2yUEU => wizardControl;
+        ComboBoxEdit HuabXwQLYI => comboBoxEdit1;
+        RadioButton b4WbaNn1P7 => radioButton1;
+        RadioButton C3DbABHYao => radioButton2;
+        RadioButton p1HblWO2xn => radioButton3;
+        GridView mxrbFscjBl => gridView2;
+        GridControl zF7b0IRmgG => gridControl2;
+        GridView ep1b5yu5fV => gridView1;
+        GridControl OEqbMZrfbE => gridControl1;
+        GridView dcVbo7sZae => gridView3;
+        GridControl lLCby5Ka8j => gridControl3;
+        TextEdit eURbInlc5h => textEdit1;
+        MemoEdit DJfbzMZFl9 => memoEdit1;
+        RichEditControl CNppTsNsYb => richEditControl;
+        TextEdit AgepHXkqiC => txtSubject;
+        CheckEdit lyPprPi7kv => ckbSendInBatches;
+        SpinEdit VRIp0m4EqJ => spinEdit1;
+        SpinEdit FEgpFWQZEY => spinEdit2;
+        CheckEdit Q1DQ2Tydto => checkEdit7;
+        ComboBoxEdit ExAQ6JhtpZ => comboBoxEdit2;
+        MemoEdit tmjQXlo8kJ => memoEdit2;
+        TextEdit PoCpZ46a1H => txtFilePath;
+        WizardPage axDbtc58Kh => wizardPage2;
+        WizardPage jSUbxisOCV => wizardPage2;
+        WizardPage lyDb2CaBLh => wizardPage3;
+        WizardPage nKmbcPkUHc => wizardPage4;
+        int AdefoeXhD7;
+        bool YWgbsIOydC;
+        List<string> jKMbfy8kCJ;
+        List<Guid> KC9bb7c7GN;
+        TextEdit i1XpWBxnOE, K9KpL78a5d, Pu5pYlpYB2;
+        CheckEdit OydplX0pTt, VMipalUuCM, SKxpn7Tkq5;
+        LabelControl YPub6N007U, jSXb4TPyyW, OyTbGKNyxw, ftUbO50a0x, A2PbWKdAoX;
+        Control NtBbNBf5PO, bG1pDBugc6, qa5pIw3pET, mxap3U0PAM, ns0pCvyIxM, attpP8UERg, cw2phP3nId;
+
+        // the other version's names (source/Forms/SendEmailWizard.cs)
+        AWAIFramework ContactEntityService => awaiFramework;
+        Mailmerge4Act.Plugin.Logger _logger => logger;
+        List<Field> Fields => fields;
+        List<DBField> DbFields => dbFields;
+        ConfigurationItem cAppSettings => configuration;
+        TextEdit cmbEmailFrom => i1XpWBxnOE;
+        TextEdit cmbEmail2 => K9KpL78a5d;
+        ComboBoxEdit cmbStationary => comboBoxEdit2;
+        CheckEdit chkHistory => checkEdit7;
+        MemoEdit txtBody => memoEdit2;
+        OAuthTokens m_authTokens { get => oauthTokens; set => oauthTokens = value; }
+        RichEditControl dxEmailBody => richEditControl;
+        CheckEdit chkMultiSendTo => OydplX0pTt;
+        CheckEdit chkCcMultiSendTo => VMipalUuCM;
+        bool m_bIsMultipleReceipient { get => YWgbsIOydC; set => YWgbsIOydC = value; }
+        CheckEdit rbAttachDoc => SKxpn7Tkq5;
+        TextEdit txtAttachment => Pu5pYlpYB2;
+        List<string> bin => jKMbfy8kCJ;
+        List<Guid> failedToSendIDs => KC9bb7c7GN;
+        CheckEdit chkLimEmails => ckbSendInBatches;
+        SpinEdit batchNumEmails => spinEdit1;
+        SpinEdit batchWaitTime => spinEdit2;
+
+        static Mailmerge4Act.Plugin.Logger CreateLogger() => Mailmerge4Act.Plugin.Logger.GetInstance;
+
+        void RegenConnectionType()
+        {
+            if (awaiFramework != null && !awaiFramework.IsLoggedIn) awaiFramework.LogIn();
+        }
+
+        void SetupEmail2Word(MailMergeHelper docServer) => docServer.DeleteAndCopyIfDone();
+
+        void KillLingeringWordProcess()
+        {
+            foreach (var word in Process.GetProcessesByName("WINWORD"))
+                if (word.MainWindowHandle == IntPtr.Zero) word.Kill();
+        }
+
+        static void Lay(Control page, params Control[] controls)
+        {
+            var flow = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown, WrapContents = false, AutoScroll = true };
+            flow.Controls.AddRange(controls);
+            page.Controls.Add(flow);
+        }
+
+        static T Sized<T>(T control, int width, int height = 0) where T : Control
+        {
+            control.Width = width;
+            if (height > 0) control.Height = height;
+            return control;
+        }
+
+        void InitializeComponent()
+        {
+            components = new Container();
+            wizardControl = new WizardControl();
+            welcomeWizardPage = new WelcomeWizardPage { Text = "Merge to e-mail" };
+            completionWizardPage = new CompletionWizardPage { Text = "Done" };
+            wizardPage1 = new WizardPage(); wizardPage2 = wizardPageListSelection = new WizardPage(); wizardPage3 = new WizardPage();
+            wizardPage4 = new WizardPage(); wizardPage5 = new WizardPage(); wizardPage6 = new WizardPage(); wizardPage7 = new WizardPage();
+            wizardPage8 = new WizardPage(); wizardPage9 = new WizardPage(); wizardPage10 = new WizardPage();
+
+            // source
+            A2PbWKdAoX = new LabelControl { Text = "Send the e-mail to:", AutoSize = true };
+            radioButton1 = new RadioButton { Text = "All contacts", Checked = true, AutoSize = true };
+            radioButton2 = new RadioButton { Text = "Contacts chosen from a list", AutoSize = true };
+            radioButton3 = new RadioButton { Text = "A group", AutoSize = true };
+            comboBoxEdit1 = Sized(new ComboBoxEdit(), 300);
+            labelControl1 = new LabelControl { Text = "Loading groups...", Enabled = false, AutoSize = true };
+            Lay(wizardPage1, A2PbWKdAoX, radioButton1, radioButton2, radioButton3, comboBoxEdit1, labelControl1);
+
+            // list
+            textEdit1 = Sized(new TextEdit(), 300);
+            simpleButton1 = new SimpleButton { Text = "Search" };
+            YPub6N007U = new LabelControl { Text = "Loading...", Visible = false, AutoSize = true };
+            gridControl2 = Sized(new GridControl { MainView = gridView2 = new GridView() }, 560, 140);
+            simpleButton2 = new SimpleButton { Text = "Add" }; simpleButton3 = new SimpleButton { Text = "Remove" };
+            simpleButton4 = new SimpleButton { Text = "Add all" }; simpleButton5 = new SimpleButton { Text = "Remove all" };
+            simpleButton6 = new SimpleButton { Text = "< Previous" }; simpleButton7 = new SimpleButton { Text = "Next >" };
+            gridControl1 = Sized(new GridControl { MainView = gridView1 = new GridView() }, 560, 140);
+            var buttons = new FlowLayoutPanel { AutoSize = true };
+            buttons.Controls.AddRange(new Control[] { simpleButton2, simpleButton3, simpleButton4, simpleButton5, simpleButton6, simpleButton7 });
+            Lay(wizardPage2, textEdit1, simpleButton1, YPub6N007U, gridControl2, buttons, gridControl1);
+
+            // confirm
+            ftUbO50a0x = new LabelControl { AutoSize = true };
+            jSXb4TPyyW = new LabelControl { Text = "Loading...", Visible = false, AutoSize = true };
+            gridControl3 = Sized(new GridControl { MainView = gridView3 = new GridView() }, 560, 200);
+            NtBbNBf5PO = gridControl3;
+            OyTbGKNyxw = new LabelControl { AutoSize = true };
+            Lay(wizardPage3, ftUbO50a0x, jSXb4TPyyW, gridControl3, OyTbGKNyxw);
+
+            // message: to, cc, subject
+            groupControl2 = Sized(new GroupControl { Text = "Also send to" }, 560, 110);
+            i1XpWBxnOE = Sized(new TextEdit(), 300); K9KpL78a5d = Sized(new TextEdit(), 300);
+            OydplX0pTt = new CheckEdit { Text = "To: only with the first e-mail", AutoSize = true };
+            VMipalUuCM = new CheckEdit { Text = "Cc: only with the first e-mail", AutoSize = true };
+            Lay(groupControl2, i1XpWBxnOE, OydplX0pTt, K9KpL78a5d, VMipalUuCM);
+            txtSubject = textEdit3 = Sized(new TextEdit(), 400);
+            simpleButton9 = new SimpleButton { Text = "Insert field", AutoSize = true };
+            Lay(wizardPage6, groupControl2, new LabelControl { Text = "Subject:" }, txtSubject, simpleButton9);
+
+            // reply-to and batches
+            ckReplyTo = checkEdit5 = new CheckEdit { Text = "Reply to another address", AutoSize = true };
+            txtReplyTo = textEdit6 = Sized(new TextEdit { Enabled = false }, 300);
+            ckbSendInBatches = checkEdit6 = new CheckEdit { Text = "Send in batches", AutoSize = true };
+            groupSendInBatches = groupControl3 = Sized(new GroupControl { Text = "Batches", Enabled = false }, 400, 110);
+            spinEdit1 = new SpinEdit { Minimum = 1, Maximum = 10000, Value = 50 };
+            spinEdit2 = new SpinEdit { Maximum = 3600, Value = 60 };
+            Lay(groupControl3, new LabelControl { Text = "E-mails per batch:" }, spinEdit1, new LabelControl { Text = "Seconds between batches:" }, spinEdit2);
+            Lay(wizardPage7, ckReplyTo, txtReplyTo, ckbSendInBatches, groupControl3);
+
+            // attachments
+            SKxpn7Tkq5 = new CheckEdit { Text = "Attach the merged document", AutoSize = true };
+            Pu5pYlpYB2 = Sized(new TextEdit(), 400);
+            listBoxControl = new ListBoxControl();
+            Lay(wizardPage8, SKxpn7Tkq5, new LabelControl { Text = "Attachment:" }, Pu5pYlpYB2);
+
+            // stationery body
+            richEditControl = new RichEditControl { Dock = DockStyle.Fill };
+            wizardPage9.Controls.Add(richEditControl);
+
+            // history
+            checkEdit7 = new CheckEdit { Text = "Record a history for each contact", Checked = true, AutoSize = true };
+            comboBoxEdit2 = Sized(new ComboBoxEdit { DropDownStyle = ComboBoxStyle.DropDownList }, 300);
+            comboBoxEdit2.Properties.Items.AddRange(new object[] { "Regarding only", "Regarding and the text below", "Regarding and message", "Regarding, message and attachments" });
+            comboBoxEdit2.SelectedIndex = 2;
+            memoEdit2 = Sized(new MemoEdit(), 400, 100);
+            Lay(wizardPage10, checkEdit7, comboBoxEdit2, memoEdit2);
+
+            // send later, output file
+            ckSendLater = checkEdit1 = new CheckEdit { Text = "Send later", AutoSize = true };
+            panelSendLater = panel3 = new Panel { Enabled = false, Height = 30 };
+            dateEdit = new DateEdit(); timeEdit = new TimeEdit { Left = 210 };
+            panel3.Controls.AddRange(new Control[] { dateEdit, timeEdit });
+            panel2 = new Panel { Height = 30, Width = 560 };
+            txtFilePath = textEdit2 = Sized(new TextEdit(), 400);
+            simpleButton8 = new SimpleButton { Text = "Browse...", Left = 410 };
+            panel2.Controls.AddRange(new Control[] { textEdit2, simpleButton8 });
+            panel2.Visible = false;
+            Lay(wizardPage5, ckSendLater, panelSendLater, panel2);
+
+            // send and log
+            marqueeProgressBarControl = Sized(new MarqueeProgressBarControl(), 560);
+            memoEdit1 = Sized(new MemoEdit { ReadOnly = true }, 560, 260);
+            Lay(wizardPage4, marqueeProgressBarControl, memoEdit1);
+
+            bG1pDBugc6 = groupControl2; qa5pIw3pET = simpleButton9; cw2phP3nId = panel2;
+            mxap3U0PAM = groupControl3; ns0pCvyIxM = ckbSendInBatches; attpP8UERg = SKxpn7Tkq5;
+
+            wizardControl.Pages.AddRange(new WizardPage[] { welcomeWizardPage, wizardPage1, wizardPage2, wizardPage3, wizardPage6, wizardPage7,
+                wizardPage8, wizardPage9, wizardPage10, wizardPage5, wizardPage4, completionWizardPage });
+            wizardControl.SelectedPageChanging += wizardControl1_SelectedPageChanging;
+            wizardControl.SelectedPageChanged += wizardControl1_SelectedPageChanged;
+            wizardControl.CancelClick += wizardControl1_CancelClick;
+            wizardPage1.Click += wizardPage1_Click;
+            radioButton1.CheckedChanged += ContactSelection_CheckedChanged;
+            radioButton2.CheckedChanged += ContactSelection_CheckedChanged;
+            radioButton3.CheckedChanged += radioButton3_CheckedChanged;
+            simpleButton1.Click += SearchButton_Click;
+            textEdit1.KeyPress += tbFilter_KeyPress;
+            simpleButton2.Click += btnAdd_Click;
+            simpleButton3.Click += btnRemove_Click;
+            simpleButton4.Click += BtnAddAll_Click;
+            simpleButton5.Click += BtnRemoveAll_Click;
+            simpleButton6.Click += btnPrevPageSource_Click;
+            simpleButton7.Click += btnNextPageSource_Click;
+            simpleButton8.Click += BtnBrowse_Click;
+            simpleButton9.Click += BtnInsertFieldToSubject_Click;
+            ckSendLater.CheckedChanged += RbSendLater_CheckedChanged;
+            ckReplyTo.CheckedChanged += CkReplyTo_CheckedChanged;
+            ckbSendInBatches.CheckedChanged += CkbSendInBatches_CheckedChanged;
+
+            Text = "Merge to e-mail";
+            ClientSize = new Size(600, 480);
+            StartPosition = FormStartPosition.CenterScreen;
+            Controls.Add(wizardControl);
+            Load += SendEmailWizard_Load;
+            FormClosing += SendEmailWizard_FormClosing;
+        }
+    }
+}

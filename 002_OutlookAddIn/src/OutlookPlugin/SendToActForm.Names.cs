@@ -1,0 +1,158 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Windows.Forms;
+using Act4Outlook.Shared;
+using AWAI.Framework.Classes;
+using AWAI.Framework.Classes.Companies;
+using AWAI.Framework.Classes.Groups;
+using AWAI.Framework.Classes.KAPI;
+using KAPI.Classes.Fields;
+using MelriVia.Config;
+using MelriVia.Log;
+using MelriVia.OutlookAddin.Classes;
+using MelriVia.Shared;
+using Newtonsoft.Json;
+using Outlook = Microsoft.Office.Interop.Outlook;
+
+namespace Act4Outlook.OutlookPlugin
+{
+    /// <summary>SendToActForm: the names its pieces and its callers use for what piece A declares,
+    /// and the helpers the pieces call that no piece defines.</summary>
+    public partial class SendToActForm
+    {
+        // ---- obfuscated names used by pieces B, C, D, E, F, H: each is its readable twin in piece A ----
+        private List<Contact> rxa9wV3QM8 { get => _selectedContacts; set => _selectedContacts = value; }
+        private List<Company> TRU9b1Kq7W { get => _selectedCompanies; set => _selectedCompanies = value; }
+        private List<Group> QRY9mxPr8r { get => _selectedGroups; set => _selectedGroups = value; }
+        private List<Opportunity> FZY9imPqfI { get => _selectedOpportunities; set => _selectedOpportunities = value; }
+        private List<MutableEntityExtended> gUA9nwX6jD { get => _kapiContacts; set => _kapiContacts = value; }
+        private List<MutableEntityExtended> qtY9AiHpXM { get => _kapiCompanies; set => _kapiCompanies = value; }
+        private List<MutableEntityExtended> W0r9OQyiVx { get => _kapiGroups; set => _kapiGroups = value; }
+        private List<MutableEntityExtended> I7s9G0WMR7 { get => _kapiOpportunities; set => _kapiOpportunities = value; }
+        private ApiHelper TH69rBncoK => _api;
+        private ApiHelper _apiHelper => _api;
+        private KapiHelper G4795rLJSN => _kapi;
+        private IEnumerable<DBField> UNW9ap0CK0 { get => _kapiFields; set => _kapiFields = value; }
+        private IEnumerable<Field> uoS9HifRN5 => _fields ?? (_fields = _api.GetContactFields());
+        private BackgroundWorker d4h9yRHOdH { get => _backgroundWorker; set => _backgroundWorker = value; }
+        private IContainer Ie197YhvnJ => components;
+        private Logger TJC9SYJ9Pb => _logger;
+        private Logger _log => _logger;
+
+        /// <summary>Set by the worker when an item could not be sent.</summary>
+        private bool mX69esspaf;
+
+        // controls: Send, the progress box, Cancel, Close; the record-type label, the Contacts button, the record-type list
+        private Button Klf92Ck3Rn => btnSend;
+        private GroupBox sY79gKS9Yb => grpProgress;
+        private Button QCI9K31YKs => btnCancel;
+        private Button aXl96LuYIX => btnClose;
+        private Label Jms90XvH67 => lblHistoryType;
+        private Button g129j6iwh8 => btnContacts;
+        private ComboBox qD991xlF5p => cboHistoryType;
+
+        /// <summary>A's `Services.Logger`: the add-in's logger.</summary>
+        private static class Services
+        {
+            internal static Logger Logger => MelriVia.Log.Logger.GetInstance;
+        }
+
+        // ---- what the ribbon commands use ----
+        public void SetupConfig(ConfigurationItem configuration) => config = configuration;
+        public bool IsSendMode { get => IsSendAndLink; set => IsSendAndLink = value; }
+        public Outlook.Application OutlookApplication { get => OutlookApp; set => OutlookApp = value; }
+        public Outlook.Application ThisApplication { get => OutlookApp; set => OutlookApp = value; }
+        public ComboBox lstRecords => cboHistoryType;
+        public ComboBox cmdActivities => cboHistoryType;
+        /// <summary>Leaves a margin below the buttons.</summary>
+        public bool CustomBottomMargin { get => Padding.Bottom > 0; set => Padding = new Padding(0, 0, 0, value ? 12 : 0); }
+
+        /// <summary>The record-type list, when the caller has not filled it: the history record types, in their order.</summary>
+        private void FillRecordTypes(object sender, EventArgs e)
+        {
+            if (cboHistoryType.Items.Count == 0)
+                cboHistoryType.Items.AddRange(new object[] { "Details and attachment", "Details and attachment individually", "Attachment only", "Details only", "Subject only" });
+        }
+
+        // ---- helpers the pieces call ----
+        private MelriVia.Shared.UpdateType _updateType = MelriVia.Shared.UpdateType.Overwrite;
+
+        private void PrepareProgress()
+        {
+            progressBar.Minimum = 0;
+            progressBar.Maximum = Math.Max(1, SelectedRecords?.Count ?? 0);
+            progressBar.Value = 0;
+            txtProgress.Clear();
+        }
+
+        private void AdvanceProgress()
+        {
+            if (progressBar.Value < progressBar.Maximum) progressBar.Value++;
+            txtProgress.Text = string.Format("Item {0} of {1}", progressBar.Value, progressBar.Maximum);
+        }
+
+        /// <summary>The history's date (the caller hands it the mail's body format): now, the time it is filed.</summary>
+        private DateTimeOffset GetCorrectBodyFormat(Outlook.OlBodyFormat bodyFormat) => DateTimeOffset.MinValue;
+
+        /// <summary>A web address with its scheme ("http://" when it has none).</summary>
+        private string FormatUrl(string url)
+        {
+            if (string.IsNullOrWhiteSpace(url)) return url;
+            url = url.Trim();
+            return url.Contains("://") ? url : "http://" + url;
+        }
+
+        /// <summary>The contact's field that the others leave: its birthday (MinValue when it has none).</summary>
+        private DateTime TryGetExtraField(Outlook.ContactItem contact)
+        {
+            try
+            {
+                var birthday = contact.Birthday;
+                return birthday.Year >= 4501 ? DateTime.MinValue : birthday;
+            }
+            catch (Exception)
+            {
+                return DateTime.MinValue;
+            }
+        }
+
+        /// <summary>First name: the full name without its last word.</summary>
+        private string ParseName(string fullName)
+        {
+            var parts = (fullName ?? "").Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            return parts.Length <= 1 ? parts.FirstOrDefault() ?? "" : string.Join(" ", parts.Take(parts.Length - 1));
+        }
+
+        /// <summary>Last name: the full name's last word (none for a one-word name).</summary>
+        private string ParseLastName(string fullName)
+        {
+            var parts = (fullName ?? "").Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            return parts.Length <= 1 ? "" : parts.Last();
+        }
+
+        /// <summary>True when a new contact could be added for the address: it is empty or no Act! contact has it.
+        /// Only addresses that Act! knows are looked up and linked.</summary>
+        private bool CanAddContact(string emailAddress)
+        {
+            if (string.IsNullOrWhiteSpace(emailAddress)) return true;
+            return _api.LookupContactCountBy(emailAddress, true, config.ActExclusionField, config.ActExclusionValue) == 0;
+        }
+
+        /// <summary>A copy of the field map (display names, as the settings keep them) with each name that is an Act! contact
+        /// field's display name replaced by the field's internal name, which UpdateContact looks fields up by.</summary>
+        private ContactFieldMap ToInternalNames(ContactFieldMap map)
+        {
+            var copy = JsonConvert.DeserializeObject<ContactFieldMap>(JsonConvert.SerializeObject(map ?? new ContactFieldMap()));
+            var fields = _api.GetContactFields();
+            foreach (var p in typeof(ContactFieldMap).GetProperties().Where(x => x.PropertyType == typeof(string) && x.CanWrite))
+            {
+                var name = (string)p.GetValue(copy);
+                var field = fields.FirstOrDefault(f => string.Equals(f.DisplayName, name, StringComparison.OrdinalIgnoreCase));
+                if (field != null) p.SetValue(copy, field.Name);
+            }
+            return copy;
+        }
+    }
+}

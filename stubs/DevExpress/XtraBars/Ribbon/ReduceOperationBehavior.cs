@@ -1,0 +1,5 @@
+// Stand-in for DevExpress.XtraBars.Ribbon.ReduceOperationBehavior.
+namespace DevExpress.XtraBars.Ribbon
+{
+    public enum ReduceOperationBehavior { Single, UntilAvailable }
+}

@@ -1,0 +1,5 @@
+// Stand-in for DevExpress.XtraWizard.Direction: which way the wizard moves.
+namespace DevExpress.XtraWizard
+{
+    public enum Direction { Backward, Forward }
+}

@@ -1,0 +1,271 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using MelriVia.Config;
+using MelriVia.OutlookAddin;
+using MelriVia.OutlookAddin.Classes;
+using Microsoft.Office.Core;
+using Newtonsoft.Json.Linq;
+using Outlook = Microsoft.Office.Interop.Outlook;
+using Xunit;
+
+namespace Enterprise.Tests
+{
+    /// <summary>The add-in as Outlook loads it (ThisAddIn through the VSTO stand-in, ribbon, onLoad), then each ribbon
+    /// command called as Outlook calls it, behind the licence check (the test sets IsProgramInitialized itself).</summary>
+    public class RibbonTests
+    {
+        const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+        static readonly Outlook.Application App;
+        static readonly ThisAddIn AddIn;
+        static readonly Ribbon1 Ribbon;
+        static readonly List<string> StartDialogs;
+        static readonly string Mailbox = Path.Combine(TestEnv.Root, "ribbon-mailbox.json");
+        readonly string db;
+
+        sealed class Host : IServiceProvider, IRibbonUI
+        {
+            public object GetService(Type t) => t.IsInstanceOfType(App) ? App : null;
+            public void InvalidateControl(string id) { }
+        }
+
+        sealed class Control : IRibbonControl
+        {
+            public Control(string id, object context) { Id = id; Context = context; }
+            public string Id { get; }
+            public object Context { get; }
+        }
+
+        static RibbonTests()
+        {
+            TestEnv.Init();
+            Directory.CreateDirectory(Path.Combine(Environment.GetEnvironmentVariable("XDG_CONFIG_HOME"), "MelriVia"));
+            var cfg = new ConfigurationItem { Act4OutlookAPIURL = TestEnv.CopyOfSampleDatabase(), DatabaseName = "ActDemo", Username = "chris",
+                Password = new SimpleAES().EncryptToString("Secret123"), AttachIncomingEmails = true, AttachToUsers = true };
+            new ConfigManager().SaveConfig(cfg);
+            File.Copy(TestEnv.RepoFile("stubs/OutlookHost/sample-mailbox.json"), Mailbox);
+            App = Outlook.Application.LoadMailbox(Mailbox);
+            AddIn = new ThisAddIn(new Microsoft.Office.Tools.Outlook.Factory(), new Host());
+            AddIn.RunInitialize();
+            Ribbon = (Ribbon1)AddIn.RequestRibbon();
+            AddIn.RunStartup();
+            StartDialogs = Dialogs.Answer(DialogResult.OK, () =>
+            {
+                Ribbon.OnLoad(new Host());
+                var worker = (System.ComponentModel.BackgroundWorker)Get(Ribbon, "backgroundWorker");
+                while (worker.IsBusy) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+            });
+        }
+
+        public RibbonTests()
+        {
+            db = TestEnv.CopyOfSampleDatabase();
+            Cfg.Act4OutlookAPIURL = db;
+            ApiHelper.Instance.Initialize("chris", "Secret123", "ActDemo", db);
+            Assert.True(ApiHelper.Instance.LogIn("chris", "Secret123", "ActDemo"));
+            Set(Ribbon, "IsProgramInitialized", true);
+        }
+
+        static object Get(object o, string name) => o.GetType().GetProperty(name, All)?.GetValue(o) ?? o.GetType().GetField(name, All).GetValue(o);
+        static void Set(object o, string name, object value)
+        {
+            if (o.GetType().GetProperty(name, All) is PropertyInfo p) p.SetValue(o, value); else o.GetType().GetField(name, All).SetValue(o, value);
+        }
+        static object Call(object o, string name, params object[] args) => o.GetType().GetMethod(name, All).Invoke(o, args);
+
+        static ConfigurationItem Cfg => (ConfigurationItem)Get(Ribbon, "_oConfigurationItem");
+        JObject Db => JObject.Parse(File.ReadAllText(db));
+        static object Item(Outlook.OlDefaultFolders folder, int n) => App.Session.GetDefaultFolder(folder).Items[n];
+        static Outlook.MailItem Mail(int n) => (Outlook.MailItem)Item(Outlook.OlDefaultFolders.olFolderInbox, n);
+        static IRibbonControl Selected(string id, params object[] items)
+        {
+            App.ActiveExplorer().SetSelection(items);
+            return new Control(id, App.ActiveExplorer().Selection);
+        }
+        static IRibbonControl Opened(string id, Outlook.MailItem mail)
+        {
+            mail.Display();
+            return new Control(id, App.ActiveInspector());
+        }
+        static T OpenForm<T>() where T : Form
+        {
+            var form = Application.OpenForms.OfType<T>().Single();
+            form.Close();
+            return form;
+        }
+
+        [Fact]
+        public void StartShowsLicenceRefusalAndCommandsRefuse()
+        {
+            Assert.Contains("Act4Outlook: Check licence ERROR-0001: license is invalid", StartDialogs);
+            Set(Ribbon, "IsProgramInitialized", false);
+            var seen = Dialogs.Answer(DialogResult.OK, () => Ribbon.SendEmailToAct(Selected("btnSendEmailToAct", Mail(1))));
+            Assert.Single(seen);
+            Assert.StartsWith("Information: Act4Outlook is not ready yet", seen[0]);
+            Assert.Empty(Application.OpenForms.OfType<Act4Outlook.OutlookPlugin.SendToActForm>());
+        }
+
+        [Fact]
+        public void VisibilityFollowsSelection()
+        {
+            Assert.True(Ribbon.OnSendEmailVisible(Selected("b", Mail(1))));
+            Assert.False(Ribbon.OnSendContactVisible(Selected("b", Mail(1))));
+            Assert.True(Ribbon.OnSendContactVisible(Selected("b", Item(Outlook.OlDefaultFolders.olFolderContacts, 1))));
+            Assert.True(Ribbon.OnSendActivityVisible(Selected("b", Item(Outlook.OlDefaultFolders.olFolderTasks, 1))));
+            Assert.True(Ribbon.OnSendActivityVisible(Selected("b", Item(Outlook.OlDefaultFolders.olFolderCalendar, 1))));
+            Assert.False(Ribbon.OnSendActivityVisible(Selected("b", Mail(1))));
+            Assert.True(Ribbon.OnReadMessageButtonVisible(Opened("b", Mail(1))));
+            Assert.False(Ribbon.OnReadMessageButtonVisible(Selected("b", Mail(1))));
+        }
+
+        [Fact]
+        public void SendEmailToActOpensSendFormWithSelection()
+        {
+            Ribbon.SendEmailToAct(Selected("btnSendEmailToAct", Mail(1), Mail(2)));
+            var form = OpenForm<Act4Outlook.OutlookPlugin.SendToActForm>();
+            Assert.Equal(new object[] { Mail(1), Mail(2) }, form.SelectedRecords);
+            Assert.Equal(5, form.cmdActivities.Items.Count);
+        }
+
+        [Fact]
+        public void SendAndLinkSendsTheMailOnOk()
+        {
+            var seen = Dialogs.Answer(DialogResult.OK, () => Ribbon.SendAndLinkEmailToAct(Opened("btnSendAndLink", Mail(4))));
+            Assert.Single(seen);
+            Assert.Contains(App.Session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderSentMail).Items.Cast<object>(),
+                i => ((Outlook.MailItem)i).Subject.StartsWith("Quote for Brewers Supply"));
+            Assert.NotEmpty((List<string>)Get(AddIn, "manuallySentMailIDs"));
+        }
+
+        [Fact]
+        public void SendWithoutAttachingSendsManually()
+        {
+            var mail = (Outlook.MailItem)App.CreateItem(Outlook.OlItemType.olMailItem);
+            mail.Subject = "Manual " + Guid.NewGuid();
+            mail.Recipients.Add("betty.browning@brewers.example");
+            Ribbon.SendEmailWithoutAttaching(Opened("btnSendWithoutAttaching", mail));
+            Assert.False(ThisAddIn.bSendingManually);
+            Assert.Contains((List<string>)Get(AddIn, "manuallySentMailIDs"), id => id.StartsWith(mail.Subject));
+        }
+
+        [Fact]
+        public void QuickAttachFilesKnownSenderAndSkipsUnknown()
+        {
+            int before = Db["Histories"].Count();
+            var known = Mail(1);
+            var seen = Dialogs.Answer(DialogResult.OK, () => Ribbon.QuickAttach(Selected("btnQuickAttach", known)));
+            Assert.Contains(seen, s => s.Contains("1 mail(s) attached to Act!"));
+            Assert.Equal(before + 1, Db["Histories"].Count());
+            Assert.DoesNotContain(known, App.Session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderInbox).Items.Cast<object>());
+
+            var unknown = App.Session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderInbox).Items.Cast<Outlook.MailItem>().First(m => m.SenderEmailAddress == "dana@newcomer.example");
+            seen = Dialogs.Answer(f => f is Act4Outlook.OutlookAddin.ContactCheckSkipForm ? DialogResult.Abort : DialogResult.OK,
+                () => Ribbon.QuickAttach(Selected("btnQuickAttach", unknown)));
+            Assert.Contains(seen, s => s.Contains("0 mail(s) attached to Act!"));
+            Assert.Equal(before + 1, Db["Histories"].Count());
+        }
+
+        [Fact]
+        public void SendContactToActOffersMappingThenOpensSendForm()
+        {
+            Cfg.ContactMappingChecked = false;
+            var seen = Dialogs.Answer(DialogResult.No, () => Ribbon.SendContactToAct(Selected("btnSendContactToAct", Item(Outlook.OlDefaultFolders.olFolderContacts, 1))));
+            Assert.Single(seen);
+            var form = OpenForm<Act4Outlook.OutlookPlugin.SendToActForm>();
+            Assert.IsAssignableFrom<Outlook.ContactItem>(form.SelectedRecords.Single());
+        }
+
+        [Fact]
+        public void CreateContactAndActivityFormsOpenFromMail()
+        {
+            var unknown = App.Session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderInbox).Items.Cast<Outlook.MailItem>().First(m => m.SenderEmailAddress == "dana@newcomer.example");
+            Ribbon.CreateContactInAct(Opened("AddContact", unknown));
+            var contact = OpenForm<Act4Outlook.OutlookPlugin.CreateContactForm>();
+            Assert.Equal("dana@newcomer.example", contact.CreateAccContactEmail);
+
+            Ribbon.CreateActivityInAct(Selected("btnCreateActivityExplorer", Mail(1)));
+            var activity = OpenForm<Act4Outlook.OutlookPlugin.CreateActivityForm>();
+            Assert.Equal(Mail(1).Subject, activity.Subject);
+            Assert.Single(activity.SelectedContacts);
+        }
+
+        [Fact]
+        public void SendActivityAndTaskCreateActivities()
+        {
+            int before = Db["Activities"].Count();
+            var appointment = (Outlook.AppointmentItem)Item(Outlook.OlDefaultFolders.olFolderCalendar, 1);
+            var seen = Dialogs.Answer(DialogResult.OK, () => Ribbon.SendActivityToAct(Selected("btnSendActivityToAct", appointment)));
+            Assert.Equal(new[] { "Act4Outlook: ActivitySavedSuccessful" }, seen);
+            Assert.NotNull(appointment.UserProperties.Find("a4a_id"));
+            seen = Dialogs.Answer(DialogResult.OK, () => Ribbon.CreateActivityFromTaskInAct(Selected("btnCreateActivityFromTask", Item(Outlook.OlDefaultFolders.olFolderTasks, 1))));
+            Assert.Equal(new[] { "Information: Please select a contact" }, seen);
+            Assert.Equal(before + 2, Db["Activities"].Count());
+            Assert.Equal("Call Ernst about the quote", (string)Db["Activities"].Last["Subject"]);
+        }
+
+        [Fact]
+        public void OppHistoryAndMappingOpenTheirDialogs()
+        {
+            var seen = Dialogs.Answer(DialogResult.Cancel, () =>
+            {
+                Ribbon.CreateOppInAct(Selected("btnCreateOppInAct", Mail(1)));
+                Ribbon.ViewHistory(Opened("btnViewHistory", Mail(1)));
+                Ribbon.OnMappingClicked(Selected("btnMapping"));
+            });
+            Assert.Equal(3, seen.Count);
+        }
+
+        [Fact]
+        public void GoToContactOpensActContactPage()
+        {
+            string bin = Path.Combine(TestEnv.Root, "bin-" + Guid.NewGuid()), opened = Path.Combine(bin, "opened");
+            Directory.CreateDirectory(bin);
+            File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" >> " + opened + "\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+            try
+            {
+                Cfg.ActUrl = "act.example.invalid/APFW";
+                Ribbon.GoToContact(Selected("btnGoToContact", Mail(1)));
+                Ribbon.GoToContactFromEmail(Opened("OpenContactOnEmailMenu", Mail(2)));
+                for (int i = 0; i < 100 && (!File.Exists(opened) || File.ReadAllLines(opened).Length < 2); i++) System.Threading.Thread.Sleep(50);
+            }
+            finally { Environment.SetEnvironmentVariable("PATH", path); }
+            Assert.Equal(new[] { "http://act.example.invalid/APFW/Contact/Detail?email=betty.browning%40brewers.example",
+                "http://act.example.invalid/APFW/Contact/Detail?email=jsommers%40sommers.example" }, File.ReadAllLines(opened));
+        }
+
+        [Fact]
+        public void AutomaticFilingQueuesOnceAndIsGatedByLicence()
+        {
+            var queue = (Queue<object>)Get(AddIn, "itemsPendingHandling");
+            queue.Clear();
+            var incoming = App.Incoming.First();
+            App.Receive(incoming);
+            Call(AddIn, "OnIncomingEmail", incoming);
+            Assert.Single(queue);
+            Set(AddIn, "lastItemID", null);
+            Call(AddIn, "OnIncomingEmail", incoming);
+            Assert.Single(queue);
+
+            int before = Db["Histories"].Count();
+            Call(AddIn, "_incomingTimer_Elapsed", null, null);
+            Assert.Empty(queue);
+            var mail = (Outlook.MailItem)App.CreateItem(Outlook.OlItemType.olMailItem);
+            mail.Subject = "Automatic";
+            mail.Recipients.Add("betty.browning@brewers.example");
+            var seen = Dialogs.Answer(DialogResult.OK, () =>
+            {
+                mail.Send();
+                Call(AddIn, "OnMeetingCreated", Item(Outlook.OlDefaultFolders.olFolderCalendar, 1));
+            });
+            Assert.Empty(seen);
+            Assert.Empty((List<string>)Get(AddIn, "fakEmailsToAddIn"));
+            Assert.Equal(before, Db["Histories"].Count());
+        }
+    }
+}
