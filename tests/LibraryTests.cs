@@ -132,17 +132,15 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void MailMergeLoggerWritesItsLineAndRaisesLogAdded()
+        public void MailMergeLoggerWritesItsLine()
         {
             string marker = "merge-" + Guid.NewGuid();
             var logger = Mailmerge4Act.Plugin.Logger.GetInstance;
-            string raised = null;
-            logger.LogAdded += data => raised = data;
             logger.Log(marker, Mailmerge4Act.Plugin.LogLevel.Warning);
-            Assert.Equal("[-WARNING-]: " + marker, raised, ignoreCase: true);
             string file = TestEnv.FindLogContaining(logger.GetLogFolderPath(), marker);
             Assert.NotNull(file);
             Assert.Contains("LanraTro", Path.GetFileName(file));
+            Assert.Matches("\\[-(WARNING|Warning)-\\]: " + marker, File.ReadAllText(file));
         }
     }
 

@@ -85,6 +85,11 @@ namespace AWAI.Framework
             });
         }
 
+        /// <summary>One page of the contacts in the group of that name.</summary>
+        public List<MutableEntityExtended> GetContactsForGroup(string groupName, int skip) => store.Read(db =>
+            Store.Page(db.Contacts.Where(c => db.Groups.Any(g => g.Name == groupName && db.GroupMembers.TryGetValue(g.ID, out var ids) && ids.Contains(c.ID))), skip, PagingSize)
+                .Select(c => Entity(db, RecordType.Contact, c)).ToList());
+
         public MutableEntityExtended GetContactById(Guid id) => store.Read(db =>
         {
             var c = db.Contacts.FirstOrDefault(x => x.ID == id);

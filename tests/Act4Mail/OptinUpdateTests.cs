@@ -47,7 +47,7 @@ namespace Enterprise.Tests
             var seen = Dialogs.Answer(DialogResult.OK, () =>
             {
                 plugin.Commands["Update Contact Permissions"]();
-                while (Application.OpenForms.Count > 0) Application.DoEvents();
+                while (Application.OpenForms.OfType<OptinManager.ActPlugin.frmUpdate>().Any()) Application.DoEvents();
             });
             return new ActDb(db, seen.LastOrDefault());
         }

@@ -214,7 +214,7 @@ namespace Enterprise.Tests
             var form = new ContactCheckSkipForm();
             form.lblPrompt.Text = "The sender is not an Act! contact. Create one? (dana@newcomer.example)";
             DialogResult result = DialogResult.None;
-            var seen = Dialogs.Answer(f => { Click(f, button); return f.DialogResult; }, () => result = form.ShowDialog());
+            var seen = Dialogs.Answer(f => { Click(f, button); return f.DialogResult == DialogResult.None ? DialogResult.Cancel : f.DialogResult; }, () => result = form.ShowDialog());
             Assert.Equal(expected, result);
             Assert.Equal(new[] { "Contact not found in Act!: " }, seen);
             Assert.Equal(new[] { "Create", "Skip", "Skip all" }, new[] { "btnCreate", "btnSkip", "btnSkipAll" }.Select(b => Find<Button>(form, b).Text));

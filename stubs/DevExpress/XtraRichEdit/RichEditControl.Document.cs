@@ -1,4 +1,4 @@
-// Stand-in for DevExpress.XtraRichEdit.RichEditControl's document, options, services and file formats (Doc is written as RTF, which Word reads).
+// Stand-in for DevExpress.XtraRichEdit.RichEditControl's document, options, services and files: reads RTF, HTML or MHT (by name); writes Doc as RTF (Word reads it).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -34,7 +34,7 @@ namespace DevExpress.XtraRichEdit
 
         public void LoadDocument(string fileName)
         {
-            LoadDocumentTemplate(fileName, fileName.EndsWith(".mht", StringComparison.OrdinalIgnoreCase) ? DocumentFormat.Mht : DocumentFormat.Html);
+            LoadDocumentTemplate(fileName, DocumentFormat.Html);
             Options.DocumentSaveOptions.CurrentFileName = fileName;
         }
 
@@ -42,7 +42,7 @@ namespace DevExpress.XtraRichEdit
         {
             string text = File.ReadAllText(fileName);
             if (text.StartsWith(@"{\rtf")) Rtf = text;
-            else HtmlText = format == DocumentFormat.Mht ? MimeMessage.Load(fileName).HtmlBody : text;
+            else HtmlText = fileName.EndsWith(".mht", StringComparison.OrdinalIgnoreCase) ? MimeMessage.Load(fileName).HtmlBody : text;
             Modified = false;
         }
 

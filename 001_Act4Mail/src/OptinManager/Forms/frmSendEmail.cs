@@ -153,7 +153,7 @@ namespace OptinManagerWeb.Forms
                             }
                             else
                             {
-                                contacts = null;
+                                contacts = Lr9f8WwSvr.GetContactsForGroup(HuabXwQLYI.Text, Skip);
                             }
 
                             if (contacts == null || contacts.Count == 0)

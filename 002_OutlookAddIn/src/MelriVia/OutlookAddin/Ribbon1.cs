@@ -30,6 +30,12 @@ namespace MelriVia.OutlookAddin
             obj.AllDayEvent = activity.AllDayEvent;
             obj.Body = activity.Body;
 
+            if (f7H9EslQd3.PortalType == 0)
+                obj.ScheduleFor = nKf9FVdka7.GetonCurrentUserContactName();
+
+            if (f7H9EslQd3.PortalType == 1)
+                obj.ScheduleFor = sPF9R6Xtfd.GetonCurrentUserContactName();
+
             if (activity.Sensitivity == OlSensitivity.olPrivate || activity.Sensitivity == OlSensitivity.olConfidential)
                 obj.IsPrivate = true;
 

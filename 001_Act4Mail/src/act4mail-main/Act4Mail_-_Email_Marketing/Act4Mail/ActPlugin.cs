@@ -30,6 +30,9 @@ namespace OptinManager.ActPlugin
                 Api.LogIn();
             }
             Commands[Strings.ActPlugin_OnActLogon_Create_Edit_Templates] = () => new LanraTroWeb.Forms.TemplateEditorForm(Config.DefaultTemplateFolder) { Open = true, TablesAndFields = new Dictionary<string, List<string>> { ["Contact"] = Api?.GetFields(AWAI.Framework.Classes.RecordType.Contact).ConvertAll(f => f.DisplayName) ?? Kapi.GetFields(AWAI.Framework.Classes.RecordType.Contact).ConvertAll(f => f.DisplayName) } }.Show();
+            Commands[Strings.ActPlugin_OnActLogon_Merge_to_Email] = () => { var d = new System.Windows.Forms.OpenFileDialog { InitialDirectory = Config.DefaultTemplateFolder }; if (d.ShowDialog() == System.Windows.Forms.DialogResult.OK) new OptinManagerWeb.Forms.SendEmailWizard(Api, Kapi, Config) { TemplateFile = d.FileName }.Show(); };
+            Commands[Strings.ActPlugin_OnActLogon_Merge_to_Word] = () => { var d = new System.Windows.Forms.OpenFileDialog { InitialDirectory = Config.DefaultTemplateFolder }; if (d.ShowDialog() == System.Windows.Forms.DialogResult.OK) new OptinManagerWeb.Forms.SendEmailWizard(Api, Kapi, Config) { TemplateFile = d.FileName, Merge2Word = true }.Show(); };
+            Commands[Strings.MM4APlugin_OnActLogon_Email_From_Stationery] = () => new OptinManagerWeb.Forms.SendEmailWizard(Api, Kapi, Config) { FromStationery = true }.Show();
             Commands[Strings.OptinManPlugin_OnActLogon_Update_Contact_Permissions] = () => new frmUpdate(Api, Config).Show();
             Commands[Strings.ActPlugin_OnActLogon_LanraTro_Settings] = () => new Mailmerge4Act.Plugin.SettingsForm(Api, Kapi, Config).ShowDialog();
         }

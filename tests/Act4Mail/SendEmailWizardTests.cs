@@ -1,0 +1,201 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using AWAI.Framework;
+using AWAI.Framework.Classes;
+using DevExpress.XtraRichEdit;
+using DevExpress.XtraWizard;
+using LanraTro.Config;
+using Mailmerge4Act.Merge;
+using Mailmerge4Act.Plugin.Classes;
+using Mailmerge4Act.Plugin.Classes.ScheduleSend;
+using MimeKit;
+using Newtonsoft.Json.Linq;
+using OptinManagerWeb.Forms;
+using Xunit;
+
+namespace Enterprise.Tests
+{
+    /// <summary>The plug-in's Merge to Email / Merge to Word / Email From Stationery commands (SendEmailWizard) against a temp
+    /// copy of the sample Act! database and a local SMTP server.</summary>
+    public class SendEmailWizardTests : IClassFixture<SmtpServer>
+    {
+        readonly SmtpServer smtp;
+        readonly string db = TestEnv.CopyOfSampleDatabase();
+        readonly string template = Path.Combine(TestEnv.Root, Guid.NewGuid() + ".html");
+        readonly OptinManager.ActPlugin.ActPlugin plugin = new OptinManager.ActPlugin.ActPlugin();
+
+        public SendEmailWizardTests(SmtpServer smtp)
+        {
+            TestEnv.Init();
+            this.smtp = smtp;
+            var api = new AWAIFramework(db, "ActDemo", "chris", "Secret123");
+            api.LogIn();
+            var jonathan = api.GetContacts(0).First(c => c.FirstName == "Jonathan");
+            api.AddField(new Field { Name = "cust_optin", DisplayName = "Opt-in" }, RecordType.Contact);
+            jonathan.SetField("cust_optin", "Unsubscribed");
+            api.UpdateContact(jonathan.ID, jonathan);
+            File.WriteAllText(template, "<html><body><p>Dear «Contact.First Name» of «Contact.Company»</p></body></html>");
+            var config = new ConfigurationItem { FieldName = "cust_optin", FieldValue = "Unsubscribed", GreetingText = "Dear <Contact:FirstName>,", ClosingTextStationery = "Regards" };
+            config.WebAPISettings.APIURL = db;
+            config.WebAPISettings.Database = "ActDemo";
+            config.WebAPISettings.Username = "chris";
+            config.WebAPISettings.Password = "Secret123";
+            config.EmailSettings = new EmailSettings
+            {
+                EmailAddress = "chris@actdemo.example", DisplayName = "Chris Huffman", EmailType = EmailType.SMTP,
+                SMTPSettings = new EmailServerSettings { ServerAddress = "127.0.0.1", Port = smtp.Port, Username = "u", Password = new AESHelper().Encrypt("pw") },
+            };
+            new ConfigurationManager().SaveConfig(config);
+            plugin.OnActLogon();
+        }
+
+        static T F<T>(object o, string name) => (T)typeof(SendEmailWizard).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+
+        static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+
+        /// <summary>Runs the command, picking the template in its file dialog, and returns the wizard it shows.</summary>
+        SendEmailWizard Open(string caption)
+        {
+            Dialogs.Answer(f =>
+            {
+                All(f).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = template;
+                All(f).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick();
+                return DialogResult.OK;
+            }, () => plugin.Commands[caption]());
+            return Application.OpenForms.OfType<SendEmailWizard>().Last();
+        }
+
+        /// <summary>Moves the wizard to the page, and to the send page and on until the worker is done; returns the messages shown.</summary>
+        static List<string> Send(SendEmailWizard wizard, string subject, Action<WizardControl> before = null)
+        {
+            var wc = F<WizardControl>(wizard, "wizardControl");
+            F<DevExpress.XtraEditors.TextEdit>(wizard, "txtSubject").Text = subject;
+            return Dialogs.Answer(DialogResult.OK, () =>
+            {
+                before?.Invoke(wc);
+                int send = wc.Pages.IndexOf(F<WizardPage>(wizard, "wizardPage4"));
+                wc.SelectedPageIndex = send;
+                for (var end = DateTime.Now.AddSeconds(60); wc.SelectedPageIndex == send && DateTime.Now < end; Thread.Sleep(10))
+                    Application.DoEvents();
+                wizard.Close();
+            });
+        }
+
+        string[] Received(string tag) => Directory.GetFiles(Path.Combine(smtp.Maildir, "new")).Select(f => MimeMessage.Load(f))
+            .Where(m => m.Subject.StartsWith(tag + " ")).Select(m => m.Subject.Substring(tag.Length + 1) + ": " + m.HtmlBody).ToArray();
+
+        string[] Histories(string tag) => JObject.Parse(File.ReadAllText(db))["Histories"].Select(h => (string)h["Regarding"]).Where(r => r.StartsWith(tag + " ")).ToArray();
+
+        [Fact]
+        public void MergeToEmailForAllContactsSendsMergedMailSkipsOptedOutAndRecordsHistory()
+        {
+            var seen = Send(Open("Merge to Email"), "All <Contact:FirstName>");
+
+            var mails = Received("All");
+            Assert.Empty(seen);
+            Assert.Contains(mails, m => m.StartsWith("Betty: ") && m.Contains("Dear Betty of Brewers"));
+            Assert.Equal(new[] { "Allison", "Betty", "Chris", "Ernst" }, mails.Select(m => m.Split(':')[0]).OrderBy(n => n));
+            Assert.Equal(new[] { "All Allison", "All Betty", "All Chris", "All Ernst" }, Histories("All").OrderBy(n => n));
+        }
+
+        [Fact]
+        public void MergeToEmailForAGroupRequiresTheGroupAndSendsToItsMembers()
+        {
+            var wizard = Open("Merge to Email");
+            F<RadioButton>(wizard, "radioButton3").Checked = true;
+            var wc = F<WizardControl>(wizard, "wizardControl");
+            wc.SelectedPageIndex = 1;
+            var refused = Dialogs.Answer(DialogResult.OK, () => wc.SelectedPageIndex = 2);
+            Assert.Equal(1, wc.SelectedPageIndex);
+            Assert.Contains("Please select a valid group", refused.Single());
+
+            F<DevExpress.XtraEditors.ComboBoxEdit>(wizard, "comboBoxEdit1").SelectedIndex = 1;
+            Send(wizard, "Group <Contact:FirstName>", w => w.SelectedPageIndex = 2);
+
+            Assert.Equal(new[] { "Betty", "Ernst" }, Received("Group").Select(m => m.Split(':')[0]).OrderBy(n => n));
+        }
+
+        [Fact]
+        public void MergeToEmailForASelectionSendsToTheChosenContacts()
+        {
+            var wizard = Open("Merge to Email");
+            F<RadioButton>(wizard, "radioButton2").Checked = true;
+            Send(wizard, "Chosen <Contact:FirstName>", wc =>
+            {
+                wc.SelectedPageIndex = 2;
+                var grid = F<DevExpress.XtraGrid.GridControl>(wizard, "gridControl2");
+                grid.ClearSelection();
+                grid.Rows.Cast<DataGridViewRow>().First(r => ((Contact)r.DataBoundItem).FirstName == "Allison").Selected = true;
+                F<Button>(wizard, "simpleButton4").PerformClick();
+                F<Button>(wizard, "simpleButton5").PerformClick();
+                F<Button>(wizard, "simpleButton2").PerformClick();
+                wc.SelectedPageIndex = 3;
+            });
+
+            Assert.Equal(new[] { "Allison" }, Received("Chosen").Select(m => m.Split(':')[0]));
+        }
+
+        [Fact]
+        public void MergeToWordWritesOneDocumentWithEveryContact()
+        {
+            var wizard = Open("Merge to Word");
+            var file = Path.Combine(TestEnv.Root, Guid.NewGuid() + ".doc");
+            F<DevExpress.XtraEditors.TextEdit>(wizard, "txtFilePath").Text = file;
+            Send(wizard, "Word");
+
+            var text = File.ReadAllText(file);
+            Assert.All(new[] { "Chris", "Allison", "Betty", "Jonathan", "Melissa", "Ernst" }, n => Assert.Contains("Dear " + n + " of", text));
+            Assert.Empty(Received("Word"));
+        }
+
+        [Fact]
+        public void EmailFromStationeryCarriesGreetingBodyAndClosing()
+        {
+            plugin.Commands["Email From Stationery"]();
+            var wizard = Application.OpenForms.OfType<SendEmailWizard>().Last();
+            F<RichEditControl>(wizard, "richEditControl").HtmlText = "<p>Our spring news</p>";
+            Send(wizard, "Stationery <Contact:FirstName>");
+
+            var betty = Received("Stationery").Single(m => m.StartsWith("Betty: "));
+            Assert.Contains("Dear Betty,", betty);
+            Assert.Contains("Our spring news", betty);
+            Assert.Contains("Regards", betty);
+        }
+
+        [Fact]
+        public void CancelStopsTheRun()
+        {
+            var api = new AWAIFramework(db, "ActDemo", "chris", "Secret123");
+            api.LogIn();
+            for (int i = 0; i < 30; i++) api.CreateContact(new Contact { FirstName = "Extra" + i, EmailAddress = $"extra{i}@example.org" });
+            var wizard = Open("Merge to Email");
+            var wc = F<WizardControl>(wizard, "wizardControl");
+            Send(wizard, "Cancel <Contact:FirstName>", w => w.SelectedPageChanged += (s, e) =>
+            {
+                if (e.Page == F<WizardPage>(wizard, "wizardPage4")) All(w).OfType<Button>().First(b => b.Text == "Cancel").PerformClick();
+            });
+
+            Assert.InRange(Received("Cancel").Length, 0, 25);
+            Assert.Equal(wc.Pages.IndexOf(F<WizardPage>(wizard, "wizardPage5")), wc.SelectedPageIndex);
+        }
+
+        [Fact]
+        public void ScheduledSendSettingsSaveAndLoadBack()
+        {
+            var type = typeof(SendEmailWizard).Assembly.GetType("Mailmerge4Act.Plugin.Classes.ScheduleSend.SSConfigurationManager");
+            var manager = Activator.CreateInstance(type, "ActDemo", "chris");
+            var item = new ScheduleConfigItem { Subject = "Spring news", GroupName = "Newsletter", ContactsToInclude = ContactsToInclude.Group };
+            type.GetMethod("SaveConfig").Invoke(manager, new object[] { item });
+
+            var loaded = (ScheduleConfigItem)type.GetMethod("LoadConfig").Invoke(Activator.CreateInstance(type, "ActDemo", "chris"), null);
+            Assert.Equal((item.ID, "Spring news", "Newsletter", ContactsToInclude.Group, ScheduleHistoryType.Message_Only),
+                (loaded.ID, loaded.Subject, loaded.GroupName, loaded.ContactsToInclude, loaded.ScheduleHistoryType));
+        }
+    }
+}
