@@ -193,6 +193,20 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void SendActivityAndTaskCreateActivities()
+        {
+            Cfg.ActivityType = "Meeting";
+            var appointment = (Outlook.AppointmentItem)Item(Outlook.OlDefaultFolders.olFolderCalendar, 1);
+            var task = (Outlook.TaskItem)Item(Outlook.OlDefaultFolders.olFolderTasks, 1);
+            var seen = Dialogs.Answer(DialogResult.OK, () => Ribbon.SendActivityToAct(Selected("btnSendActivityToAct", appointment, task)));
+            Assert.Equal(new[] { "Act4Outlook: ActivitySavedSuccessful" }, seen);
+            var activities = Db["Activities"].Select(a => (string)a["Subject"]).ToList();
+            Assert.Contains(appointment.Subject, activities);
+            Assert.Contains(task.Subject, activities);
+            Assert.NotNull(task.UserProperties.Find("a4a_id"));
+        }
+
+        [Fact]
         public void OppHistoryAndMappingOpenTheirDialogs()
         {
             var seen = Dialogs.Answer(DialogResult.Cancel, () =>

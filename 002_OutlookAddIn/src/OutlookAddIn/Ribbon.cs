@@ -23,6 +23,7 @@ namespace MelriVia.OutlookAddin
             l_objAct.Timeless = true;
             l_objAct.Alarm = false;
             l_objAct.ActivityType = "To-do";
+            l_objAct.ScheduleFor = this.nKf9FVdka7.GetonCurrentUserContactName();
             l_objAct.Body = activity.Body;
 
             if (activity.Sensitivity == Microsoft.Office.Interop.Outlook.OlSensitivity.olPrivate || activity.Sensitivity == Microsoft.Office.Interop.Outlook.OlSensitivity.olConfidential)
@@ -81,6 +82,7 @@ namespace MelriVia.OutlookAddin
                 Microsoft.Office.Interop.Outlook.Inspector myInspector = control.Context as Microsoft.Office.Interop.Outlook.Inspector;
 
                 Act4Outlook.OutlookPlugin.CreateActivityForm actFormCA = new Act4Outlook.OutlookPlugin.CreateActivityForm(this.f7H9EslQd3);
+                actFormCA.OutlookApp = Globals.ThisAddIn.Application;
 
                 Microsoft.Office.Interop.Outlook.MailItem l_mailItem = null;
                 if (control.Id == "btnCreateActivityInspector")
@@ -152,6 +154,7 @@ namespace MelriVia.OutlookAddin
 
                 _frmSendToAct.SetupConfig(this.f7H9EslQd3);
                 _frmSendToAct.CustomBottomMargin = true;
+                _frmSendToAct.IsImportingMail = true;
                 _frmSendToAct.ThisApplication = Globals.ThisAddIn.Application;
                 _frmSendToAct.cmdActivities.Items.Add("Call");
                 _frmSendToAct.cmdActivities.Items.Add("Meeting");

@@ -652,6 +652,7 @@ namespace MelriVia.OutlookAddin
         public void CreateActivityInActFromMeetingItem(Outlook.AppointmentItem appointment)
         {
             CreateActivityForm f = new CreateActivityForm(_config);
+            f.OutlookApp = Application;
 
             try
             {
@@ -705,7 +706,7 @@ namespace MelriVia.OutlookAddin
                 f.dtpStartDate.Value = appointment.StartInStartTimeZone;
                 f.dtpStartTime.Value = appointment.StartInStartTimeZone;
                 f.dtpEndDate.Value = appointment.EndInEndTimeZone;
-                f.dtpEndTime.Value = appointment.EndInEndTimeZone;
+                f.dtpReminder.Value = appointment.EndInEndTimeZone;
 
                 // Check "Entire Day"
                 f.chbxIsTimeless.Checked = (appointment.AllDayEvent);

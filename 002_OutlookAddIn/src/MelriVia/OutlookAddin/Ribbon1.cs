@@ -29,6 +29,7 @@ namespace MelriVia.OutlookAddin
             obj.Subject = activity.Subject;
             obj.AllDayEvent = activity.AllDayEvent;
             obj.Body = activity.Body;
+            obj.ActivityType = f7H9EslQd3.ActivityType;
 
             if (f7H9EslQd3.PortalType == 0)
                 obj.ScheduleFor = nKf9FVdka7.GetonCurrentUserContactName();
@@ -207,6 +208,7 @@ namespace MelriVia.OutlookAddin
                 Act4Outlook.OutlookPlugin.SendToActForm sendToACTForm = new Act4Outlook.OutlookPlugin.SendToActForm();
                 sendToACTForm.TopMost = true;
                 sendToACTForm.IsSendMode = true;
+                sendToACTForm.IsImportingMail = true;
                 sendToACTForm.OutlookApplication = Globals.ThisAddIn.Application;
 
                 sendToACTForm.lstRecipients = GetRecipients(mailItem);
