@@ -29,7 +29,7 @@ namespace MelriVia.OutlookAddin
         private IRibbonUI ribbon;
         private QuickAttachProgress _pbarQuickAttach = null;
         public static Microsoft.Office.Interop.Outlook.Application _outlookApplication { get; set; }
-        private bool IsProgramInitialized { get; set; }
+        internal bool IsProgramInitialized { get; set; }
         private Logger _logger;
         private ConfigManager _oConfigManager;
         private ConfigurationItem _oConfigurationItem;

@@ -55,8 +55,9 @@ namespace MelriVia.OutlookAddin
             Globals.Factory = factory;
         }
 
-        /// <summary>The licence service is up (the start-up check, CheckLicensed, gates the commands).</summary>
-        public bool IsLicenseValid() => QLicenseManager.GetInstance.IsInitialized;
+        /// <summary>The licence passed the ribbon's start-up check (CheckLicensed), which is what IsProgramInitialized records.</summary>
+        public bool IsLicenseValid() => ribbon1 != null && ribbon1.IsProgramInitialized;
+        private Ribbon1 ribbon1;
 
         #region Methods
         /// <summary>
@@ -865,7 +866,7 @@ namespace MelriVia.OutlookAddin
         #region Standard designer functions
         protected override Microsoft.Office.Core.IRibbonExtensibility CreateRibbonExtensibilityObject()
         {
-            return new Ribbon1();
+            return ribbon1 = new Ribbon1();
         }
 
         public object GetFormRegionIcon(string FormRegionName, int LCID, Outlook.OlFormRegionIcon Icon)
