@@ -16,7 +16,7 @@ namespace Enterprise.Tests
 {
     /// <summary>The add-in as Outlook loads it (ThisAddIn through the VSTO stand-in, ribbon, onLoad), then each ribbon
     /// command called as Outlook calls it, behind the licence check (the test sets IsProgramInitialized itself).</summary>
-    public class RibbonTests
+    public partial class RibbonTests
     {
         const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
         static readonly Outlook.Application App;

@@ -55,7 +55,7 @@ namespace MelriVia.OutlookAddin
         string mappedMailLink4hd = "";
         string actToken4hd = "";
         private IRibbonUI wHf9v79n4e { get => ribbon; set => ribbon = value; }
-        private ConfigurationItem f7H9EslQd3 => _oConfigurationItem;
+        private ConfigurationItem f7H9EslQd3 { get => _oConfigurationItem; set => _oConfigurationItem = value; }
         private ConfigurationItem appConfig => _oConfigurationItem;
         private ConfigManager xY09lDxPcT => _oConfigManager;
         private ConfigManager configManager => _oConfigManager;

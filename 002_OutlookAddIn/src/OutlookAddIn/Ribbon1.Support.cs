@@ -135,7 +135,7 @@ namespace MelriVia.OutlookAddin
 
     namespace Properties
     {
-        internal static class Resources
+        internal static partial class Resources
         {
             internal static Bitmap ACT64 => Resource.iconDatabase1.ToBitmap();
             internal static Bitmap AddUser64 => Resource.iconContactNew1.ToBitmap();

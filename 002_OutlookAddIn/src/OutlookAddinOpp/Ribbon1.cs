@@ -9,28 +9,18 @@ using Microsoft.Office.Core;
 using Microsoft.Office.Interop.Outlook;
 
 using LanraTro.Lang;
-using LanraTro.LicensingServer;
 using DevExpress.XtraBars;
 using Act4Outlook.Shared;
-using CALDAVIO.Framework.Core;
-using CALDAVIO.Framework.Helpers;
-using LanraTro.Forms;
 using Act4Outlook.OutlookAddin;
-using MelriVia.Classes;
 using MelriVia.Config;
-using MelriVia.Helpers;
 using MelriVia.OutlookAddin.Forms;
 using MelriVia.OutlookAddin.Classes;
-using CALDAVIO.Outlook.EmailDataMapping;
-using CALDAVIO.Outlook.Settings.UI;
-using Mapi;
 using Microsoft.Office.Tools.Ribbon;
 using Newtonsoft.Json;
 using System.Web;
 
 namespace MelriVia.OutlookAddin
 {
-    [ComVisible(true)]
     public partial class Ribbon1 : Microsoft.Office.Core.IRibbonExtensibility
     {
         #region Sync Settings
@@ -65,7 +55,7 @@ namespace MelriVia.OutlookAddin
 
             try
             {
-                Process.Start(Act4Outlook.Shared.Config.MaWeb_SyncFromUrl + "?" + args);
+                Process.Start(Commons.MaWeb_SyncFromUrl + "?" + args);
             }
             catch
             {

@@ -82,6 +82,25 @@ namespace MelriVia.Config
         [JsonIgnore] public ContactFieldMap MapContactInfo { get => ContactMap; set => ContactMap = value; }
         [JsonIgnore] public string DupeCheckAction => OverwriteAction;
         [JsonIgnore] public string Language => ActivityType;
+        // RalleNix's settings and sync-now names; Act4ServiceUrl .. AccountSelection, HistoryType and CreateMissingContacts have no counterpart.
+        [JsonIgnore] public string SubscriptionUrl { get => Act4OutlookAPIURL; set => Act4OutlookAPIURL = value; }
+        [JsonIgnore] public string Act4Uid { get => Username; set => Username = value; }
+        [JsonIgnore] public bool AlwaysAttachIncoming { get => AttachIncomingEmails; set => AttachIncomingEmails = value; }
+        [JsonIgnore] public bool AlwaysAttachSent { get => AttachAllSentItems; set => AttachAllSentItems = value; }
+        [JsonIgnore] public bool LinkHistoryToCompany { get => LinkEmailsToCompanies; set => LinkEmailsToCompanies = value; }
+        [JsonIgnore] public bool LinkHistoryToOpp { get => LinkEmailsToOpps; set => LinkEmailsToOpps = value; }
+        [JsonIgnore] public ActivitySyncSettings CalendarSync => ActivitySyncSettings;
+        [JsonIgnore] public ContactSyncSettings ContactSync => ContactSyncSettings;
+        [JsonIgnore] public string CalendarCategory => ActivityType;
+        [JsonIgnore] public bool UpdateExistingContacts => !ContactSyncSettings.SyncNewRecordsOnly;
+        [JsonIgnore] public string AccountName => Username;
+        public string Act4ServiceUrl { get; set; }
+        public bool StoreEmail { get; set; }
+        public bool StoreHTML { get; set; }
+        public bool StoreAttachments { get; set; }
+        public int AccountSelection { get; set; }
+        public HistoryRecordType HistoryType { get; set; }
+        public bool CreateMissingContacts { get; set; }
 
         public ConfigurationItem()
         {

@@ -15,6 +15,13 @@ namespace Act4Outlook.Shared
         Master = DetailsAndAttachmentIndividually,
         Folder = AttachmentOnly,
         Billing = DetailsOnly,
-        Email = SubjectOnly
+        Email = SubjectOnly,
+
+        // RalleNix's settings screen: its history-type list, entries 0-4 (it casts them to list positions).
+        Activity = DetailsAndAttachment,
+        OutlookActivity = DetailsAndAttachmentIndividually,
+        SalesActivity = AttachmentOnly,
+        Standard = DetailsOnly,
+        TimedActivity = SubjectOnly
     }
 }

@@ -1443,5 +1443,11 @@ namespace LanraTro.Lang {
                 return ResourceManager.GetString("SyncSettingsForm_TimerOnTick_Processed_records__", resourceCulture);
             }
         }
+        
+        public static string Ribbon1_OnShowSyncSettings_Clicked_Please_remember_to_sync_your_settings_to_the_server_for_the_sync_to_work_in_other_devices_and_on_the_web {
+            get {
+                return ResourceManager.GetString("Ribbon1_OnShowSyncSettings_Clicked_Please_remember_to_sync_your_settings_to_the_server_for_the_sync_to_work_in_other_devices_and_on_the_web", resourceCulture);
+            }
+        }
     }
 }

@@ -37,6 +37,7 @@ namespace Act4Outlook.OutlookAddin.Forms
         public string CalendarCategory { set => ActivityType = value; }
         public string ContactGroup { set => GroupName = value; }
         public bool UpdateExistingContacts { set => _newRecordsOnly = !value; }
+        public bool CreateMissingContacts { get; set; }
 
         public void SyncConfigData(ConfigurationItem config)
         {

@@ -29,6 +29,9 @@ namespace MelriVia.Config
         public bool SyncNewRecordsOnly { get; set; } = false;
         [JsonIgnore] public bool SyncAtStartup => Enabled;
         [JsonIgnore] public bool LogLevel => SyncNewRecordsOnly;
+        // RalleNix counts directions 0 both ways, 1 upload, 2 download; Folder is the new-records-only flag SyncNowForm takes.
+        [JsonIgnore] public int Direction => (SyncDirection + 1) % 3;
+        [JsonIgnore] public bool Folder => SyncNewRecordsOnly;
 
         /// <summary>
         /// Determines the sync interval describing how often the server should be queried for new data.
@@ -76,6 +79,7 @@ namespace MelriVia.Config
         /// </summary>
         public string GroupName { get; set; } = "";
         [JsonIgnore] public string FolderName => GroupName;
+        [JsonIgnore] public string Group => GroupName;
     }
 
     /// <summary>
@@ -93,6 +97,8 @@ namespace MelriVia.Config
         public int FutureActivities { get; set; } = 2;
         [JsonIgnore] public DateTime OutlookSyncFromDate => GetPastActivityDate();
         [JsonIgnore] public DateTime IntervalFromDateToSyncFrom => GetFutureActivityDate();
+        [JsonIgnore] public DateTime StartDate => GetPastActivityDate();
+        [JsonIgnore] public DateTime EndDate => GetFutureActivityDate();
 
         /// <summary>
         /// Returns date range for past activities

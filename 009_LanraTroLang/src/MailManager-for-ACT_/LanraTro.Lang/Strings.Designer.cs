@@ -728,5 +728,29 @@ namespace LanraTro.Lang {
                         "ked_as_required__Act_Field_Name__", resourceCulture);
             }
         }
+        
+        public static string Contact {
+            get {
+                return ResourceManager.GetString("Contact", resourceCulture);
+            }
+        }
+        
+        public static string Company {
+            get {
+                return ResourceManager.GetString("Company", resourceCulture);
+            }
+        }
+        
+        public static string Opp {
+            get {
+                return ResourceManager.GetString("Opp", resourceCulture);
+            }
+        }
+        
+        public static string CreatePrefilledEmail {
+            get {
+                return ResourceManager.GetString("CreatePrefilledEmail", resourceCulture);
+            }
+        }
     }
 }

@@ -103,6 +103,7 @@ namespace MelriVia.Config
         /// <param name="EncryptedString">String to be decrypted</param>
         /// <returns>Decrypted string</returns>
         public string Decrypt(string EncryptedString) => DecryptString(EncryptedString);
+        public string EncryptString(string TextValue) => EncryptToString(TextValue);
         public String DecryptString(String EncryptedString)
         {
             if (String.IsNullOrEmpty(EncryptedString))

@@ -1,0 +1,95 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Act4Outlook.OutlookAddin.Forms;
+using MelriVia.Config;
+using MelriVia.OutlookAddin;
+using Newtonsoft.Json.Linq;
+using Outlook = Microsoft.Office.Interop.Outlook;
+using Xunit;
+
+namespace Enterprise.Tests
+{
+    /// <summary>The OutlookAddinOpp and RalleNix Ribbon1 commands, on the add-in RibbonTests loads.</summary>
+    public partial class RibbonTests
+    {
+        static T Waited<T>(Func<T> find) where T : class
+        {
+            for (int i = 0; i < 200 && find() == null; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
+            return find();
+        }
+
+        [Fact]
+        public void SettingsRoundTripThroughSettingsFormToSavedConfig()
+        {
+            var seen = Dialogs.Answer(f =>
+            {
+                var s = (SettingsForm)f;
+                Assert.Equal("chris", s.Act4Uid.Text);
+                Assert.Equal("Secret123", s.Act4Pwd.Text);
+                Assert.Equal(new[] { "Activity", "OutlookActivity", "SalesActivity", "Standard", "TimedActivity" }, s.cbHistoryType.Items.Cast<string>());
+                s.cbHistoryType.SelectedIndex = 4;
+                s.chkStoreEmail.Checked = true;
+                s.Act4ServiceUrl.Text = "service.example.invalid";
+                s.lbIgnoreList.Items.Add("spam.example");
+                return DialogResult.OK;
+            }, () => Ribbon.OnSettingsClicked(Selected("btnSettings")));
+            Assert.Single(seen);
+            var saved = JObject.Parse(File.ReadAllText(new ConfigManager().sConfigPath));
+            Assert.Equal(4, (int)saved["HistoryType"]);
+            Assert.True((bool)saved["StoreEmail"]);
+            Assert.Equal("service.example.invalid", (string)saved["Act4ServiceUrl"]);
+            Assert.Contains("spam.example", saved["DomainsToIgnore"].Select(t => (string)t));
+            Assert.Null(saved["Act4Uid"]);
+            Assert.Equal("Secret123", new SimpleAES().DecryptString((string)saved["Password"]));
+            Assert.Equal(Act4Outlook.Shared.HistoryRecordType.TimedActivity, Cfg.HistoryType);
+        }
+
+        [Fact]
+        public void SyncSettingsAndSyncNowOpenWithTheirArguments()
+        {
+            var apps = new List<object>();
+            Dialogs.Answer(f => { apps.Add(((SyncSettingsForm)f).OutlookApp); return DialogResult.Cancel; }, () =>
+            {
+                Ribbon.OnSyncClicked(Selected("btnSync"));
+                Ribbon.OnShowSyncSettings_Clicked(Selected("btnShowSyncSettings"));
+            });
+            Assert.Equal(new object[] { App, App }, apps);
+
+            // SyncNowForm itself is left unopened (No): a sync it starts outlives the test and disturbs the next ones
+            Cfg.ActivitySyncSettings.SyncDirection = 1;
+            Cfg.ContactSyncSettings.SyncDirection = 2;
+            var seen = Dialogs.Answer(DialogResult.No, () =>
+            {
+                Ribbon.OnSyncCalendarNowClicked(Selected("btnSyncCalendarNow"));
+                Ribbon.OnSyncContactsNowClicked(Selected("btnSyncContactsNow"));
+            });
+            Assert.Equal(new[] { "Act4Outlook: Do you really wish to sync Calendar from Act! to Outlook?", "Act4Outlook: Do you really wish to sync Contacts from Act! and Outlook?" }, seen);
+            Assert.Empty(Application.OpenForms.OfType<SyncNowForm>());
+        }
+
+        [Fact]
+        public void CreateOppFromMailOpensOppFormForTheSender()
+        {
+            Form opp = null;
+            var seen = Dialogs.Answer(f => { if (f.GetType().Name == "CreateOppForm") { opp = f; return DialogResult.Cancel; } return DialogResult.Yes; },
+                () => Ribbon.OnCreateOppFromMail_Clicked(new Control("btnCreateOppFromMail", Mail(1))));
+            Assert.Equal(2, seen.Count);
+            Assert.Single((List<Guid>)Get(opp, "SelectedContacts"));
+            Assert.EndsWith(": " + Mail(1).Subject, (string)Get(opp, "Subject"));
+        }
+
+        [Fact]
+        public void SyncFromWebOpensThePageOfItsSetting()
+        {
+            string page = Path.Combine(TestEnv.Root, "syncfromweb"), opened = page + ".opened";
+            File.WriteAllText(page + "?account=chris", "#!/bin/sh\necho \"$0\" > '" + opened + "'\n");
+            System.Diagnostics.Process.Start("chmod", "755 '" + page + "?account=chris'").WaitForExit();
+            Environment.SetEnvironmentVariable("MAWEB_SYNCFROM_URL", page);
+            Ribbon.OnShowSyncFromWeb_Clicked(Selected("btnSyncFromWeb"));
+            Assert.Equal(page + "?account=chris", Waited(() => File.Exists(opened) ? File.ReadAllText(opened).Trim() : null));
+        }
+    }
+}
