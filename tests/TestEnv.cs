@@ -20,7 +20,13 @@ namespace Enterprise.Tests
             Environment.SetEnvironmentVariable("OPTIN_SERVICE_URL", "http://127.0.0.1:" + OptinPort + "/");
         }
 
-        public static void Init() { }
+        /// <summary>Called from a test class's constructor: the WinForms context installed here is the one xunit's own context
+        /// wraps during the test, so BackgroundWorker and Task continuations return to the test's (UI) thread.</summary>
+        public static void Init()
+        {
+            if (!(System.Threading.SynchronizationContext.Current is System.Windows.Forms.WindowsFormsSynchronizationContext))
+                System.Threading.SynchronizationContext.SetSynchronizationContext(new System.Windows.Forms.WindowsFormsSynchronizationContext());
+        }
 
         public static string RepoFile(string relative)
         {

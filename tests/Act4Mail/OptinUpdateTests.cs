@@ -47,7 +47,8 @@ namespace Enterprise.Tests
             var seen = Dialogs.Answer(DialogResult.OK, () =>
             {
                 plugin.Commands["Update Contact Permissions"]();
-                while (Application.OpenForms.OfType<OptinManager.ActPlugin.frmUpdate>().Any()) Application.DoEvents();
+                var until = DateTime.Now.AddSeconds(30);
+                while (Application.OpenForms.OfType<OptinManager.ActPlugin.frmUpdate>().Any() && DateTime.Now < until) Application.DoEvents();
             });
             return new ActDb(db, seen.LastOrDefault());
         }

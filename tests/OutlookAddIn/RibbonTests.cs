@@ -62,6 +62,7 @@ namespace Enterprise.Tests
 
         public RibbonTests()
         {
+            TestEnv.Init();
             db = TestEnv.CopyOfSampleDatabase();
             Cfg.Act4OutlookAPIURL = db;
             ApiHelper.Instance.Initialize("chris", "Secret123", "ActDemo", db);
