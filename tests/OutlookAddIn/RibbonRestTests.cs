@@ -58,15 +58,23 @@ namespace Enterprise.Tests
             });
             Assert.Equal(new object[] { App, App }, apps);
 
-            // SyncNowForm itself is left unopened (No): a sync it starts outlives the test and disturbs the next ones
             Cfg.ActivitySyncSettings.SyncDirection = 1;
             Cfg.ContactSyncSettings.SyncDirection = 2;
-            var seen = Dialogs.Answer(DialogResult.No, () =>
+            Cfg.ContactSyncSettings.GroupName = "Customers";
+            var types = new List<object>();
+            var seen = Dialogs.Answer(DialogResult.Yes, () =>
             {
-                Ribbon.OnSyncCalendarNowClicked(Selected("btnSyncCalendarNow"));
-                Ribbon.OnSyncContactsNowClicked(Selected("btnSyncContactsNow"));
+                foreach (Action click in new Action[] { () => Ribbon.OnSyncCalendarNowClicked(Selected("btnSyncCalendarNow")), () => Ribbon.OnSyncContactsNowClicked(Selected("btnSyncContactsNow")) })
+                {
+                    click();
+                    types.Add(Get(Application.OpenForms.OfType<SyncNowForm>().Single(), "_syncType"));
+                    var until = DateTime.Now.AddSeconds(30);
+                    while (Application.OpenForms.OfType<SyncNowForm>().Any() && DateTime.Now < until) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
+                }
             });
-            Assert.Equal(new[] { "Act4Outlook: Do you really wish to sync Calendar from Act! to Outlook?", "Act4Outlook: Do you really wish to sync Contacts from Act! and Outlook?" }, seen);
+            Assert.Equal(new object[] { SyncType.ActivitiesActToOutlook, SyncType.Contacts }, types);
+            Assert.Equal(new[] { "Act4Outlook: Do you really wish to sync Calendar from Act! to Outlook?", "Warning: Synced data successfully.",
+                "Act4Outlook: Do you really wish to sync Contacts from Act! and Outlook?", "Warning: Synced data successfully." }, seen);
             Assert.Empty(Application.OpenForms.OfType<SyncNowForm>());
         }
 

@@ -225,6 +225,7 @@ namespace MelriVia.OutlookAddin
                 syncForm.Top = bounds.Top + bounds.Height - syncForm.Height;
                 syncForm.TopMost = true;
 
+                syncForm.SyncConfigData(f7H9EslQd3);
                 syncForm.CreateMissingContacts = f7H9EslQd3.CreateMissingContacts;
                 syncForm.UpdateExistingContacts = f7H9EslQd3.UpdateExistingContacts;
                 syncForm.FieldsToDupeCheck = f7H9EslQd3.FieldsToDupeCheck;
