@@ -10,6 +10,14 @@ namespace Enterprise.Tests
     /// so that no test waits for a person (an answer of None leaves that dialog open). Returns "caption: text" of each dialog answered.</summary>
     public static class Dialogs
     {
+        /// <summary>Lets the test's (UI) thread handle its messages until done() holds or the seconds pass; says whether it held.</summary>
+        public static bool PumpUntil(Func<bool> done, int seconds)
+        {
+            var end = DateTime.Now.AddSeconds(seconds);
+            while (!done() && DateTime.Now < end) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
+            return done();
+        }
+
         public static List<string> Answer(DialogResult answer, Action action) => Answer(f => answer, action);
 
         public static List<string> Answer(Func<Form, DialogResult> answer, Action action)

@@ -43,6 +43,15 @@ namespace Enterprise.Tests
             return db;
         }
 
+        /// <summary>Points the plug-in's configuration at an Act! database as the sample user.</summary>
+        public static void ConnectToSampleDatabase(LanraTro.Config.ConfigurationItem config, string db)
+        {
+            config.WebAPISettings.APIURL = db;
+            config.WebAPISettings.Database = "ActDemo";
+            config.WebAPISettings.Username = "chris";
+            config.WebAPISettings.Password = "Secret123";
+        }
+
         public static int FreePort()
         {
             var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);

@@ -76,10 +76,8 @@ namespace Enterprise.Tests
         {
             TestEnv.Init();
             this.smtp = smtp;
-            var root = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(root, "Enterprise.sln"))) root = Path.GetDirectoryName(root);
             Directory.CreateDirectory(dir);
-            File.Copy(Path.Combine(root, "stubs/ActApi/sample-database.json"), Path.Combine(dir, "db.json"));
+            File.Copy(TestEnv.RepoFile("stubs/ActApi/sample-database.json"), Path.Combine(dir, "db.json"));
             awai = new AWAIFramework(Path.Combine(dir, "db.json"), "ActDemo", "chris", "Secret123");
             Assert.True(awai.LogIn());
             merge = new MailMergeHelper(ApiType.ActApi, awai, null);

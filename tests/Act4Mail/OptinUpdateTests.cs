@@ -37,18 +37,14 @@ namespace Enterprise.Tests
         ActDb RunUpdate(string account)
         {
             var config = new ConfigurationItem { AccountID = account, FieldName = "Email Permission" };
-            config.WebAPISettings.APIURL = db;
-            config.WebAPISettings.Database = "ActDemo";
-            config.WebAPISettings.Username = "chris";
-            config.WebAPISettings.Password = "Secret123";
+            TestEnv.ConnectToSampleDatabase(config, db);
             new ConfigurationManager().SaveConfig(config);
             var plugin = new OptinManager.ActPlugin.ActPlugin();
             plugin.OnActLogon();
             var seen = Dialogs.Answer(DialogResult.OK, () =>
             {
                 plugin.Commands["Update Contact Permissions"]();
-                var until = DateTime.Now.AddSeconds(30);
-                while (Application.OpenForms.OfType<OptinManager.ActPlugin.frmUpdate>().Any() && DateTime.Now < until) Application.DoEvents();
+                Dialogs.PumpUntil(() => !Application.OpenForms.OfType<OptinManager.ActPlugin.frmUpdate>().Any(), 30);
             });
             return new ActDb(db, seen.LastOrDefault());
         }

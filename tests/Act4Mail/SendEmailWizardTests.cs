@@ -42,10 +42,7 @@ namespace Enterprise.Tests
             api.UpdateContact(jonathan.ID, jonathan);
             File.WriteAllText(template, "<html><body><p>Dear «Contact.First Name» of «Contact.Company»</p></body></html>");
             var config = new ConfigurationItem { FieldName = "cust_optin", FieldValue = "Unsubscribed", GreetingText = "Dear <Contact:FirstName>,", ClosingTextStationery = "Regards" };
-            config.WebAPISettings.APIURL = db;
-            config.WebAPISettings.Database = "ActDemo";
-            config.WebAPISettings.Username = "chris";
-            config.WebAPISettings.Password = "Secret123";
+            TestEnv.ConnectToSampleDatabase(config, db);
             config.EmailSettings = new EmailSettings
             {
                 EmailAddress = "chris@actdemo.example", DisplayName = "Chris Huffman", EmailType = EmailType.SMTP,
@@ -81,8 +78,7 @@ namespace Enterprise.Tests
                 before?.Invoke(wc);
                 int send = wc.Pages.IndexOf(F<WizardPage>(wizard, "wizardPage4"));
                 wc.SelectedPageIndex = send;
-                for (var end = DateTime.Now.AddSeconds(60); wc.SelectedPageIndex == send && DateTime.Now < end; Thread.Sleep(10))
-                    Application.DoEvents();
+                Dialogs.PumpUntil(() => wc.SelectedPageIndex != send, 60);
                 wizard.Close();
             });
         }

@@ -24,10 +24,7 @@ namespace Enterprise.Tests
             TestEnv.Init();
             this.smtp = smtp;
             var config = new ConfigurationItem { HistoryTypeName = "E-mail Sent", FieldName = "Opt-in Status", FieldValue = "Denied" };
-            config.WebAPISettings.APIURL = db;
-            config.WebAPISettings.Database = "ActDemo";
-            config.WebAPISettings.Username = "chris";
-            config.WebAPISettings.Password = "Secret123";
+            TestEnv.ConnectToSampleDatabase(config, db);
             config.EmailSettings.EmailAddress = "chris@example.com";
             config.EmailSettings.SMTPSettings.ServerAddress = "127.0.0.1";
             config.EmailSettings.SMTPSettings.Port = smtp.Port;

@@ -133,10 +133,7 @@ namespace Enterprise.Tests
         {
             var db = TestEnv.CopyOfSampleDatabase();
             var config = new ConfigurationItem { DefaultTemplateFolder = dir };
-            config.WebAPISettings.APIURL = db;
-            config.WebAPISettings.Database = "ActDemo";
-            config.WebAPISettings.Username = "chris";
-            config.WebAPISettings.Password = "Secret123";
+            TestEnv.ConnectToSampleDatabase(config, db);
             new ConfigurationManager().SaveConfig(config);
             var plugin = new OptinManager.ActPlugin.ActPlugin();
             plugin.OnActLogon();

@@ -37,16 +37,7 @@ namespace Enterprise.Tests
         static T Find<T>(Control form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
         static void Click(Control form, string name) => Find<Button>(form, name).PerformClick();
 
-        static void WaitFor(Func<bool> done)
-        {
-            var clock = Stopwatch.StartNew();
-            while (!done())
-            {
-                Assert.True(clock.Elapsed < TimeSpan.FromSeconds(30), "timed out");
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-        }
+        static void WaitFor(Func<bool> done) => Assert.True(Dialogs.PumpUntil(done, 30), "timed out");
 
         /// <summary>Picks the EntityLinkForm's search results whose first column starts with the text, and accepts.</summary>
         static DialogResult Pick(Form form, string text)

@@ -17,7 +17,7 @@ namespace Enterprise.Tests
     {
         static T Waited<T>(Func<T> find) where T : class
         {
-            for (int i = 0; i < 200 && find() == null; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
+            Dialogs.PumpUntil(() => find() != null, 10);
             return find();
         }
 
@@ -68,8 +68,7 @@ namespace Enterprise.Tests
                 {
                     click();
                     types.Add(Get(Application.OpenForms.OfType<SyncNowForm>().Single(), "_syncType"));
-                    var until = DateTime.Now.AddSeconds(30);
-                    while (Application.OpenForms.OfType<SyncNowForm>().Any() && DateTime.Now < until) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
+                    Dialogs.PumpUntil(() => !Application.OpenForms.OfType<SyncNowForm>().Any(), 30);
                 }
             });
             Assert.Equal(new object[] { SyncType.ActivitiesActToOutlook, SyncType.Contacts }, types);

@@ -25,10 +25,7 @@ namespace Enterprise.Tests
         public ServicesTests()
         {
             TestEnv.Init();
-            var dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(dir, "Enterprise.sln"))) dir = Path.GetDirectoryName(dir);
-            db = Path.Combine(TestEnv.Root, Guid.NewGuid() + ".json");
-            File.Copy(Path.Combine(dir, "stubs/ActApi/sample-database.json"), db);
+            db = TestEnv.CopyOfSampleDatabase();
             Api.Initialize("chris", "Secret123", "ActDemo", db);
             Assert.True(Api.LogIn("chris", "Secret123", "ActDemo"));
         }

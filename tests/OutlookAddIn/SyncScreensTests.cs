@@ -25,13 +25,9 @@ namespace Enterprise.Tests
         public SyncScreensTests()
         {
             TestEnv.Init();
-            var dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(dir, "Enterprise.sln"))) dir = Path.GetDirectoryName(dir);
-            db = Path.Combine(TestEnv.Root, Guid.NewGuid() + ".json");
-            File.Copy(Path.Combine(dir, "stubs/ActApi/sample-database.json"), db);
+            db = TestEnv.CopyOfSampleDatabase();
             ApiHelper.Instance.Initialize("chris", "Secret123", "ActDemo", db);
             Assert.True(ApiHelper.Instance.LogIn("chris", "Secret123", "ActDemo"));
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             var config = new ConfigurationItem { ContactMap = ServicesTests.Map(), OverwriteAction = ContactFieldData.OVERWRITE_ACT_IF_BLANK, ActivityType = "Meeting" };
             config.FieldsToDupeCheck.Add("E-mail");
             new ConfigManager().SaveConfig(config);
@@ -41,11 +37,7 @@ namespace Enterprise.Tests
 
         static void Click(Control c) => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
 
-        static void Pump(Func<bool> done)
-        {
-            var end = DateTime.Now.AddSeconds(20);
-            while (!done()) { Assert.True(DateTime.Now < end, "timed out"); Application.DoEvents(); Thread.Sleep(5); }
-        }
+        static void Pump(Func<bool> done) => Assert.True(Dialogs.PumpUntil(done, 20), "timed out");
 
         /// <summary>Opens the form as OutlookAddinOpp's ribbon does, and waits for the Act! groups.</summary>
         static SyncSettingsForm Open(Outlook.Application app)
