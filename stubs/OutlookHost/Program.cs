@@ -53,6 +53,10 @@ The item list is printed at start and after --send / --receive.";
                 else { Console.Error.WriteLine("unknown option " + a + "\n" + Help); return 2; }
             }
 
+            // Outlook has its UI thread and message loop before any add-in loads: WinForms' context is made here first,
+            // so the add-in's workers and Invoke calls come back to this thread, not to the first thread that shows a window.
+            new Forms.Control().CreateControl();
+            SynchronizationContext.SetSynchronizationContext(new Forms.WindowsFormsSynchronizationContext());
             var host = new Host();
             try
             {
@@ -241,7 +245,8 @@ The item list is printed at start and after --send / --receive.";
 
         public List<object> Incoming() => incoming;
 
-        /// <summary>Scripted runs: every modal dialog (message box or form) the add-in opens is printed and closed with OK.</summary>
+        /// <summary>Scripted runs: every modal dialog (message box or form) the add-in opens is printed and closed with OK
+        /// (a Yes/No question with Yes).</summary>
         public void AnswerDialogs()
         {
             var answered = new HashSet<Forms.Form>();
@@ -251,8 +256,11 @@ The item list is printed at start and after --send / --receive.";
                 foreach (Forms.Form f in Forms.Application.OpenForms.Cast<Forms.Form>().Where(f => f.Modal && answered.Add(f)).ToList())
                 {
                     object text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f) ?? f.GetType().FullName;
-                    Log("  dialog '" + f.Text + "': " + text + " (answered OK)");
-                    Forms.MethodInvoker close = () => { f.DialogResult = Forms.DialogResult.OK; f.Close(); };
+                    object buttons = f.GetType().GetField("msgbox_buttons", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f);
+                    Forms.DialogResult answer = buttons is Forms.MessageBoxButtons b && (b == Forms.MessageBoxButtons.YesNo || b == Forms.MessageBoxButtons.YesNoCancel)
+                        ? Forms.DialogResult.Yes : Forms.DialogResult.OK;
+                    Log("  dialog '" + f.Text + "': " + text + " (answered " + answer + ")");
+                    Forms.MethodInvoker close = () => { f.DialogResult = answer; f.Close(); };
                     if (f.InvokeRequired) f.BeginInvoke(close); else close();
                 }
             };
