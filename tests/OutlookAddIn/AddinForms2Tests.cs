@@ -119,9 +119,9 @@ namespace Enterprise.Tests
         {
             // as Ribbon1.OnMappingClicked: fill from the configuration and Act!, show, write back on OK, save
             var config = new ConfigurationItem { OppProcess = "Standard Sales Process", OppStage = "Qualification", historyType = "Note" };
-            config.ContactMap.Email1 = "EmailAddress";
+            config.ContactMap.Email1 = "E-mail";
             var form = (Form)New("Act4Outlook.OutlookPlugin.ContactFieldMapperForm");
-            Set(form, ("Act", Api), ("Kapi", Kapi), ("ApiType", config.APIType), ("ActFields", Api.GetContactFields().Select(k => k.Name).ToList()),
+            Set(form, ("Act", Api), ("Kapi", Kapi), ("ApiType", config.APIType), ("ActFields", Api.GetContactFields().Select(k => k.DisplayName).ToList()),
                 ("Products", Api.GetProducts()), ("Processes", Api.GetProcesses()), ("ActivityTypes", Api.GetActivityTypes()),
                 ("HistoryTypes", Api.GetHistoryTypes().Select(h => h.Name).ToList()));
             form.GetType().GetMethod("GetActivityTypes", All).Invoke(form, null);
@@ -133,7 +133,7 @@ namespace Enterprise.Tests
             var seen = Dialogs.Answer(f =>
             {
                 var row = Find<DataGridView>(f, "dgv").Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == "JobTitle");
-                row.Cells[1].Value = "JobTitle";
+                row.Cells[1].Value = "Title";
                 row.Cells[2].Value = true;
                 Find<ComboBox>(f, "cbExisting").SelectedItem = "Overwrite";
                 Find<ComboBox>(f, "cbType").SelectedItem = "Meeting";
@@ -151,9 +151,9 @@ namespace Enterprise.Tests
             config.FieldsToDupeCheck = (HashSet<string>)Get(form, "FieldToDupeCheck");
             new ConfigManager().SaveConfig(config);
             var saved = new ConfigManager().LoadConfig();
-            Assert.Equal(new[] { "EmailAddress", "JobTitle", "Overwrite", "Meeting", "Note", "Proposal" },
+            Assert.Equal(new[] { "E-mail", "Title", "Overwrite", "Meeting", "Note", "Proposal" },
                 new[] { saved.ContactMap.Email1, saved.ContactMap.JobTitle, saved.OverwriteAction, saved.ActivityType, saved.historyType, saved.OppStage });
-            Assert.Equal(new[] { "JobTitle" }, saved.FieldsToDupeCheck);
+            Assert.Equal(new[] { "Title" }, saved.FieldsToDupeCheck);
         }
 
         [Theory]

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Act4Outlook.OutlookAddin.Forms;
 using MelriVia.Config;
 using MelriVia.OutlookAddin;
+using MelriVia.OutlookAddin.Classes;
 using Newtonsoft.Json.Linq;
 using Outlook = Microsoft.Office.Interop.Outlook;
 using Xunit;
@@ -51,10 +52,11 @@ namespace Enterprise.Tests
         public void SyncSettingsAndSyncNowOpenWithTheirArguments()
         {
             var apps = new List<object>();
+            ApiHelper.Instance.Initialize("chris", "Secret123", "ActDemo", db); // as at start: not logged in yet
             Dialogs.Answer(f => { apps.Add(((SyncSettingsForm)f).OutlookApp); return DialogResult.Cancel; }, () =>
             {
-                Ribbon.OnSyncClicked(Selected("btnSync"));
                 Ribbon.OnShowSyncSettings_Clicked(Selected("btnShowSyncSettings"));
+                Ribbon.OnSyncClicked(Selected("btnSync"));
             });
             Assert.Equal(new object[] { App, App }, apps);
 
@@ -81,8 +83,9 @@ namespace Enterprise.Tests
         public void CreateOppFromMailOpensOppFormForTheSender()
         {
             Form opp = null;
+            ApiHelper.Instance.Initialize("chris", "Secret123", "ActDemo", db); // as at start: not logged in yet
             var seen = Dialogs.Answer(f => { if (f.GetType().Name == "CreateOppForm") { opp = f; return DialogResult.Cancel; } return DialogResult.Yes; },
-                () => Ribbon.OnCreateOppFromMail_Clicked(new Control("btnCreateOppFromMail", Mail(1))));
+                () => Ribbon.OnCreateOppFromMail_Clicked(Selected("btnCreateOppFromMail", Mail(1))));
             Assert.Equal(2, seen.Count);
             Assert.Single((List<Guid>)Get(opp, "SelectedContacts"));
             Assert.EndsWith(": " + Mail(1).Subject, (string)Get(opp, "Subject"));
@@ -96,7 +99,7 @@ namespace Enterprise.Tests
             System.Diagnostics.Process.Start("chmod", "755 '" + page + "?account=chris'").WaitForExit();
             Environment.SetEnvironmentVariable("MAWEB_SYNCFROM_URL", page);
             Ribbon.OnShowSyncFromWeb_Clicked(Selected("btnSyncFromWeb"));
-            Assert.Equal(page + "?account=chris", Waited(() => File.Exists(opened) ? File.ReadAllText(opened).Trim() : null));
+            Assert.Equal(page + "?account=chris", Waited(() => File.Exists(opened) && File.ReadAllText(opened).Trim() != "" ? File.ReadAllText(opened).Trim() : null));
         }
     }
 }

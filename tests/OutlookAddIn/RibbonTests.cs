@@ -170,13 +170,44 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void SendContactToActOffersMappingThenOpensSendForm()
+        public void SendContactToActOffersMappingThenFindsTheContactThroughIt()
         {
             Cfg.ContactMappingChecked = false;
-            var seen = Dialogs.Answer(DialogResult.No, () => Ribbon.SendContactToAct(Selected("btnSendContactToAct", Item(Outlook.OlDefaultFolders.olFolderContacts, 1))));
-            Assert.Single(seen);
-            var form = OpenForm<Act4Outlook.OutlookPlugin.SendToActForm>();
-            Assert.IsAssignableFrom<Outlook.ContactItem>(form.SelectedRecords.Single());
+            var betty = (Outlook.ContactItem)App.CreateItem(Outlook.OlItemType.olContactItem);
+            betty.FullName = "Betty Browning";
+            betty.Email1Address = "betty.browning@brewers.example";
+            betty.JobTitle = "Head of purchasing";
+            int contacts = Db["Contacts"].Count();
+            var offered = new List<object>();
+            // the mapping the ribbon offers: map e-mail (dupe check) and title to the Act! fields it lists
+            var seen = Dialogs.Answer(f =>
+            {
+                if (f.GetType().Name != "ContactFieldMapperForm") return DialogResult.Yes;
+                var grid = (DataGridView)f.Controls.Find("dgv", true).Single();
+                offered.AddRange(((DataGridViewComboBoxColumn)grid.Columns[1]).Items.Cast<object>());
+                foreach (var map in new[] { new[] { "Email1", "E-mail" }, new[] { "JobTitle", "Title" } })
+                {
+                    var row = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == map[0]);
+                    row.Cells[1].Value = map[1];
+                    row.Cells[2].Value = map[0] == "Email1";
+                }
+                ((ComboBox)f.Controls.Find("cbExisting", true).Single()).SelectedItem = "Overwrite";
+                ((Button)f.Controls.Find("btnOK", true).Single()).PerformClick();
+                return f.DialogResult;
+            }, () => Ribbon.SendContactToAct(Selected("btnSendContactToAct", betty)));
+            Assert.Equal(2, seen.Count);
+            Assert.Contains("E-mail", offered);
+            var form = Application.OpenForms.OfType<Act4Outlook.OutlookPlugin.SendToActForm>().Single();
+            seen = Dialogs.Answer(DialogResult.OK, () =>
+            {
+                ((Button)form.Controls.Find("btnSend", true).Single()).PerformClick();
+                Dialogs.PumpUntil(() => !((GroupBox)form.Controls.Find("grpProgress", true).Single()).Visible, 30);
+            });
+            form.Close();
+            Assert.Equal(new[] { "Send to Act!: The items were sent to Act!." }, seen);
+            Assert.Equal(contacts, Db["Contacts"].Count());
+            var found = ApiHelper.Instance.GetContactByID(new Guid("233d8b8f-201a-4a17-bee3-1b92e91c7654"));
+            Assert.Equal("Head of purchasing", ApiHelper.Instance.GetActContactFieldValue(found, "Title"));
         }
 
         [Fact]
@@ -205,6 +236,9 @@ namespace Enterprise.Tests
             Assert.Contains(appointment.Subject, activities);
             Assert.Contains(task.Subject, activities);
             Assert.NotNull(task.UserProperties.Find("a4a_id"));
+            // the first send links the appointment's attendee, Betty
+            var review = Db["Activities"].Single(a => (string)a["Subject"] == appointment.Subject);
+            Assert.Contains("233d8b8f-201a-4a17-bee3-1b92e91c7654", review["Contacts"].Select(c => (string)c["ID"]));
         }
 
         [Fact]

@@ -156,7 +156,7 @@ namespace Enterprise.Tests
                 + " { 'FullName': 'Betty Browning', 'Email1Address': 'betty.browning@brewers.example', 'JobTitle': 'Chief', 'MobileTelephoneNumber': '555 0101' } ]");
             SyncEngine.Instance.ContactSyncOutlookToAct(DateTime.MinValue, false, Map(), new HashSet<string> { "E-mail" }, ContactFieldData.OVERWRITE_ACT_IF_BLANK, CancellationToken.None, null);
             var ann = Api.LookupContactListObjectByEmails(new List<string> { "ann@example.org" }, false, "", "").Single();
-            Assert.Equal("Buyer", Api.GetActContactFieldValue(ann, "Title"));
+            Assert.Equal("Buyer|Ann|Lee", Api.GetActContactFieldValue(ann, "Title") + "|" + ann.FirstName + "|" + ann.LastName);
             var betty = Api.GetContactByID(Betty);
             Assert.Equal("Purchasing Manager", Api.GetActContactFieldValue(betty, "Title"));
             Assert.Equal("555 0101", Api.GetActContactFieldValue(betty, "Mobile Phone"));

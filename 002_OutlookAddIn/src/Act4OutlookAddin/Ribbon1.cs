@@ -146,6 +146,7 @@ namespace MelriVia.OutlookAddin
                     _timer_Tick(sender, e);
 
                     syncEngine.SetOutlookApplication(Helper.GetOutlookApplication());
+                    IsProgramInitialized = true; // the licence has passed: the start-up syncs below log in
 
 
                     #region Activity Sync

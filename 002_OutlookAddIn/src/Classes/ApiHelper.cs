@@ -836,6 +836,9 @@ namespace MelriVia.OutlookAddin.Classes
                 });
             }
 
+            if (activityObject.Recipients?.Count > 0)
+                LookupContactListByEmails(activityObject.Recipients, true, "", "")?.ForEach(x => ac.Contacts.Add(new ContactLink {ID = x}));
+
             if (ac.Contacts.Count == 0)
             {
                 ac.Contacts.Add(new ContactLink {ID = ((AWAIFramework) _framework).CurrentUserID});
@@ -1210,7 +1213,7 @@ namespace MelriVia.OutlookAddin.Classes
 
         public string GetNameField()
         {
-            return ContactFields.FirstOrDefault(x => x.AliasName.ToLower() == "firstname")?.ToString();
+            return ContactFields.FirstOrDefault(x => x.AliasName.ToLower() == "contactname")?.ToString();
         }
 
         public string GetCompanyField()

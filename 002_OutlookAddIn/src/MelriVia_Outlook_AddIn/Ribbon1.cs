@@ -29,7 +29,7 @@ namespace MelriVia.OutlookAddin
                 {
                     form.ApiType = apiHelper.GetApiType();
 
-                    form.ActFields = apiHelper.GetContactFields().Select(k => k.Name).ToList();
+                    form.ActFields = apiHelper.GetContactFields().Select(k => k.DisplayName).ToList();
                     form.Products = apiHelper.GetProducts();
                     form.Processes = apiHelper.GetProcesses();
 
@@ -39,7 +39,7 @@ namespace MelriVia.OutlookAddin
                 }
                 else
                 {
-                    form.ActFields = this.kapiHelper.GetContactFields().Select(k => k.Name).ToList();
+                    form.ActFields = this.kapiHelper.GetContactFields().Select(k => k.DisplayName).ToList();
                     form.Products = this.kapiHelper.GetProducts();
                     form.Processes = this.kapiHelper.GetProcesses();
                     form.ActivityTypes = this.kapiHelper.GetActivityTypes();

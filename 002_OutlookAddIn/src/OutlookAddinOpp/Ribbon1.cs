@@ -30,6 +30,7 @@ namespace MelriVia.OutlookAddin
         }
         private void ShowSyncSettings(Microsoft.Office.Core.IRibbonControl control, bool doFromOpen)
         {
+            if (!PerformInitializeAndLoginCheck()) return;
             if (Globals.ThisAddIn.Act.LoggedIn)
             {
                 Form syncSettingsForm = new Act4Outlook.OutlookAddin.Forms.SyncSettingsForm(((Microsoft.Office.Interop.Outlook.Application)(Globals.ThisAddIn.Application)))
@@ -95,6 +96,7 @@ namespace MelriVia.OutlookAddin
         #region Create Opportunity From Mail
         public void OnCreateOppFromMail_Clicked(Microsoft.Office.Core.IRibbonControl control)
         {
+            if (!PerformInitializeAndLoginCheck()) return;
             if (MessageBox.Show("Act!'ten bu emaille ilişkili opportunity'ler import edilecek. Onaylıyor musunuz?",
                 Commons.MM4ACT_PRODUCT_LIC_MANAGER_RIBBON, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
                 return;
@@ -114,7 +116,7 @@ namespace MelriVia.OutlookAddin
                         KapiHelper KapiInstance = new KapiHelper(Globals.ThisAddIn.Configuration, Globals.ThisAddIn.Configuration.AttachToUsers);
                         if (KapiInstance.Login())
                         {
-                            MailItem mailItem = control.Context as MailItem;
+                            MailItem mailItem = (control.Context as Selection)[1] as MailItem;
                             Form createOppFrm = new Forms.CreateOppForm
                                 (
                                     KapiInstance,
