@@ -23,17 +23,19 @@ namespace Enterprise.Tests
         public static List<string> Answer(Func<Form, DialogResult> answer, Action action)
         {
             var seen = new List<string>();
+            var closing = new HashSet<Form>();
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !closing.Contains(f)).ToList())
                 {
                     var result = answer(form);
                     if (result == DialogResult.None) continue;
                     var text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(form);
                     seen.Add(form.Text + ": " + text);
-                    form.DialogResult = result;
-                    form.Close();
+                    MethodInvoker close = () => { form.DialogResult = result; form.Close(); };
+                    // a dialog of another thread (a worker's message box) is closed on its own thread, once
+                    if (form.InvokeRequired) { closing.Add(form); form.BeginInvoke(close); } else close();
                 }
             };
             timer.Start();

@@ -157,13 +157,14 @@ namespace Enterprise.Tests
         {
             int before = Db["Histories"].Count();
             var known = Mail(1);
-            var seen = Dialogs.Answer(DialogResult.OK, () => Ribbon.QuickAttach(Selected("btnQuickAttach", known)));
+            // the progress window on its own thread is the add-in's to close
+            var seen = Dialogs.Answer(f => f is QuickAttachProgress ? DialogResult.None : DialogResult.OK, () => Ribbon.QuickAttach(Selected("btnQuickAttach", known)));
             Assert.Contains(seen, s => s.Contains("1 mail(s) attached to Act!"));
             Assert.Equal(before + 1, Db["Histories"].Count());
             Assert.DoesNotContain(known, App.Session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderInbox).Items.Cast<object>());
 
             var unknown = App.Session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderInbox).Items.Cast<Outlook.MailItem>().First(m => m.SenderEmailAddress == "dana@newcomer.example");
-            seen = Dialogs.Answer(f => f is Act4Outlook.OutlookAddin.ContactCheckSkipForm ? DialogResult.Abort : DialogResult.OK,
+            seen = Dialogs.Answer(f => f is QuickAttachProgress ? DialogResult.None : f is Act4Outlook.OutlookAddin.ContactCheckSkipForm ? DialogResult.Abort : DialogResult.OK,
                 () => Ribbon.QuickAttach(Selected("btnQuickAttach", unknown)));
             Assert.Contains(seen, s => s.Contains("0 mail(s) attached to Act!"));
             Assert.Equal(before + 1, Db["Histories"].Count());
