@@ -58,7 +58,8 @@ namespace AWAI.Framework.Classes
         [JsonIgnore] public string FieldType { get => Type; set => Type = value; }
         [JsonIgnore] public string InternalName { get => Name; set => Name = value; }
         [JsonIgnore] public string FieldName { get => Name; set => Name = value; }
-        [JsonIgnore] public string SqlColumnName { get => ColumnName; set => ColumnName = value; }
+        /// <summary>The caption the plug-in's contact lists find the field by ("Full Name", "Company", "E-mail").</summary>
+        public string SqlColumnName { get; set; }
         [JsonIgnore] public string DataSourceName { get => ColumnName; set => ColumnName = value; }
         [JsonIgnore] public string DefaultLabel { get => DisplayName; set => DisplayName = value; }
         [JsonIgnore] public string DefaultHeading { get => DisplayName; set => DisplayName = value; }

@@ -31,6 +31,8 @@ namespace AWAI.Framework
 
         public void Close() => store.LogOut();
 
+        public bool IsLoggedIn => store.IsLoggedIn;
+
         public Guid CurrentUserID => store.Read(db => store.CurrentUser.ID);
 
         /// <summary>Page size for the "PageSize" request header.</summary>

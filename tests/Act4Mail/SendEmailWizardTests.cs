@@ -52,7 +52,7 @@ namespace Enterprise.Tests
             plugin.OnActLogon();
         }
 
-        static T F<T>(object o, string name) => (T)typeof(SendEmailWizard).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        static T F<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 
         static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
 
@@ -98,6 +98,42 @@ namespace Enterprise.Tests
             Assert.Contains(mails, m => m.StartsWith("Betty: ") && m.Contains("Dear Betty of Brewers"));
             Assert.Equal(new[] { "Allison", "Betty", "Chris", "Ernst" }, mails.Select(m => m.Split(':')[0]).OrderBy(n => n));
             Assert.Equal(new[] { "All Allison", "All Betty", "All Chris", "All Ernst" }, Histories("All").OrderBy(n => n));
+        }
+
+        [Fact]
+        public void MergeToEmailSkipsTheOptedOutContactAfterASaveInSettings()
+        {
+            var api = new AWAIFramework(db, "ActDemo", "chris", "Secret123");
+            api.LogIn();
+            var betty = api.GetContacts(0).First(c => c.FirstName == "Betty");
+            betty.SetField("OptInStatus", "Unsubscribed");
+            api.UpdateContact(betty.ID, betty);
+            var settings = new Mailmerge4Act.Plugin.SettingsForm(plugin.Api, plugin.Kapi, plugin.Config);
+            settings.Show();
+            F<DevExpress.XtraEditors.ComboBoxEdit>(settings, "historyTypeComboBox").Text = "E-mail Sent";
+            F<DevExpress.XtraEditors.ComboBoxEdit>(settings, "fieldTypeComboBox").Text = "Opt-in Status";
+            Assert.Empty(Dialogs.Answer(DialogResult.OK, () => F<Button>(settings, "saveButton").PerformClick()));
+
+            Assert.Empty(Send(Open("Merge to Email"), "Saved <Contact:FirstName>"));
+            Assert.Equal(new[] { "Allison", "Chris", "Ernst", "Jonathan" }, Received("Saved").Select(m => m.Split(':')[0]).OrderBy(n => n));
+        }
+
+        [Fact]
+        public void SendLaterStartsAtTheChosenTimeAndEachMailCarriesTheReplyTo()
+        {
+            var wizard = Open("Merge to Email");
+            var at = DateTime.Now.AddSeconds(3);
+            F<DevExpress.XtraEditors.CheckEdit>(wizard, "ckSendLater").Checked = true;
+            F<DevExpress.XtraEditors.DateEdit>(wizard, "dateEdit").Value = at;
+            F<DevExpress.XtraEditors.TimeEdit>(wizard, "timeEdit").Value = at;
+            F<DevExpress.XtraEditors.CheckEdit>(wizard, "ckReplyTo").Checked = true;
+            F<DevExpress.XtraEditors.TextEdit>(wizard, "txtReplyTo").Text = "replies@actdemo.example";
+            Send(wizard, "Later <Contact:FirstName>");
+
+            var mails = Directory.GetFiles(Path.Combine(smtp.Maildir, "new")).Select(f => MimeMessage.Load(f)).Where(m => m.Subject.StartsWith("Later ")).ToList();
+            Assert.Equal(4, mails.Count);
+            Assert.All(mails, m => Assert.True(m.Date >= at.AddSeconds(-1), "sent at " + m.Date + ", before " + at));
+            Assert.All(mails, m => Assert.Equal("replies@actdemo.example", m.ReplyTo.Mailboxes.Single().Address));
         }
 
         [Fact]

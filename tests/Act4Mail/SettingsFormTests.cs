@@ -126,14 +126,22 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void CreatingThePermissionFieldAddsItInTheActDatabase()
+        public void CreatingThePermissionFieldAddsItInTheActDatabaseAndCommandsStillWork()
         {
-            var form = Open();
+            var plugin = new OptinManager.ActPlugin.ActPlugin();
+            plugin.OnActLogon();
+            var form = new SettingsForm(plugin.Api, plugin.Kapi, plugin.Config);
+            form.Show();
             var seen = Dialogs.Answer(DialogResult.Yes, () => Click(form, "createFieldButton"));
             Assert.Contains("field CDTAG_M4A sucessfully added!", seen.Last());
             Assert.Equal("CDTAG_M4A", Ctl<ComboBoxEdit>(form, "fieldTypeComboBox").Text);
             Assert.Contains(JObject.Parse(File.ReadAllText(db))["Fields"], f => (string)f["Name"] == "CDTAG_M4A" && (string)f["RecordType"] == "Contact");
             form.Close();
+
+            string fields = null;
+            Dialogs.Answer(f => { if (f is SettingsForm) fields = string.Join(",", Ctl<ComboBoxEdit>(f, "fieldTypeComboBox").Properties.Items.Cast<object>()); return DialogResult.Cancel; },
+                () => plugin.Commands["LanraTro Settings"]());
+            Assert.Contains("CDTAG_M4A", fields);
         }
     }
 }

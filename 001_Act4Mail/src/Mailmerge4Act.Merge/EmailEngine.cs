@@ -43,6 +43,8 @@ namespace Mailmerge4Act.Merge
         public EmailTypeEnum EmailType { get; set; }
         public string OAuthAccessToken { get; set; }
         public string LastError { get; set; }
+        /// <summary>The Reply-To address of the mails CreateEML builds (none when empty).</summary>
+        public string ReplyTo { get; set; }
 
         string SmtpKey => string.Join("|", SMTPHost, SMTPPort, UseSSL, UseTLS, SMTPUsername, SMTPPassword, EmailType, OAuthAccessToken);
         string ImapKey => string.Join("|", IMAPHost, IMAPPort, UseSSLIMAP, UseTLSIMAP, IMAPUsername, IMAPPassword, EmailType, OAuthAccessToken);
@@ -149,6 +151,7 @@ namespace Mailmerge4Act.Merge
             var message = new MimeMessage(new[] { new MailboxAddress(EmailFrom, EmailAddress) },
                 sendTo.Concat(to).Where(a => !string.IsNullOrWhiteSpace(a)).Select(a => MailboxAddress.Parse(a.Trim())), subject, body);
             message.Cc.AddRange(cc.Where(a => !string.IsNullOrWhiteSpace(a)).Select(a => MailboxAddress.Parse(a.Trim())));
+            if (!string.IsNullOrWhiteSpace(ReplyTo)) message.ReplyTo.Add(MailboxAddress.Parse(ReplyTo.Trim()));
             var eml = Path.Combine(string.IsNullOrEmpty(tempPath) ? Path.GetTempPath() : tempPath, name + "_" + Guid.NewGuid() + ".eml");
             message.WriteTo(eml);
             bin.Add(eml);

@@ -122,7 +122,7 @@ namespace OptinManagerWeb.Classes
                 //load a Custom Field value
                 foreach (string key in contact.CustomFields.Keys)
                 {
-                    if (key.ToLower() == fieldName)
+                    if (key.ToLower() == fieldName.ToLower())
                     {
                         Object ob = contact.CustomFields[key];
                         return (ob != null ? ob.ToString() : "");

@@ -311,6 +311,7 @@ namespace OptinManagerWeb.Forms
                     SMTPUsername = eWpfUK4VAd.EmailSettings.SMTPSettings.Username,
                     UseSSL = eWpfUK4VAd.EmailSettings.SMTPSettings.UseSSL,
                     UseTLS = eWpfUK4VAd.EmailSettings.SMTPSettings.UseTLS,
+                    ReplyTo = ckReplyTo.Checked ? txtReplyTo.Text : null,
                     EmailType = eWpfUK4VAd.EmailSettings.EmailType
                 };
 

@@ -107,6 +107,7 @@ namespace OptinManagerWeb.Forms
                 UseSSL = cAppSettings.EmailSettings.SMTPSettings.UseSSL,
                 UseTLS = cAppSettings.EmailSettings.SMTPSettings.UseTLS,
                 EmailType = cAppSettings.EmailSettings.EmailType,
+                ReplyTo = ckReplyTo.Checked ? txtReplyTo.Text : null,
             };
             engine.ReloadSMTPSettings();
             if (cAppSettings.EmailSettings.RecordSentMessages)

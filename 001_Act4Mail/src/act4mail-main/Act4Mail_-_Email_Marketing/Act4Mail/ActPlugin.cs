@@ -35,6 +35,11 @@ namespace OptinManager.ActPlugin
             Commands[Strings.MM4APlugin_OnActLogon_Email_From_Stationery] = () => new OptinManagerWeb.Forms.SendEmailWizard(Api, Kapi, Config) { FromStationery = true }.Show();
             Commands[Strings.OptinManPlugin_OnActLogon_Update_Contact_Permissions] = () => new frmUpdate(Api, Config).Show();
             Commands[Strings.ActPlugin_OnActLogon_LanraTro_Settings] = () => new Mailmerge4Act.Plugin.SettingsForm(Api, Kapi, Config).ShowDialog();
+            foreach (var caption in new List<string>(Commands.Keys)) // a screen may close the connection (Settings' "create field"): log in again
+            {
+                Action command = Commands[caption];
+                Commands[caption] = () => { if (Api?.IsLoggedIn == false) Api.LogIn(); if (Kapi?.IsLoggedIn == false) Kapi.Login(); command(); };
+            }
         }
     }
 }

@@ -155,6 +155,14 @@ namespace OptinManagerWeb.Forms
                 beDf4YLarC.WorkerReportsProgress = true;
                 beDf4YLarC.ProgressChanged += _bg_ProgressChanged;
 
+                if (ckSendLater.Checked) // send later: the worker starts at the chosen date and time
+                {
+                    timer = new System.Timers.Timer(Math.Max(1, (dateEdit.Value.Date + timeEdit.Value.TimeOfDay - DateTime.Now).TotalMilliseconds)) { AutoReset = false, SynchronizingObject = this };
+                    timer.Elapsed += (s, a) => beDf4YLarC.RunWorkerAsync();
+                    components.Add(timer);
+                    timer.Start();
+                    return;
+                }
                 beDf4YLarC.RunWorkerAsync();
             }
             catch (Exception ex)
