@@ -21,7 +21,7 @@ namespace Enterprise.Tests
     /// the ribbon commands drive them, on temp copies of the sample Act! database and mailbox.</summary>
     public class AddinForms1Tests
     {
-        static readonly Guid Betty = new Guid("233d8b8f-201a-4a17-bee3-1b92e91c7654");
+        internal static readonly Guid Betty = new Guid("233d8b8f-201a-4a17-bee3-1b92e91c7654");
         readonly string db;
         ApiHelper Api => ApiHelper.Instance;
 
@@ -34,7 +34,7 @@ namespace Enterprise.Tests
         }
 
         JObject Db => JObject.Parse(File.ReadAllText(db));
-        static T Find<T>(Control form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
+        internal static T Find<T>(Control form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
         static void Click(Control form, string name) => Find<Button>(form, name).PerformClick();
 
         static void WaitFor(Func<bool> done) => Assert.True(Dialogs.PumpUntil(done, 30), "timed out");
@@ -49,7 +49,7 @@ namespace Enterprise.Tests
         }
 
         /// <summary>Presses Send and waits until the worker's result message has been answered and the form is idle again.</summary>
-        static List<string> Send(SendToActForm form)
+        internal static List<string> Send(SendToActForm form)
         {
             bool answered = false;
             var seen = Dialogs.Answer(f => { answered = true; return DialogResult.OK; }, () =>

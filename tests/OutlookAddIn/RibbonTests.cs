@@ -184,7 +184,7 @@ namespace Enterprise.Tests
             var seen = Dialogs.Answer(f =>
             {
                 if (f.GetType().Name != "ContactFieldMapperForm") return DialogResult.Yes;
-                var grid = (DataGridView)f.Controls.Find("dgv", true).Single();
+                var grid = AddinForms1Tests.Find<DataGridView>(f, "dgv");
                 offered.AddRange(((DataGridViewComboBoxColumn)grid.Columns[1]).Items.Cast<object>());
                 foreach (var map in new[] { new[] { "Email1", "E-mail" }, new[] { "JobTitle", "Title" } })
                 {
@@ -192,22 +192,18 @@ namespace Enterprise.Tests
                     row.Cells[1].Value = map[1];
                     row.Cells[2].Value = map[0] == "Email1";
                 }
-                ((ComboBox)f.Controls.Find("cbExisting", true).Single()).SelectedItem = "Overwrite";
-                ((Button)f.Controls.Find("btnOK", true).Single()).PerformClick();
+                AddinForms1Tests.Find<ComboBox>(f, "cbExisting").SelectedItem = "Overwrite";
+                AddinForms1Tests.Find<Button>(f, "btnOK").PerformClick();
                 return f.DialogResult;
             }, () => Ribbon.SendContactToAct(Selected("btnSendContactToAct", betty)));
             Assert.Equal(2, seen.Count);
             Assert.Contains("E-mail", offered);
             var form = Application.OpenForms.OfType<Act4Outlook.OutlookPlugin.SendToActForm>().Single();
-            seen = Dialogs.Answer(DialogResult.OK, () =>
-            {
-                ((Button)form.Controls.Find("btnSend", true).Single()).PerformClick();
-                Dialogs.PumpUntil(() => !((GroupBox)form.Controls.Find("grpProgress", true).Single()).Visible, 30);
-            });
+            seen = AddinForms1Tests.Send(form);
             form.Close();
             Assert.Equal(new[] { "Send to Act!: The items were sent to Act!." }, seen);
             Assert.Equal(contacts, Db["Contacts"].Count());
-            var found = ApiHelper.Instance.GetContactByID(new Guid("233d8b8f-201a-4a17-bee3-1b92e91c7654"));
+            var found = ApiHelper.Instance.GetContactByID(AddinForms1Tests.Betty);
             Assert.Equal("Head of purchasing", ApiHelper.Instance.GetActContactFieldValue(found, "Title"));
         }
 
@@ -239,7 +235,7 @@ namespace Enterprise.Tests
             Assert.NotNull(task.UserProperties.Find("a4a_id"));
             // the first send links the appointment's attendee, Betty
             var review = Db["Activities"].Single(a => (string)a["Subject"] == appointment.Subject);
-            Assert.Contains("233d8b8f-201a-4a17-bee3-1b92e91c7654", review["Contacts"].Select(c => (string)c["ID"]));
+            Assert.Contains(AddinForms1Tests.Betty.ToString(), review["Contacts"].Select(c => (string)c["ID"]));
         }
 
         [Fact]
