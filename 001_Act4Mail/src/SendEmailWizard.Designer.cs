@@ -62,7 +62,7 @@ namespace OptinManagerWeb.Forms
         WizardPage jSUbxisOCV => wizardPage2;
         WizardPage lyDb2CaBLh => wizardPage3;
         WizardPage nKmbcPkUHc => wizardPage4;
-        int AdefoeXhD7;
+        int AdefoeXhD7 => currentRecordIndex;
         bool YWgbsIOydC;
         List<string> jKMbfy8kCJ;
         List<Guid> KC9bb7c7GN;

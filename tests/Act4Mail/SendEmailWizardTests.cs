@@ -154,23 +154,39 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void MergeToEmailForASelectionSendsToTheChosenContacts()
+        public void MergeToEmailForASelectionSendsToTheChosenContactsOfEachPage()
         {
+            var api = new AWAIFramework(db, "ActDemo", "chris", "Secret123");
+            api.LogIn();
+            for (int i = 1; i <= 30; i++)
+                api.CreateContact(new Contact { FirstName = "Page" + i.ToString("00"), LastName = "Reader", EmailAddress = $"page{i}@actdemo.example" });
             var wizard = Open("Merge to Email");
             F<RadioButton>(wizard, "radioButton2").Checked = true;
+            var grid = F<DevExpress.XtraGrid.GridControl>(wizard, "gridControl2");
+            Func<IEnumerable<string>> shown = () => grid.Rows.Cast<DataGridViewRow>().Select(r => ((Contact)r.DataBoundItem).FirstName);
+            Action<string> add = name =>
+            {
+                grid.ClearSelection();
+                grid.Rows.Cast<DataGridViewRow>().First(r => ((Contact)r.DataBoundItem).FirstName == name).Selected = true;
+                F<Button>(wizard, "simpleButton2").PerformClick();
+            };
             Send(wizard, "Chosen <Contact:FirstName>", wc =>
             {
                 wc.SelectedPageIndex = 2;
-                var grid = F<DevExpress.XtraGrid.GridControl>(wizard, "gridControl2");
-                grid.ClearSelection();
-                grid.Rows.Cast<DataGridViewRow>().First(r => ((Contact)r.DataBoundItem).FirstName == "Allison").Selected = true;
                 F<Button>(wizard, "simpleButton4").PerformClick();
                 F<Button>(wizard, "simpleButton5").PerformClick();
-                F<Button>(wizard, "simpleButton2").PerformClick();
+                add("Allison");
+                F<Button>(wizard, "simpleButton7").PerformClick();
+                Assert.Equal(Enumerable.Range(20, 11).Select(i => "Page" + i), shown());
+                add("Page30");
+                F<Button>(wizard, "simpleButton6").PerformClick();
+                Assert.Equal(25, shown().Count());
+                Assert.Contains("Allison", shown());
                 wc.SelectedPageIndex = 3;
             });
 
-            Assert.Equal(new[] { "Allison" }, Received("Chosen").Select(m => m.Split(':')[0]));
+            Assert.Equal(new[] { "Allison", "Page30" }, Received("Chosen").Select(m => m.Split(':')[0]).OrderBy(n => n));
+            Assert.Contains("Chosen Page30", Histories("Chosen"));
         }
 
         [Fact]
