@@ -55,6 +55,9 @@ The item list is printed at start and after --send / --receive.";
 
             // Outlook has its UI thread and message loop before any add-in loads: WinForms' context is made here first,
             // so the add-in's workers and Invoke calls come back to this thread, not to the first thread that shows a window.
+            // Mono's X11 input method filters the events of every thread's message loop; the add-in's start-up message box
+            // (a worker thread's loop) drawn while this window was made crashed libX11's XFilterEvent now and then. No input method here.
+            Environment.SetEnvironmentVariable("MONO_WINFORMS_XIM_STYLE", "disabled");
             new Forms.Control().CreateControl();
             SynchronizationContext.SetSynchronizationContext(new Forms.WindowsFormsSynchronizationContext());
             var host = new Host();
@@ -70,6 +73,7 @@ The item list is printed at start and after --send / --receive.";
 
             if (actions.Count == 0)
             {
+                host.Settle();
                 Forms.Application.EnableVisualStyles();
                 var window = new HostWindow(host);
                 Forms.Application.Run(window);
@@ -78,6 +82,7 @@ The item list is printed at start and after --send / --receive.";
             {
                 host.PrintButtons();
                 host.AnswerDialogs();
+                host.Settle();
                 foreach (var action in actions)
                 {
                     host.Log(action.Key + " " + action.Value);
@@ -296,6 +301,19 @@ The item list is printed at start and after --send / --receive.";
                 while (pending.TryDequeue(out string id)) ((IRibbonUI)this).InvalidateControl(id);
                 if (ms > 0) Thread.Sleep(20);
             } while (DateTime.Now < end);
+        }
+
+        /// <summary>Outlook shows an add-in's start-up messages before its window: the host draws nothing until no window has been
+        /// open for a second (the add-in's start-up message, shown from its worker thread, answered). Under Mono two threads
+        /// drawing at once (text, X11 input) crashed now and then.</summary>
+        public void Settle()
+        {
+            DateTime quiet = DateTime.Now.AddSeconds(1);
+            while (DateTime.Now < quiet)
+            {
+                if (Forms.Application.OpenForms.Count > 0) quiet = DateTime.Now.AddSeconds(1);
+                Pump(50);
+            }
         }
 
         public List<object> Items() => new[] { OlDefaultFolders.olFolderInbox, OlDefaultFolders.olFolderSentMail,

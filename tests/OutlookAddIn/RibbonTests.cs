@@ -236,6 +236,19 @@ namespace Enterprise.Tests
             // the first send links the appointment's attendee, Betty
             var review = Db["Activities"].Single(a => (string)a["Subject"] == appointment.Subject);
             Assert.Contains(AddinForms1Tests.Betty.ToString(), review["Contacts"].Select(c => (string)c["ID"]));
+
+            // an appointment without attendees, sent twice: the second send updates the activity, still linked to the user
+            var lone = (Outlook.AppointmentItem)App.CreateItem(Outlook.OlItemType.olAppointmentItem);
+            lone.Subject = "Lone planning";
+            lone.Start = new DateTime(2031, 4, 1, 9, 0, 0);
+            lone.End = lone.Start.AddHours(1);
+            lone.Save();
+            Dialogs.Answer(DialogResult.OK, () => Ribbon.SendActivityToAct(Selected("btnSendActivityToAct", lone)));
+            lone.Body = "Second thoughts";
+            Assert.Equal(new[] { "Act4Outlook: ActivitySavedSuccessful" }, Dialogs.Answer(DialogResult.OK, () => Ribbon.SendActivityToAct(Selected("btnSendActivityToAct", lone))));
+            var planning = Db["Activities"].Single(a => (string)a["Subject"] == "Lone planning");
+            Assert.Equal("Second thoughts", (string)planning["Details"]);
+            Assert.Equal(new[] { (string)Db["Users"].Single(u => (string)u["Username"] == "chris")["ID"] }, planning["Contacts"].Select(c => (string)c["ID"]));
         }
 
         [Fact]

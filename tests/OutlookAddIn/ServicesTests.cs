@@ -125,11 +125,19 @@ namespace Enterprise.Tests
         [Fact]
         public void SyncsActivitiesOutlookToAct()
         {
-            var app = Mailbox("'Calendar': [ { 'Subject': 'Plan', 'Start': '2031-02-01T10:00:00', 'End': '2031-02-01T11:00:00', 'Body': 'Agenda' } ]");
+            var app = Mailbox("'Calendar': [ { 'Subject': 'Plan', 'Start': '2031-02-01T10:00:00', 'End': '2031-02-01T11:00:00', 'Body': 'Agenda' },"
+                + " { 'Subject': 'Tour', 'Start': '2031-02-02T10:00:00', 'End': '2031-02-02T11:00:00', 'Recipients': [ 'b.browning@mail.example' ] } ]");
             SyncEngine.Instance.ActivitySyncOutlookToAct(new DateTime(2031, 1, 1), new DateTime(2031, 3, 1), "Meeting", false, CancellationToken.None, null);
             var act = Db["Activities"].Single(a => (string)a["Subject"] == "Plan");
             Assert.Equal("Agenda", (string)act["Details"]);
-            Assert.Equal((string)act["ID"], Items<Outlook.AppointmentItem>(app, Outlook.OlDefaultFolders.olFolderCalendar)[0].UserProperties.Find("AWAI_SYNC_ID").Value);
+            var plan = Items<Outlook.AppointmentItem>(app, Outlook.OlDefaultFolders.olFolderCalendar)[0];
+            Assert.Equal((string)act["ID"], plan.UserProperties.Find("AWAI_SYNC_ID").Value);
+
+            // a second run updates the same activities, the one without attendees too
+            plan.Body = "New agenda";
+            SyncEngine.Instance.ActivitySyncOutlookToAct(new DateTime(2031, 1, 1), new DateTime(2031, 3, 1), "Meeting", false, CancellationToken.None, null);
+            Assert.Equal("New agenda", (string)Db["Activities"].Single(a => (string)a["Subject"] == "Plan")["Details"]);
+            Assert.Single(Db["Activities"].Where(a => (string)a["Subject"] == "Tour"));
         }
 
         [Fact]

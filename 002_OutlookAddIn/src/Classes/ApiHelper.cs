@@ -794,7 +794,7 @@ namespace MelriVia.OutlookAddin.Classes
 
                     ac.Contacts = new List<ContactLink>();
 
-                    List<Guid> ilUsers = LookupContactListByEmails(activityObject.Recipients, true, "", "");
+                    List<Guid> ilUsers = activityObject.Recipients?.Count > 0 ? LookupContactListByEmails(activityObject.Recipients, true, "", "") : null;
 
                     ilUsers?.ForEach(x => { ac.Contacts.Add(new ContactLink {ID = x}); });
 

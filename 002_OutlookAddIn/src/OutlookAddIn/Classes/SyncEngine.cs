@@ -162,6 +162,7 @@ namespace MelriVia.OutlookAddin.Classes
                     return;
                 }
 
+                converted.ID = currentActivityId;
                 var id = ApiHelper.Instance.CreateActivity(converted).ID;
 
                 int userPropertyIndex = 0;
