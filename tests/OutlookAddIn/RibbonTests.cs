@@ -248,7 +248,7 @@ namespace Enterprise.Tests
             Assert.Equal(new[] { "Act4Outlook: ActivitySavedSuccessful" }, Dialogs.Answer(DialogResult.OK, () => Ribbon.SendActivityToAct(Selected("btnSendActivityToAct", lone))));
             var planning = Db["Activities"].Single(a => (string)a["Subject"] == "Lone planning");
             Assert.Equal("Second thoughts", (string)planning["Details"]);
-            Assert.Equal(new[] { (string)Db["Users"].Single(u => (string)u["Username"] == "chris")["ID"] }, planning["Contacts"].Select(c => (string)c["ID"]));
+            Assert.Equal(new[] { ServicesTests.Chris.ToString() }, planning["Contacts"].Select(c => (string)c["ID"]));
         }
 
         [Fact]

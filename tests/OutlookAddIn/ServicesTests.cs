@@ -18,7 +18,7 @@ namespace Enterprise.Tests
     /// <summary>The add-in's services (ApiHelper, KapiHelper, SyncEngine) on a temp copy of the sample Act! database.</summary>
     public class ServicesTests
     {
-        static readonly Guid Chris = new Guid("ceaf08fa-1d2b-4033-897a-87f794d832ba"), Betty = new Guid("233d8b8f-201a-4a17-bee3-1b92e91c7654");
+        internal static readonly Guid Chris = new Guid("ceaf08fa-1d2b-4033-897a-87f794d832ba"), Betty = new Guid("233d8b8f-201a-4a17-bee3-1b92e91c7654");
         readonly string db;
         ApiHelper Api => ApiHelper.Instance;
 
