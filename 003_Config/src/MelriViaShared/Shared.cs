@@ -17,6 +17,10 @@ namespace Act4Outlook.Shared
             }
 
             string t = Regex.Replace(name, invalidRegStr, "");
+            if (t.Length == 0)
+            {
+                return Guid.NewGuid().ToString();
+            }
 
             if (t.Length > 64)
             {

@@ -75,7 +75,7 @@ namespace Act4Outlook.Shared
         /// <returns>Compare Statement, -1, 0 or 1</returns>
         public int CompareTo(ActFieldObject other)
         {
-            try { return other.DisplayName.CompareTo(DisplayName); }
+            try { return string.Compare(DisplayName, other?.DisplayName); }
             catch { }
             return -1;
         }

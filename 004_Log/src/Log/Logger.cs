@@ -68,7 +68,7 @@ namespace MelriVia.Log
                 {
                     if (DateTime.Now - TimeSpan.FromDays(_fileDeleteDays) > creation)
                     {
-                        if (filename.StartsWith(_fileNamePrefix + @"_", true, new CultureInfo("zX")))
+                        if (filename.StartsWith(_fileNamePrefix + @"_", true, new CultureInfo("en-US")))
                         {
                             File.Delete(current);
                         }

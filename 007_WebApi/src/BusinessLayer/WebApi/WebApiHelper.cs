@@ -78,7 +78,7 @@ namespace LanraTro.API
 				this._token = "";
 				var r = _httpClient.GetAsync("/Account/Login").Result.Content.ReadAsStringAsync().Result;
 
-				var regex = new Regex(@"(<input name=""__RequestVerificationToken"".*value=""(?<value_tag>.*)""\s/>)*", RegexOptions.IgnoreCase | RegexOptions.Compiled | RegexOptions.Singleline);
+				var regex = new Regex(@"(<input name=""__RequestVerificationToken"".*?value=""(?<value_tag>.*?)""\s/>)", RegexOptions.IgnoreCase | RegexOptions.Compiled | RegexOptions.Singleline);
 				foreach (Match match in regex.Matches(r))
 				{
 					this._token = match.Groups["value_tag"].Value;
