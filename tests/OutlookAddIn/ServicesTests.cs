@@ -149,10 +149,21 @@ namespace Enterprise.Tests
             SyncEngine.Instance.ActivitySyncActToOutlook(new DateTime(2031, 1, 1), new DateTime(2031, 12, 1), "Meeting", false, CancellationToken.None, null);
             var item = Items<Outlook.AppointmentItem>(app, Outlook.OlDefaultFolders.olFolderCalendar).Single();
             Assert.Equal("Tasting", item.Subject);
+            Assert.Equal(start.AddHours(1).LocalDateTime, item.End);
             Assert.Equal("betty.browning@brewers.example", item.Recipients.Cast<Outlook.Recipient>().Single().Address);
             var rtf = System.Text.Encoding.ASCII.GetString(item.RTFBody);
             Assert.StartsWith("{\\rtf", rtf);
             Assert.Matches(@"\\b\s*Bring\s*\\b0\s*hops & malt", rtf);
+        }
+
+        [Fact]
+        public void SyncsActivityWithoutDetailsActToOutlook()
+        {
+            var start = new DateTimeOffset(2031, 5, 2, 9, 0, 0, TimeSpan.Zero);
+            Api.CreateActivity(new ActivityApiObject { StartTime = start, EndTime = start.AddMinutes(15), Regarding = "Call back", ActivityType = "Call", ScheduleFor = "Chris Huffman", ContactList = { Betty } });
+            var app = Mailbox("'Calendar': []");
+            SyncEngine.Instance.ActivitySyncActToOutlook(new DateTime(2031, 1, 1), new DateTime(2031, 12, 1), "Call", false, CancellationToken.None, null);
+            Assert.Equal("Call back", Items<Outlook.AppointmentItem>(app, Outlook.OlDefaultFolders.olFolderCalendar).Single().Subject);
         }
 
         internal static ContactFieldMap Map() => new ContactFieldMap { Email1 = "E-mail", JobTitle = "Title", MobilePhone = "Mobile Phone" };
@@ -169,6 +180,15 @@ namespace Enterprise.Tests
             Assert.Equal("Purchasing Manager", Api.GetActContactFieldValue(betty, "Title"));
             Assert.Equal("555 0101", Api.GetActContactFieldValue(betty, "Mobile Phone"));
             Assert.Equal(ann.ID.ToString(), Items<Outlook.ContactItem>(app, Outlook.OlDefaultFolders.olFolderContacts)[0].UserProperties.Find("AWAI_SYNC_ID").Value);
+        }
+
+        [Fact]
+        public void ContactSyncGoesOnPastAContactThatFails()
+        {
+            Mailbox("'Contacts': [ { 'FullName': 'Jonathan Sommers', 'Email1Address': 'jsommers@sommers.example', 'UserProperties': { 'AWAI_SYNC_ID': 'jonathan-1' } },"
+                + " { 'FullName': 'Ann Lee', 'Email1Address': 'ann@example.org' } ]");
+            SyncEngine.Instance.ContactSyncOutlookToAct(DateTime.MinValue, false, Map(), new HashSet<string> { "E-mail" }, ContactFieldData.OVERWRITE_ACT_IF_BLANK, CancellationToken.None, null);
+            Assert.Single(Api.LookupContactListObjectByEmails(new List<string> { "ann@example.org" }, false, "", ""));
         }
 
         [Fact]

@@ -236,7 +236,7 @@ namespace MelriVia.OutlookAddin.Classes
             AppointmentItem newAppointment = null;
 
             DateTime positiveDate = activity.StartTime.LocalDateTime;
-            DateTime negativeDate = activity.StartTime.LocalDateTime;
+            DateTime negativeDate = activity.EndTime.LocalDateTime;
 
             // Determine if an exiting record exists
             newAppointment = GetActivityInOutlookById(activity.ID);
@@ -291,17 +291,17 @@ namespace MelriVia.OutlookAddin.Classes
 
             if (newAppointment.Recipients.Count > 0)
             {
-                foreach (Recipient recipient in newAppointment.Recipients)
+                foreach (Recipient recipient in newAppointment.Recipients.Cast<Recipient>().ToList())
                 {
                     recipient.Delete();
                 }
             }
 
-            if (activity.Details.StartsWith("<html"))
+            if (activity.Details?.StartsWith("<html") == true)
             {
                 SetHtmlBody(newAppointment, activity.Details);
             }
-            else if (activity.Details.StartsWith("{\\rtf"))
+            else if (activity.Details?.StartsWith("{\\rtf") == true)
             {
                 newAppointment.RTFBody = System.Text.Encoding.ASCII.GetBytes(activity.Details);
             }
@@ -749,15 +749,23 @@ namespace MelriVia.OutlookAddin.Classes
                         itemCount++;
                         progressCallback?.Invoke(itemCount);
 
-                        SendContactItemToAct(item, syncNew, map, fieldsToDupeCheck, overwriteAction);
+                        try
+                        {
+                            SendContactItemToAct(item, syncNew, map, fieldsToDupeCheck, overwriteAction);
+                        }
+                        catch (System.Exception ex)
+                        {
+                            _log.Log("ContactSyncOutlookToAct " + ex.Message, LogLevel.Error);
+                        }
                     }
                     Marshal.ReleaseComObject(scopedItems);
                 }
                 Marshal.ReleaseComObject(contactFolder);
                 Marshal.ReleaseComObject(outlookNamespace);
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                _log.Log("ContactSyncOutlookToAct " + ex.Message, LogLevel.Error);
             }
         }
 
