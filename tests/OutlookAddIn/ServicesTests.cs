@@ -54,6 +54,7 @@ namespace Enterprise.Tests
             Assert.Single(Api.LookupContactListByEmails(new List<string> { "b.browning@mail.example", "ernst@brewers.example" }, false, "Department", "Production"));
             Assert.Throws<Exception>(() => Api.LookupContactListByEmails(new List<string> { "ernst@brewers.example" }, false, "Shoe Size", "4"));
             Assert.Empty(Api.LookupContactListByEmails(new List<string> { "chris@actdemo.example" }, false, "", ""));
+            Assert.Empty(Api.LookupContactListByEmails(new List<string> { "" }, false, "Department", "Production"));
             var kapi = KapiHelper.Instance;
             kapi.Initialize("chris", "Secret123", "ActDemo", db);
             kapi.LogIn("chris", "Secret123", "ActDemo");
@@ -138,6 +139,31 @@ namespace Enterprise.Tests
             SyncEngine.Instance.ActivitySyncOutlookToAct(new DateTime(2031, 1, 1), new DateTime(2031, 3, 1), "Meeting", false, CancellationToken.None, null);
             Assert.Equal("New agenda", (string)Db["Activities"].Single(a => (string)a["Subject"] == "Plan")["Details"]);
             Assert.Single(Db["Activities"].Where(a => (string)a["Subject"] == "Tour"));
+        }
+
+        [Fact]
+        public void SyncsAppointmentsLinkedByActIdOrWithoutAttendeeAddress()
+        {
+            // "Review contract" of the sample database, linked by the appointment's Act property; an attendee typed as a name only
+            var app = Mailbox("'Calendar': [ { 'Subject': 'Contract review (moved)', 'Start': '2031-02-01T10:00:00', 'End': '2031-02-01T11:30:00', 'UserProperties': { 'ActActivityID': '57a7d3c8-0803-4441-8833-dc1940c76cb4' } },"
+                + " { 'Subject': 'Room check', 'Start': '2031-02-02T10:00:00', 'End': '2031-02-02T11:00:00', 'Recipients': [ { 'name': 'Room 4' } ] } ]");
+            SyncEngine.Instance.ActivitySyncOutlookToAct(new DateTime(2031, 1, 1), new DateTime(2031, 3, 1), "Meeting", false, CancellationToken.None, null);
+            Assert.Equal("Contract review (moved)", (string)Db["Activities"].Single(a => (string)a["ID"] == "57a7d3c8-0803-4441-8833-dc1940c76cb4")["Subject"]);
+            Assert.Single(Db["Activities"].Where(a => ((string)a["Subject"]).StartsWith("Contract review")));
+            var room = Db["Activities"].Single(a => (string)a["Subject"] == "Room check");
+            Assert.Equal(Chris.ToString(), (string)room["Contacts"].Single()["ID"]);
+        }
+
+        [Fact]
+        public void SyncsActivityWhenMyContactIsNamedOtherThanMyUser()
+        {
+            var me = Api.GetContactByID(Chris);
+            me.FullName = "Chris J. Huffman";
+            Api.UpdateContact(me);
+            var app = Mailbox("'Calendar': [ { 'Subject': 'Plan', 'Start': '2031-02-01T10:00:00', 'End': '2031-02-01T11:00:00' } ]");
+            SyncEngine.Instance.ActivitySyncOutlookToAct(new DateTime(2031, 1, 1), new DateTime(2031, 3, 1), "Meeting", false, CancellationToken.None, null);
+            var act = Db["Activities"].Single(a => (string)a["Subject"] == "Plan");
+            Assert.Equal((string)act["ID"], Items<Outlook.AppointmentItem>(app, Outlook.OlDefaultFolders.olFolderCalendar)[0].UserProperties.Find("AWAI_SYNC_ID").Value);
         }
 
         [Fact]

@@ -177,6 +177,7 @@ namespace MelriVia.OutlookAddin.Classes
         {
             try
             {
+                if (lstRecipients.All(string.IsNullOrEmpty)) return new List<Guid>();
                 List<FilterCriteria> lstCriteria = new List<FilterCriteria>();
                 GenerateFilterCriteria(lstRecipients, includeUsers, lstCriteria, exclusionField, exclusionValue);
 
@@ -195,6 +196,7 @@ namespace MelriVia.OutlookAddin.Classes
 
         public List<Contact> LookupContactListObjectByEmails(List<string> lstRecipients, bool includeUsers, string exclusionField, string exclusionValue)
         {
+            if (lstRecipients.All(string.IsNullOrEmpty)) return new List<Contact>();
             List<FilterCriteria> lstCriteria = new List<FilterCriteria>();
             GenerateFilterCriteria(lstRecipients, includeUsers, lstCriteria, exclusionField, exclusionValue);
 
@@ -203,6 +205,7 @@ namespace MelriVia.OutlookAddin.Classes
 
         public List<Contact> LookupContactObjectsByEmails(List<string> lstRecipients, bool includeUsers, string exclusionField, string exclusionValue)
         {
+            if (lstRecipients.All(string.IsNullOrEmpty)) return new List<Contact>();
             List<FilterCriteria> lstCriteria = new List<FilterCriteria>();
             GenerateFilterCriteria(lstRecipients, includeUsers, lstCriteria, exclusionField, exclusionValue);
 
@@ -624,7 +627,7 @@ namespace MelriVia.OutlookAddin.Classes
                 {
                     try
                     {
-                        Guid.Parse((string) oneUP.Value);
+                        objAct.ID = Guid.Parse((string) oneUP.Value);
                         break;
                     }
                     catch
@@ -884,7 +887,8 @@ namespace MelriVia.OutlookAddin.Classes
 
             Activity created = (Activity) ((AWAIFramework) _framework).CreateActivity(ac);
 
-            ((AWAIFramework) _framework).UpdateActivityOrganizer(created.ID, scheduleForUser.ID);
+            if (scheduleForUser != null)
+                ((AWAIFramework) _framework).UpdateActivityOrganizer(created.ID, scheduleForUser.ID);
 
             return created;
         }

@@ -180,7 +180,7 @@ namespace MelriVia.OutlookAddin.Classes
             }
             else
             {
-                // Create a new record.
+                // Create a new record (or update the one the appointment's Act property links).
                 var id = ApiHelper.Instance.CreateActivity(converted).ID;
 
                 activity.UserProperties.Add("AWAI_SYNC_ID", OlUserPropertyType.olText).Value = id.ToString();
