@@ -23,7 +23,7 @@ namespace Act4Outlook.OutlookAddin {
 			}
 			catch (Exception ex) {
 				Logger.GetInstance.Log("Logger.GetInstance" + ex.ToString(), MelriVia.Log.LogLevel.Error);
-				address = adEntry.Address;
+				address = ac.SmtpAddress;
 				return address;
 			}
 			if (adEntry.Type == "EX") {
@@ -57,7 +57,7 @@ namespace Act4Outlook.OutlookAddin {
 		public static void ChangeMailIcon(Outlook.MailItem mailitem) {
 			try {
 				if (mailitem.MessageClass.StartsWith("Remote")) {
-					mailitem.PropertyAccessor.SetProperty("http://schemas.microsoft.com/mapi/string/{00020386-0000-0000-C000-000000000046}/Keywords", 264);
+					mailitem.PropertyAccessor.SetProperty("http://schemas.microsoft.com/mapi/proptag/0x10800003", 264);
 					mailitem.Save();
 				}
 			}
