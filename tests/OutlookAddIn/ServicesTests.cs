@@ -54,6 +54,7 @@ namespace Enterprise.Tests
             Assert.Single(Api.LookupContactListByEmails(new List<string> { "b.browning@mail.example", "ernst@brewers.example" }, false, "Department", "Production"));
             Assert.Throws<Exception>(() => Api.LookupContactListByEmails(new List<string> { "ernst@brewers.example" }, false, "Shoe Size", "4"));
             Assert.Empty(Api.LookupContactListByEmails(new List<string> { "chris@actdemo.example" }, false, "", ""));
+            Assert.Empty(Api.LookupContactListByEmails(new List<string> { "" }, false, "Department", "Production"));
             var kapi = KapiHelper.Instance;
             kapi.Initialize("chris", "Secret123", "ActDemo", db);
             kapi.LogIn("chris", "Secret123", "ActDemo");
@@ -141,6 +142,31 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void SyncsAppointmentsLinkedByActIdOrWithoutAttendeeAddress()
+        {
+            // "Review contract" of the sample database, linked by the appointment's Act property; an attendee typed as a name only
+            var app = Mailbox("'Calendar': [ { 'Subject': 'Contract review (moved)', 'Start': '2031-02-01T10:00:00', 'End': '2031-02-01T11:30:00', 'UserProperties': { 'ActActivityID': '57a7d3c8-0803-4441-8833-dc1940c76cb4' } },"
+                + " { 'Subject': 'Room check', 'Start': '2031-02-02T10:00:00', 'End': '2031-02-02T11:00:00', 'Recipients': [ { 'name': 'Room 4' } ] } ]");
+            SyncEngine.Instance.ActivitySyncOutlookToAct(new DateTime(2031, 1, 1), new DateTime(2031, 3, 1), "Meeting", false, CancellationToken.None, null);
+            Assert.Equal("Contract review (moved)", (string)Db["Activities"].Single(a => (string)a["ID"] == "57a7d3c8-0803-4441-8833-dc1940c76cb4")["Subject"]);
+            Assert.Single(Db["Activities"].Where(a => ((string)a["Subject"]).StartsWith("Contract review")));
+            var room = Db["Activities"].Single(a => (string)a["Subject"] == "Room check");
+            Assert.Equal(Chris.ToString(), (string)room["Contacts"].Single()["ID"]);
+        }
+
+        [Fact]
+        public void SyncsActivityWhenMyContactIsNamedOtherThanMyUser()
+        {
+            var me = Api.GetContactByID(Chris);
+            me.FullName = "Chris J. Huffman";
+            Api.UpdateContact(me);
+            var app = Mailbox("'Calendar': [ { 'Subject': 'Plan', 'Start': '2031-02-01T10:00:00', 'End': '2031-02-01T11:00:00' } ]");
+            SyncEngine.Instance.ActivitySyncOutlookToAct(new DateTime(2031, 1, 1), new DateTime(2031, 3, 1), "Meeting", false, CancellationToken.None, null);
+            var act = Db["Activities"].Single(a => (string)a["Subject"] == "Plan");
+            Assert.Equal((string)act["ID"], Items<Outlook.AppointmentItem>(app, Outlook.OlDefaultFolders.olFolderCalendar)[0].UserProperties.Find("AWAI_SYNC_ID").Value);
+        }
+
+        [Fact]
         public void SyncsActivitiesActToOutlook()
         {
             var start = new DateTimeOffset(2031, 5, 1, 9, 0, 0, TimeSpan.Zero);
@@ -149,10 +175,21 @@ namespace Enterprise.Tests
             SyncEngine.Instance.ActivitySyncActToOutlook(new DateTime(2031, 1, 1), new DateTime(2031, 12, 1), "Meeting", false, CancellationToken.None, null);
             var item = Items<Outlook.AppointmentItem>(app, Outlook.OlDefaultFolders.olFolderCalendar).Single();
             Assert.Equal("Tasting", item.Subject);
+            Assert.Equal(start.AddHours(1).LocalDateTime, item.End);
             Assert.Equal("betty.browning@brewers.example", item.Recipients.Cast<Outlook.Recipient>().Single().Address);
             var rtf = System.Text.Encoding.ASCII.GetString(item.RTFBody);
             Assert.StartsWith("{\\rtf", rtf);
             Assert.Matches(@"\\b\s*Bring\s*\\b0\s*hops & malt", rtf);
+        }
+
+        [Fact]
+        public void SyncsActivityWithoutDetailsActToOutlook()
+        {
+            var start = new DateTimeOffset(2031, 5, 2, 9, 0, 0, TimeSpan.Zero);
+            Api.CreateActivity(new ActivityApiObject { StartTime = start, EndTime = start.AddMinutes(15), Regarding = "Call back", ActivityType = "Call", ScheduleFor = "Chris Huffman", ContactList = { Betty } });
+            var app = Mailbox("'Calendar': []");
+            SyncEngine.Instance.ActivitySyncActToOutlook(new DateTime(2031, 1, 1), new DateTime(2031, 12, 1), "Call", false, CancellationToken.None, null);
+            Assert.Equal("Call back", Items<Outlook.AppointmentItem>(app, Outlook.OlDefaultFolders.olFolderCalendar).Single().Subject);
         }
 
         internal static ContactFieldMap Map() => new ContactFieldMap { Email1 = "E-mail", JobTitle = "Title", MobilePhone = "Mobile Phone" };
@@ -169,6 +206,15 @@ namespace Enterprise.Tests
             Assert.Equal("Purchasing Manager", Api.GetActContactFieldValue(betty, "Title"));
             Assert.Equal("555 0101", Api.GetActContactFieldValue(betty, "Mobile Phone"));
             Assert.Equal(ann.ID.ToString(), Items<Outlook.ContactItem>(app, Outlook.OlDefaultFolders.olFolderContacts)[0].UserProperties.Find("AWAI_SYNC_ID").Value);
+        }
+
+        [Fact]
+        public void ContactSyncGoesOnPastAContactThatFails()
+        {
+            Mailbox("'Contacts': [ { 'FullName': 'Jonathan Sommers', 'Email1Address': 'jsommers@sommers.example', 'UserProperties': { 'AWAI_SYNC_ID': 'jonathan-1' } },"
+                + " { 'FullName': 'Ann Lee', 'Email1Address': 'ann@example.org' } ]");
+            SyncEngine.Instance.ContactSyncOutlookToAct(DateTime.MinValue, false, Map(), new HashSet<string> { "E-mail" }, ContactFieldData.OVERWRITE_ACT_IF_BLANK, CancellationToken.None, null);
+            Assert.Single(Api.LookupContactListObjectByEmails(new List<string> { "ann@example.org" }, false, "", ""));
         }
 
         [Fact]
