@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -195,6 +196,42 @@ namespace Enterprise.Tests
             Assert.Equal("Head buyer|555 0199", Api.GetActContactFieldValue(kept, "Title") + "|" + Api.GetActContactFieldValue(kept, "Mobile Phone"));
         }
 
+        [Fact]
+        public void SendsContactToActWithKapi()
+        {
+            var app = ServicesTests.Mailbox("'Contacts': [ { 'FullName': 'Ann Lee', 'Email1Address': 'ann@example.org', 'JobTitle': 'Buyer' } ]");
+            var contact = ServicesTests.Items<Outlook.ContactItem>(app, Outlook.OlDefaultFolders.olFolderContacts).Single();
+            var config = new ConfigurationItem { APIType = 1, ContactMap = ServicesTests.Map(), FieldsToDupeCheck = new HashSet<string> { "E-mail" }, OverwriteAction = "Overwrite" };
+            new ConfigManager().SaveConfig(config);
+            var kapi = KapiHelper.Instance;
+            kapi.Initialize("chris", "Secret123", "ActDemo", db);
+            Assert.True(kapi.LogIn("chris", "Secret123", "ActDemo"));
+
+            void SendContact()
+            {
+                // as Ribbon.SendContactToAct
+                var form = new SendToActForm();
+                form.SelectedRecords = new List<object> { contact };
+                form.SetupConfig(config);
+                form.Show();
+                try { Assert.Equal(new[] { "Send to Act!: The items were sent to Act!." }, Send(form)); }
+                finally { form.Dispose(); }
+            }
+
+            SendContact();
+            var ann = Api.LookupContactListObjectByEmails(new List<string> { "ann@example.org" }, false, "", "").Single();
+            Assert.Equal("Ann Lee|Buyer", ann.CustomFields["SalesPerson.1.FullName"] + "|" + Api.GetActContactFieldValue(ann, "Title"));
+
+            // "Keep" fills only blank fields
+            config.OverwriteAction = "Keep";
+            contact.JobTitle = "Owner";
+            contact.MobileTelephoneNumber = "555 0199";
+            SendContact();
+            var kept = Api.GetContactByID(ann.ID);
+            Assert.Equal("Buyer", Api.GetActContactFieldValue(kept, "Title"));
+            Assert.Contains("555 0199", Api.GetActContactFieldValue(kept, "Mobile Phone"));
+        }
+
         [Theory]
         [InlineData("btnCreate", DialogResult.OK)]
         [InlineData("btnSkip", DialogResult.Cancel)]
@@ -245,6 +282,27 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void CreateContactFormGivesPhonesTheUsersCountryCode()
+        {
+            new ConfigManager().SaveConfig(new ConfigurationItem());
+            // a user in Germany: the region is read from the culture again
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            culture.ClearCachedData();
+            var form = new CreateContactForm(new ConfigurationItem()) { CreateAccContactEmail = "dana@newcomer.example", CreateAccContactName = "Dana Newman" };
+            form.Show();
+            try { Assert.Equal(new[] { "Create Contact: The contact has been created." }, Dialogs.Answer(DialogResult.OK, () => Click(form, "btnCreate"))); }
+            finally
+            {
+                form.Dispose();
+                Thread.CurrentThread.CurrentCulture = culture;
+                culture.ClearCachedData();
+            }
+            var dana = Api.LookupContactListObjectByEmails(new List<string> { "dana@newcomer.example" }, false, "", "").Single();
+            Assert.Equal(new int?[] { 49, 49, 49, 49 }, new[] { dana.BusinessCountryCode, dana.HomeCountryCode, dana.AlternateCountryCode, dana.MobileCountryCode });
+        }
+
+        [Fact]
         public void ContactFieldSelectFormChoosesTheGridFields()
         {
             new ConfigManager().SaveConfig(new ConfigurationItem());
@@ -253,6 +311,7 @@ namespace Enterprise.Tests
             try
             {
                 // "Select fields": add Title, then E-mail, move E-mail up, OK
+                List<string> afterUp = null, afterDown = null;
                 var seen = Dialogs.Answer(f =>
                 {
                     var all = Find<ListBox>(f, "lstContactFields");
@@ -266,10 +325,18 @@ namespace Enterprise.Tests
                     chosen.ClearSelected();
                     chosen.SelectedItem = "E-mail";
                     Click(f, "buttonUp");
+                    // up or down with nothing selected keeps the chosen fields
+                    chosen.ClearSelected();
+                    Click(f, "buttonUp");
+                    afterUp = new ConfigManager().LoadConfig().SelectedContactField;
+                    Click(f, "btn_Down");
+                    afterDown = new ConfigManager().LoadConfig().SelectedContactField;
                     Click(f, "btn_accept");
                     return DialogResult.OK;
                 }, () => Click(form, "btn_Setting"));
                 Assert.Single(seen);
+                Assert.Equal(new List<string> { "E-mail", "Title" }, afterUp);
+                Assert.Equal(new List<string> { "E-mail", "Title" }, afterDown);
                 Assert.Equal(new List<string> { "E-mail", "Title" }, new ConfigManager().LoadConfig().SelectedContactField);
                 var grid = Find<DataGridView>(form, "dgv");
                 Assert.Equal(new[] { "Title", "E-mail" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()));

@@ -240,8 +240,8 @@ namespace Act4Outlook.OutlookPlugin
         private string GetCountryPhoneCode()
         {
             string countryISO3166;
-            countryISO3166 = new RegionInfo(new CultureInfo("en-US").LCID).TwoLetterISORegionName;
-            return getCountryCode(countryISO3166.ToUpper());
+            countryISO3166 = RegionInfo.CurrentRegion.TwoLetterISORegionName;
+            return getCountryCode(countryISO3166.ToUpper()) ?? getCountryCode("US");
         }
 
         private string getCountryCode(string ISO3166)

@@ -103,11 +103,11 @@ namespace Act4Outlook.OutlookPlugin
                         break;
                     }
                 }
+            }
 
-                foreach (var item in lstSelectContactFields.Items)
-                {
-                    newData.Add(item.ToString());
-                }
+            foreach (var item in lstSelectContactFields.Items)
+            {
+                newData.Add(item.ToString());
             }
 
             _CurrentConfigurationItem.SelectedContactField = newData;
@@ -140,11 +140,11 @@ namespace Act4Outlook.OutlookPlugin
                         break;
                     }
                 }
+            }
 
-                foreach (var item in lstSelectContactFields.Items)
-                {
-                    newData.Add(item.ToString());
-                }
+            foreach (var item in lstSelectContactFields.Items)
+            {
+                newData.Add(item.ToString());
             }
 
             _CurrentConfigurationItem.SelectedContactField = newData;
@@ -304,7 +304,7 @@ namespace Act4Outlook.OutlookPlugin
 
             if (_CurrentConfigurationItem.originalContactField.Count > 0)
             {
-                old_List = _CurrentConfigurationItem.SelectedContactField;
+                old_List = _CurrentConfigurationItem.originalContactField;
             }
 
             for (int i = lstSelectContactFields.Items.Count - 1; i >= 0; --i)

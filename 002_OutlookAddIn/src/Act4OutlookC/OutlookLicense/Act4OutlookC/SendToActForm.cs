@@ -27,7 +27,7 @@ namespace Act4Outlook.OutlookPlugin
                     fields["SalesCompany.1.ID"] = Company[0].ID;
                 }
                 contactMap.FullName = "FullName";
-                fields["SalesPerson.1.FullName"] = contactMap.FullName;
+                fields["SalesPerson.1.FullName"] = contactData.FullName;
                 WriteValueToContactK(fields, contactData.FullName, UNW9ap0CK0.FirstOrDefault(f => f.SelectFieldName == contactMap.FullName));
                 WriteValueToContactK(fields, contactData.Birthday.ToShortDateString(),
                     UNW9ap0CK0.FirstOrDefault(f => f.SelectFieldName == contactMap.Birthday));
@@ -99,6 +99,12 @@ namespace Act4Outlook.OutlookPlugin
                     UNW9ap0CK0.FirstOrDefault(f => f.SelectFieldName == contactMap.Department));
                 WriteValueToContactK(fields, contactData.JobTitle,
                     UNW9ap0CK0.FirstOrDefault(f => f.SelectFieldName == contactMap.JobTitle));
+                if (updateType == UpdateType.OverwriteIfBlank)
+                {
+                    MutableEntityExtended stored = G4795rLJSN.GetContactByID(contactID);
+                    foreach (string key in fields.Keys.Where(k => !string.IsNullOrEmpty(stored.GetFieldValue(k)?.ToString())).ToList())
+                        fields.Remove(key);
+                }
                 G4795rLJSN.UpdateContact(new MutableEntityExtended
                 {
                     ID = contactID,

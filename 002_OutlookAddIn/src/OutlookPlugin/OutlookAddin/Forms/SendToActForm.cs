@@ -299,7 +299,7 @@ namespace Act4Outlook.OutlookPlugin
 
             string lsParams = E_Lbl.Text;
 
-            S_SaveEmailAttachmentsBackgroundWorker.ReportProgress(0);
+            BackgroundWorker1.ReportProgress(0);
 
             for (int xlItem = 0; xlItem < SelectedRecords.Count; xlItem++)
             {
@@ -311,7 +311,7 @@ namespace Act4Outlook.OutlookPlugin
 
                 MailRecordEx.SaveEmailAttachmentsAsActHistory(lsParams, lsBody, lsSubject, lIsOneAtach, null, lsServerMessageID, lsInConversationID);
 
-                S_SaveEmailAttachmentsBackgroundWorker.ReportProgress(xlItem + 1);
+                BackgroundWorker1.ReportProgress(xlItem + 1);
             }
         }
 
@@ -322,7 +322,7 @@ namespace Act4Outlook.OutlookPlugin
         {
             string lsParams = E_Lbl.Text;
 
-            S_SaveEmailAttachmentsBackgroundWorker.ReportProgress(0);
+            BackgroundWorker1.ReportProgress(0);
 
             for (int xlItem = 0; xlItem < SelectedRecords.Count; xlItem++)
             {
@@ -332,7 +332,7 @@ namespace Act4Outlook.OutlookPlugin
 
                 MailRecordEx.SaveEmailToEntityHistory(lsParams, lsBody, lsSubject);
 
-                S_SaveEmailAttachmentsBackgroundWorker.ReportProgress(xlItem + 1);
+                BackgroundWorker1.ReportProgress(xlItem + 1);
             }
         }
 
@@ -542,7 +542,7 @@ namespace Act4Outlook.OutlookPlugin
         /// </summary>
         private void bSend2ACT_Click(object sender, EventArgs e)
         {
-            if (BackgroundWorker1.IsBusy == false)
+            if (BackgroundWorker1.IsBusy == false && cbxHistoryTypeSelector.SelectedItem != null)
             {
                 lblProcess.Show();
                 HideControls();
@@ -568,7 +568,7 @@ namespace Act4Outlook.OutlookPlugin
 
             #endregion Прекратяване на нишки на логическо ниво без загуба на данни
 
-            lblProcess.Text = LoadPreview;
+            Invoke(new MethodInvoker(() => lblProcess.Text = LoadPreview));
 
             object lHistoryDataSource;
 
@@ -589,19 +589,20 @@ namespace Act4Outlook.OutlookPlugin
 
             if (IMProcessTypes == IMProcessTypes.A)
             {
-                lblTotalItems.Text = loInsMssgs.GetPreview(SelectedRecords, out lHistoryDataSource).ToString();
+                string lsTotalItems = loInsMssgs.GetPreview(SelectedRecords, out lHistoryDataSource).ToString();
+                Invoke(new MethodInvoker(() => lblTotalItems.Text = lsTotalItems));
             }
             else
             {
                 MsgCount = SelectedRecords.Count;
-                lblTotalItems.Text = MsgCount.ToString();
+                Invoke(new MethodInvoker(() => lblTotalItems.Text = MsgCount.ToString()));
 
                 A4MOutlookSession.Current.DatabaseTime = A4MDBHelper.GetDBTime();
                 lHistoryDataSource = MessageEmail.GetHistoryPreviewDataSource(true);
 
                 foreach (dynamic lMsg in (System.Collections.IEnumerable)lHistoryDataSource)
                 {
-                    cbxHistoryTypeSelector.SelectedIndex = cbxHistoryTypeSelector.FindString(lMsg.HistoryType);
+                    Invoke(new MethodInvoker(() => cbxHistoryTypeSelector.SelectedIndex = cbxHistoryTypeSelector.FindString(lMsg.HistoryType)));
 
                     //Прекратяване на нишки на логическо ниво без загуба на данни
                     if (LoadPreviewBackgroundWorker.CancellationPending)
@@ -670,6 +671,12 @@ namespace Act4Outlook.OutlookPlugin
         /// </summary>
         private void BackgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                ThisAddIn.ShowMessage(e.Error.Message, "ERROR", MessageBoxButtons.OK);
+                return;
+            }
+
             StoreSelectedItems();
         }
 
