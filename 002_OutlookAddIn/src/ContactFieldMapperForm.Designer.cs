@@ -163,7 +163,7 @@ namespace Act4Outlook.OutlookPlugin
             if (string.IsNullOrEmpty(cbType.Text))
             {
                 MessageBox.Show("Please choose an activity type for alerts.", "Contact Field Mapper", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                tabAlert.Show();
+                tabControl.SelectedTab = tabAlert;
                 return;
             }
             Map = new Shared.ContactFieldMap();

@@ -331,6 +331,7 @@ namespace Act4Outlook.OutlookPlugin
                     {
                         recipients.Add(c.EmailAddress);
                     }
+                    SelectedContactsK.ForEach(x => recipients.Add(x.GetFieldValue("emailaddress")?.ToString()));
                 }
 
                 AddAppointmentToOutlook(activityObject.StartTime, activityObject.EndTime, sLocation, txtDetails.Text, isAllDay, sSubject, recipients);
@@ -356,16 +357,16 @@ namespace Act4Outlook.OutlookPlugin
                 oAppointment.Subject = subject; //Set the Subject.
                 oAppointment.MeetingStatus = Microsoft.Office.Interop.Outlook.OlMeetingStatus.olMeeting;
 
+                foreach (string other in lstReceipiants)
+                {
+                    if (!Recipients.Contains(other))
+                    {
+                        oAppointment.Recipients.Add(other).Type = (int)Microsoft.Office.Interop.Outlook.OlMeetingRecipientType.olRequired;
+                    }
+                }
+
                 foreach (string receiver in Recipients)
                 {
-                    foreach (string other in lstReceipiants)
-                    {
-                        if (!other.Equals(receiver))
-                        {
-                            oAppointment.Recipients.Add(other).Type = (int)Microsoft.Office.Interop.Outlook.OlMeetingRecipientType.olRequired;
-                        }
-                    }
-
                     oAppointment.Recipients.Add(receiver).Type = (int)Microsoft.Office.Interop.Outlook.OlMeetingRecipientType.olRequired;
                 }
 

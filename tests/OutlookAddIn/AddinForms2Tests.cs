@@ -85,6 +85,23 @@ namespace Enterprise.Tests
             Assert.Equal(2, meeting.Recipients.Count);
         }
 
+        [Fact]
+        public void CreatesKapiActivityInvitingItsContacts()
+        {
+            // as Ribbon.CreateActivityInAct with KAPI: the mail's people as KAPI records
+            var form = new CreateActivityForm(new ConfigurationItem { APIType = 1 }) { Subject = Mail.Subject, OutlookApp = app };
+            form.SelectedContactsK = Kapi.LookupContactObjectsByEmails(new List<string> { Mail.SenderEmailAddress }, false, "", "");
+            form.Show();
+            Click(form, "btnLinkToMyContact");
+            Find<CheckBox>(form, "chbx_scheduleMeeting").Checked = true;
+
+            Assert.Equal(new[] { ": Activity created" }, Dialogs.Answer(DialogResult.OK, () => Click(form, "btnCreate")));
+
+            Assert.Equal(2, Db["Activities"].Last["Contacts"].Count());
+            var meeting = app.Session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderCalendar).Items.Cast<Outlook.AppointmentItem>().Last();
+            Assert.Equal(new[] { "betty.browning@brewers.example", "chris@actdemo.example" }, meeting.Recipients.Cast<Outlook.Recipient>().Select(r => r.Address));
+        }
+
         [Theory]
         [InlineData(0)]
         [InlineData(1)]
@@ -111,6 +128,28 @@ namespace Enterprise.Tests
             Assert.Equal(2400m, (decimal)Db["OpportunityProducts"].Last["Product"]["Total"]);
             var history = Db["Histories"].Last;
             Assert.Equal(Betty.ToString(), (string)history["Contacts"][0]["ID"]);
+            Assert.Contains(Db["Attachments"], a => (string)a["HistoryID"] == (string)history["ID"]);
+        }
+
+        [Fact]
+        public void CreatesOpportunityFilingMailWithAttachmentAsAttachment()
+        {
+            // a mail with a visible attachment: "details and attachment" files the mail itself
+            var mail = ServicesTests.Items<Outlook.MailItem>(app, Outlook.OlDefaultFolders.olFolderInbox)[1];
+            foreach (Outlook.Attachment attachment in mail.Attachments) attachment.PropertyAccessor.SetProperty("http://schemas.microsoft.com/mapi/proptag/0x7FFE000B", false);
+            var config = new ConfigurationItem { OppProduct = "Keg Washer", OppQuantity = 1, HistoryRecordType = Act4Outlook.Shared.HistoryRecordType.DetailsAndAttachment };
+            new ConfigManager().SaveConfig(config);
+            var form = (Form)New("MelriVia.OutlookAddin.Forms.CreateOppForm");
+            Set(form, ("_api", Api), ("_kapi", Kapi), ("AppMode", 0), ("SelectedContacts", new List<Guid> { Betty }),
+                ("conf_item", config), ("EmailSubject", mail.Subject), ("MailItem", mail));
+            form.Show();
+            Find<ComboBox>(form, "cbProcess").SelectedIndex = 0;
+            Find<ComboBox>(form, "cbOppStage").SelectedItem = "Proposal";
+
+            Assert.Equal(new[] { ": Opportunity created" }, Dialogs.Answer(DialogResult.OK, () => Click(form, "btnCreate")));
+
+            var history = Db["Histories"].Last;
+            Assert.Equal("Consulting proposal", (string)history["Regarding"]);
             Assert.Contains(Db["Attachments"], a => (string)a["HistoryID"] == (string)history["ID"]);
         }
 

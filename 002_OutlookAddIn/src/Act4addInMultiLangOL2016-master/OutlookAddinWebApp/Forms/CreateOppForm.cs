@@ -265,7 +265,7 @@ namespace MelriVia.OutlookAddin.Forms
                     try
                     {
                         const string PR_ATTACH_HIDDEN = "http://schemas.microsoft.com/mapi/proptag/0x7FFE000B";
-                        if ((int)attachment.PropertyAccessor.GetProperty(PR_ATTACH_HIDDEN) != 4 && attachment.Type != Microsoft.Office.Interop.Outlook.OlAttachmentType.olOLE)
+                        if (!(bool)attachment.PropertyAccessor.GetProperty(PR_ATTACH_HIDDEN) && attachment.Type != Microsoft.Office.Interop.Outlook.OlAttachmentType.olOLE)
                         {
                             hasAttachment = true;
                             break;
