@@ -154,6 +154,21 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void OpportunityFromRemoteMailSetsItsIcon()
+        {
+            var mail = ServicesTests.Items<Outlook.MailItem>(ServicesTests.Mailbox("'Inbox': [ { 'MessageClass': 'Remote.Note', 'Subject': 'Keg prices', 'Sender': 'Betty Browning <betty.browning@brewers.example>' } ]"), Outlook.OlDefaultFolders.olFolderInbox)[0];
+            var config = new ConfigurationItem { OppProduct = "Keg Washer", OppQuantity = 2 };
+            new ConfigManager().SaveConfig(config);
+            var form = (Form)New("MelriVia.OutlookAddin.Forms.CreateOppForm");
+            Set(form, ("_api", Api), ("_kapi", Kapi), ("AppMode", 0), ("SelectedContacts", new List<Guid> { Betty }), ("conf_item", config), ("EmailSubject", mail.Subject), ("MailItem", mail));
+            form.Show();
+            Find<ComboBox>(form, "cbProcess").SelectedIndex = 0;
+            Find<ComboBox>(form, "cbOppStage").SelectedItem = "Proposal";
+            Assert.Equal(new[] { ": Opportunity created" }, Dialogs.Answer(DialogResult.OK, () => Click(form, "btnCreate")));
+            Assert.Equal((object)264, (object)mail.PropertyAccessor.GetProperty("http://schemas.microsoft.com/mapi/proptag/0x10800003"));
+        }
+
+        [Fact]
         public void SavesFieldMapping()
         {
             // as Ribbon1.OnMappingClicked: fill from the configuration and Act!, show, write back on OK, save
