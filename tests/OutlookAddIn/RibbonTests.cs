@@ -110,6 +110,25 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void StartWithUnreadableConfigurationStaysNotReady()
+        {
+            string path = new ConfigManager().sConfigPath, saved = File.ReadAllText(path);
+            File.WriteAllText(path, "{ \"Username\": ");
+            try
+            {
+                var ribbon = new Ribbon1();
+                var seen = Dialogs.Answer(DialogResult.OK, () =>
+                {
+                    ribbon.OnLoad(new Host());
+                    Dialogs.PumpUntil(() => !((System.ComponentModel.BackgroundWorker)Get(ribbon, "backgroundWorker")).IsBusy, 30);
+                });
+                Assert.Contains(seen, s => s.Contains("ERROR-0004"));
+                Assert.False(ribbon.GetIsInitializedRibbon(new Control("btnSettings", null)));
+            }
+            finally { File.WriteAllText(path, saved); }
+        }
+
+        [Fact]
         public void VisibilityFollowsSelection()
         {
             Assert.True(Ribbon.OnSendEmailVisible(Selected("b", Mail(1))));

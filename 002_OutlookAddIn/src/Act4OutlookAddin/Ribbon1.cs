@@ -196,6 +196,7 @@ namespace MelriVia.OutlookAddin
             catch (Exception exp)
             {
                 MessageBox.Show(Helper.GetTranslation(Helper.T_STR.INIT_OUTLOOK_ADDIN) + " ERROR-0004: " + exp.Message, Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
             }
 
             _logger.Write("InitializeAddin Start");
@@ -306,7 +307,7 @@ namespace MelriVia.OutlookAddin
 
                     _logger.Write("End of SyncContactFromOutlookToACT...");
                 }
-                while (!taskContact.IsCanceled);
+                while (!tokenSourceContact.IsCancellationRequested);
             }
             catch (Exception exp)
             {
