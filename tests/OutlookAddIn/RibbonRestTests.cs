@@ -35,6 +35,7 @@ namespace Enterprise.Tests
                 s.chkStoreEmail.Checked = true;
                 s.Act4ServiceUrl.Text = "service.example.invalid";
                 s.lbIgnoreList.Items.Add("spam.example");
+                s.cbSelectAll.Checked = false;
                 return DialogResult.OK;
             }, () => Ribbon.OnSettingsClicked(Selected("btnSettings")));
             Assert.Single(seen);
@@ -43,6 +44,7 @@ namespace Enterprise.Tests
             Assert.True((bool)saved["StoreEmail"]);
             Assert.Equal("service.example.invalid", (string)saved["Act4ServiceUrl"]);
             Assert.Contains("spam.example", saved["DomainsToIgnore"].Select(t => (string)t));
+            Assert.NotEqual(0, (int)saved["AccountSelection"]);
             Assert.Null(saved["Act4Uid"]);
             Assert.Equal("Secret123", new SimpleAES().DecryptString((string)saved["Password"]));
             Assert.Equal(Act4Outlook.Shared.HistoryRecordType.TimedActivity, Cfg.HistoryType);

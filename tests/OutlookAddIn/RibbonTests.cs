@@ -252,6 +252,9 @@ namespace Enterprise.Tests
             Assert.Contains(appointment.Subject, activities);
             Assert.Contains(task.Subject, activities);
             Assert.NotNull(task.UserProperties.Find("a4a_id"));
+            // the task sent again updates its activity
+            Dialogs.Answer(DialogResult.OK, () => Ribbon.SendActivityToAct(Selected("btnSendActivityToAct", task)));
+            Assert.Single(Db["Activities"], a => (string)a["Subject"] == task.Subject);
             // the first send links the appointment's attendee, Betty
             var review = Db["Activities"].Single(a => (string)a["Subject"] == appointment.Subject);
             Assert.Contains(AddinForms1Tests.Betty.ToString(), review["Contacts"].Select(c => (string)c["ID"]));

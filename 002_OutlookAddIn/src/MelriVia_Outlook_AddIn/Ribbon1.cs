@@ -19,12 +19,13 @@ namespace MelriVia.OutlookAddin
     {
         public void OnMappingClicked(Microsoft.Office.Core.IRibbonControl control)
         {
+            ContactFieldMapperForm form = null;
             try
             {
                 if (PerformInitializeAndLoginCheck() == false)
                     return;
 
-                ContactFieldMapperForm form = new ContactFieldMapperForm { Act = apiHelper, Kapi = kapiHelper, ApiType = appConfig.APIType };
+                form = new ContactFieldMapperForm { Act = apiHelper, Kapi = kapiHelper, ApiType = appConfig.APIType };
                 if (appConfig.APIType == 0)
                 {
                     form.ApiType = apiHelper.GetApiType();
@@ -81,6 +82,7 @@ namespace MelriVia.OutlookAddin
             }
             catch (System.Exception ex)
             {
+                form?.Dispose();
                 MessageBox.Show( ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }

@@ -151,7 +151,8 @@ namespace MelriVia.OutlookAddin
                 if (!(xx is Outlook.MailItem)) return;
 
                 contactEmail = GetContactEmail(xx as Outlook.MailItem);
-                int cnt = nKf9FVdka7.LookupContactsByEmail(contactEmail, true, f7H9EslQd3.ApiPrivateKey, f7H9EslQd3.KeyID);
+                int cnt = f7H9EslQd3.AppMode == 1 ? sPF9R6Xtfd.LookupContactListByEmails(new List<string>() { contactEmail }, true, f7H9EslQd3.ApiPrivateKey, f7H9EslQd3.KeyID)?.Count ?? 0
+                    : nKf9FVdka7.LookupContactsByEmail(contactEmail, true, f7H9EslQd3.ApiPrivateKey, f7H9EslQd3.KeyID);
 
                 if (cnt == 0)
                 {
@@ -199,7 +200,8 @@ namespace MelriVia.OutlookAddin
                 }
                 contactEmail = (string)GetContactEmail(msg);
 
-                if (nKf9FVdka7.LookupContactsByEmail(contactEmail, true, f7H9EslQd3.ApiPrivateKey, f7H9EslQd3.KeyID) == 0)
+                if ((f7H9EslQd3.AppMode == 1 ? sPF9R6Xtfd.LookupContactListByEmails(new List<string>() { contactEmail }, true, f7H9EslQd3.ApiPrivateKey, f7H9EslQd3.KeyID)?.Count ?? 0
+                    : nKf9FVdka7.LookupContactsByEmail(contactEmail, true, f7H9EslQd3.ApiPrivateKey, f7H9EslQd3.KeyID)) == 0)
                 {
                     MessageBox.Show($"查找联系人失败  \n没有找到邮箱对应的联系人: {contactEmail} ", vCa9xD8FCN, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;

@@ -55,6 +55,7 @@ namespace MelriVia.OutlookAddin
                 return;
             }
 
+            l_objAct.Id = l_guidActivityGuid;
             System.Guid l_guidNewActivity = ((AWAI.Framework.Classes.Activity)this.nKf9FVdka7.InsertActivity(l_objAct)).Id;
             int l_idxFound = 0;
             for (int l_idxId = 1; l_idxId <= activity.UserProperties.Count; l_idxId++)

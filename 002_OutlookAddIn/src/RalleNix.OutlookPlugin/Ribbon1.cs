@@ -100,6 +100,8 @@ namespace MelriVia.OutlookAddin
                     f7H9EslQd3.Act4ServiceUrl = settingsForm.Act4ServiceUrl.Text;
                     if (settingsForm.cbSelectAll.Checked)
                         f7H9EslQd3.AccountSelection = 0;
+                    else
+                        f7H9EslQd3.AccountSelection = 1;
                     {
                         foreach (var item in settingsForm.lbIgnoreList.Items)
                         {

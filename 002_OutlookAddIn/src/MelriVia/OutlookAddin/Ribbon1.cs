@@ -94,9 +94,9 @@ namespace MelriVia.OutlookAddin
             {
                 obj.Id = Guid.Empty;
 
-                Activity act = (Activity)nKf9FVdka7.AddActivity(obj);
+                Guid newId = f7H9EslQd3.PortalType == 1 ? sPF9R6Xtfd.CreateActivityFromEmail(obj) : ((Activity)nKf9FVdka7.AddActivity(obj)).Id;
 
-                activity.UserProperties.Add("a4a_id", OlUserPropertyType.olText).Value = act.Id.ToString();
+                activity.UserProperties.Add("a4a_id", OlUserPropertyType.olText).Value = newId.ToString();
             }
         }
 
@@ -182,7 +182,9 @@ namespace MelriVia.OutlookAddin
                     mailItem = task as TaskItem;
 
                     SendTaskItemToAct(mailItem);
-
+                }
+                else
+                {
                     MessageBox.Show(GetTrn("MMOL_PLSSELECTCONTACT"), GetTrn("MMOLT_INFORMATION"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
             }
