@@ -763,16 +763,18 @@ namespace MelriVia.OutlookAddin
                 // close whatever that exists first
                 CloseLoader();
 
+                bool shown = false;
                 var thread = new Thread((ThreadStart)(() =>
                 {
                     _loaderForm = new LoaderForm();
+                    _loaderForm.Shown += delegate { shown = true; };
                     _loaderForm.ShowDialog();
                 }));
 
                 thread.Start();
 
                 // ensure form is shown
-                Thread.Sleep(100);
+                while (!shown) Thread.Sleep(10);
             }
             catch { }
         }

@@ -682,11 +682,13 @@ namespace MelriVia.OutlookAddin
         private void ShowLoader()
         {
             CloseLoader();
+            bool shown = false;
             try
             {
                 Thread trd = new Thread(() =>
                 {
                     _loader = new LoaderForm();
+                    _loader.Shown += delegate { shown = true; };
                     _loader.ShowDialog();
                 });
                 trd.Start();
@@ -695,7 +697,7 @@ namespace MelriVia.OutlookAddin
             {
 
             }
-            Thread.Sleep(100);
+            while (!shown) Thread.Sleep(10);
         }
 
         private double GetApplicationVersion()

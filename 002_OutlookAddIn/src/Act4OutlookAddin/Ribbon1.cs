@@ -35,6 +35,7 @@ namespace MelriVia.OutlookAddin
         private ConfigurationItem _oConfigurationItem;
 
         private LoaderForm frmProgress = null;
+        private volatile bool loaderShown;
         private string Title;
         private string TitleErr;
 

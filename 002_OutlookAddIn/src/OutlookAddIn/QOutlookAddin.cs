@@ -233,6 +233,7 @@ namespace MelriVia.OutlookAddin
         private void RunLoaderForm()
         {
             this.NbZ9Ci6RJJ = new LoaderForm();
+            this.NbZ9Ci6RJJ.Shown += (s, e) => this.loaderShown = true;
             this.NbZ9Ci6RJJ.ShowDialog();
         }
 

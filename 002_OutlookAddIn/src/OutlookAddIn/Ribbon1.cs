@@ -80,6 +80,7 @@ namespace MelriVia.OutlookAddin
         private void ShowLoader()
         {
             this.CloseLoader();
+            this.loaderShown = false;
             try
             {
                 new System.Threading.Thread(new System.Threading.ThreadStart(RunLoaderForm)).Start();
@@ -87,7 +88,7 @@ namespace MelriVia.OutlookAddin
             catch
             {
             }
-            System.Threading.Thread.Sleep(100);
+            while (!this.loaderShown) System.Threading.Thread.Sleep(10);
         }
 
         private static string GetResourceText(string resourceName)

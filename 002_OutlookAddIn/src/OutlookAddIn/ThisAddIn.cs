@@ -421,18 +421,20 @@ namespace MelriVia.OutlookAddin
         private void ShowLoader()
         {
             CloseLoader();
+            bool shown = false;
             try
             {
                 Thread tr1 = new Thread(delegate ()
                 {
                     frmLoad = new LoaderForm();
+                    frmLoad.Shown += delegate { shown = true; };
                     frmLoad.ShowDialog();
                 });
 
                 tr1.Start();
             }
             catch { }
-            System.Threading.Thread.Sleep(100);
+            while (!shown) System.Threading.Thread.Sleep(10);
         }
         #endregion
 
