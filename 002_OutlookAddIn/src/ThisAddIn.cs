@@ -488,7 +488,12 @@ namespace MelriVia.OutlookAddin
                     return;
                 }
 
-                if (!_apiHelper.IsLoggedIn)
+                if (_config.APIType == 1 && !PerformInitializeAndLoginCheck())
+                {
+                    return;
+                }
+
+                if (_config.APIType == 0 && !_apiHelper.IsLoggedIn)
                 {
                     ShowLoader();
 
@@ -524,16 +529,24 @@ namespace MelriVia.OutlookAddin
                     }
                 }
 
-                var contacts = _apiHelper.LookupContactListObjectByEmails(emailAddresses, true,
-                    _config.ActExclusionField, _config.ActExclusionValue);
+                if (_config.APIType == 1)
+                {
+                    form.SelectedContactsK = _kapiHelper.LookupContactListObjectByEmails(emailAddresses, true,
+                        _config.ActExclusionField, _config.ActExclusionValue);
+                }
+                else
+                {
+                    var contacts = _apiHelper.LookupContactListObjectByEmails(emailAddresses, true,
+                        _config.ActExclusionField, _config.ActExclusionValue);
 
-                form.SelectedContacts = contacts;
+                    form.SelectedContacts = contacts;
+                }
                 form.txtDetails.Text = appointment.Body;
                 form.dtpStartDate.Value = appointment.StartInStartTimeZone;
                 form.dtpEndDate.Value = appointment.EndInEndTimeZone;
                 form.dtpStartTime.Value = appointment.StartInStartTimeZone;
                 form.dtpEndTime.Value = appointment.EndInEndTimeZone;
-                form.chkPrivate.Checked = appointment.AllDayEvent;
+                form.chbxIsTimeless.Checked = appointment.AllDayEvent;
 
                 if (appointment.Sensitivity == OlSensitivity.olPrivate || appointment.Sensitivity == OlSensitivity.olConfidential)
                 {
@@ -552,16 +565,23 @@ namespace MelriVia.OutlookAddin
 
         void _incomingTimer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
-            try
+            lock (_incomingQueue)
             {
                 if (_isProcessingIncoming) return;
 
                 _isProcessingIncoming = true;
+            }
 
-                if (_incomingQueue.Count <= 0) return;
+            try
+            {
+                object message;
+                lock (_incomingQueue)
+                {
+                    if (_incomingQueue.Count <= 0) return;
 
-                // get from queue
-                var message = _incomingQueue.Dequeue();
+                    // get from queue
+                    message = _incomingQueue.Dequeue();
+                }
 
                 ProcessIncomingEmail(message);
             }
@@ -595,23 +615,26 @@ namespace MelriVia.OutlookAddin
                     if (_lastIncomingMailId == mailUniqueId) return;
 
                     var mailSig = GetMailUniqueID(mailItem);
-                    foreach (var obj in _incomingQueue)
+                    lock (_incomingQueue)
                     {
-                        var mailProcessing = obj as MailItem;
-                        string emailSig;
-
-                        emailSig = GetMailUniqueID(mailProcessing);
-
-                        // skip if its alredy on the list
-                        if (emailSig == mailSig)
+                        foreach (var obj in _incomingQueue)
                         {
-                            _logger.Log("OnIncomingEmail Already in queue, skipping: " + emailSig);
-                            return;
-                        }
-                    }
+                            var mailProcessing = obj as MailItem;
+                            string emailSig;
 
-                    // queue the incoming email
-                    _incomingQueue.Enqueue(mailItem);
+                            emailSig = GetMailUniqueID(mailProcessing);
+
+                            // skip if its alredy on the list
+                            if (emailSig == mailSig)
+                            {
+                                _logger.Log("OnIncomingEmail Already in queue, skipping: " + emailSig);
+                                return;
+                            }
+                        }
+
+                        // queue the incoming email
+                        _incomingQueue.Enqueue(mailItem);
+                    }
 
                     // add to recent queue
                     _logger.Log("OnIncomingEmail Added to queue: " + mailSig);

@@ -448,7 +448,12 @@ namespace MelriVia.OutlookAddin
                     return;
                 }
 
-                if (!_apiHelper.IsLoggedIn)
+                if (Configuration.APIType == 1 && !PerformInitializeAndLoginCheck())
+                {
+                    return;
+                }
+
+                if (Configuration.APIType == 0 && !_apiHelper.IsLoggedIn)
                 {
                     ShowLoader();
                     try
@@ -483,8 +488,15 @@ namespace MelriVia.OutlookAddin
                     }
                 }
 
-                List<global::AWAI.Framework.Classes.Contact> cons = _apiHelper.LookupContactListObjectByEmails(recipients, true, Configuration.ActExclusionField, Configuration.ActExclusionValue);
-                frm.SelectedContacts = cons;
+                if (Configuration.APIType == 1)
+                {
+                    frm.SelectedContactsK = _kapiHelper.LookupContactListObjectByEmails(recipients, true, Configuration.ActExclusionField, Configuration.ActExclusionValue);
+                }
+                else
+                {
+                    List<global::AWAI.Framework.Classes.Contact> cons = _apiHelper.LookupContactListObjectByEmails(recipients, true, Configuration.ActExclusionField, Configuration.ActExclusionValue);
+                    frm.SelectedContacts = cons;
+                }
                 frm.RegardingText.Text = appointment.Body;
                 frm.startDatePicker.Value = appointment.StartInStartTimeZone;
                 frm.endDatePicker.Value = appointment.EndInEndTimeZone;
@@ -493,7 +505,7 @@ namespace MelriVia.OutlookAddin
                 frm.AllDayEvent.Checked=appointment.AllDayEvent;
                 if (appointment.Sensitivity == Outlook.OlSensitivity.olPrivate || appointment.Sensitivity == Outlook.OlSensitivity.olConfidential)
                 {
-                    frm.AllDayEvent.Checked=true;
+                    frm.chkPrivate.Checked=true;
                 }
                     
                 frm.emailReminder.Checked=appointment.ReminderSet;
@@ -508,16 +520,24 @@ namespace MelriVia.OutlookAddin
 
         private void _incomingTimer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
-            if (_executing)
-                return;
+            lock (_incomingQueue)
+            {
+                if (_executing)
+                    return;
+
+                _executing = true;
+            }
 
             try
             {
-                _executing = true;
-                if (_incomingQueue.Count <= 0)
-                    return;
+                object eItem;
+                lock (_incomingQueue)
+                {
+                    if (_incomingQueue.Count <= 0)
+                        return;
 
-                var eItem = _incomingQueue.Dequeue();
+                    eItem = _incomingQueue.Dequeue();
+                }
                 ProcessIncomingEmail(eItem);
             }
             catch (Exception ex)
@@ -553,19 +573,22 @@ namespace MelriVia.OutlookAddin
                     string GenUId = GetMailUniqueID(mail);
 
                     // A mail that is already queued is not queued again.
-                    foreach (object o in _incomingQueue)
+                    lock (_incomingQueue)
                     {
-                        Outlook.MailItem prevMail = o as Outlook.MailItem;
-                        prevUid = GetMailUniqueID(prevMail);
-                        if (prevUid == GenUId)
+                        foreach (object o in _incomingQueue)
                         {
-                            _logger.Log("Item already enqueued with uid" + prevUid);
-                            return;
+                            Outlook.MailItem prevMail = o as Outlook.MailItem;
+                            prevUid = GetMailUniqueID(prevMail);
+                            if (prevUid == GenUId)
+                            {
+                                _logger.Log("Item already enqueued with uid" + prevUid);
+                                return;
+                            }
                         }
+
+
+                        _incomingQueue.Enqueue(mail);
                     }
-
-
-                    _incomingQueue.Enqueue(mail);
                     _logger.Log("Item enqueued to process with uid" + GenUId);
                     PrevMailId = id;
                 }

@@ -44,7 +44,8 @@ namespace MelriVia.OutlookAddin
         private List<string> manuallySentMailIDs = new List<string>();
         private List<string> fakEmailsToAddIn = new List<string>();
         private Office.CommandBarButton toolbarPushButton;
-        private System.Timers.Timer _incomingTimer;
+        private System.Windows.Forms.Timer _incomingTimer;
+        private Outlook.Items _sentItems, _inboxItems, _calendarItems;
         public event EventHandler activateReadingMessage;
         internal Config.ConfigurationItem Configuration => _config;
         internal static Outlook.Application outlookInstance => _outlookApplication;
@@ -301,11 +302,11 @@ namespace MelriVia.OutlookAddin
             InitializeAddinComponents();
             _outlookApplication.ItemSend += _outlookApplication_ItemSend;
             Outlook.NameSpace ns = _outlookApplication.GetNamespace("MAPI");
-            ns.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderSentMail).Items.ItemAdd += OnSentEmail;
-            ns.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderInbox).Items.ItemAdd += OnIncomingEmail;
-            ns.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderCalendar).Items.ItemAdd += OnMeetingCreated;
-            _incomingTimer = new System.Timers.Timer(5000);
-            _incomingTimer.Elapsed += _incomingTimer_Elapsed;
+            (_sentItems = ns.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderSentMail).Items).ItemAdd += OnSentEmail;
+            (_inboxItems = ns.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderInbox).Items).ItemAdd += OnIncomingEmail;
+            (_calendarItems = ns.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderCalendar).Items).ItemAdd += OnMeetingCreated;
+            _incomingTimer = new System.Windows.Forms.Timer { Interval = 5000 };
+            _incomingTimer.Tick += _incomingTimer_Elapsed;
             _incomingTimer.Start();
             SyncEngine.Instance.Initialize(Application);
             if (GetApplicationVersion() < 14)
@@ -667,7 +668,12 @@ namespace MelriVia.OutlookAddin
                     return;
                 }
 
-                if (!ApiHelper.Instance.IsLoggedIn)
+                if (_config.APIType == 1 && !PerformInitializeAndLoginCheck())
+                {
+                    return;
+                }
+
+                if (_config.APIType == 0 && !ApiHelper.Instance.IsLoggedIn)
                 {
                     ShowLoader();
                     try
@@ -699,9 +705,17 @@ namespace MelriVia.OutlookAddin
                 }
 
                 // Get the Address 
-                List<Contact> selectedActContacts = ApiHelper.Instance.LookupContactListObjectByEmails(cAddresses, 
-                    true, _config.ActExclusionField, _config.ActExclusionValue);
-                f.SelectedContacts = selectedActContacts;
+                if (_config.APIType == 1)
+                {
+                    f.SelectedContactsK = KapiHelper.Instance.LookupContactListObjectByEmails(cAddresses,
+                        true, _config.ActExclusionField, _config.ActExclusionValue);
+                }
+                else
+                {
+                    List<Contact> selectedActContacts = ApiHelper.Instance.LookupContactListObjectByEmails(cAddresses, 
+                        true, _config.ActExclusionField, _config.ActExclusionValue);
+                    f.SelectedContacts = selectedActContacts;
+                }
 
                 // Set email details
                 f.txtDetails.Text = appointment.Body;
@@ -734,7 +748,7 @@ namespace MelriVia.OutlookAddin
             }
         }
 
-        private void _incomingTimer_Elapsed(object sender, ElapsedEventArgs e)
+        private void _incomingTimer_Elapsed(object sender, EventArgs e)
         {
             if (timerIsRunning) return;
 
