@@ -113,6 +113,7 @@ namespace Act4Outlook.OutlookAddin.Forms
                 timer1.Interval = 1000;
                 
                 cancelLoad = new CancellationTokenSource();
+                cancelGroup = new CancellationTokenSource();
                 this.xtraTabControl2.ShowTabHeader = DefaultBoolean.False;
                 marqueeProgressBarControl2.BringToFront();
 
@@ -120,7 +121,7 @@ namespace Act4Outlook.OutlookAddin.Forms
                 LoadConfig();
 
                 Task t = new Task(LoadGroupsOnStartup);
-                t.ContinueWith(GroupLoadComplete, TaskScheduler.FromCurrentSynchronizationContext());
+                t.ContinueWith(GroupLoadComplete, cancelGroup.Token, TaskContinuationOptions.None, TaskScheduler.FromCurrentSynchronizationContext());
                 t.Start();
             }
             catch (Exception Ex) {
@@ -142,6 +143,10 @@ namespace Act4Outlook.OutlookAddin.Forms
         }
 
         private void GroupLoadComplete(Task obj) {
+            if (obj.IsFaulted) {
+                MelriVia.Log.Logger.GetInstance.Log(obj.Exception.ToString(), MelriVia.Log.LogLevel.Error);
+                XtraMessageBox.Show(obj.Exception.InnerException.Message, "", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            }
             marqueeProgressBarControl1.Visible = false;
             comboBoxEdit1.Visible = true;
             marqueeProgressBarControl2.Visible = false;

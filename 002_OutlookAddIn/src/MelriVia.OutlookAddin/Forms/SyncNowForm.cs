@@ -161,7 +161,7 @@ namespace Act4Outlook.OutlookAddin.Forms
         {
             _timer.Stop();
 
-            if(obj.IsCanceled)
+            if(obj.IsCanceled || _cts.IsCancellationRequested)
                 XtraMessageBox.Show(LangStrings.SyncNowForm_OnSyncComplete_Sync_process_has_been_cancelled_, LangStrings.CAPTION_WARNING, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             else if (obj.IsFaulted)
             {

@@ -164,7 +164,7 @@ namespace Act4Outlook.OutlookAddin.Forms
                     var token = CpTKvZVsV.Token;
                     if (token.IsCancellationRequested)
                     {
-                        break;
+                        throw new OperationCanceledException(token);
                     }
 
                     sCiehN7ex++;
@@ -269,11 +269,11 @@ namespace Act4Outlook.OutlookAddin.Forms
                     var token = CpTKvZVsV.Token;
                     if (token.IsCancellationRequested)
                     {
-                        break;
+                        throw new OperationCanceledException(token);
                     }
 
                     sCiehN7ex++;
-                    ContactItem item = items[i];
+                    var item = items[i];
                     item.Delete();
                     Marshal.ReleaseComObject(item);
                 }
