@@ -110,6 +110,25 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void StartWithUnreadableConfigurationStaysNotReady()
+        {
+            string path = new ConfigManager().sConfigPath, saved = File.ReadAllText(path);
+            File.WriteAllText(path, "{ \"Username\": ");
+            try
+            {
+                var ribbon = new Ribbon1();
+                var seen = Dialogs.Answer(DialogResult.OK, () =>
+                {
+                    ribbon.OnLoad(new Host());
+                    Dialogs.PumpUntil(() => !((System.ComponentModel.BackgroundWorker)Get(ribbon, "backgroundWorker")).IsBusy, 30);
+                });
+                Assert.Contains(seen, s => s.Contains("ERROR-0004"));
+                Assert.False(ribbon.GetIsInitializedRibbon(new Control("btnSettings", null)));
+            }
+            finally { File.WriteAllText(path, saved); }
+        }
+
+        [Fact]
         public void VisibilityFollowsSelection()
         {
             Assert.True(Ribbon.OnSendEmailVisible(Selected("b", Mail(1))));
@@ -233,6 +252,9 @@ namespace Enterprise.Tests
             Assert.Contains(appointment.Subject, activities);
             Assert.Contains(task.Subject, activities);
             Assert.NotNull(task.UserProperties.Find("a4a_id"));
+            // the task sent again updates its activity
+            Dialogs.Answer(DialogResult.OK, () => Ribbon.SendActivityToAct(Selected("btnSendActivityToAct", task)));
+            Assert.Single(Db["Activities"], a => (string)a["Subject"] == task.Subject);
             // the first send links the appointment's attendee, Betty
             var review = Db["Activities"].Single(a => (string)a["Subject"] == appointment.Subject);
             Assert.Contains(AddinForms1Tests.Betty.ToString(), review["Contacts"].Select(c => (string)c["ID"]));

@@ -35,6 +35,7 @@ namespace MelriVia.OutlookAddin
         private ConfigurationItem _oConfigurationItem;
 
         private LoaderForm frmProgress = null;
+        private volatile bool loaderShown;
         private string Title;
         private string TitleErr;
 
@@ -196,6 +197,7 @@ namespace MelriVia.OutlookAddin
             catch (Exception exp)
             {
                 MessageBox.Show(Helper.GetTranslation(Helper.T_STR.INIT_OUTLOOK_ADDIN) + " ERROR-0004: " + exp.Message, Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
             }
 
             _logger.Write("InitializeAddin Start");
@@ -306,7 +308,7 @@ namespace MelriVia.OutlookAddin
 
                     _logger.Write("End of SyncContactFromOutlookToACT...");
                 }
-                while (!taskContact.IsCanceled);
+                while (!tokenSourceContact.IsCancellationRequested);
             }
             catch (Exception exp)
             {
