@@ -716,7 +716,7 @@ namespace MelriVia.OutlookAddin
 
             if (String.IsNullOrEmpty(body))
             {
-                body = mail.RTFBody;
+                body = Encoding.ASCII.GetString(mail.RTFBody);
             }
 
             if (String.IsNullOrEmpty(body))

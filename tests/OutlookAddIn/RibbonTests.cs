@@ -286,6 +286,24 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void MappingWithKapiListsTheActFieldsThroughTheAddinsKapiHelper()
+        {
+            // with KAPI the add-in logs in KapiHelper.Instance, which the ribbon's commands go through as well
+            KapiHelper.Instance.Initialize("chris", "Secret123", "ActDemo", db);
+            Assert.True(KapiHelper.Instance.LogIn("chris", "Secret123", "ActDemo"));
+            Cfg.APIType = 1;
+            try
+            {
+                var fields = new List<string>();
+                var seen = Dialogs.Answer(f => { fields.AddRange((List<string>)Get(f, "ActFields")); return DialogResult.Cancel; },
+                    () => Ribbon.OnMappingClicked(Selected("btnMapping")));
+                Assert.Single(seen);
+                Assert.Contains("E-mail", fields);
+            }
+            finally { Cfg.APIType = 0; }
+        }
+
+        [Fact]
         public void GoToContactOpensActContactPage()
         {
             Cfg.ActUrl = "act.example.invalid/APFW";

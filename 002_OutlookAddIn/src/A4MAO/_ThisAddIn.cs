@@ -648,7 +648,7 @@ namespace MelriVia.OutlookAddin
             }
             if (string.IsNullOrEmpty(id))
             {
-                id = mail.RTFBody;
+                id = Encoding.ASCII.GetString(mail.RTFBody);
             }
             if (string.IsNullOrEmpty(id))
             {

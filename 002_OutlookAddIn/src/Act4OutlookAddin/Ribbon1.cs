@@ -35,7 +35,7 @@ namespace MelriVia.OutlookAddin
         private ConfigurationItem _oConfigurationItem;
 
         private LoaderForm frmProgress = null;
-        private volatile bool loaderShown;
+        private volatile bool loaderShown, progressShown;
         private string Title;
         private string TitleErr;
 
@@ -100,7 +100,7 @@ namespace MelriVia.OutlookAddin
             {
                 _oConfigManager = new ConfigManager();
                 apiHelper = ApiHelper.Instance;
-                kapiHelper = new KapiHelper();
+                kapiHelper = KapiHelper.Instance;
 
                 _oConfigurationItem = _oConfigManager.GetConfigurationItem();
                 if (_oConfigurationItem == null)

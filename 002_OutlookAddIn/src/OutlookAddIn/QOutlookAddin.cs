@@ -246,6 +246,7 @@ namespace MelriVia.OutlookAddin
         private void TaskLoop()
         {
             this.z9H9tY0DDp = new QuickAttachProgress();
+            this.z9H9tY0DDp.Shown += (s, e) => this.progressShown = true;
             this.z9H9tY0DDp.ShowDialog();
         }
 

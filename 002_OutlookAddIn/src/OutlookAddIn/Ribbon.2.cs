@@ -237,6 +237,7 @@ namespace MelriVia.OutlookAddin
             Thread task = null;
 
             CloseProgress();
+            progressShown = false;
 
             try
             {
@@ -246,7 +247,7 @@ namespace MelriVia.OutlookAddin
             }
             catch { }
 
-            Thread.Sleep(100);
+            while (!progressShown) Thread.Sleep(10);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -868,7 +868,7 @@ namespace MelriVia.OutlookAddin
 
             if (string.IsNullOrEmpty(mailBody))
             {
-                mailBody = mail.RTFBody;
+                mailBody = Encoding.ASCII.GetString(mail.RTFBody);
             }
 
             if (string.IsNullOrEmpty(mailBody))

@@ -44,7 +44,7 @@ namespace Microsoft.Office.Interop.Outlook
 
         public string HTMLBody { get => state.Get(); set => state.Set(value); }
 
-        public string RTFBody { get => state.Get(); internal set => state.Set(value); }
+        public byte[] RTFBody { get => System.Text.Encoding.ASCII.GetBytes(state.Get()); internal set => state.Set(System.Text.Encoding.ASCII.GetString(value)); }
 
         public OlBodyFormat BodyFormat =>
             HTMLBody.Length > 0 ? OlBodyFormat.olFormatHTML
