@@ -111,6 +111,22 @@ namespace Enterprise.Tests
             form.Close();
         }
 
+        [Fact]
+        public void NewPresetIsAddedBesideTheChosenOne()
+        {
+            var form = Open();
+            Ctl<TextEdit>(form, "smtpHostTextEdit").Text = "smtp.a.local";
+            Dialogs.Answer(DialogResult.Yes, () => Click(form, "saveSmtpButton"));
+            Assert.Equal("smtp.a.local", Ctl<ComboBoxEdit>(form, "presetComboBox").Text);
+
+            Dialogs.Answer(DialogResult.Yes, () => Click(form, "addPresetButton"));
+            Ctl<TextEdit>(form, "smtpHostTextEdit").Text = "smtp.b.local";
+            Dialogs.Answer(DialogResult.Yes, () => Click(form, "saveSmtpButton"));
+
+            Assert.Equal(new[] { "", "smtp.a.local", "smtp.b.local" }, Ctl<ComboBoxEdit>(form, "presetComboBox").Properties.Items.Cast<string>());
+            form.Close();
+        }
+
         [Theory]
         [InlineData("pw", "Test successful")]
         [InlineData("wrong", "Unable to log in to SMTP server")]

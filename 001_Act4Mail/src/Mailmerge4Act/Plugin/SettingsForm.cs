@@ -237,6 +237,7 @@ namespace Mailmerge4Act.Plugin
                 return;
             }
 
+            iBNkjFCdLZ.Text = "";
             pP3kxMYuTW.Text = "";
             jijkWVlU8r.Text = "";
             o60klKSPvy.Text = "";
