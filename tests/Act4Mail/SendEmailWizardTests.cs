@@ -56,15 +56,15 @@ namespace Enterprise.Tests
 
         static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
 
-        /// <summary>Runs the command, picking the template in its file dialog, and returns the wizard it shows.</summary>
-        SendEmailWizard Open(string caption)
+        /// <summary>Runs the command (of this test's plug-in, or of another one), picking the template in its file dialog, and returns the wizard it shows.</summary>
+        SendEmailWizard Open(string caption, OptinManager.ActPlugin.ActPlugin host = null)
         {
             Dialogs.Answer(f =>
             {
                 All(f).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = template;
                 All(f).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick();
                 return DialogResult.OK;
-            }, () => plugin.Commands[caption]());
+            }, () => (host ?? plugin).Commands[caption]());
             return Application.OpenForms.OfType<SendEmailWizard>().Last();
         }
 
@@ -98,6 +98,35 @@ namespace Enterprise.Tests
             Assert.Contains(mails, m => m.StartsWith("Betty: ") && m.Contains("Dear Betty of Brewers"));
             Assert.Equal(new[] { "Allison", "Betty", "Chris", "Ernst" }, mails.Select(m => m.Split(':')[0]).OrderBy(n => n));
             Assert.Equal(new[] { "All Allison", "All Betty", "All Chris", "All Ernst" }, Histories("All").OrderBy(n => n));
+        }
+
+        [Fact]
+        public void MergeToEmailOverKapiSkipsTheContactWithoutAnAddressAndGoesOn()
+        {
+            var config = new ConfigurationManager().LoadConfig();
+            config.WebAPISettings.ApiType = ApiType.Kapi;
+            config.FieldName = "Opt-in"; // KAPI finds the permission field by its display name
+            new ConfigurationManager().SaveConfig(config);
+            var kapi = new OptinManager.ActPlugin.ActPlugin();
+            kapi.OnActLogon();
+
+            Assert.Empty(Send(Open("Merge to Email", kapi), "Kapi <Contact:FirstName>"));
+            Assert.Equal(new[] { "Allison", "Betty", "Chris", "Ernst" }, Received("Kapi").Select(m => m.Split(':')[0]).OrderBy(n => n));
+        }
+
+        [Fact]
+        public void SendInBatchesStartsEachBatchOnANewConnection()
+        {
+            var wizard = Open("Merge to Email");
+            F<DevExpress.XtraEditors.CheckEdit>(wizard, "ckbSendInBatches").Checked = true;
+            F<DevExpress.XtraEditors.SpinEdit>(wizard, "spinEdit1").Value = 2;
+            F<DevExpress.XtraEditors.SpinEdit>(wizard, "spinEdit2").Value = 0;
+            Send(wizard, "Batch <Contact:FirstName>");
+
+            var peers = Directory.GetFiles(Path.Combine(smtp.Maildir, "new")).Select(f => MimeMessage.Load(f))
+                .Where(m => m.Subject.StartsWith("Batch ")).Select(m => m.Headers["X-Peer"]).ToList();
+            Assert.Equal(4, peers.Count);
+            Assert.Equal(2, peers.Distinct().Count());
         }
 
         [Fact]
@@ -234,6 +263,25 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void CancelStopsTheRunForChosenContacts()
+        {
+            var wizard = Open("Merge to Email");
+            F<RadioButton>(wizard, "radioButton2").Checked = true;
+            Send(wizard, "Stopped <Contact:FirstName>", wc =>
+            {
+                wc.SelectedPageIndex = 2;
+                F<Button>(wizard, "simpleButton4").PerformClick();
+                wc.SelectedPageIndex = 3;
+                wc.SelectedPageChanged += (s, e) =>
+                {
+                    if (e.Page == F<WizardPage>(wizard, "wizardPage4")) All(wc).OfType<Button>().First(b => b.Text == "Cancel").PerformClick();
+                };
+            });
+
+            Assert.InRange(Received("Stopped").Length, 0, 1);
+        }
+
+        [Fact]
         public void ScheduledSendSettingsSaveAndLoadBack()
         {
             var type = typeof(SendEmailWizard).Assembly.GetType("Mailmerge4Act.Plugin.Classes.ScheduleSend.SSConfigurationManager");
@@ -244,6 +292,10 @@ namespace Enterprise.Tests
             var loaded = (ScheduleConfigItem)type.GetMethod("LoadConfig").Invoke(Activator.CreateInstance(type, "ActDemo", "chris"), null);
             Assert.Equal((item.ID, "Spring news", "Newsletter", ContactsToInclude.Group, ScheduleHistoryType.Message_Only),
                 (loaded.ID, loaded.Subject, loaded.GroupName, loaded.ContactsToInclude, loaded.ScheduleHistoryType));
+
+            Assert.Empty((HashSet<Guid>)type.GetMethod("LoadContactIds").Invoke(manager, new object[] { "never-saved" }));
+            type.GetMethod("SaveContactIds").Invoke(manager, new object[] { "emptied", new HashSet<Guid>() });
+            Assert.Empty((HashSet<Guid>)type.GetMethod("LoadContactIds").Invoke(manager, new object[] { "emptied" }));
         }
     }
 }

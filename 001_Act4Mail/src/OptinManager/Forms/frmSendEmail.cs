@@ -111,6 +111,11 @@ namespace OptinManagerWeb.Forms
                     {
                         foreach (var contact in U6Af60H5xf)
                         {
+                            if (beDf4YLarC.CancellationPending)
+                            {
+                                e.Result = Resource.ProcessCancelled;
+                                break;
+                            }
                             beDf4YLarC.ReportProgress(0, $"{Resource.Done}: {resultCount}-{contact.FirstName}");
 
                             success++;
@@ -178,6 +183,11 @@ namespace OptinManagerWeb.Forms
                     {
                         foreach (var c in U6Af60H5xf)
                         {
+                            if (beDf4YLarC.CancellationPending)
+                            {
+                                e.Result = Resource.ProcessCancelled;
+                                break;
+                            }
                             beDf4YLarC.ReportProgress(0,
                            $"{Resource.Done}: {resultCount}-{c.FirstName}");
 
@@ -293,7 +303,7 @@ namespace OptinManagerWeb.Forms
             }
             else
             {
-                if (string.IsNullOrEmpty((contact.GetFieldValue(KAPICommon.ENTITY_EMAIL_NAME)).ToString()))
+                if (string.IsNullOrEmpty((contact.GetFieldValue(KAPICommon.ENTITY_EMAIL_NAME))?.ToString()))
                 {
                     A1Zfy0kDPX.Log(Mailmerge4Act.Plugin.Resource.LogEmailNotPresent, Mailmerge4Act.Plugin.LogLevel.Error);
                     return false;
@@ -545,7 +555,7 @@ namespace OptinManagerWeb.Forms
                     fixedEntity = null;
                 }
 
-                return false;
+                return true;
             }
         }
 

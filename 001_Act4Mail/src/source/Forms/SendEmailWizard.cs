@@ -27,7 +27,6 @@ namespace OptinManagerWeb.Forms
             List<string> toAddresses = cmbEmailFrom.Text.Split(',', ';').ToList<string>();
             List<string> ccAddresses = cmbEmail2.Text.Split(',', ';').ToList<string>();
 
-            int emailCounter = 0;
             EmailEngine engine = null;
             string strRegarding = "";
             string sTempPath = "";
@@ -280,10 +279,10 @@ namespace OptinManagerWeb.Forms
                     ContactEntityService.CreateHistory(history, HistoryFormat.Text);
                     historyType = null;
                 }
-                emailCounter++;
-                if (chkLimEmails.Checked && emailCounter >= batchNumEmails.Value)
+                cSent++;
+                if (chkLimEmails.Checked && cSent >= batchNumEmails.Value)
                 {
-                    emailCounter = 0;
+                    cSent = 0;
                     engine.DisconnectSMTP();
                     Thread.Sleep((int)(batchWaitTime.Value * 1000));
                 }
@@ -291,7 +290,7 @@ namespace OptinManagerWeb.Forms
                 tableData.Dispose();
                 contactMerge = null;
             }
-            return false;
+            return true;
         }
 
         // Gets all email addresses of the contact

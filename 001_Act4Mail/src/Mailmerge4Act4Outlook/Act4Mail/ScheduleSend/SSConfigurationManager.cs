@@ -69,7 +69,7 @@ namespace Mailmerge4Act.Plugin.Classes.ScheduleSend
             string path = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + Constants.FOLDERSETTINGS + CleanFileName((string)DbName) + Constants.FILEDATABASE;
             ConfigContactIdPath = Path.Combine(path, BlastID + Constants.FILEEXTENSION);
             HashSet<Guid> options = new HashSet<Guid>();
-            foreach (string uniqid in File.ReadAllLines((string)ConfigContactIdPath))
+            foreach (string uniqid in File.Exists((string)ConfigContactIdPath) ? File.ReadAllLines((string)ConfigContactIdPath) : new string[0])
             {
                 if (!string.IsNullOrEmpty(uniqid)) { options.Add(System.Guid.Parse(uniqid)); }
             }

@@ -139,7 +139,7 @@ namespace OptinManagerWeb.Forms
                     }
                     else
                     {
-                        Lr9f8WwSvr.SetUrl($"infostores/{AdefoeXhD7}/records?q=%22{filter}%22");
+                        Lr9f8WwSvr.SetUrl($"infostores/{AdefoeXhD7}/records?q=%22{Uri.EscapeDataString(filter)}%22");
 
                         Lr9f8WwSvr.RequestHeadersToSend = new Dictionary<string, string>()
                         {
@@ -288,6 +288,10 @@ namespace OptinManagerWeb.Forms
                 if (name == Lang.SendEmailWizard.FullName)
                 {
                     sName = KapiFields.FullName;
+                }
+                else if (name == Lang.SendEmailWizard.Company)
+                {
+                    sName = KapiFields.Company;
                 }
                 else if (name == Lang.SendEmailWizard.Email)
                 {
