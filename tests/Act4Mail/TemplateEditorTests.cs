@@ -106,13 +106,17 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void PastedHtmlBecomesTheDocument()
+        public void PastedHtmlBecomesTheDocumentAndSaveAsksWhereToKeepIt()
         {
             var form = Open();
 
             Click(form, "Paste HTML", f => { ((HTMLInputForm)f).tbHTML.Text = "<p>Hello <b>World</b></p>"; return DialogResult.OK; });
 
             Assert.Equal("Hello World", Editor(form).Text.Trim());
+
+            var saved = Path.Combine(dir, "Pasted.doc");
+            Click(form, "Save", Choose(saved));
+            Assert.Equal("Hello World", Text(saved).Trim());
         }
 
         [Fact]

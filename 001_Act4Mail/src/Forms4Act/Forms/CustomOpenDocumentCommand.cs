@@ -16,7 +16,7 @@ namespace LanraTroWeb.Forms
             var currentDialog = new OpenFileDialog
             {
                 Filter = (string)(ResourceDataManager.Instance.GetObject(19456)),
-                CheckFileExists = false,
+                CheckFileExists = true,
                 CheckPathExists = true,
                 DereferenceLinks = true,
                 ValidateNames = true,

@@ -29,6 +29,7 @@ namespace LanraTroWeb.Forms
             if (currentDialog.ShowDialog() == DialogResult.OK)
             {
                 ((RichEditControl)Control).SaveDocument(currentDialog.FileName, DocumentFormat.Doc);
+                ((RichEditControl)Control).Modified = false;
             }
         }
         #endregion

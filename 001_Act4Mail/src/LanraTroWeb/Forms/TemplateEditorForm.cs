@@ -88,7 +88,7 @@ namespace LanraTroWeb.Forms
                     e.Cancel = true;
                 }
             }
-            if(XTGCBm9EX != null)
+            if(!e.Cancel && XTGCBm9EX != null)
                 XTGCBm9EX.Close();
             
         }
@@ -135,7 +135,7 @@ namespace LanraTroWeb.Forms
                     LhOf7hARL.CreateNewDocument(true);
                     string htmlFile = Path.Combine(Path.GetTempPath(), "HtmlInput.html");
                     File.WriteAllText(htmlFile, htmlInputForm.tbHTML.Text);
-                    LhOf7hARL.LoadDocument(htmlFile);
+                    LhOf7hARL.LoadDocumentTemplate(htmlFile, DocumentFormat.Html);
                 }
             }
             finally

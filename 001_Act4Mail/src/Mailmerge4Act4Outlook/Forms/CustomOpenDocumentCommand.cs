@@ -19,8 +19,8 @@ namespace LanraTroWeb.Forms
         protected override void ExecuteCore()
         {
             OpenFileDialog dialog = new OpenFileDialog();
-            dialog.Filter = "DEPRECATED--MMLang.GetLocalizedText(11879)";
-            dialog.CheckFileExists = false;
+            dialog.Filter = MMLang.GetLocalizedText(11879);
+            dialog.CheckFileExists = true;
             dialog.CheckPathExists = true;
             dialog.DereferenceLinks = true;
             dialog.ValidateNames = true;

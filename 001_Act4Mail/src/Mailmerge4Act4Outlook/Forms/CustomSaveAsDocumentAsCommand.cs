@@ -35,6 +35,7 @@ namespace LanraTroWeb.Forms
             }
 
             ((RichEditControl)Control).SaveDocument(dialog.FileName, DocumentFormat.Doc);
+            ((RichEditControl)Control).Modified = false;
         }
     }
 }

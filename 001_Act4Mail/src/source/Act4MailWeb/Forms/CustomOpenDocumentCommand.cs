@@ -11,7 +11,7 @@ namespace LanraTroWeb.Forms
 		{
 			OpenFileDialog openFileDialog = new OpenFileDialog();
 			openFileDialog.Filter = R.OpenDialogFilter;
-			openFileDialog.CheckFileExists = false;
+			openFileDialog.CheckFileExists = true;
 			openFileDialog.CheckPathExists = true;
 			openFileDialog.DereferenceLinks = true;
 			openFileDialog.ValidateNames = true;

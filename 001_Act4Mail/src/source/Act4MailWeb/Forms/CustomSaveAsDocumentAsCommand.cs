@@ -25,6 +25,7 @@ namespace LanraTroWeb.Forms
 			}
 			RichEditControl control = (RichEditControl)Control;
 			control.SaveDocument(saveFileDialog.FileName, DevExpress.XtraRichEdit.DocumentFormat.Doc);
+			control.Modified = false;
 		}
 	}
 }
