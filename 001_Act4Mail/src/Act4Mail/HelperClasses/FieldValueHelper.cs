@@ -64,7 +64,7 @@ namespace OptinManagerWeb.Classes
                 //strip off "Property" suffix from properties that map to contact fields
                 if (name.EndsWith("Property"))
                 {
-                    name = name.Substring(0, name.Length - 7);
+                    name = name.Substring(0, name.Length - 8);
                 }
             }
 
@@ -101,7 +101,7 @@ namespace OptinManagerWeb.Classes
                 //strip off "Property" suffix from properties that map to contact fields
                 if (fieldName.EndsWith("Property"))
                 {
-                    fieldName = fieldName.Substring(0, fieldName.Length - 7);
+                    fieldName = fieldName.Substring(0, fieldName.Length - 8);
                 }
             }
 

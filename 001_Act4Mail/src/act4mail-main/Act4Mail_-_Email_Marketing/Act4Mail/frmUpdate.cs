@@ -52,12 +52,12 @@ namespace OptinManager.ActPlugin
             int y = r.Height - this.Height;
             this.Location = new Point(x, y);
 
+            field = (from f in api.GetFields() where (f.DisplayName.ToLower() == config.FieldName.ToLower()) select f).FirstOrDefault();
+
             if (!backgroundWorker1.IsBusy)
             {
                 backgroundWorker1.RunWorkerAsync();
             }
-
-            field = (from f in api.GetFields() where (f.DisplayName.ToLower() == config.FieldName.ToLower()) select f).FirstOrDefault();
         }
 
         #region Get Data from Web
@@ -86,6 +86,7 @@ namespace OptinManager.ActPlugin
                 {
                     if (!IsBackground)
                         MessageBox.Show(ex.Message, "Data Exchange Not Available", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    instructionsOnlyMode = true;
                 }
             }
             catch (Exception ex)
@@ -132,7 +133,7 @@ namespace OptinManager.ActPlugin
                     worker.ReportProgress(i);
                 }
             }
-            else
+            else if (!instructionsOnlyMode)
             {
                 this.Invoke(new MethodInvoker(delegate
                 {
@@ -261,7 +262,7 @@ namespace OptinManager.ActPlugin
         {
             InProgress = false;
 
-            if (!instructionsOnlyMode)
+            if (!instructionsOnlyMode && !e.Cancelled && e.Error == null && !IsDisposed)
             {
                 this.Invoke(new MethodInvoker(delegate
                 {

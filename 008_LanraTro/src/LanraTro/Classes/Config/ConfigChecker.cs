@@ -11,7 +11,7 @@ namespace LanraTro.Config
             try
             {
                 ConfigurationItem permission = new ConfigurationManager().LoadConfig();
-                if (string.IsNullOrEmpty(permission.FieldName) || string.IsNullOrEmpty(permission.FieldValue))
+                if (permission == null || string.IsNullOrEmpty(permission.FieldName) || string.IsNullOrEmpty(permission.FieldValue))
                 {
                     MessageBox.Show(Lang.Strings.ConfigChecker_CheckMailMergePrereqs_The_Permission_field_is_not_set_up_correctly__Please_select_or_create_a_valid_permission_field_in_the_LanraTro_settings_before_continuing_, Lang.Strings.CAPTION_LanraTro, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
