@@ -72,8 +72,12 @@ namespace Mailmerge4Act.Merge
         T Open<T>(T client, string host, int port, bool ssl, bool tls, string user, string password, bool login) where T : MailService
         {
             client.Connect(host, port, tls ? SecureSocketOptions.StartTls : ssl ? SecureSocketOptions.SslOnConnect : SecureSocketOptions.None);
-            if (login && EmailType != EmailTypeEnum.SMTP) client.Authenticate(new SaslMechanismOAuth2(EmailAddress, OAuthAccessToken));
-            else if (login && !string.IsNullOrEmpty(user)) client.Authenticate(user, password);
+            try
+            {
+                if (login && EmailType != EmailTypeEnum.SMTP) client.Authenticate(new SaslMechanismOAuth2(EmailAddress, OAuthAccessToken));
+                else if (login && !string.IsNullOrEmpty(user)) client.Authenticate(user, password);
+            }
+            catch { client.Dispose(); throw; }
             return client;
         }
 
@@ -162,7 +166,7 @@ namespace Mailmerge4Act.Merge
                 if (recordSent)
                 {
                     var client = Imap();
-                    (client.GetFolder(SpecialFolder.Sent) ?? client.Inbox).Append(message, MessageFlags.Seen);
+                    (((client.Capabilities & (ImapCapabilities.SpecialUse | ImapCapabilities.XList)) != 0 ? client.GetFolder(SpecialFolder.Sent) : null) ?? client.Inbox).Append(message, MessageFlags.Seen);
                 }
             }
             catch (Exception ex)

@@ -186,7 +186,7 @@ namespace Mailmerge4Act.Plugin
             ((Mailmerge4Act.Merge.EmailEngine)c).CancelOAuth();
         }
         internal static void DisposeForm(object c, bool e) {
-            ((DevExpress.XtraEditors.XtraForm)c).Dispose(e);
+            ((SettingsForm)c).Dispose(e);
         }
         internal static System.Type GetTypeFromHandle(System.RuntimeTypeHandle c) {
             return System.Type.GetTypeFromHandle(c);
