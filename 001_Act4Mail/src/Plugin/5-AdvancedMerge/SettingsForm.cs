@@ -170,7 +170,7 @@ namespace Mailmerge4Act.Plugin
                 }
 
                 // if settings passed prereq test then save settings
-                gCqCv1lu0b.DefaultTemplateFolder = ziekK4DHW3.Text;
+                gCqCv1lu0b.Signature = ziekK4DHW3.Text;
                 gCqCv1lu0b.FieldName = mmBkU0Fpwi.Text;
                 gCqCv1lu0b.TagFieldName = CfQkgMHaxJ.Text;
                 gCqCv1lu0b.GmailConfig.SmtpSettings.IdleTimeout = kMJk5BAu6p.Value;
@@ -180,22 +180,22 @@ namespace Mailmerge4Act.Plugin
                     gCqCv1lu0b.HistoryType = Util.GetHistoryTypeName((KAPI.Classes.Histories.HistoryType)vxSkEbA3OK.SelectedItem);
 
                 gCqCv1lu0b.GmailConfig.SenderDisplayName = SZTksJgIU4.Text;
-                gCqCv1lu0b.GmailConfig.SenderAddress = mjykRKqaML.Text;
-                gCqCv1lu0b.GmailConfig.SaveToSentItems = iM0kIxShWv.Checked;
+                gCqCv1lu0b.GmailConfig.SentItemsFolder = mjykRKqaML.Text;
+                gCqCv1lu0b.GmailConfig.EmailSignature = iM0kIxShWv.Checked;
 
                 gCqCv1lu0b.GmailConfig.ImapSettings.Server = MlBCNO5v84.Text;
                 gCqCv1lu0b.GmailConfig.ImapSettings.UserName = BxNke3P1tn.Text;
                 gCqCv1lu0b.GmailConfig.ImapSettings.Password = new AESHelper().Encrypt(MxDCcY4SwR.Text);
                 gCqCv1lu0b.GmailConfig.ImapSettings.Port = FXekkw4ROV.Value;
                 gCqCv1lu0b.GmailConfig.ImapSettings.UseSsl = Csbkfv4mbl.Checked;
-                gCqCv1lu0b.GmailConfig.ImapSettings.UseStartTls = P55kdjJJFD.Checked;
+                gCqCv1lu0b.GmailConfig.ImapSettings.RequiresAuthentication = P55kdjJJFD.Checked;
 
                 gCqCv1lu0b.GmailConfig.SmtpSettings.Server = pP3kxMYuTW.Text;
                 gCqCv1lu0b.GmailConfig.SmtpSettings.UserName = jijkWVlU8r.Text;
                 gCqCv1lu0b.GmailConfig.SmtpSettings.Password = new AESHelper().Encrypt(o60klKSPvy.Text);
                 gCqCv1lu0b.GmailConfig.SmtpSettings.Port = SQCktCqnLd.Value;
                 gCqCv1lu0b.GmailConfig.SmtpSettings.UseSsl = YykkmV3NBX.Checked;
-                gCqCv1lu0b.GmailConfig.SmtpSettings.UseStartTls = KBhkDZm9RJ.Checked;
+                gCqCv1lu0b.GmailConfig.SmtpSettings.RequiresAuthentication = KBhkDZm9RJ.Checked;
 
                 gCqCv1lu0b.PresetSettings = gCqCv1lu0b.PresetSettings;
 

@@ -739,7 +739,7 @@ namespace MelriVia.OutlookAddin.Classes
                 // Loop through the contacts, updating Act!'s Outlook custom fields.
                 if (scopedItems != null)
                 {
-                    foreach (ContactItem item in scopedItems)
+                    foreach (ContactItem item in scopedItems.OfType<ContactItem>())
                     {
                         if (token.IsCancellationRequested)
                         {

@@ -154,7 +154,7 @@ namespace Mailmerge4Act.Plugin
             {
                 _config.Load();
                 ReloadMailSettingsFromPreset();
-                txtSignature.Text = _config.DefaultTemplateFolder;
+                txtSignature.Text = _config.Signature;
                 cboMailPreset.Text = _config.MailPreset;
                 txtSenderAddress.Text = _config.Email.SenderAddress;
                 txtSenderName.Text = _config.Email.SenderName;
@@ -168,13 +168,13 @@ namespace Mailmerge4Act.Plugin
                 txtImapPassword.Text = new AESHelper().Decrypt(_config.Email.Imap.Password);
                 spinImapPort.Value = _config.Email.Imap.Port;
                 chkImapSsl.Checked = _config.Email.Imap.UseSsl;
-                chkImapAuthentication.Checked = _config.Email.Imap.UseStartTls;
+                chkImapAuthentication.Checked = _config.Email.Imap.UseAuthentication;
                 txtSmtpUserName.Text = _config.Email.Smtp.UserName;
                 txtSmtpHost.Text = _config.Email.Smtp.Host;
                 txtSmtpPassword.Text = new AESHelper().Decrypt(_config.Email.Smtp.Password);
                 spinSmtpPort.Value = _config.Email.Smtp.Port;
                 chkSmtpSsl.Checked = _config.Email.Smtp.UseSsl;
-                chkSmtpAuthentication.Checked = _config.Email.Smtp.UseStartTls;
+                chkSmtpAuthentication.Checked = _config.Email.Smtp.UseAuthentication;
                 spinSmtpTimeout.Value = _config.Email.Smtp.Timeout;
                 rbOutlook.Checked = _config.Email.EmailType == EmailTypeEnum.Outlook;
                 rbEws.Checked = _config.Email.EmailType == EmailTypeEnum.EWS;
