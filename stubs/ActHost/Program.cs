@@ -18,7 +18,7 @@ namespace ActHost
         {
             string Arg(string name) => args.SkipWhile(a => a != name).Skip(1).FirstOrDefault();
             string path = Path.GetFullPath(Arg("--plugin") ?? Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
-                "../../../../001_Act4Mail/bin/Debug/Act4Mail.dll"));
+                "../../../../Act4Mail/bin/Debug/Act4Mail.dll"));
             AppDomain.CurrentDomain.AssemblyResolve += (s, e) => // the plug-in's own dependencies, from its folder, as Act! finds them
                 File.Exists(Path.Combine(Path.GetDirectoryName(path), new AssemblyName(e.Name).Name + ".dll")) ? Assembly.LoadFrom(Path.Combine(Path.GetDirectoryName(path), new AssemblyName(e.Name).Name + ".dll")) : null;
             var type = Assembly.LoadFrom(path).GetTypes().First(t => t.GetMethod("OnActLogon") != null && t.GetProperty("Commands") != null);

@@ -21,7 +21,7 @@ namespace OutlookHost
     {
         private const string Help = @"OutlookHost [--mailbox FILE] [--addin PATH] [actions...]
   --mailbox FILE  the mailbox JSON (default: sample-mailbox.json of stubs/OutlookHost)
-  --addin PATH    the add-in assembly (default: 002_OutlookAddIn/bin/Debug/MelriVia.OutlookAddin.dll of the repo)
+  --addin PATH    the add-in assembly (default: OutlookAddIn/bin/Debug/MelriVia.OutlookAddin.dll of the repo)
 Actions run in order, print what happens, then the host shuts the add-in down and exits (no window);
 exit code 1 if a callback threw or an action failed. Without actions the window opens.
   --select N[,M]  select items N, M in the Explorer (numbers as listed: Inbox, Sent Items, Calendar, Contacts,
@@ -39,7 +39,7 @@ The item list is printed at start and after --send / --receive.";
         {
             string exeDir = Path.GetDirectoryName(typeof(Program).Assembly.Location);
             string mailbox = Path.Combine(exeDir, "..", "..", "sample-mailbox.json");
-            string addin = Path.Combine(exeDir, "..", "..", "..", "..", "002_OutlookAddIn", "bin", "Debug", "MelriVia.OutlookAddin.dll");
+            string addin = Path.Combine(exeDir, "..", "..", "..", "..", "OutlookAddIn", "bin", "Debug", "MelriVia.OutlookAddin.dll");
             var actions = new List<KeyValuePair<string, string>>();
             for (int i = 0; i < args.Length; i++)
             {
