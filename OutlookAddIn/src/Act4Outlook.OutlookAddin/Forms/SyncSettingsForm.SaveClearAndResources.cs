@@ -15,32 +15,12 @@ namespace Act4Outlook.OutlookAddin.Forms
 {
     public partial class SyncSettingsForm : XtraForm
     {
-        private DevExpress.XtraTab.XtraTabControl lbUNro1gIo => tbcSyncStatus;
-        private ProgressPanel ktcNS5IwdR => progressPanel1;
-        private PanelControl oI9Nk1gaDI => panelClear;
-        private SimpleButton gsoNp561SR => btnCancelSync;
-        private System.Windows.Forms.Timer DlK7TMRXV => timer1;
-        private int sCiehN7ex { get => loadingTot; set => loadingTot = value; }
-        private CancellationTokenSource CpTKvZVsV { get => cancelLoad; set => cancelLoad = value; }
-        private CancellationTokenSource C1Tqn6IUn => cancelGroup;
-        private CheckEdit AAKjWoPVb => cbSyncCalendarToOutlook;
-        private CheckEdit UFnxY8DxE => cbCalendarOnCardIsNotCompulsory;
-        private CheckEdit h19zaFTu2 => cbSyncContactsToOutlook;
-        private CheckEdit uaLRtZEOO => cbContactOnCardIsNotCompulsory;
-        private ComboBoxEdit HhB1YIkj2 => cbSyncDirection;
-        private ComboBoxEdit gM9U4dNt0 => cbSyncOnTimerTriggered;
-        private ComboBoxEdit hAb4gfNba => cbFolderActivity;
-        private ComboBoxEdit v7tcu9O5R => cbCbDateFolder;
-        private ComboBoxEdit D3hNZIGjLU => cbSyncDirectionContacts;
-        private ComboBoxEdit yvWNNl9aGS => cbSyncOnTimerTriggeredContacts;
-        private ComboBoxEdit umlNB7vvuJ => cbSyncQueue;
-        private MelriVia.Config.ConfigurationItem avNX5qVYI => configItem;
         private void btnSave_Click(object sender, EventArgs e)
         {
             try
             {
 
-                if ((lbUNro1gIo.SelectedTabPageIndex == 1) && string.IsNullOrEmpty(umlNB7vvuJ.Text))
+                if ((tbcSyncStatus.SelectedTabPageIndex == 1) && string.IsNullOrEmpty(cbSyncQueue.Text))
                 {
                     XtraMessageBox.Show(Resources.Resources.RestrictionInformation, Resources.Resources.MessageBox,
                         MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -51,18 +31,18 @@ namespace Act4Outlook.OutlookAddin.Forms
                 var manager = new MelriVia.Config.ConfigManager();
                 var config = (MelriVia.Config.ConfigurationItem)manager.LoadConfig() ?? new MelriVia.Config.ConfigurationItem();
 
-                config.ActivitySyncSettings.Enabled = AAKjWoPVb.Checked;
-                config.ActivitySyncSettings.SyncDirection = HhB1YIkj2.SelectedIndex;
-                config.ActivitySyncSettings.SyncInterval = gM9U4dNt0.SelectedIndex;
-                config.ActivitySyncSettings.PastActivities = hAb4gfNba.SelectedIndex;
-                config.ActivitySyncSettings.FutureActivities = v7tcu9O5R.SelectedIndex;
-                config.ActivitySyncSettings.SyncNewRecordsOnly = UFnxY8DxE.Checked;
+                config.ActivitySyncSettings.Enabled = cbSyncCalendarToOutlook.Checked;
+                config.ActivitySyncSettings.SyncDirection = cbSyncDirection.SelectedIndex;
+                config.ActivitySyncSettings.SyncInterval = cbSyncOnTimerTriggered.SelectedIndex;
+                config.ActivitySyncSettings.PastActivities = cbFolderActivity.SelectedIndex;
+                config.ActivitySyncSettings.FutureActivities = cbCbDateFolder.SelectedIndex;
+                config.ActivitySyncSettings.SyncNewRecordsOnly = cbCalendarOnCardIsNotCompulsory.Checked;
                 //deuxième page = lotus
-                config.ContactSyncSettings.Enabled = h19zaFTu2.Checked;
-                config.ContactSyncSettings.SyncDirection = D3hNZIGjLU.SelectedIndex;
-                config.ContactSyncSettings.SyncInterval = yvWNNl9aGS.SelectedIndex;
-                config.ContactSyncSettings.SyncNewRecordsOnly = uaLRtZEOO.Checked;
-                config.ContactSyncSettings.GroupName = umlNB7vvuJ.Text;
+                config.ContactSyncSettings.Enabled = cbSyncContactsToOutlook.Checked;
+                config.ContactSyncSettings.SyncDirection = cbSyncDirectionContacts.SelectedIndex;
+                config.ContactSyncSettings.SyncInterval = cbSyncOnTimerTriggeredContacts.SelectedIndex;
+                config.ContactSyncSettings.SyncNewRecordsOnly = cbContactOnCardIsNotCompulsory.Checked;
+                config.ContactSyncSettings.GroupName = cbSyncQueue.Text;
 
                 manager.SaveConfig(config);
 
@@ -82,14 +62,14 @@ namespace Act4Outlook.OutlookAddin.Forms
             if (XtraMessageBox.Show(Resources.Resources.ConfirmCalendarClear, Resources.Resources.MessageBox,
                 MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
             {
-                CpTKvZVsV = new CancellationTokenSource();
+                cancelLoad = new CancellationTokenSource();
             }
             else
             {
                 return;
             }
 
-            var task = new Task(ClearCalendarAsync, CpTKvZVsV.Token);
+            var task = new Task(ClearCalendarAsync, cancelLoad.Token);
 
             task.ContinueWith(ClearCalendarFinish, TaskScheduler.FromCurrentSynchronizationContext());
             ShowProgressControls();
@@ -98,18 +78,18 @@ namespace Act4Outlook.OutlookAddin.Forms
 
         private void ShowProgressControls()
         {
-            ktcNS5IwdR.Visible = true;
-            oI9Nk1gaDI.Visible = false;
-            gsoNp561SR.Visible = true;
-            DlK7TMRXV.Stop();
+            progressPanel1.Visible = true;
+            panelClear.Visible = false;
+            btnCancelSync.Visible = true;
+            timer1.Stop();
         }
 
         private void HideProgressControls()
         {
-            ktcNS5IwdR.Visible = false;
-            oI9Nk1gaDI.Visible = true;
-            gsoNp561SR.Visible = false;
-            DlK7TMRXV.Start();
+            progressPanel1.Visible = false;
+            panelClear.Visible = true;
+            btnCancelSync.Visible = false;
+            timer1.Start();
         }
 
         private void ClearCalendarFinish(Task obj)
@@ -157,17 +137,17 @@ namespace Act4Outlook.OutlookAddin.Forms
                     return;
                 }
 
-                sCiehN7ex = 0;
+                loadingTot = 0;
                 int itemsCount = items.Count;
                 for (int i = itemsCount; items.Count > 0; i--)
                 {
-                    var token = CpTKvZVsV.Token;
+                    var token = cancelLoad.Token;
                     if (token.IsCancellationRequested)
                     {
                         throw new OperationCanceledException(token);
                     }
 
-                    sCiehN7ex++;
+                    loadingTot++;
                     var item = items[i];
                     item.Delete();
                     Marshal.ReleaseComObject(item);
@@ -183,7 +163,7 @@ namespace Act4Outlook.OutlookAddin.Forms
         }
         private void btnCancelSync_Click(object sender, EventArgs e)
         {
-            CpTKvZVsV.Cancel();
+            cancelLoad.Cancel();
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
@@ -193,8 +173,8 @@ namespace Act4Outlook.OutlookAddin.Forms
 
         private void SyncSettingsForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            CpTKvZVsV?.Cancel();
-            C1Tqn6IUn?.Cancel();
+            cancelLoad?.Cancel();
+            cancelGroup?.Cancel();
         }
 
         private void btnClearContacts_Click(object sender, EventArgs e)
@@ -202,14 +182,14 @@ namespace Act4Outlook.OutlookAddin.Forms
             if (XtraMessageBox.Show(Resources.Resources.ConfirmContactClear, Resources.Resources.MessageBox,
                 MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
             {
-                CpTKvZVsV = new CancellationTokenSource();
+                cancelLoad = new CancellationTokenSource();
             }
             else
             {
                 return;
             }
 
-            var task = new Task(ClearContactAsync, CpTKvZVsV.Token, TaskCreationOptions.RunContinuationsAsynchronously);
+            var task = new Task(ClearContactAsync, cancelLoad.Token, TaskCreationOptions.RunContinuationsAsynchronously);
 
             task.ContinueWith(ClearContactsFinish, TaskScheduler.FromCurrentSynchronizationContext());
             ShowProgressControls();
@@ -262,17 +242,17 @@ namespace Act4Outlook.OutlookAddin.Forms
                     return;
                 }
 
-                sCiehN7ex = 0;
+                loadingTot = 0;
                 int itemsCount = items.Count;
                 for (int i = itemsCount; items.Count > 0; i--)
                 {
-                    var token = CpTKvZVsV.Token;
+                    var token = cancelLoad.Token;
                     if (token.IsCancellationRequested)
                     {
                         throw new OperationCanceledException(token);
                     }
 
-                    sCiehN7ex++;
+                    loadingTot++;
                     var item = items[i];
                     item.Delete();
                     Marshal.ReleaseComObject(item);

@@ -36,14 +36,14 @@ namespace Act4Outlook.OutlookAddin.Forms
             
             SyncType selectedType = SyncType.ACTToO365;
 
-            if (D3hNZIGjLU.SelectedIndex == 0) selectedType = SyncType.O365ToACT;
+            if (cbSyncDirectionContacts.SelectedIndex == 0) selectedType = SyncType.O365ToACT;
 
-            syncwindow = new SyncNowForm(selectedType, uaLRtZEOO.Checked);
+            syncwindow = new SyncNowForm(selectedType, cbContactOnCardIsNotCompulsory.Checked);
 
             //Copy data from selected config.
             try {
-                syncwindow.SyncConfigData(avNX5qVYI);
-                syncwindow.FieldsToDupeCheck = avNX5qVYI.FieldsToDupeCheck;
+                syncwindow.SyncConfigData(configItem);
+                syncwindow.FieldsToDupeCheck = configItem.FieldsToDupeCheck;
 
                 syncwindow.ShowDialog();
             }
@@ -65,19 +65,19 @@ namespace Act4Outlook.OutlookAddin.Forms
             
             SyncType selectedType = SyncType.ACTActivityToO365;
 
-            if (HhB1YIkj2.SelectedIndex == 0) selectedType = SyncType.O365ToACTActivity;
+            if (cbSyncDirection.SelectedIndex == 0) selectedType = SyncType.O365ToACTActivity;
 
-            syncwindow = new SyncNowForm(selectedType, UFnxY8DxE.Checked);
+            syncwindow = new SyncNowForm(selectedType, cbCalendarOnCardIsNotCompulsory.Checked);
 
-            ActivitySyncFromIfAny = avNX5qVYI.ActivitySyncSettings.GetPastActivityDate();
-            ActivitySyncToIfAny = avNX5qVYI.ActivitySyncSettings.GetFutureActivityDate();
+            ActivitySyncFromIfAny = configItem.ActivitySyncSettings.GetPastActivityDate();
+            ActivitySyncToIfAny = configItem.ActivitySyncSettings.GetFutureActivityDate();
 
             //Copy data from selected config.
             try
             {
                 syncwindow.FromDate = ActivitySyncFromIfAny;
                 syncwindow.ToDate = ActivitySyncToIfAny;
-                syncwindow.ActivityType = avNX5qVYI.ActivityType;
+                syncwindow.ActivityType = configItem.ActivityType;
 
                 syncwindow.ShowDialog();
             }
@@ -91,7 +91,7 @@ namespace Act4Outlook.OutlookAddin.Forms
 
         private void cbSyncDirection_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (HhB1YIkj2.SelectedIndex == 2 && LoadComplete)
+            if (cbSyncDirection.SelectedIndex == 2 && LoadComplete)
             {
                 XtraMessageBox.Show(LangStrings.SyncSettingsForm_cbSyncDirection_SelectedIndexChanged_You_have_selected_2_way_sync__To_ensure_Act4Outlook_does_not_create_duplicates__please_ensure_either_Act__or_Outlook_Calendar_is_cleared_prior_to_the_first_sync_, LangStrings.SyncSettingsForm_LoadStrings_Act4Outlook_Sync_Settings,
                     MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -100,7 +100,7 @@ namespace Act4Outlook.OutlookAddin.Forms
 
         private void cbSyncDirectionContacts_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (D3hNZIGjLU.SelectedIndex == 2) //Two way
+            if (cbSyncDirectionContacts.SelectedIndex == 2) //Two way
             {
                 if (LoadComplete)
                 {
@@ -109,13 +109,13 @@ namespace Act4Outlook.OutlookAddin.Forms
                 }
             }
 
-            if (D3hNZIGjLU.SelectedIndex == 1 || D3hNZIGjLU.SelectedIndex == 2)
+            if (cbSyncDirectionContacts.SelectedIndex == 1 || cbSyncDirectionContacts.SelectedIndex == 2)
             {
-                lbUNro1gIo.SelectedTabPageIndex = 1;
+                tbcSyncStatus.SelectedTabPageIndex = 1;
             }
             else
             {
-                lbUNro1gIo.SelectedTabPageIndex = 2;
+                tbcSyncStatus.SelectedTabPageIndex = 2;
             }
         }
     }

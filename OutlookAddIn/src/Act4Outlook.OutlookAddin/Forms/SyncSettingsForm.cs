@@ -37,21 +37,11 @@ namespace Act4Outlook.OutlookAddin.Forms
         private DevExpress.XtraTab.XtraTabControl xtraTabControl1;
         private DevExpress.XtraEditors.SimpleButton simpleButton1;
         private DevExpress.XtraEditors.SimpleButton simpleButton2;
-        private DevExpress.XtraEditors.CheckEdit checkEdit1 => cbSyncCalendarToOutlook;
-        private DevExpress.XtraEditors.ComboBoxEdit comboBoxEdit2 => cbSyncDirection;
         private DevExpress.XtraEditors.LabelControl labelControl2;
-        private DevExpress.XtraEditors.ComboBoxEdit comboBoxEdit3 => cbSyncOnTimerTriggered;
         private DevExpress.XtraEditors.GroupControl groupControl2;
-        private DevExpress.XtraEditors.ComboBoxEdit comboBoxEdit4 => cbCbDateFolder;
         private DevExpress.XtraEditors.LabelControl labelControl5;
         private DevExpress.XtraEditors.LabelControl labelControl6;
-        private DevExpress.XtraEditors.ComboBoxEdit comboBoxEdit5 => cbFolderActivity;
-        private DevExpress.XtraEditors.CheckEdit checkEdit2 => cbCalendarOnCardIsNotCompulsory;
         private DevExpress.XtraEditors.GroupControl groupControl3;
-        private DevExpress.XtraEditors.CheckEdit checkEdit3 => cbContactOnCardIsNotCompulsory;
-        private DevExpress.XtraEditors.CheckEdit checkEdit4 => cbSyncContactsToOutlook;
-        private DevExpress.XtraEditors.ComboBoxEdit comboBoxEdit6 => cbSyncOnTimerTriggeredContacts;
-        private DevExpress.XtraEditors.ComboBoxEdit comboBoxEdit7 => cbSyncDirectionContacts;
         private DevExpress.XtraEditors.LabelControl labelControl8;
         private DevExpress.XtraEditors.GroupControl groupControl4;
         private DevExpress.XtraEditors.SimpleButton simpleButton3;
@@ -60,13 +50,9 @@ namespace Act4Outlook.OutlookAddin.Forms
         private DevExpress.XtraEditors.SimpleButton simpleButton4;
         private DevExpress.XtraEditors.PanelControl panelControl1;
         private DevExpress.XtraEditors.SimpleButton simpleButton5;
-        private DevExpress.XtraTab.XtraTabControl xtraTabControl2 => tbcSyncStatus;
         private DevExpress.XtraEditors.GroupControl groupControl6;
         private DevExpress.XtraEditors.LabelControl labelControl10;
-        private DevExpress.XtraEditors.ComboBoxEdit comboBoxEdit1 => cbSyncQueue;
         private DevExpress.XtraEditors.SimpleButton simpleButton6;
-        private DevExpress.XtraEditors.MarqueeProgressBarControl marqueeProgressBarControl1 => pbSyncProgress;
-        private DevExpress.XtraEditors.MarqueeProgressBarControl marqueeProgressBarControl2 => pbBar;
         private DevExpress.XtraEditors.SimpleButton simpleButton7;
         private DevExpress.XtraEditors.SimpleButton simpleButton8;
 
@@ -114,8 +100,8 @@ namespace Act4Outlook.OutlookAddin.Forms
                 
                 cancelLoad = new CancellationTokenSource();
                 cancelGroup = new CancellationTokenSource();
-                this.xtraTabControl2.ShowTabHeader = DefaultBoolean.False;
-                marqueeProgressBarControl2.BringToFront();
+                this.tbcSyncStatus.ShowTabHeader = DefaultBoolean.False;
+                pbBar.BringToFront();
 
                 LoadCombos();
                 LoadConfig();
@@ -147,17 +133,17 @@ namespace Act4Outlook.OutlookAddin.Forms
                 MelriVia.Log.Logger.GetInstance.Log(obj.Exception.ToString(), MelriVia.Log.LogLevel.Error);
                 XtraMessageBox.Show(obj.Exception.InnerException.Message, "", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
-            marqueeProgressBarControl1.Visible = false;
-            comboBoxEdit1.Visible = true;
-            marqueeProgressBarControl2.Visible = false;
+            pbSyncProgress.Visible = false;
+            cbSyncQueue.Visible = true;
+            pbBar.Visible = false;
 
             if (Groups != null && Groups.Count > 0) {
-                this.comboBoxEdit1.Properties.Items.AddRange(Groups.ToArray());
-                comboBoxEdit1.SelectedIndex = 0;
+                this.cbSyncQueue.Properties.Items.AddRange(Groups.ToArray());
+                cbSyncQueue.SelectedIndex = 0;
             }
 
             if (!string.IsNullOrEmpty(configItem.ContactSyncSettings.GroupName)) {
-                comboBoxEdit1.SelectedItem = configItem.ContactSyncSettings.GroupName;
+                cbSyncQueue.SelectedItem = configItem.ContactSyncSettings.GroupName;
             }
 
         }
@@ -174,76 +160,76 @@ namespace Act4Outlook.OutlookAddin.Forms
 
             configItem = cnn.LoadConfig() ??  new MelriVia.Config.ConfigurationItem();
 
-            checkEdit1.Checked = configItem.ActivitySyncSettings.Enabled;
-            comboBoxEdit2.SelectedIndex = configItem.ActivitySyncSettings.SyncDirection;
-            comboBoxEdit3.SelectedIndex = configItem.ActivitySyncSettings.SyncInterval;
-            comboBoxEdit5.SelectedIndex = configItem.ActivitySyncSettings.PastActivities;
-            comboBoxEdit4.SelectedIndex = configItem.ActivitySyncSettings.FutureActivities;
-            checkEdit2.Checked = configItem.ActivitySyncSettings.SyncNewRecordsOnly;
+            cbSyncCalendarToOutlook.Checked = configItem.ActivitySyncSettings.Enabled;
+            cbSyncDirection.SelectedIndex = configItem.ActivitySyncSettings.SyncDirection;
+            cbSyncOnTimerTriggered.SelectedIndex = configItem.ActivitySyncSettings.SyncInterval;
+            cbFolderActivity.SelectedIndex = configItem.ActivitySyncSettings.PastActivities;
+            cbCbDateFolder.SelectedIndex = configItem.ActivitySyncSettings.FutureActivities;
+            cbCalendarOnCardIsNotCompulsory.Checked = configItem.ActivitySyncSettings.SyncNewRecordsOnly;
 
-            checkEdit4.Checked = configItem.ContactSyncSettings.Enabled;
-            comboBoxEdit7.SelectedIndex = configItem.ContactSyncSettings.SyncDirection;
-            comboBoxEdit6.SelectedIndex = configItem.ContactSyncSettings.SyncInterval;
-            checkEdit3.Checked = configItem.ContactSyncSettings.SyncNewRecordsOnly;
+            cbSyncContactsToOutlook.Checked = configItem.ContactSyncSettings.Enabled;
+            cbSyncDirectionContacts.SelectedIndex = configItem.ContactSyncSettings.SyncDirection;
+            cbSyncOnTimerTriggeredContacts.SelectedIndex = configItem.ContactSyncSettings.SyncInterval;
+            cbContactOnCardIsNotCompulsory.Checked = configItem.ContactSyncSettings.SyncNewRecordsOnly;
         }
 
         /// <summary>
         /// caricamento combo box
         /// </summary>
         private void LoadCombos() {
-            this.comboBoxEdit2.Properties.Items.Add(SyncModeItem1);
-            this.comboBoxEdit2.Properties.Items.Add(SyncModeItem2);
-            this.comboBoxEdit2.Properties.Items.Add(SyncModeItem3);
-            comboBoxEdit2.SelectedIndex = 0;
+            this.cbSyncDirection.Properties.Items.Add(SyncModeItem1);
+            this.cbSyncDirection.Properties.Items.Add(SyncModeItem2);
+            this.cbSyncDirection.Properties.Items.Add(SyncModeItem3);
+            cbSyncDirection.SelectedIndex = 0;
 
-            this.comboBoxEdit7.Properties.Items.Add(SyncModeItem1);
-            this.comboBoxEdit7.Properties.Items.Add(SyncModeItem2);
-            this.comboBoxEdit7.Properties.Items.Add(SyncModeItem3);
-            comboBoxEdit7.SelectedIndex = 0;
+            this.cbSyncDirectionContacts.Properties.Items.Add(SyncModeItem1);
+            this.cbSyncDirectionContacts.Properties.Items.Add(SyncModeItem2);
+            this.cbSyncDirectionContacts.Properties.Items.Add(SyncModeItem3);
+            cbSyncDirectionContacts.SelectedIndex = 0;
 
-            this.comboBoxEdit3.Properties.Items.Add(IntervalItem1);
-            this.comboBoxEdit3.Properties.Items.Add(IntervalItem2);
-            this.comboBoxEdit3.Properties.Items.Add(IntervalItem3);
-            this.comboBoxEdit3.Properties.Items.Add(IntervalItem4);
-            this.comboBoxEdit3.Properties.Items.Add(IntervalItem5);
-            this.comboBoxEdit3.Properties.Items.Add(IntervalItem6);
-            this.comboBoxEdit3.Properties.Items.Add(IntervalItem7);
-            this.comboBoxEdit3.Properties.Items.Add(IntervalItem8);
-            this.comboBoxEdit3.Properties.Items.Add(IntervalItem9);
-            this.comboBoxEdit3.Properties.Items.Add(IntervalItem10);
-            this.comboBoxEdit3.Properties.Items.Add(IntervalItem11);
-            comboBoxEdit3.SelectedIndex = 1;
+            this.cbSyncOnTimerTriggered.Properties.Items.Add(IntervalItem1);
+            this.cbSyncOnTimerTriggered.Properties.Items.Add(IntervalItem2);
+            this.cbSyncOnTimerTriggered.Properties.Items.Add(IntervalItem3);
+            this.cbSyncOnTimerTriggered.Properties.Items.Add(IntervalItem4);
+            this.cbSyncOnTimerTriggered.Properties.Items.Add(IntervalItem5);
+            this.cbSyncOnTimerTriggered.Properties.Items.Add(IntervalItem6);
+            this.cbSyncOnTimerTriggered.Properties.Items.Add(IntervalItem7);
+            this.cbSyncOnTimerTriggered.Properties.Items.Add(IntervalItem8);
+            this.cbSyncOnTimerTriggered.Properties.Items.Add(IntervalItem9);
+            this.cbSyncOnTimerTriggered.Properties.Items.Add(IntervalItem10);
+            this.cbSyncOnTimerTriggered.Properties.Items.Add(IntervalItem11);
+            cbSyncOnTimerTriggered.SelectedIndex = 1;
 
-            this.comboBoxEdit6.Properties.Items.Add(IntervalItem1);
-            this.comboBoxEdit6.Properties.Items.Add(IntervalItem2);
-            this.comboBoxEdit6.Properties.Items.Add(IntervalItem3);
-            this.comboBoxEdit6.Properties.Items.Add(IntervalItem4);
-            this.comboBoxEdit6.Properties.Items.Add(IntervalItem5);
-            this.comboBoxEdit6.Properties.Items.Add(IntervalItem6);
-            this.comboBoxEdit6.Properties.Items.Add(IntervalItem7);
-            this.comboBoxEdit6.Properties.Items.Add(IntervalItem8);
-            this.comboBoxEdit6.Properties.Items.Add(IntervalItem9);
-            this.comboBoxEdit6.Properties.Items.Add(IntervalItem10);
-            this.comboBoxEdit6.Properties.Items.Add(IntervalItem11);
-            comboBoxEdit6.SelectedIndex = 1;
+            this.cbSyncOnTimerTriggeredContacts.Properties.Items.Add(IntervalItem1);
+            this.cbSyncOnTimerTriggeredContacts.Properties.Items.Add(IntervalItem2);
+            this.cbSyncOnTimerTriggeredContacts.Properties.Items.Add(IntervalItem3);
+            this.cbSyncOnTimerTriggeredContacts.Properties.Items.Add(IntervalItem4);
+            this.cbSyncOnTimerTriggeredContacts.Properties.Items.Add(IntervalItem5);
+            this.cbSyncOnTimerTriggeredContacts.Properties.Items.Add(IntervalItem6);
+            this.cbSyncOnTimerTriggeredContacts.Properties.Items.Add(IntervalItem7);
+            this.cbSyncOnTimerTriggeredContacts.Properties.Items.Add(IntervalItem8);
+            this.cbSyncOnTimerTriggeredContacts.Properties.Items.Add(IntervalItem9);
+            this.cbSyncOnTimerTriggeredContacts.Properties.Items.Add(IntervalItem10);
+            this.cbSyncOnTimerTriggeredContacts.Properties.Items.Add(IntervalItem11);
+            cbSyncOnTimerTriggeredContacts.SelectedIndex = 1;
 
-            this.comboBoxEdit5.Properties.Items.Add(RangeItem1);
-            this.comboBoxEdit5.Properties.Items.Add(RangeItem2);
-            this.comboBoxEdit5.Properties.Items.Add(RangeItem3);
-            this.comboBoxEdit5.Properties.Items.Add(RangeItem4);
-            this.comboBoxEdit5.Properties.Items.Add(RangeItem5);
-            this.comboBoxEdit5.Properties.Items.Add(RangeItem6);
-            this.comboBoxEdit5.Properties.Items.Add(RangeItem7);
-            comboBoxEdit5.SelectedIndex = 1;
+            this.cbFolderActivity.Properties.Items.Add(RangeItem1);
+            this.cbFolderActivity.Properties.Items.Add(RangeItem2);
+            this.cbFolderActivity.Properties.Items.Add(RangeItem3);
+            this.cbFolderActivity.Properties.Items.Add(RangeItem4);
+            this.cbFolderActivity.Properties.Items.Add(RangeItem5);
+            this.cbFolderActivity.Properties.Items.Add(RangeItem6);
+            this.cbFolderActivity.Properties.Items.Add(RangeItem7);
+            cbFolderActivity.SelectedIndex = 1;
 
-            this.comboBoxEdit4.Properties.Items.Add(RangeItem1);
-            this.comboBoxEdit4.Properties.Items.Add(RangeItem2);
-            this.comboBoxEdit4.Properties.Items.Add(RangeItem3);
-            this.comboBoxEdit4.Properties.Items.Add(RangeItem4);
-            this.comboBoxEdit4.Properties.Items.Add(RangeItem5);
-            this.comboBoxEdit4.Properties.Items.Add(RangeItem6);
-            this.comboBoxEdit4.Properties.Items.Add(RangeItem7);
-            comboBoxEdit4.SelectedIndex = 1;
+            this.cbCbDateFolder.Properties.Items.Add(RangeItem1);
+            this.cbCbDateFolder.Properties.Items.Add(RangeItem2);
+            this.cbCbDateFolder.Properties.Items.Add(RangeItem3);
+            this.cbCbDateFolder.Properties.Items.Add(RangeItem4);
+            this.cbCbDateFolder.Properties.Items.Add(RangeItem5);
+            this.cbCbDateFolder.Properties.Items.Add(RangeItem6);
+            this.cbCbDateFolder.Properties.Items.Add(RangeItem7);
+            cbCbDateFolder.SelectedIndex = 1;
         }
     }
 }
