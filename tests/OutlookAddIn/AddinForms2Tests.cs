@@ -111,8 +111,8 @@ namespace Enterprise.Tests
             var config = new ConfigurationItem { APIType = apiType, OppProduct = "Keg Washer", OppQuantity = 2, HistoryRecordType = Act4Outlook.Shared.HistoryRecordType.DetailsAndAttachmentIndividually };
             new ConfigManager().SaveConfig(config);
             var form = (Form)New("MelriVia.OutlookAddin.Forms.CreateOppForm");
-            Set(form, ("_api", Api), ("_kapi", Kapi), ("AppMode", apiType), ("SelectedContacts", new List<Guid> { Betty }),
-                ("conf_item", config), ("EmailSubject", Mail.Subject), ("MailItem", Mail));
+            Set(form, ("Act", Api), ("Kapi", Kapi), ("ApiType", apiType), ("SelectedContacts", new List<Guid> { Betty }),
+                ("Config", config), ("Subject", Mail.Subject), ("MailItem", Mail));
             form.Show();
             Assert.Equal("Betty Browning", Find<TextBox>(form, "txtEmail").Text);
             Assert.Equal(2400m, Find<NumericUpDown>(form, "nupdOppTotal").Value);
@@ -140,8 +140,8 @@ namespace Enterprise.Tests
             var config = new ConfigurationItem { OppProduct = "Keg Washer", OppQuantity = 1, HistoryRecordType = Act4Outlook.Shared.HistoryRecordType.DetailsAndAttachment };
             new ConfigManager().SaveConfig(config);
             var form = (Form)New("MelriVia.OutlookAddin.Forms.CreateOppForm");
-            Set(form, ("_api", Api), ("_kapi", Kapi), ("AppMode", 0), ("SelectedContacts", new List<Guid> { Betty }),
-                ("conf_item", config), ("EmailSubject", mail.Subject), ("MailItem", mail));
+            Set(form, ("Act", Api), ("Kapi", Kapi), ("ApiType", 0), ("SelectedContacts", new List<Guid> { Betty }),
+                ("Config", config), ("Subject", mail.Subject), ("MailItem", mail));
             form.Show();
             Find<ComboBox>(form, "cbProcess").SelectedIndex = 0;
             Find<ComboBox>(form, "cbOppStage").SelectedItem = "Proposal";
@@ -160,7 +160,7 @@ namespace Enterprise.Tests
             var config = new ConfigurationItem { OppProduct = "Keg Washer", OppQuantity = 2 };
             new ConfigManager().SaveConfig(config);
             var form = (Form)New("MelriVia.OutlookAddin.Forms.CreateOppForm");
-            Set(form, ("_api", Api), ("_kapi", Kapi), ("AppMode", 0), ("SelectedContacts", new List<Guid> { Betty }), ("conf_item", config), ("EmailSubject", mail.Subject), ("MailItem", mail));
+            Set(form, ("Act", Api), ("Kapi", Kapi), ("ApiType", 0), ("SelectedContacts", new List<Guid> { Betty }), ("Config", config), ("Subject", mail.Subject), ("MailItem", mail));
             form.Show();
             Find<ComboBox>(form, "cbProcess").SelectedIndex = 0;
             Find<ComboBox>(form, "cbOppStage").SelectedItem = "Proposal";

@@ -64,12 +64,12 @@ namespace MelriVia.OutlookAddin
 
                 using (MelriVia.OutlookAddin.Forms.CreateOppForm newOpp = new MelriVia.OutlookAddin.Forms.CreateOppForm()
                 {
-                    _api = nKf9FVdka7,
-                    _kapi = sPF9R6Xtfd,
-                    AppMode = f7H9EslQd3.AppMode,
+                    Act = nKf9FVdka7,
+                    Kapi = sPF9R6Xtfd,
+                    ApiType = f7H9EslQd3.AppMode,
                     SelectedContacts = oppIdList,
-                    conf_item = f7H9EslQd3,
-                    EmailSubject = temp,
+                    Config = f7H9EslQd3,
+                    Subject = temp,
                     MailItem = msg
                 })
                 {

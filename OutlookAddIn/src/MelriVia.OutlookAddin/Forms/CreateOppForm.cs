@@ -26,11 +26,6 @@ namespace MelriVia.OutlookAddin.Forms
         public Config.ConfigurationItem Config { get; set; }
         public string Subject { get; set; }
         public Microsoft.Office.Interop.Outlook.MailItem MailItem { get; set; }
-        public ApiHelper _api { get => Act; set => Act = value; }
-        public KapiHelper _kapi { get => Kapi; set => Kapi = value; }
-        public int AppMode { get => ApiType; set => ApiType = value; }
-        public Config.ConfigurationItem conf_item { get => Config; set => Config = value; }
-        public string EmailSubject { get => Subject; set => Subject = value; }
 
         #endregion Properties
 
