@@ -52,7 +52,7 @@ namespace Enterprise.Tests
         public void CreatesActivityWithLinksAndMeeting()
         {
             // as Ribbon.CreateActivityInAct: regarding from the mail, its people's contacts, the host's Outlook
-            var form = new CreateActivityForm(new ConfigurationItem()) { Subject = Mail.Subject, OutlookApp = app };
+            var form = new CreateActivityForm(new ConfigurationItem()) { InitialRegarding = Mail.Subject, OutlookApp = app };
             form.SelectedContacts = Api.LookupContactObjectsByEmails(new List<string> { Mail.SenderEmailAddress }, false, "", "");
             form.Show();
             Click(form, "btnLinkToMyContact");
@@ -69,7 +69,7 @@ namespace Enterprise.Tests
             Find<CheckBox>(form, "chbx_scheduleMeeting").Checked = true;
             Find<DateTimePicker>(form, "dtpStartDate").Value = new DateTime(2031, 5, 6);
             Find<DateTimePicker>(form, "dtpStartTime").Value = new DateTime(2031, 5, 6, 9, 0, 0);
-            Assert.Equal(new DateTime(2031, 5, 6, 9, 30, 0), Find<DateTimePicker>(form, "dtpReminder").Value);
+            Assert.Equal(new DateTime(2031, 5, 6, 9, 30, 0), Find<DateTimePicker>(form, "dtpEndTime").Value);
             Assert.Equal("Order for the spring season", Find<ComboBox>(form, "cbRegardingType").Text);
 
             seen = Dialogs.Answer(DialogResult.OK, () => Click(form, "btnCreate"));
@@ -89,7 +89,7 @@ namespace Enterprise.Tests
         public void CreatesKapiActivityInvitingItsContacts()
         {
             // as Ribbon.CreateActivityInAct with KAPI: the mail's people as KAPI records
-            var form = new CreateActivityForm(new ConfigurationItem { APIType = 1 }) { Subject = Mail.Subject, OutlookApp = app };
+            var form = new CreateActivityForm(new ConfigurationItem { APIType = 1 }) { InitialRegarding = Mail.Subject, OutlookApp = app };
             form.SelectedContactsK = Kapi.LookupContactObjectsByEmails(new List<string> { Mail.SenderEmailAddress }, false, "", "");
             form.Show();
             Click(form, "btnLinkToMyContact");

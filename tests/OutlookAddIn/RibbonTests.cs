@@ -236,7 +236,7 @@ namespace Enterprise.Tests
 
             Ribbon.CreateActivityInAct(Selected("btnCreateActivityExplorer", Mail(1)));
             var activity = OpenForm<Act4Outlook.OutlookPlugin.CreateActivityForm>();
-            Assert.Equal(Mail(1).Subject, activity.Subject);
+            Assert.Equal(Mail(1).Subject, activity.InitialRegarding);
             Assert.Single(activity.SelectedContacts);
         }
 

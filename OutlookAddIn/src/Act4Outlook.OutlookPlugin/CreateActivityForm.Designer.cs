@@ -40,15 +40,15 @@ namespace Act4Outlook.OutlookPlugin
             label7 = new Label { Location = new Point(210, 22), AutoSize = true, Text = "Start time" };
             dtpStartTime = new DateTimePicker { Name = "dtpStartTime", Location = new Point(280, 19), Size = new Size(110, 20), Format = DateTimePickerFormat.Time, ShowUpDown = true };
             label8 = new Label { Location = new Point(8, 49), AutoSize = true, Text = "End date" };
-            dtpEndTime = new DateTimePicker { Name = "dtpEndTime", Location = new Point(80, 46), Size = new Size(110, 20), Format = DateTimePickerFormat.Short };
+            dtpEndDate = new DateTimePicker { Name = "dtpEndDate", Location = new Point(80, 46), Size = new Size(110, 20), Format = DateTimePickerFormat.Short };
             label9 = new Label { Location = new Point(210, 49), AutoSize = true, Text = "End time" };
-            dtpReminder = new DateTimePicker { Name = "dtpReminder", Location = new Point(280, 46), Size = new Size(110, 20), Format = DateTimePickerFormat.Time, ShowUpDown = true };
+            dtpEndTime = new DateTimePicker { Name = "dtpEndTime", Location = new Point(280, 46), Size = new Size(110, 20), Format = DateTimePickerFormat.Time, ShowUpDown = true };
             chbxIsTimeless = new CheckBox { Name = "chbxIsTimeless", Location = new Point(8, 76), AutoSize = true, Text = "Timeless" };
             chbxIsPrivate = new CheckBox { Name = "chbxIsPrivate", Location = new Point(100, 76), AutoSize = true, Text = "Private" };
             chbxIsAlarmed = new CheckBox { Name = "chbxIsAlarmed", Location = new Point(210, 76), AutoSize = true, Text = "Alarm (minutes)" };
             nudAlarmDuration = new NumericUpDown { Name = "nudAlarmDuration", Location = new Point(330, 74), Size = new Size(60, 20), Maximum = 10080, Value = 15 };
             chbx_scheduleMeeting = new CheckBox { Name = "chbx_scheduleMeeting", Location = new Point(8, 106), AutoSize = true, Text = "Schedule an Outlook meeting" };
-            groupBox3.Controls.AddRange(new Control[] { label6, dtpStartDate, label7, dtpStartTime, label8, dtpEndTime, label9, dtpReminder, chbxIsTimeless, chbxIsPrivate, chbxIsAlarmed, nudAlarmDuration, chbx_scheduleMeeting });
+            groupBox3.Controls.AddRange(new Control[] { label6, dtpStartDate, label7, dtpStartTime, label8, dtpEndDate, label9, dtpEndTime, chbxIsTimeless, chbxIsPrivate, chbxIsAlarmed, nudAlarmDuration, chbx_scheduleMeeting });
 
             label10 = new Label { Location = new Point(6, 6), AutoSize = true, Text = "Details" };
             txtDetails = new TextBox { Name = "txtDetails", Location = new Point(6, 24), Size = new Size(440, 410), Multiline = true, ScrollBars = ScrollBars.Vertical };

@@ -37,12 +37,6 @@ namespace Act4Outlook.OutlookPlugin
         public List<string> lstReceipiants;
         public string subjectstr;
         public Microsoft.Office.Interop.Outlook.Application OutlookApp { get; set; }
-        public string Subject { get => InitialRegarding; set => InitialRegarding = value; }
-        internal TextBox txtDescription => txtDetails;
-        internal DateTimePicker dtpEndDate => dtpEndTime;
-        internal CheckBox chkPrivate => chbxIsPrivate;
-        internal CheckBox chkReminder => chbxIsAlarmed;
-        internal NumericUpDown numReminderMinutes => nudAlarmDuration;
         #endregion
 
         #region Controls
@@ -78,9 +72,9 @@ namespace Act4Outlook.OutlookPlugin
         internal CheckBox chbxIsAlarmed;
         internal NumericUpDown nudAlarmDuration;
         internal CheckBox chbxIsTimeless;
-        internal DateTimePicker dtpReminder;
-        internal DateTimePicker dtpStartTime;
         internal DateTimePicker dtpEndTime;
+        internal DateTimePicker dtpStartTime;
+        internal DateTimePicker dtpEndDate;
         internal DateTimePicker dtpStartDate;
         internal CheckBox chbxIsPrivate;
         private CheckBox chbx_scheduleMeeting;
@@ -156,7 +150,7 @@ namespace Act4Outlook.OutlookPlugin
                 if (!IsLoading)
                 {
                     dtpStartDate.Value = DateTime.Now;
-                    dtpEndTime.Value = DateTime.Now;
+                    dtpEndDate.Value = DateTime.Now;
                 }
             }
             catch (Exception ex)
@@ -243,8 +237,8 @@ namespace Act4Outlook.OutlookPlugin
 
                 DateTime StartTime = dtpStartDate.Value;
                 DateTime StartClock = dtpStartTime.Value;
-                DateTime EndTime = dtpEndTime.Value;
-                DateTime EndClock = dtpReminder.Value;
+                DateTime EndTime = dtpEndDate.Value;
+                DateTime EndClock = dtpEndTime.Value;
                 string sLocation = "";
                 string sSubject = "";
 
@@ -700,12 +694,12 @@ namespace Act4Outlook.OutlookPlugin
 
         private void dtpStartDate_ValueChanged(object sender, EventArgs e)
         {
-            dtpEndTime.Value = dtpStartDate.Value;
+            dtpEndDate.Value = dtpStartDate.Value;
         }
 
         private void dtpStartTime_ValueChanged(object sender, EventArgs e)
         {
-            dtpReminder.Value = dtpStartTime.Value.Add(TimeSpan.FromMinutes(30));
+            dtpEndTime.Value = dtpStartTime.Value.Add(TimeSpan.FromMinutes(30));
         }
 
         private void cbActivityType_SelectedIndexChanged(object sender, EventArgs e)

@@ -95,7 +95,7 @@ namespace MelriVia.OutlookAddin
                     l_mailItem = Globals.ThisAddIn.Application.ActiveExplorer().Selection[1] as Microsoft.Office.Interop.Outlook.MailItem;
                 }
 
-                actFormCA.Subject = l_mailItem.Subject;
+                actFormCA.InitialRegarding = l_mailItem.Subject;
 
                 List<string> lstEmailaddresses = new List<string>();
 
@@ -115,7 +115,7 @@ namespace MelriVia.OutlookAddin
                     List<AWAI.Framework.Classes.Contact> l_lstCont = this.nKf9FVdka7.LookupContactObjectsByEmails(lstEmailaddresses, false, this.f7H9EslQd3.ApiUri, this.f7H9EslQd3.SessionId);
                     actFormCA.SelectedContacts = l_lstCont;
 
-                    actFormCA.txtDescription.Text = l_mailItem.Body;
+                    actFormCA.txtDetails.Text = l_mailItem.Body;
 
                     if (!actFormCA.IsDisposed)
                     {
@@ -127,7 +127,7 @@ namespace MelriVia.OutlookAddin
                     List<AWAI.Framework.Classes.KAPI.MutableEntityExtended> l_lstCont = this.sPF9R6Xtfd.LookupContactObjectsByEmails(lstEmailaddresses, false, this.f7H9EslQd3.ApiUri, this.f7H9EslQd3.SessionId);
                     actFormCA.SelectedContactsK = l_lstCont;
 
-                    actFormCA.txtDescription.Text = l_mailItem.Body;
+                    actFormCA.txtDetails.Text = l_mailItem.Body;
 
                     if (!actFormCA.IsDisposed)
                     {

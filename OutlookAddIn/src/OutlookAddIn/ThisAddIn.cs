@@ -723,7 +723,7 @@ namespace MelriVia.OutlookAddin
                 f.dtpStartDate.Value = appointment.StartInStartTimeZone;
                 f.dtpStartTime.Value = appointment.StartInStartTimeZone;
                 f.dtpEndDate.Value = appointment.EndInEndTimeZone;
-                f.dtpReminder.Value = appointment.EndInEndTimeZone;
+                f.dtpEndTime.Value = appointment.EndInEndTimeZone;
 
                 // Check "Entire Day"
                 f.chbxIsTimeless.Checked = (appointment.AllDayEvent);
@@ -732,12 +732,12 @@ namespace MelriVia.OutlookAddin
                 if (appointment.Sensitivity == Microsoft.Office.Interop.Outlook.OlSensitivity.olPrivate
                     || appointment.Sensitivity == Microsoft.Office.Interop.Outlook.OlSensitivity.olConfidential)
                 {
-                    f.chkPrivate.Checked = true;
+                    f.chbxIsPrivate.Checked = true;
                 }
 
                 // Set Remind Alarm buzz/minute
-                f.chkReminder.Checked = (appointment.ReminderSet);
-                f.numReminderMinutes.Value = appointment.ReminderMinutesBeforeStart;
+                f.chbxIsAlarmed.Checked = (appointment.ReminderSet);
+                f.nudAlarmDuration.Value = appointment.ReminderMinutesBeforeStart;
 
                 // Show
                 f.Show();
