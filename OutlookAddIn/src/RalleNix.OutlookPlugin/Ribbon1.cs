@@ -181,9 +181,9 @@ namespace MelriVia.OutlookAddin
                 syncForm.Top = bounds.Top + bounds.Height - syncForm.Height;
                 syncForm.TopMost = true;
 
-                syncForm.StartDate = start;
-                syncForm.EndDate = end;
-                syncForm.CalendarCategory = f7H9EslQd3.CalendarCategory;
+                syncForm.FromDate = start;
+                syncForm.ToDate = end;
+                syncForm.ActivityType = f7H9EslQd3.CalendarCategory;
 
                 syncForm.Show();
             }
@@ -231,7 +231,7 @@ namespace MelriVia.OutlookAddin
                 syncForm.CreateMissingContacts = f7H9EslQd3.CreateMissingContacts;
                 syncForm.UpdateExistingContacts = f7H9EslQd3.UpdateExistingContacts;
                 syncForm.FieldsToDupeCheck = f7H9EslQd3.FieldsToDupeCheck;
-                syncForm.ContactGroup = f7H9EslQd3.ContactSync.Group;
+                syncForm.GroupName = f7H9EslQd3.ContactSync.Group;
 
                 syncForm.Show();
             }

@@ -32,10 +32,6 @@ namespace Act4Outlook.OutlookAddin.Forms
         public string OverwriteAction { get; set; }
         public HashSet<string> FieldsToDupeCheck { get; set; }
         public string GroupName { get; set; }
-        public DateTime StartDate { set => FromDate = value; }
-        public DateTime EndDate { set => ToDate = value; }
-        public string CalendarCategory { set => ActivityType = value; }
-        public string ContactGroup { set => GroupName = value; }
         public bool UpdateExistingContacts { set => _newRecordsOnly = !value; }
         public bool CreateMissingContacts { get; set; }
 
