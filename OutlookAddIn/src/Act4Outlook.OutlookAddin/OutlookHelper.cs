@@ -33,8 +33,7 @@ namespace Act4Outlook.OutlookAddin {
 						address = currentUser.PrimarySmtpAddress;
 					}
 					else {
-						dynamic result = adEntry.PropertyAccessor.GetProperty(propertyName);
-						address = result;
+						address = adEntry.PropertyAccessor.GetProperty(propertyName);
 					}
 				}
 				catch (Exception ex2) {
@@ -45,8 +44,7 @@ namespace Act4Outlook.OutlookAddin {
 			}
 
 			try {
-				dynamic result = adEntry.PropertyAccessor.GetProperty(propertyName);
-				address = result;
+				address = adEntry.PropertyAccessor.GetProperty(propertyName);
 			}
 			catch {
 				address = adEntry.Address;
@@ -68,8 +66,7 @@ namespace Act4Outlook.OutlookAddin {
 		public static string GetSMTPAddressFromRecipient(Outlook.Recipient r) {
 			string result;
 			try {
-				string test = r.PropertyAccessor.GetProperty("PR_SMTP_ADDRESS");
-				result = test;
+				result = r.PropertyAccessor.GetProperty("PR_SMTP_ADDRESS");
 			}
 			catch {
 				result = r.Address;

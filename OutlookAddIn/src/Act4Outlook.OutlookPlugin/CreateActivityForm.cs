@@ -166,11 +166,11 @@ namespace Act4Outlook.OutlookPlugin
 
             if (_config.APIType == 0)
             {
-                regardingTypes = _ApiHelper.GetActivityRegardingTypes((string)cbActivityType.Text);
+                regardingTypes = _ApiHelper.GetActivityRegardingTypes(cbActivityType.Text);
             }
             else if (_config.APIType == 1)
             {
-                regardingTypes = _KapiHelper.GetActivityRegardingTypes((string)cbActivityType.Text);
+                regardingTypes = _KapiHelper.GetActivityRegardingTypes(cbActivityType.Text);
             }
 
             cbRegardingType.Items.Clear();
@@ -242,19 +242,19 @@ namespace Act4Outlook.OutlookPlugin
                 string sLocation = "";
                 string sSubject = "";
 
-                activityObject.ScheduleFor = (string)cbActivityUsers.Text;
+                activityObject.ScheduleFor = cbActivityUsers.Text;
 
-                activityObject.StartTime = (DateTimeOffset)new DateTime(StartTime.Year, StartTime.Month, StartTime.Day, StartClock.Hour, StartClock.Minute, StartClock.Second);
-                activityObject.EndTime = (DateTimeOffset)new DateTime(EndTime.Year, EndTime.Month, EndTime.Day, EndClock.Hour, EndClock.Minute, EndClock.Second);
+                activityObject.StartTime = new DateTime(StartTime.Year, StartTime.Month, StartTime.Day, StartClock.Hour, StartClock.Minute, StartClock.Second);
+                activityObject.EndTime = new DateTime(EndTime.Year, EndTime.Month, EndTime.Day, EndClock.Hour, EndClock.Minute, EndClock.Second);
 
-                activityObject.Regarding = (string)cbRegardingType.Text;
+                activityObject.Regarding = cbRegardingType.Text;
 
-                activityObject.IsTimeless = (bool)chbxIsTimeless.Checked;
-                activityObject.IsAlarmed = (bool)chbxIsAlarmed.Checked;
+                activityObject.IsTimeless = chbxIsTimeless.Checked;
+                activityObject.IsAlarmed = chbxIsAlarmed.Checked;
                 activityObject.AlarmDuration = (int)nudAlarmDuration.Value;
 
-                activityObject.Details = (string)txtDetails.Text + "\r\nMeeting location:-  " + cbLocation.Text;
-                activityObject.ActivityType = (string)cbActivityType.Text;
+                activityObject.Details = txtDetails.Text + "\r\nMeeting location:-  " + cbLocation.Text;
+                activityObject.ActivityType = cbActivityType.Text;
 
                 if (_config.APIType == 0)
                 {
@@ -277,12 +277,12 @@ namespace Act4Outlook.OutlookPlugin
                     SelectedOpportunitiesK.ForEach(x => activityObject.OpportunityList.Add(x.ID));
                 }
 
-                activityObject.IsPrivate = (bool)chbxIsPrivate.Checked;
-                activityObject.Priority = (string)cbPriorityType.Text;
-                activityObject.Location = (string)cbLocation.Text;
+                activityObject.IsPrivate = chbxIsPrivate.Checked;
+                activityObject.Priority = cbPriorityType.Text;
+                activityObject.Location = cbLocation.Text;
 
-                sLocation = (string)cbLocation.Text;
-                sSubject = (string)cbRegardingType.Text;
+                sLocation = cbLocation.Text;
+                sSubject = cbRegardingType.Text;
 
                 if (_config.APIType == 0)
                 {

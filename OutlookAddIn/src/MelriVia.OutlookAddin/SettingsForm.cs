@@ -1,4 +1,4 @@
-// The add-in's settings screen, written from its caller (Ribbon1.OnSettingsClicked): only the controls that command uses.
+// The add-in's settings screen, opened by Ribbon1.OnSettingsClicked.
 using System;
 using System.Windows.Forms;
 using LanraTro.Lang;

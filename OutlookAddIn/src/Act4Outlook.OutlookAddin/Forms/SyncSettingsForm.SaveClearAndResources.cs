@@ -29,7 +29,7 @@ namespace Act4Outlook.OutlookAddin.Forms
                 //première page = général/reset
 
                 var manager = new MelriVia.Config.ConfigManager();
-                var config = (MelriVia.Config.ConfigurationItem)manager.LoadConfig() ?? new MelriVia.Config.ConfigurationItem();
+                var config = manager.LoadConfig() ?? new MelriVia.Config.ConfigurationItem();
 
                 config.ActivitySyncSettings.Enabled = cbSyncCalendarToOutlook.Checked;
                 config.ActivitySyncSettings.SyncDirection = cbSyncDirection.SelectedIndex;

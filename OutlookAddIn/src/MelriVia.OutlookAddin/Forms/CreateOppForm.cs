@@ -143,12 +143,12 @@ namespace MelriVia.OutlookAddin.Forms
 
             if (ApiType == 0)
             {
-                cont = (Contact)Act.GetContactByID(SelectedContacts[0]);
+                cont = Act.GetContactByID(SelectedContacts[0]);
                 txtEmail.Text = cont.FullName;
             }
             else if(ApiType == 1)
             {
-                contRow = (MutableEntityExtended)Kapi.GetContactByID(SelectedContacts[0]);
+                contRow = Kapi.GetContactByID(SelectedContacts[0]);
                 txtEmail.Text = contRow.GetFieldValue("CONTACTNAME")?.ToString();
             }
             //Get processes
