@@ -156,10 +156,10 @@ namespace Enterprise.Tests
             MailServers.Start("dovecot", $"-F -c {conf}", port);
             try
             {
-                var engine = new EmailEngine { ImapHost = "127.0.0.1", ImapPort = port, ImapUser = "u", ImapPass = "pw" };
+                var engine = new EmailEngine { IMAPHost = "127.0.0.1", IMAPPort = port, IMAPUsername = "u", IMAPPassword = "pw" };
                 engine.ConnectImap();
                 Assert.True(engine.IsImapConnected && engine.IsImapAuthenticated);
-                engine.ImapPass = "wrong";
+                engine.IMAPPassword = "wrong";
                 engine.ConnectImap();
                 Assert.True(engine.IsImapConnected);
                 Assert.False(engine.IsImapAuthenticated);

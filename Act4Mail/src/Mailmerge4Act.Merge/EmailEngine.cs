@@ -193,7 +193,7 @@ namespace Mailmerge4Act.Merge
         public OAuthTokens RefreshAndSaveTokens(EmailTypeEnum type, string refreshToken)
         {
             var tokens = Tokens(new SignInService().Refresh((type == EmailTypeEnum.Google ? OAuthType.Google : OAuthType.Office365).ToString(), refreshToken));
-            if (tokens != null) new OAuthManager().SaveOAuthTokens(tokens);
+            if (tokens != null) new OAuthManager().SaveConfig(tokens);
             return tokens;
         }
 

@@ -29,15 +29,11 @@ namespace Mailmerge4Act.Merge
 
         public OAuthTokens LoadConfig() => File.Exists(file) ? JsonConvert.DeserializeObject<OAuthTokens>(File.ReadAllText(file)) : null;
 
-        public OAuthTokens LoadTokens() => LoadConfig();
-
         public bool SaveConfig(OAuthTokens tokens)
         {
             Directory.CreateDirectory(Path.GetDirectoryName(file));
             File.WriteAllText(file, JsonConvert.SerializeObject(tokens));
             return true;
         }
-
-        public bool SaveOAuthTokens(OAuthTokens tokens) => SaveConfig(tokens);
     }
 }

@@ -21,14 +21,14 @@ namespace Mailmerge4Act.Plugin
         private void LoadFields()
         {
             // load fields
-            switch (gCqCv1lu0b.ActSettings.APIType)
+            switch (_config.ActSettings.APIType)
             {
                 case ApiType.AppServer:
-                    d4cCgl9J0Z = uFdCEk5Wsd.GetFields(RecordType.Contact);
+                    _fields = _api.GetFields(RecordType.Contact);
                     // clear previous
-                    mmBkU0Fpwi.Properties.Items.Clear();
+                    fieldTypeComboBox.Properties.Items.Clear();
 
-                    foreach (Field field in d4cCgl9J0Z)
+                    foreach (Field field in _fields)
                     {
                         // these are the fields that can be wrapped in a tag. not all fields can be used in type functions or in IF CONDITIONS, etc
                         if (field.FieldType == FieldType.YesNo ||
@@ -40,17 +40,17 @@ namespace Mailmerge4Act.Plugin
                             field.FieldType == FieldType.Url ||
                             field.FieldType == FieldType.Memo)
                         {
-                            mmBkU0Fpwi.Properties.Items.Add(field.DefaultLabel);
+                            fieldTypeComboBox.Properties.Items.Add(field.DefaultLabel);
                         }
                         
                     }
                     break;
                 case ApiType.Rest: // everything is a KAPI.Classes.Fields.DBField for rest api
-                    UttCPMts7g = LERCiReLN5.GetFields(AWAI.Framework.Classes.RecordType.Contact); 
+                    _dbFields = _kapi.GetFields(AWAI.Framework.Classes.RecordType.Contact); 
                     // clear previous
-                    mmBkU0Fpwi.Properties.Items.Clear();
+                    fieldTypeComboBox.Properties.Items.Clear();
                     
-                    foreach (DBField field in UttCPMts7g)
+                    foreach (DBField field in _dbFields)
                     {
                         // these are the fields that can be wrapped in a tag. not all fields can be used in type functions or in IF CONDITIONS, etc
                         if (field.FieldType == FieldType.YesNo ||
@@ -62,7 +62,7 @@ namespace Mailmerge4Act.Plugin
                             field.FieldType == FieldType.Url ||
                             field.FieldType == FieldType.Memo)
                         {
-                            mmBkU0Fpwi.Properties.Items.Add(field.Name);
+                            fieldTypeComboBox.Properties.Items.Add(field.Name);
                         }
                         
                     }
@@ -83,30 +83,30 @@ namespace Mailmerge4Act.Plugin
                     bool fieldFound = false;
 
                     // check if field already exists (just in case)
-                    if (gCqCv1lu0b.ActSettings.APIType == ApiType.AppServer) // app server 
+                    if (_config.ActSettings.APIType == ApiType.AppServer) // app server 
                     {
-                        fieldFound = d4cCgl9J0Z.FirstOrDefault(field => field.DefaultLabel == "CDTAG_M4A") != null;
+                        fieldFound = _fields.FirstOrDefault(field => field.DefaultLabel == "CDTAG_M4A") != null;
                     }
                     else // rest api
                     {
-                        fieldFound = UttCPMts7g.FirstOrDefault(field => field.Name == "CDTAG_M4A") != null;
+                        fieldFound = _dbFields.FirstOrDefault(field => field.Name == "CDTAG_M4A") != null;
                     }
                     if (fieldFound)
                     {
                         if (MessageBox.Show("field CDTAG_M4A already exists. do you want to use this field for this purpose?",
                             Util.GetMainFormTitle(), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                         {
-                            mmBkU0Fpwi.Text = "CDTAG_M4A";
-                            CfQkgMHaxJ.Text = "CDTAG_M4A";
+                            fieldTypeComboBox.Text = "CDTAG_M4A";
+                            fieldNameTextEdit.Text = "CDTAG_M4A";
                         }
 
                         return;
                     }
 
                     // field doesn't exist already, create it
-                    if (gCqCv1lu0b.ActSettings.APIType == ApiType.AppServer) // app server 
+                    if (_config.ActSettings.APIType == ApiType.AppServer) // app server 
                     {
-                        uFdCEk5Wsd.Login("", 0);
+                        _api.Login("", 0);
 
                         Field field = new Field();
                         field.Type = FieldType.Character;
@@ -116,11 +116,11 @@ namespace Mailmerge4Act.Plugin
                         field.IsActive = true;
                         field.Length = 10;
 
-                        uFdCEk5Wsd.AddField(field, RecordType.Contact);
+                        _api.AddField(field, RecordType.Contact);
                     }
                     else // rest api
                     {
-                        LERCiReLN5.Login();
+                        _kapi.Login();
                         DBField field = new DBField();
                         field.Type = FieldType.Character;
                         field.Name = "CDTAG_M4A";
@@ -128,12 +128,12 @@ namespace Mailmerge4Act.Plugin
                         field.IsActive = true;
                         field.Length = 10;
 
-                        LERCiReLN5.AddField(field, RecordType.Contact);
+                        _kapi.AddField(field, RecordType.Contact);
                     }
                     //alert and hook in newly created field
                     LoadFields();
-                    mmBkU0Fpwi.Text = "CDTAG_M4A";
-                    CfQkgMHaxJ.Text = "CDTAG_M4A";
+                    fieldTypeComboBox.Text = "CDTAG_M4A";
+                    fieldNameTextEdit.Text = "CDTAG_M4A";
                     MessageBox.Show("field CDTAG_M4A sucessfully added!");
                 }
                 catch (Exception x)
@@ -144,12 +144,12 @@ namespace Mailmerge4Act.Plugin
                 {
                     try
                     { // always close the connection even if it didn't finish
-                        uFdCEk5Wsd.Close();
+                        _api.Close();
                     }
                     catch { }
                     try
                     { // always close the connection even if it didn't finish
-                        LERCiReLN5.Close();
+                        _kapi.Close();
                     }
                     catch { }
                 }
@@ -170,44 +170,44 @@ namespace Mailmerge4Act.Plugin
                 }
 
                 // if settings passed prereq test then save settings
-                gCqCv1lu0b.Signature = ziekK4DHW3.Text;
-                gCqCv1lu0b.FieldName = mmBkU0Fpwi.Text;
-                gCqCv1lu0b.TagFieldName = CfQkgMHaxJ.Text;
-                gCqCv1lu0b.GmailConfig.SmtpSettings.IdleTimeout = kMJk5BAu6p.Value;
-                if (gCqCv1lu0b.ActSettings.APIType == ApiType.AppServer) // app server 
-                    gCqCv1lu0b.HistoryType = Util.GetHistoryTypeName((AWAI.Framework.Classes.HistoryType.HistoryType)vxSkEbA3OK.SelectedItem);
+                _config.Signature = pathTextBox.Text;
+                _config.FieldName = fieldTypeComboBox.Text;
+                _config.TagFieldName = fieldNameTextEdit.Text;
+                _config.GmailConfig.SmtpSettings.IdleTimeout = smtpTimeoutSpinEdit.Value;
+                if (_config.ActSettings.APIType == ApiType.AppServer) // app server 
+                    _config.HistoryType = Util.GetHistoryTypeName((AWAI.Framework.Classes.HistoryType.HistoryType)historyTypeComboBox.SelectedItem);
                 else // rest api
-                    gCqCv1lu0b.HistoryType = Util.GetHistoryTypeName((KAPI.Classes.Histories.HistoryType)vxSkEbA3OK.SelectedItem);
+                    _config.HistoryType = Util.GetHistoryTypeName((KAPI.Classes.Histories.HistoryType)historyTypeComboBox.SelectedItem);
 
-                gCqCv1lu0b.GmailConfig.SenderDisplayName = SZTksJgIU4.Text;
-                gCqCv1lu0b.GmailConfig.SentItemsFolder = mjykRKqaML.Text;
-                gCqCv1lu0b.GmailConfig.EmailSignature = iM0kIxShWv.Checked;
+                _config.GmailConfig.SenderDisplayName = senderNameTextEdit.Text;
+                _config.GmailConfig.SentItemsFolder = senderAddressTextEdit.Text;
+                _config.GmailConfig.EmailSignature = smtpOptionCheckEdit.Checked;
 
-                gCqCv1lu0b.GmailConfig.ImapSettings.Server = MlBCNO5v84.Text;
-                gCqCv1lu0b.GmailConfig.ImapSettings.UserName = BxNke3P1tn.Text;
-                gCqCv1lu0b.GmailConfig.ImapSettings.Password = new AESHelper().Encrypt(MxDCcY4SwR.Text);
-                gCqCv1lu0b.GmailConfig.ImapSettings.Port = FXekkw4ROV.Value;
-                gCqCv1lu0b.GmailConfig.ImapSettings.UseSsl = Csbkfv4mbl.Checked;
-                gCqCv1lu0b.GmailConfig.ImapSettings.RequiresAuthentication = P55kdjJJFD.Checked;
+                _config.GmailConfig.ImapSettings.Server = imapHostTextEdit.Text;
+                _config.GmailConfig.ImapSettings.UserName = imapUserTextEdit.Text;
+                _config.GmailConfig.ImapSettings.Password = new AESHelper().Encrypt(imapPasswordTextEdit.Text);
+                _config.GmailConfig.ImapSettings.Port = imapPortSpinEdit.Value;
+                _config.GmailConfig.ImapSettings.UseSsl = imapSecurityCheckEdit1.Checked;
+                _config.GmailConfig.ImapSettings.RequiresAuthentication = imapSecurityCheckEdit2.Checked;
 
-                gCqCv1lu0b.GmailConfig.SmtpSettings.Server = pP3kxMYuTW.Text;
-                gCqCv1lu0b.GmailConfig.SmtpSettings.UserName = jijkWVlU8r.Text;
-                gCqCv1lu0b.GmailConfig.SmtpSettings.Password = new AESHelper().Encrypt(o60klKSPvy.Text);
-                gCqCv1lu0b.GmailConfig.SmtpSettings.Port = SQCktCqnLd.Value;
-                gCqCv1lu0b.GmailConfig.SmtpSettings.UseSsl = YykkmV3NBX.Checked;
-                gCqCv1lu0b.GmailConfig.SmtpSettings.RequiresAuthentication = KBhkDZm9RJ.Checked;
+                _config.GmailConfig.SmtpSettings.Server = smtpHostTextEdit.Text;
+                _config.GmailConfig.SmtpSettings.UserName = smtpUserTextEdit.Text;
+                _config.GmailConfig.SmtpSettings.Password = new AESHelper().Encrypt(smtpPasswordTextEdit.Text);
+                _config.GmailConfig.SmtpSettings.Port = smtpPortSpinEdit.Value;
+                _config.GmailConfig.SmtpSettings.UseSsl = smtpSecurityCheckEdit1.Checked;
+                _config.GmailConfig.SmtpSettings.RequiresAuthentication = smtpSecurityCheckEdit2.Checked;
 
-                gCqCv1lu0b.PresetSettings = gCqCv1lu0b.PresetSettings;
+                _config.PresetSettings = _config.PresetSettings;
 
-                if (OvtdCts0fh.Checked)
-                    gCqCv1lu0b.GmailConfig.EmailType = EmailTypeEnum.Gmail;
-                else if (faidR9pWjl.Checked)
-                    gCqCv1lu0b.GmailConfig.EmailType = EmailTypeEnum.Outlook;
-                else if (QJvdZuNJ88.Checked)
-                    gCqCv1lu0b.GmailConfig.EmailType = EmailTypeEnum.Other;
+                if (smtpRadioButton.Checked)
+                    _config.GmailConfig.EmailType = EmailTypeEnum.Gmail;
+                else if (officeRadioButton.Checked)
+                    _config.GmailConfig.EmailType = EmailTypeEnum.Outlook;
+                else if (googleRadioButton.Checked)
+                    _config.GmailConfig.EmailType = EmailTypeEnum.Other;
 
                 ConfigurationManager mgr = new ConfigurationManager();
-                mgr.SaveConfigurationDetails(gCqCv1lu0b);
+                mgr.SaveConfigurationDetails(_config);
 
                 Logger.Instance.Info("settings saved");
                 this.Close();
@@ -223,28 +223,28 @@ namespace Mailmerge4Act.Plugin
             if (accountTestOnly)
                 return true;
 
-            if (string.IsNullOrEmpty(vxSkEbA3OK.Text))
+            if (string.IsNullOrEmpty(historyTypeComboBox.Text))
             {
                 MessageBox.Show(Act4Mail.Properties.Resource.ValidationCaptionHistoryType,
                                 Util.GetMainFormTitle(),
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                ThCCyF5hsT.SelectedTab = Ua5krYgKPB;
+                mainTabControl.SelectedTab = historyTabPage;
                 return false;
             }
-            else if (string.IsNullOrEmpty(mmBkU0Fpwi.Text))
+            else if (string.IsNullOrEmpty(fieldTypeComboBox.Text))
             {
                 MessageBox.Show(Act4Mail.Properties.Resource.ValidationCaptionSpecifyField,
                                 Util.GetMainFormTitle(),
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                ThCCyF5hsT.SelectedTab = tyrCofvMMp;
+                mainTabControl.SelectedTab = fieldsTabPage;
                 return false;
             }
-            else if (string.IsNullOrEmpty(CfQkgMHaxJ.Text))
+            else if (string.IsNullOrEmpty(fieldNameTextEdit.Text))
             {
                 MessageBox.Show(Act4Mail.Properties.Resource.ValidationCaptionTagField,
                                 Util.GetMainFormTitle(),
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                ThCCyF5hsT.SelectedTab = tyrCofvMMp;
+                mainTabControl.SelectedTab = fieldsTabPage;
                 return false;
             }
             return true;

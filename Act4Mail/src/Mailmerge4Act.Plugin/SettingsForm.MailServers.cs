@@ -20,12 +20,12 @@ namespace Mailmerge4Act.Plugin
             {
                 EmailEngine emailEngine = new EmailEngine();
 
-                emailEngine.ImapHost = MlBCNO5v84.Text;
-                emailEngine.ImapPort = (int)FXekkw4ROV.Value;
-                emailEngine.ImapSSL = Csbkfv4mbl.Checked;
-                emailEngine.ImapStartTls = P55kdjJJFD.Checked;
-                emailEngine.ImapUser = BxNke3P1tn.Text;
-                emailEngine.ImapPass = MxDCcY4SwR.Text;
+                emailEngine.IMAPHost = imapHostTextEdit.Text;
+                emailEngine.IMAPPort = (int)imapPortSpinEdit.Value;
+                emailEngine.UseSSLIMAP = imapSecurityCheckEdit1.Checked;
+                emailEngine.UseTLSIMAP = imapSecurityCheckEdit2.Checked;
+                emailEngine.IMAPUsername = imapUserTextEdit.Text;
+                emailEngine.IMAPPassword = imapPasswordTextEdit.Text;
 
                 emailEngine.ConnectImap();
 
@@ -55,27 +55,27 @@ namespace Mailmerge4Act.Plugin
         {
             try
             {
-                this.NgGCTk1CmU = new EmailEngine();
+                this._emailEngine = new EmailEngine();
 
-                this.NgGCTk1CmU.SmtpFrom = this.mjykRKqaML.Text;
-                this.NgGCTk1CmU.SmtpHost = this.pP3kxMYuTW.Text;
-                this.NgGCTk1CmU.SmtpPort = (int)this.SQCktCqnLd.Value;
-                this.NgGCTk1CmU.SmtpSSL = this.YykkmV3NBX.Checked;
-                this.NgGCTk1CmU.SmtpStartTls = this.KBhkDZm9RJ.Checked;
-                this.NgGCTk1CmU.AuthUser = this.jijkWVlU8r.Text;
-                this.NgGCTk1CmU.AuthPass = this.o60klKSPvy.Text;
+                this._emailEngine.EmailAddress = this.senderAddressTextEdit.Text;
+                this._emailEngine.SMTPHost = this.smtpHostTextEdit.Text;
+                this._emailEngine.SMTPPort = (int)this.smtpPortSpinEdit.Value;
+                this._emailEngine.UseSSL = this.smtpSecurityCheckEdit1.Checked;
+                this._emailEngine.UseTLS = this.smtpSecurityCheckEdit2.Checked;
+                this._emailEngine.SMTPUsername = this.smtpUserTextEdit.Text;
+                this._emailEngine.SMTPPassword = this.smtpPasswordTextEdit.Text;
 
-                this.NgGCTk1CmU.ConnectSmtp();
+                this._emailEngine.ConnectSmtp();
 
-                if (!this.NgGCTk1CmU.IsSmtpConnected)
+                if (!this._emailEngine.IsSmtpConnected)
                 {
                     XtraMessageBox.Show(MyRes.Get(sm => sm.SmtpConnectionFailed), "", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                    Logger.Instance.Log(this.NgGCTk1CmU.LastError, LogLevel.Error);
+                    Logger.Instance.Log(this._emailEngine.LastError, LogLevel.Error);
                 }
-                else if (!this.NgGCTk1CmU.IsSmtpAuthenticated)
+                else if (!this._emailEngine.IsSmtpAuthenticated)
                 {
                     XtraMessageBox.Show(MyRes.Get(sm => sm.SmtpAuthenticationFailed), "", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                    Logger.Instance.Log(this.NgGCTk1CmU.LastError, LogLevel.Error);
+                    Logger.Instance.Log(this._emailEngine.LastError, LogLevel.Error);
                 }
                 else
                 {
@@ -114,39 +114,39 @@ namespace Mailmerge4Act.Plugin
         {
             EmailSettings objEmailSettings = null;
 
-            if (String.IsNullOrEmpty(iBNkjFCdLZ.Text))
+            if (String.IsNullOrEmpty(presetComboBox.Text))
             {
                 return;
             }
 
-            objEmailSettings = this.gCqCv1lu0b.PresetSettings.FirstOrDefault(x => x.Smtp.Host == iBNkjFCdLZ.Text);
+            objEmailSettings = this._config.PresetSettings.FirstOrDefault(x => x.Smtp.Host == presetComboBox.Text);
 
             if (objEmailSettings == null)
             {
                 return;
             }
 
-            MlBCNO5v84.Text = objEmailSettings.Imap.Host;
-            BxNke3P1tn.Text = objEmailSettings.Imap.User;
-            MxDCcY4SwR.Text = (new AESHelper()).DecryptString(objEmailSettings.Imap.Password);
-            FXekkw4ROV.Value = objEmailSettings.Imap.Port;
-            Csbkfv4mbl.Checked = objEmailSettings.Imap.UseSsl;
-            P55kdjJJFD.Checked = objEmailSettings.Imap.UseStartTls;
-            JMvkb81MHd.Checked = !objEmailSettings.Imap.UseStartTls && objEmailSettings.Imap.UseSsl;
+            imapHostTextEdit.Text = objEmailSettings.Imap.Host;
+            imapUserTextEdit.Text = objEmailSettings.Imap.User;
+            imapPasswordTextEdit.Text = (new AESHelper()).DecryptString(objEmailSettings.Imap.Password);
+            imapPortSpinEdit.Value = objEmailSettings.Imap.Port;
+            imapSecurityCheckEdit1.Checked = objEmailSettings.Imap.UseSsl;
+            imapSecurityCheckEdit2.Checked = objEmailSettings.Imap.UseStartTls;
+            imapSecurityCheckEdit3.Checked = !objEmailSettings.Imap.UseStartTls && objEmailSettings.Imap.UseSsl;
 
-            pP3kxMYuTW.Text = objEmailSettings.Smtp.Host;
-            jijkWVlU8r.Text = objEmailSettings.Smtp.User;
-            o60klKSPvy.Text = (new AESHelper()).DecryptString(objEmailSettings.Smtp.Password);
-            SQCktCqnLd.Value = objEmailSettings.Smtp.Port;
-            YykkmV3NBX.Checked = objEmailSettings.Smtp.UseSsl;
-            KBhkDZm9RJ.Checked = objEmailSettings.Smtp.UseStartTls;
+            smtpHostTextEdit.Text = objEmailSettings.Smtp.Host;
+            smtpUserTextEdit.Text = objEmailSettings.Smtp.User;
+            smtpPasswordTextEdit.Text = (new AESHelper()).DecryptString(objEmailSettings.Smtp.Password);
+            smtpPortSpinEdit.Value = objEmailSettings.Smtp.Port;
+            smtpSecurityCheckEdit1.Checked = objEmailSettings.Smtp.UseSsl;
+            smtpSecurityCheckEdit2.Checked = objEmailSettings.Smtp.UseStartTls;
 
             if (!objEmailSettings.Smtp.UseStartTls && !objEmailSettings.Smtp.UseSsl)
             {
-                JfpkSZMdCi.Checked = true;
+                smtpSecurityCheckEdit3.Checked = true;
             }
 
-            kMJk5BAu6p.Value = objEmailSettings.Smtp.Interval;
+            smtpTimeoutSpinEdit.Value = objEmailSettings.Smtp.Interval;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -157,43 +157,43 @@ namespace Mailmerge4Act.Plugin
                 return;
             }
 
-            EmailSettings objEmailSettings = this.gCqCv1lu0b.PresetSettings.FirstOrDefault(x => x.Smtp.Host == iBNkjFCdLZ.Text);
+            EmailSettings objEmailSettings = this._config.PresetSettings.FirstOrDefault(x => x.Smtp.Host == presetComboBox.Text);
 
             if (objEmailSettings == null)
             {
                 objEmailSettings = new EmailSettings();
-                this.gCqCv1lu0b.PresetSettings.Add(objEmailSettings);
+                this._config.PresetSettings.Add(objEmailSettings);
             }
 
-            objEmailSettings.Imap.Host = MlBCNO5v84.Text;
-            objEmailSettings.Imap.User = BxNke3P1tn.Text;
-            objEmailSettings.Imap.Password = (new AESHelper()).EncryptString(MxDCcY4SwR.Text);
-            objEmailSettings.Imap.Port = FXekkw4ROV.Value;
-            objEmailSettings.Imap.UseSsl = Csbkfv4mbl.Checked;
-            objEmailSettings.Imap.UseStartTls = P55kdjJJFD.Checked;
+            objEmailSettings.Imap.Host = imapHostTextEdit.Text;
+            objEmailSettings.Imap.User = imapUserTextEdit.Text;
+            objEmailSettings.Imap.Password = (new AESHelper()).EncryptString(imapPasswordTextEdit.Text);
+            objEmailSettings.Imap.Port = imapPortSpinEdit.Value;
+            objEmailSettings.Imap.UseSsl = imapSecurityCheckEdit1.Checked;
+            objEmailSettings.Imap.UseStartTls = imapSecurityCheckEdit2.Checked;
 
-            objEmailSettings.Smtp.Host = pP3kxMYuTW.Text;
-            objEmailSettings.Smtp.User = jijkWVlU8r.Text;
-            objEmailSettings.Smtp.Password = (new AESHelper()).EncryptString(o60klKSPvy.Text);
-            objEmailSettings.Smtp.Port = SQCktCqnLd.Value;
-            objEmailSettings.Smtp.UseSsl = YykkmV3NBX.Checked;
-            objEmailSettings.Smtp.UseStartTls = KBhkDZm9RJ.Checked;
-            objEmailSettings.Smtp.Interval = kMJk5BAu6p.Value;
+            objEmailSettings.Smtp.Host = smtpHostTextEdit.Text;
+            objEmailSettings.Smtp.User = smtpUserTextEdit.Text;
+            objEmailSettings.Smtp.Password = (new AESHelper()).EncryptString(smtpPasswordTextEdit.Text);
+            objEmailSettings.Smtp.Port = smtpPortSpinEdit.Value;
+            objEmailSettings.Smtp.UseSsl = smtpSecurityCheckEdit1.Checked;
+            objEmailSettings.Smtp.UseStartTls = smtpSecurityCheckEdit2.Checked;
+            objEmailSettings.Smtp.Interval = smtpTimeoutSpinEdit.Value;
 
             ReloadMailSettingsFromPreset();
 
-            iBNkjFCdLZ.Text = pP3kxMYuTW.Text;
+            presetComboBox.Text = smtpHostTextEdit.Text;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ReloadMailSettingsFromPreset()
         {
-            iBNkjFCdLZ.Properties.Items.Clear();
-            iBNkjFCdLZ.Properties.Items.Add("");
+            presetComboBox.Properties.Items.Clear();
+            presetComboBox.Properties.Items.Add("");
 
-            foreach (var emailSettings in this.gCqCv1lu0b.PresetSettings)
+            foreach (var emailSettings in this._config.PresetSettings)
             {
-                iBNkjFCdLZ.Properties.Items.Add(emailSettings.Smtp.Host);
+                presetComboBox.Properties.Items.Add(emailSettings.Smtp.Host);
             }
         }
 
@@ -202,11 +202,11 @@ namespace Mailmerge4Act.Plugin
         {
             var index = -1;
 
-            if (!String.IsNullOrEmpty(iBNkjFCdLZ.Text.ToLower()))
+            if (!String.IsNullOrEmpty(presetComboBox.Text.ToLower()))
             {
-                for (int i = 0; i < this.gCqCv1lu0b.PresetSettings.Count; i++)
+                for (int i = 0; i < this._config.PresetSettings.Count; i++)
                 {
-                    if (this.gCqCv1lu0b.PresetSettings[i].Smtp.Host.ToLower() == iBNkjFCdLZ.Text.ToLower())
+                    if (this._config.PresetSettings[i].Smtp.Host.ToLower() == presetComboBox.Text.ToLower())
                     {
                         index = i;
                         break;
@@ -215,9 +215,9 @@ namespace Mailmerge4Act.Plugin
 
                 if (index != -1)
                 {
-                    this.gCqCv1lu0b.PresetSettings.RemoveAt(index);
+                    this._config.PresetSettings.RemoveAt(index);
 
-                    iBNkjFCdLZ.Text = "";
+                    presetComboBox.Text = "";
 
                     ReloadMailSettingsFromPreset();
                 }
@@ -237,15 +237,15 @@ namespace Mailmerge4Act.Plugin
                 return;
             }
 
-            iBNkjFCdLZ.Text = "";
-            pP3kxMYuTW.Text = "";
-            jijkWVlU8r.Text = "";
-            o60klKSPvy.Text = "";
-            SQCktCqnLd.Value = 25;
-            YykkmV3NBX.Checked = false;
-            KBhkDZm9RJ.Checked = false;
-            JfpkSZMdCi.Checked = true;
-            kMJk5BAu6p.Value = 1;
+            presetComboBox.Text = "";
+            smtpHostTextEdit.Text = "";
+            smtpUserTextEdit.Text = "";
+            smtpPasswordTextEdit.Text = "";
+            smtpPortSpinEdit.Value = 25;
+            smtpSecurityCheckEdit1.Checked = false;
+            smtpSecurityCheckEdit2.Checked = false;
+            smtpSecurityCheckEdit3.Checked = true;
+            smtpTimeoutSpinEdit.Value = 1;
         }
     }
 }

@@ -1,68 +1,8 @@
 using System;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Windows.Forms;
-using AWAI.Framework;
-using DevExpress.XtraEditors;
-using DevExpress.XtraTab;
-using DevExpress.XtraWaitForm;
-using KAPI.Classes.Fields;
-using LanraTro.Config;
 using LanraTro.Lang;
-using Mailmerge4Act.Merge;
 
 namespace Mailmerge4Act.Plugin
 {
-    /// <summary>The names the handler pieces use for the designer's controls and the EmailAndSMS piece's fields.</summary>
-    public partial class SettingsForm
-    {
-        private TextEdit MlBCNO5v84 => imapHostTextEdit;
-        private SpinEdit FXekkw4ROV => imapPortSpinEdit;
-        private CheckEdit Csbkfv4mbl => imapSecurityCheckEdit1;
-        private CheckEdit P55kdjJJFD => imapSecurityCheckEdit2;
-        private CheckEdit JMvkb81MHd => imapSecurityCheckEdit3;
-        private TextEdit BxNke3P1tn => imapUserTextEdit;
-        private TextEdit MxDCcY4SwR => imapPasswordTextEdit;
-        private TextEdit pP3kxMYuTW => smtpHostTextEdit;
-        private SpinEdit SQCktCqnLd => smtpPortSpinEdit;
-        private CheckEdit YykkmV3NBX => smtpSecurityCheckEdit1;
-        private CheckEdit KBhkDZm9RJ => smtpSecurityCheckEdit2;
-        private CheckEdit JfpkSZMdCi => smtpSecurityCheckEdit3;
-        private TextEdit jijkWVlU8r => smtpUserTextEdit;
-        private TextEdit o60klKSPvy => smtpPasswordTextEdit;
-        private SpinEdit kMJk5BAu6p => smtpTimeoutSpinEdit;
-        private TextEdit mjykRKqaML => senderAddressTextEdit;
-        private TextEdit SZTksJgIU4 => senderNameTextEdit;
-        private ComboBoxEdit iBNkjFCdLZ => presetComboBox;
-        private CheckEdit iM0kIxShWv => smtpOptionCheckEdit;
-        private TextBox ziekK4DHW3 => pathTextBox;
-        private ComboBoxEdit mmBkU0Fpwi => fieldTypeComboBox;
-        private TextEdit CfQkgMHaxJ => fieldNameTextEdit;
-        private ComboBoxEdit vxSkEbA3OK => historyTypeComboBox;
-        private TabControl ThCCyF5hsT => mainTabControl;
-        private TabPage Ua5krYgKPB => historyTabPage;
-        private TabPage tyrCofvMMp => fieldsTabPage;
-        private RadioButton OvtdCts0fh => smtpRadioButton;
-        private RadioButton faidR9pWjl => officeRadioButton;
-        private RadioButton QJvdZuNJ88 => googleRadioButton;
-        private XtraTabControl trgkyYjc5A => providerTabControl;
-        private XtraTabPage E2ikocvKKh => smtpTabPage;
-        private XtraTabPage jdgk4eOaZ8 => officeTabPage;
-        private XtraTabPage DdIkupSMCn => googleTabPage;
-        private ProgressPanel ISCkNyG3xj => officeProgressPanel;
-        private Button fAAkVeAmZK => cancelOfficeAuthButton;
-        private ProgressPanel gh2dhV7Oui => googleProgressPanel;
-        private Button S8JkzbSeTN => cancelGoogleAuthButton;
-        private IContainer wGtCU4GIxX => components;
-        private EmailEngine NgGCTk1CmU { get => _emailEngine; set => _emailEngine = value; }
-        private OAuthTokens RM8C8gVuxA { get => _oauthTokens; set => _oauthTokens = value; }
-        private ConfigurationItem gCqCv1lu0b => _config;
-        private AWAIFramework uFdCEk5Wsd => _api;
-        private KAPIFramework LERCiReLN5 => _kapi;
-        private List<AWAI.Framework.Classes.Field> d4cCgl9J0Z { get => _fields; set => _fields = value; }
-        private List<DBField> UttCPMts7g { get => _dbFields; set => _dbFields = value; }
-    }
-
     /// <summary>The settings form's texts by short name: 009's Strings texts.</summary>
     public static class MyRes
     {

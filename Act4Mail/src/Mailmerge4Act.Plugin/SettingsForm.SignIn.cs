@@ -12,60 +12,60 @@ namespace Mailmerge4Act.Plugin
         private void BtnBrowse_Click(object sender, EventArgs e)
         {
             FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
-            folderBrowserDialog.SelectedPath = ziekK4DHW3.Text;
+            folderBrowserDialog.SelectedPath = pathTextBox.Text;
             if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
             {
-                ziekK4DHW3.Text = folderBrowserDialog.SelectedPath;
+                pathTextBox.Text = folderBrowserDialog.SelectedPath;
             }
         }
 
         private void rbSMTP_CheckedChanged(object sender, EventArgs e)
         {
-            if (OvtdCts0fh.Checked)
+            if (smtpRadioButton.Checked)
             {
-                trgkyYjc5A.SelectedTabPage = E2ikocvKKh;
+                providerTabControl.SelectedTabPage = smtpTabPage;
             }
-            else if (faidR9pWjl.Checked)
+            else if (officeRadioButton.Checked)
             {
-                trgkyYjc5A.SelectedTabPage = jdgk4eOaZ8;
+                providerTabControl.SelectedTabPage = officeTabPage;
             }
-            else if (QJvdZuNJ88.Checked)
+            else if (googleRadioButton.Checked)
             {
-                trgkyYjc5A.SelectedTabPage = DdIkupSMCn;
+                providerTabControl.SelectedTabPage = googleTabPage;
             }
         }
 
         private void ShowOfficeAuthProgress()
         {
-            ISCkNyG3xj.BringToFront();
-            ISCkNyG3xj.Visible = true;
-            fAAkVeAmZK.Visible = true;
+            officeProgressPanel.BringToFront();
+            officeProgressPanel.Visible = true;
+            cancelOfficeAuthButton.Visible = true;
         }
 
         private void HideOfficeAuthProgress()
         {
-            ISCkNyG3xj.Visible = false;
-            fAAkVeAmZK.Visible = false;
+            officeProgressPanel.Visible = false;
+            cancelOfficeAuthButton.Visible = false;
         }
 
         private void ShowGoogleAuthProgress()
         {
-            gh2dhV7Oui.BringToFront();
-            gh2dhV7Oui.Visible = true;
-            S8JkzbSeTN.Visible = true;
+            googleProgressPanel.BringToFront();
+            googleProgressPanel.Visible = true;
+            cancelGoogleAuthButton.Visible = true;
         }
 
         private void HideGoogleAuthProgress()
         {
-            gh2dhV7Oui.Visible = false;
-            S8JkzbSeTN.Visible = false;
+            googleProgressPanel.Visible = false;
+            cancelGoogleAuthButton.Visible = false;
         }
 
         private void btnAuthO365_Click(object sender, EventArgs e)
         {
             ShowOfficeAuthProgress();
-            NgGCTk1CmU = new EmailEngine();
-            NgGCTk1CmU.StartAuth(AuthFinished, OAuthType.Office365);
+            _emailEngine = new EmailEngine();
+            _emailEngine.StartAuth(AuthFinished, OAuthType.Office365);
         }
 
         public void AuthFinished(OAuthTokens data)
@@ -74,8 +74,8 @@ namespace Mailmerge4Act.Plugin
             HideGoogleAuthProgress();
             if ((data != null) && !string.IsNullOrEmpty(data.AccessToken))
             {
-                new OAuthManager().SaveOAuthTokens(data);
-                this.RM8C8gVuxA = data;
+                new OAuthManager().SaveConfig(data);
+                this._oauthTokens = data;
                 XtraMessageBox.Show("认证成功", "", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             else
@@ -86,70 +86,70 @@ namespace Mailmerge4Act.Plugin
 
         private void LoadSMTPSettings()
         {
-            NgGCTk1CmU.SetSmtpHost(pP3kxMYuTW.Text);
-            NgGCTk1CmU.SetSmtpPort(Convert.ToInt32(SQCktCqnLd.Value));
-            NgGCTk1CmU.SetSmtpUseSsl(YykkmV3NBX.Checked);
-            NgGCTk1CmU.SetSmtpAuthentication(KBhkDZm9RJ.Checked);
-            NgGCTk1CmU.SetSmtpUserName(jijkWVlU8r.Text);
-            NgGCTk1CmU.SetSmtpPassword(o60klKSPvy.Text);
-            NgGCTk1CmU.SetSenderName(SZTksJgIU4.Text);
-            NgGCTk1CmU.SetDefaultEmailAddress(mjykRKqaML.Text);
-            if (OvtdCts0fh.Checked)
+            _emailEngine.SMTPHost = smtpHostTextEdit.Text;
+            _emailEngine.SMTPPort = Convert.ToInt32(smtpPortSpinEdit.Value);
+            _emailEngine.UseSSL = smtpSecurityCheckEdit1.Checked;
+            _emailEngine.UseTLS = smtpSecurityCheckEdit2.Checked;
+            _emailEngine.SMTPUsername = smtpUserTextEdit.Text;
+            _emailEngine.SMTPPassword = smtpPasswordTextEdit.Text;
+            _emailEngine.EmailFrom = senderNameTextEdit.Text;
+            _emailEngine.EmailAddress = senderAddressTextEdit.Text;
+            if (smtpRadioButton.Checked)
             {
-                NgGCTk1CmU.SetDefaultEmailType(EmailType.SMTP);
+                _emailEngine.EmailType = EmailType.SMTP;
             }
-            else if (faidR9pWjl.Checked)
+            else if (officeRadioButton.Checked)
             {
-                NgGCTk1CmU.SetDefaultEmailType(EmailType.Office);
+                _emailEngine.EmailType = EmailType.Office;
             }
-            else if (QJvdZuNJ88.Checked)
+            else if (googleRadioButton.Checked)
             {
-                NgGCTk1CmU.SetDefaultEmailType(EmailType.Google);
+                _emailEngine.EmailType = EmailType.Google;
             }
-            if (faidR9pWjl.Checked || QJvdZuNJ88.Checked)
+            if (officeRadioButton.Checked || googleRadioButton.Checked)
             {
-                NgGCTk1CmU.SetAccessToken(this.RM8C8gVuxA.AccessToken);
+                _emailEngine.OAuthAccessToken = this._oauthTokens.AccessToken;
             }
-            NgGCTk1CmU.ApplySettings();
+            _emailEngine.ReloadSMTPSettings();
         }
 
         private void btnTestOffice_Click(object sender, EventArgs e)
         {
             try
             {
-                if (this.RM8C8gVuxA == null || string.IsNullOrEmpty(this.RM8C8gVuxA.EmailAddress))
+                if (this._oauthTokens == null || string.IsNullOrEmpty(this._oauthTokens.EmailAddress))
                 {
                     XtraMessageBox.Show("请先认证", "", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
-                if (faidR9pWjl.Checked)
+                if (officeRadioButton.Checked)
                 {
-                    if (string.IsNullOrEmpty(mjykRKqaML.Text))
+                    if (string.IsNullOrEmpty(senderAddressTextEdit.Text))
                     {
                         XtraMessageBox.Show("请输入邮箱账号", "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return;
                     }
                 }
                 LoadSMTPSettings();
-                while (DateTime.Now > this.RM8C8gVuxA.ExpiresAt)
+                while (DateTime.Now > this._oauthTokens.ExpiresAt)
                 {
-                    OAuthTokens retToken = (OAuthTokens)this.NgGCTk1CmU.Connect(EmailType.Office, this.RM8C8gVuxA.RefreshToken);
+                    OAuthTokens retToken = this._emailEngine.RefreshAndSaveTokens(EmailType.Office, this._oauthTokens.RefreshToken);
                     if (retToken == null)
                     {
                         XtraMessageBox.Show("认证失败", "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return;
                     }
-                    this.RM8C8gVuxA = retToken;
+                    this._oauthTokens = retToken;
                     LoadSMTPSettings();
                 }
-                if (this.NgGCTk1CmU.IsConnected())
+                if (this._emailEngine.TestSMTPCredential())
                 {
                     XtraMessageBox.Show("认证成功", "", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
                 else
                 {
                     XtraMessageBox.Show("认证失败", "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    GlobalLogger.WriteLog(GlobalLogger.Instance, NgGCTk1CmU.LastErrorMessage(), LogLevel.Debug);
+                    GlobalLogger.WriteLog(GlobalLogger.Instance, _emailEngine.LastError, LogLevel.Debug);
                 }
             }
             catch (Exception ex)
@@ -161,13 +161,13 @@ namespace Mailmerge4Act.Plugin
         private void btnCancelAuthOffice_Click(object sender, EventArgs e)
         {
             HideOfficeAuthProgress();
-            this.NgGCTk1CmU.CancelAuth();
+            this._emailEngine.CancelOAuth();
         }
 
         private void btnAuthGoogle_Click(object sender, EventArgs e)
         {
             ShowGoogleAuthProgress();
-            NgGCTk1CmU.StartAuth(AuthFinished, OAuthType.Google);
+            _emailEngine.StartAuth(AuthFinished, OAuthType.Google);
         }
 
         private void btnTestGoogle_Click(object sender, EventArgs e)
@@ -175,39 +175,39 @@ namespace Mailmerge4Act.Plugin
 
             try
             {
-                if (this.RM8C8gVuxA == null || string.IsNullOrEmpty(this.RM8C8gVuxA.EmailAddress))
+                if (this._oauthTokens == null || string.IsNullOrEmpty(this._oauthTokens.EmailAddress))
                 {
                     XtraMessageBox.Show("请先认证", "", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
-                if (QJvdZuNJ88.Checked)
+                if (googleRadioButton.Checked)
                 {
-                    if (string.IsNullOrEmpty(mjykRKqaML.Text))
+                    if (string.IsNullOrEmpty(senderAddressTextEdit.Text))
                     {
                         XtraMessageBox.Show("请输入邮箱账号", "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return;
                     }
                 }
                 LoadSMTPSettings();
-                while (DateTime.Now > this.RM8C8gVuxA.ExpiresAt)
+                while (DateTime.Now > this._oauthTokens.ExpiresAt)
                 {
-                    OAuthTokens retToken = (OAuthTokens)this.NgGCTk1CmU.Connect(EmailType.Google, this.RM8C8gVuxA.RefreshToken);
+                    OAuthTokens retToken = this._emailEngine.RefreshAndSaveTokens(EmailType.Google, this._oauthTokens.RefreshToken);
                     if (retToken == null)
                     {
                         XtraMessageBox.Show("认证失败", "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return;
                     }
-                    this.RM8C8gVuxA = retToken;
+                    this._oauthTokens = retToken;
                     LoadSMTPSettings();
                 }
-                if (this.NgGCTk1CmU.IsConnected())
+                if (this._emailEngine.TestSMTPCredential())
                 {
                     XtraMessageBox.Show("认证成功", "", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
                 else
                 {
                     XtraMessageBox.Show("认证失败", "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    GlobalLogger.WriteLog(GlobalLogger.Instance, NgGCTk1CmU.LastErrorMessage(), LogLevel.Debug);
+                    GlobalLogger.WriteLog(GlobalLogger.Instance, _emailEngine.LastError, LogLevel.Debug);
                 }
             }
             catch (Exception ex)
@@ -219,14 +219,14 @@ namespace Mailmerge4Act.Plugin
         private void btnCancelAuthGoogle_Click(object sender, EventArgs e)
         {
             HideGoogleAuthProgress();
-            this.NgGCTk1CmU.CancelAuth();
+            this._emailEngine.CancelOAuth();
         }
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing && (wGtCU4GIxX != null))
+            if (disposing && (components != null))
             {
-                wGtCU4GIxX.Dispose();
+                components.Dispose();
             }
             base.Dispose(disposing);
         }

@@ -35,36 +35,21 @@ namespace Mailmerge4Act.Plugin
         private DevExpress.XtraTab.XtraTabControl xtraTabControl1;
         private DevExpress.XtraTab.XtraTabPage xtraTabPageImap;
         private DevExpress.XtraTab.XtraTabPage xtraTabPageSmtp;
-        private TextEdit txtImapUserName => imapUserTextEdit;
         private LabelControl labelControl1;
-        private TextEdit txtImapPassword => imapPasswordTextEdit;
         private LabelControl labelControl2;
-        private TextEdit txtImapHost => imapHostTextEdit;
         private LabelControl labelControl3;
-        private TextEdit txtSenderAddress => senderAddressTextEdit;
         private LabelControl labelControl4;
-        private TextEdit txtSenderName => senderNameTextEdit;
         private LabelControl labelControl5;
-        private SpinEdit spinImapPort => imapPortSpinEdit;
-        private CheckEdit chkImapAuthentication => imapSecurityCheckEdit2;
-        private CheckEdit chkImapSsl => imapSecurityCheckEdit1;
         private CheckEdit checkEdit1;
         private LabelControl labelControl6;
         private LabelControl labelControl7;
         private LabelControl labelControl8;
-        private CheckEdit chkSmtpAuthentication => smtpSecurityCheckEdit2;
-        private CheckEdit chkSmtpSsl => smtpSecurityCheckEdit1;
         private CheckEdit checkEdit2;
-        private SpinEdit spinSmtpPort => smtpPortSpinEdit;
-        private TextEdit txtSmtpPassword => smtpPasswordTextEdit;
         private LabelControl labelControl9;
         private LabelControl labelControl10;
-        private TextEdit txtSmtpHost => smtpHostTextEdit;
         private LabelControl labelControl11;
-        private TextEdit txtSmtpUserName => smtpUserTextEdit;
         private LabelControl labelControl12;
         private LabelControl labelControl13;
-        private CheckEdit chkSaveToSentItems => smtpOptionCheckEdit;
         private SimpleButton simpleButton1;
         private SimpleButton simpleButton2;
         private SimpleButton simpleButton3;
@@ -72,26 +57,21 @@ namespace Mailmerge4Act.Plugin
         private LabelControl labelControl14;
         private SimpleButton simpleButton4;
         private HyperlinkLabelControl hyperlinkLabelControl1;
-        private SpinEdit spinSmtpTimeout => smtpTimeoutSpinEdit;
         private LabelControl labelControl15;
         private HyperlinkLabelControl hyperlinkLabelControl2;
         private TabPage tabPage3;
         private SimpleButton simpleButton5;
-        private ComboBoxEdit cboHistoryType => historyTypeComboBox;
         private LabelControl labelControl16;
         private SimpleButton simpleButton6;
         private TextEdit txtTestRecipient;
         private LabelControl labelControl17;
         private LabelControl labelControl18;
         private LabelControl labelControl19;
-        private DevExpress.XtraEditors.ComboBoxEdit cboMailPreset => presetComboBox;
         private SimpleButton simpleButton7;
         private GroupControl groupControl2;
         private SimpleButton simpleButton8;
-        private TextBox txtSignature => pathTextBox;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Label label2;
-        private DevExpress.XtraTab.XtraTabControl xtraTabControl2 => providerTabControl;
         private DevExpress.XtraTab.XtraTabPage xtraTabPage1;
         private DevExpress.XtraTab.XtraTabPage xtraTabPage2;
         private SimpleButton simpleButton9;
@@ -104,9 +84,6 @@ namespace Mailmerge4Act.Plugin
         private SimpleButton simpleButton12;
         private DevExpress.XtraWaitForm.ProgressPanel progressPanel2;
         private System.Windows.Forms.Label label3;
-        private System.Windows.Forms.RadioButton rbSmtp => smtpRadioButton;
-        private System.Windows.Forms.RadioButton rbEws => googleRadioButton;
-        private System.Windows.Forms.RadioButton rbOutlook => officeRadioButton;
 
         public SettingsForm(AWAIFramework api, KAPIFramework kapi, ConfigurationItem config)
         {
@@ -122,8 +99,8 @@ namespace Mailmerge4Act.Plugin
 
         private void SettingsForm_Load(object sender, EventArgs e)
         {
-            xtraTabControl2.ShowTabHeader = DefaultBoolean.True;
-            _oauthTokens = (OAuthTokens)(new OAuthManager().LoadTokens() ?? new OAuthTokens());
+            providerTabControl.ShowTabHeader = DefaultBoolean.True;
+            _oauthTokens = new OAuthManager().LoadConfig() ?? new OAuthTokens();
             _emailEngine = new EmailEngine();
             LoadFields();
             LoadComboBoxes();
@@ -137,14 +114,14 @@ namespace Mailmerge4Act.Plugin
 
         private void LoadHistoryTypes()
         {
-            cboHistoryType.Properties.Items.Clear();
+            historyTypeComboBox.Properties.Items.Clear();
             if (_config.Connection.ApiType == ApiType.Independent)
             {
-                cboHistoryType.Properties.Items.AddRange(_kapi.GetHistoryTypes().ToArray());
+                historyTypeComboBox.Properties.Items.AddRange(_kapi.GetHistoryTypes().ToArray());
             }
             else
             {
-                cboHistoryType.Properties.Items.AddRange(_api.GetHistoryTypes().ToArray());
+                historyTypeComboBox.Properties.Items.AddRange(_api.GetHistoryTypes().ToArray());
             }
         }
 
@@ -154,31 +131,31 @@ namespace Mailmerge4Act.Plugin
             {
                 _config.Load();
                 ReloadMailSettingsFromPreset();
-                txtSignature.Text = _config.Signature;
-                cboMailPreset.Text = _config.MailPreset;
-                txtSenderAddress.Text = _config.Email.SenderAddress;
-                txtSenderName.Text = _config.Email.SenderName;
-                chkSaveToSentItems.Checked = _config.Email.SaveToSentItems;
-                spinSmtpTimeout.Value = _config.Email.Smtp.Timeout;
+                pathTextBox.Text = _config.Signature;
+                presetComboBox.Text = _config.MailPreset;
+                senderAddressTextEdit.Text = _config.Email.SenderAddress;
+                senderNameTextEdit.Text = _config.Email.SenderName;
+                smtpOptionCheckEdit.Checked = _config.Email.SaveToSentItems;
+                smtpTimeoutSpinEdit.Value = _config.Email.Smtp.Timeout;
                 SelectHistoryTypeFromGuid();
-                mmBkU0Fpwi.Text = _config.FieldName;
-                CfQkgMHaxJ.Text = _config.TagFieldName;
-                txtImapUserName.Text = _config.Email.Imap.UserName;
-                txtImapHost.Text = _config.Email.Imap.Host;
-                txtImapPassword.Text = new AESHelper().Decrypt(_config.Email.Imap.Password);
-                spinImapPort.Value = _config.Email.Imap.Port;
-                chkImapSsl.Checked = _config.Email.Imap.UseSsl;
-                chkImapAuthentication.Checked = _config.Email.Imap.UseAuthentication;
-                txtSmtpUserName.Text = _config.Email.Smtp.UserName;
-                txtSmtpHost.Text = _config.Email.Smtp.Host;
-                txtSmtpPassword.Text = new AESHelper().Decrypt(_config.Email.Smtp.Password);
-                spinSmtpPort.Value = _config.Email.Smtp.Port;
-                chkSmtpSsl.Checked = _config.Email.Smtp.UseSsl;
-                chkSmtpAuthentication.Checked = _config.Email.Smtp.UseAuthentication;
-                spinSmtpTimeout.Value = _config.Email.Smtp.Timeout;
-                rbOutlook.Checked = _config.Email.EmailType == EmailTypeEnum.Outlook;
-                rbEws.Checked = _config.Email.EmailType == EmailTypeEnum.EWS;
-                rbSmtp.Checked = _config.Email.EmailType == EmailTypeEnum.Smtp;
+                fieldTypeComboBox.Text = _config.FieldName;
+                fieldNameTextEdit.Text = _config.TagFieldName;
+                imapUserTextEdit.Text = _config.Email.Imap.UserName;
+                imapHostTextEdit.Text = _config.Email.Imap.Host;
+                imapPasswordTextEdit.Text = new AESHelper().Decrypt(_config.Email.Imap.Password);
+                imapPortSpinEdit.Value = _config.Email.Imap.Port;
+                imapSecurityCheckEdit1.Checked = _config.Email.Imap.UseSsl;
+                imapSecurityCheckEdit2.Checked = _config.Email.Imap.UseAuthentication;
+                smtpUserTextEdit.Text = _config.Email.Smtp.UserName;
+                smtpHostTextEdit.Text = _config.Email.Smtp.Host;
+                smtpPasswordTextEdit.Text = new AESHelper().Decrypt(_config.Email.Smtp.Password);
+                smtpPortSpinEdit.Value = _config.Email.Smtp.Port;
+                smtpSecurityCheckEdit1.Checked = _config.Email.Smtp.UseSsl;
+                smtpSecurityCheckEdit2.Checked = _config.Email.Smtp.UseAuthentication;
+                smtpTimeoutSpinEdit.Value = _config.Email.Smtp.Timeout;
+                officeRadioButton.Checked = _config.Email.EmailType == EmailTypeEnum.Outlook;
+                googleRadioButton.Checked = _config.Email.EmailType == EmailTypeEnum.EWS;
+                smtpRadioButton.Checked = _config.Email.EmailType == EmailTypeEnum.Smtp;
             }
             catch (Exception x)
             {
@@ -190,25 +167,25 @@ namespace Mailmerge4Act.Plugin
         {
             if (_config.Connection.ApiType == ApiType.Independent)
             {
-                foreach (KAPI.Classes.Histories.HistoryType entry in cboHistoryType.Properties.Items)
+                foreach (KAPI.Classes.Histories.HistoryType entry in historyTypeComboBox.Properties.Items)
                 {
                     if (entry.Name != _config.HistoryTypeName)
                     {
                         continue;
                     }
-                    cboHistoryType.SelectedItem = entry;
+                    historyTypeComboBox.SelectedItem = entry;
                     return;
                 }
             }
             else
             {
-                foreach (AWAI.Framework.Classes.HistoryType.HistoryType entry in cboHistoryType.Properties.Items)
+                foreach (AWAI.Framework.Classes.HistoryType.HistoryType entry in historyTypeComboBox.Properties.Items)
                 {
                     if (entry.Name != _config.HistoryTypeName)
                     {
                         continue;
                     }
-                    cboHistoryType.SelectedItem = entry;
+                    historyTypeComboBox.SelectedItem = entry;
                     return;
                 }
             }
