@@ -10,15 +10,15 @@ namespace LanraTroWeb.Forms
 {
     partial class TemplateEditorForm
     {
-        private System.ComponentModel.IContainer yvEdnInww = null;
-        private DataTable hVlht6yog;
-        private string S0rsxsnj6;
-        private bool wp8Zd1oI2;
-        private Dictionary<string, List<string>> ySfRWufsB;
-        private string yRCk4OlxU;
-        private InsertMergeFieldForm XTGCBm9EX;
-        private RichEditControl LhOf7hARL;
-        private RibbonControl kmHbLW34C;
+        private System.ComponentModel.IContainer components = null;
+        private DataTable dataSource;
+        private string fileName;
+        private bool open;
+        private Dictionary<string, List<string>> tablesAndFields;
+        private string templatesDirectory;
+        private InsertMergeFieldForm insertMergeFieldForm;
+        private RichEditControl richEditControl;
+        private RibbonControl ribbonControl;
         private RibbonPage fileRibbonPage;
         private RibbonPageGroup fileRibbonPageGroup;
         private RibbonPageGroup mergeRibbonPageGroup;
@@ -30,8 +30,8 @@ namespace LanraTroWeb.Forms
 
         private void InitializeComponent()
         {
-            this.yvEdnInww = new System.ComponentModel.Container();
-            this.kmHbLW34C = new RibbonControl();
+            this.components = new System.ComponentModel.Container();
+            this.ribbonControl = new RibbonControl();
             this.fileRibbonPage = new RibbonPage();
             this.fileRibbonPageGroup = new RibbonPageGroup();
             this.mergeRibbonPageGroup = new RibbonPageGroup();
@@ -40,12 +40,12 @@ namespace LanraTroWeb.Forms
             this.fileSaveAsItem = new FileSaveAsItem();
             this.barButtonItem1 = new BarButtonItem();
             this.barButtonItem2 = new BarButtonItem();
-            this.LhOf7hARL = new RichEditControl();
+            this.richEditControl = new RichEditControl();
             this.SuspendLayout();
             // fileOpenItem, fileSaveItem, fileSaveAsItem
-            this.fileOpenItem.Control = this.LhOf7hARL;
-            this.fileSaveItem.Control = this.LhOf7hARL;
-            this.fileSaveAsItem.Control = this.LhOf7hARL;
+            this.fileOpenItem.Control = this.richEditControl;
+            this.fileSaveItem.Control = this.richEditControl;
+            this.fileSaveAsItem.Control = this.richEditControl;
             // barButtonItem1
             this.barButtonItem1.Caption = "Insert Merge Field";
             this.barButtonItem1.ItemClick += new ItemClickEventHandler(this.barButtonItem1_ItemClick);
@@ -65,21 +65,21 @@ namespace LanraTroWeb.Forms
             this.fileRibbonPage.Text = EditorHelper.FILE_EDIT_REGION;
             this.fileRibbonPage.Groups.Add(this.fileRibbonPageGroup);
             this.fileRibbonPage.Groups.Add(this.mergeRibbonPageGroup);
-            // kmHbLW34C
-            this.kmHbLW34C.Name = "kmHbLW34C";
-            this.kmHbLW34C.Pages.Add(this.fileRibbonPage);
-            // LhOf7hARL
-            this.LhOf7hARL.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.LhOf7hARL.Name = "LhOf7hARL";
-            this.LhOf7hARL.ModifiedChanged += new System.EventHandler(this.editor_ModifiedChanged);
+            // ribbonControl
+            this.ribbonControl.Name = "ribbonControl";
+            this.ribbonControl.Pages.Add(this.fileRibbonPage);
+            // richEditControl
+            this.richEditControl.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.richEditControl.Name = "richEditControl";
+            this.richEditControl.ModifiedChanged += new System.EventHandler(this.editor_ModifiedChanged);
             // TemplateEditorForm
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(900, 640);
-            this.Controls.Add(this.LhOf7hARL);
-            this.Controls.Add(this.kmHbLW34C);
+            this.Controls.Add(this.richEditControl);
+            this.Controls.Add(this.ribbonControl);
             this.Name = "TemplateEditorForm";
-            this.Ribbon = this.kmHbLW34C;
+            this.Ribbon = this.ribbonControl;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "LanraTro Template Editor";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MailMergeForm_FormClosing);

@@ -21,41 +21,41 @@ namespace LanraTroWeb.Forms
     {
         public DataTable DataSource
         {
-            get { return hVlht6yog; }
-            set { hVlht6yog = value; }
+            get { return dataSource; }
+            set { dataSource = value; }
         }
 
         public string FileName
         {
-            get { return S0rsxsnj6; }
-            set { S0rsxsnj6 = value; }
+            get { return fileName; }
+            set { fileName = value; }
         }
 
         public bool Open
         {
-            get { return wp8Zd1oI2; }
-            internal set { wp8Zd1oI2 = value; }
+            get { return open; }
+            internal set { open = value; }
         }
 
         public Dictionary<string, List<string>> TablesAndFields
         {
-            get { return ySfRWufsB; }
-            set { ySfRWufsB = value; }
+            get { return tablesAndFields; }
+            set { tablesAndFields = value; }
         }
 
         public TemplateEditorForm(string ActTemplatesDirectory)
         {
             InitializeComponent();
-            yRCk4OlxU = ActTemplatesDirectory;
+            templatesDirectory = ActTemplatesDirectory;
 
-            XTGCBm9EX = new InsertMergeFieldForm();
+            insertMergeFieldForm = new InsertMergeFieldForm();
 
             CustomRichEditCommandFactoryService service = new CustomRichEditCommandFactoryService(
-                LhOf7hARL,
-                (IRichEditCommandFactoryService)LhOf7hARL.GetService(typeof(IRichEditCommandFactoryService)),
+                richEditControl,
+                (IRichEditCommandFactoryService)richEditControl.GetService(typeof(IRichEditCommandFactoryService)),
                 ActTemplatesDirectory
             );
-            LhOf7hARL.ReplaceService<IRichEditCommandFactoryService>(service);
+            richEditControl.ReplaceService<IRichEditCommandFactoryService>(service);
 
         }
 
@@ -77,9 +77,9 @@ namespace LanraTroWeb.Forms
 
         private void MailMergeForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            this.FileName = this.LhOf7hARL.Options.DocumentSaveOptions.CurrentFileName;
+            this.FileName = this.richEditControl.Options.DocumentSaveOptions.CurrentFileName;
 
-            if (LhOf7hARL.Modified)
+            if (richEditControl.Modified)
             { 
                 if (MessageBox.Show("Are you sure you want to close without saving", "Northwind - Email Manager", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 { }
@@ -88,40 +88,40 @@ namespace LanraTroWeb.Forms
                     e.Cancel = true;
                 }
             }
-            if(!e.Cancel && XTGCBm9EX != null)
-                XTGCBm9EX.Close();
+            if(!e.Cancel && insertMergeFieldForm != null)
+                insertMergeFieldForm.Close();
             
         }
 
         private void MailMergeForm_Shown(object sender, EventArgs e)
         {
-            LhOf7hARL.Options.MailMerge.DataSource = DataSource;
+            richEditControl.Options.MailMerge.DataSource = DataSource;
 
             if (Open)
             {
-                CustomOpenDocumentCommand openCmd = new CustomOpenDocumentCommand(LhOf7hARL, yRCk4OlxU);
+                CustomOpenDocumentCommand openCmd = new CustomOpenDocumentCommand(richEditControl, templatesDirectory);
 
                 openCmd.Execute();
 
             }
 
-            XTGCBm9EX = new InsertMergeFieldForm();
-            XTGCBm9EX.TablesAndFields = TablesAndFields;
-            XTGCBm9EX.Document = LhOf7hARL.Document;
-            XTGCBm9EX.Show();
+            insertMergeFieldForm = new InsertMergeFieldForm();
+            insertMergeFieldForm.TablesAndFields = TablesAndFields;
+            insertMergeFieldForm.Document = richEditControl.Document;
+            insertMergeFieldForm.Show();
 
-            kmHbLW34C.SelectedPage = kmHbLW34C.Pages.GetPageByCaption(EditorHelper.FILE_EDIT_REGION);         
+            ribbonControl.SelectedPage = ribbonControl.Pages.GetPageByCaption(EditorHelper.FILE_EDIT_REGION);         
         }
 
         private void barButtonItem1_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            if (XTGCBm9EX != null)
-                XTGCBm9EX.Close();
+            if (insertMergeFieldForm != null)
+                insertMergeFieldForm.Close();
 
-            XTGCBm9EX = new InsertMergeFieldForm();
-            XTGCBm9EX.TablesAndFields = TablesAndFields;
-            XTGCBm9EX.Document = LhOf7hARL.Document;
-            XTGCBm9EX.Show();
+            insertMergeFieldForm = new InsertMergeFieldForm();
+            insertMergeFieldForm.TablesAndFields = TablesAndFields;
+            insertMergeFieldForm.Document = richEditControl.Document;
+            insertMergeFieldForm.Show();
         }
 
         private void barButtonItem2_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -132,10 +132,10 @@ namespace LanraTroWeb.Forms
             {
                 if(htmlInputForm.ShowDialog() == DialogResult.OK)
                 {
-                    LhOf7hARL.CreateNewDocument(true);
+                    richEditControl.CreateNewDocument(true);
                     string htmlFile = Path.Combine(Path.GetTempPath(), "HtmlInput.html");
                     File.WriteAllText(htmlFile, htmlInputForm.tbHTML.Text);
-                    LhOf7hARL.LoadDocumentTemplate(htmlFile, DocumentFormat.Html);
+                    richEditControl.LoadDocumentTemplate(htmlFile, DocumentFormat.Html);
                 }
             }
             finally
@@ -146,9 +146,9 @@ namespace LanraTroWeb.Forms
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing && (yvEdnInww != null))
+            if (disposing && (components != null))
             {
-                yvEdnInww.Dispose();
+                components.Dispose();
             }
             base.Dispose(disposing);
         }
