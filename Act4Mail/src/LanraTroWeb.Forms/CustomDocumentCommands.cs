@@ -2,7 +2,7 @@ using DevExpress.XtraRichEdit;
 
 namespace LanraTroWeb.Forms
 {
-    static class R
+    static class DialogFilters
     {
         public const string OpenDialogFilter = "Templates (*.doc;*.rtf;*.htm;*.html;*.mht)|*.doc;*.rtf;*.htm;*.html;*.mht|All Files (*.*)|*.*";
         public const string SaveAsDialogFilter = "Word Document (*.doc)|*.doc|Rich Text Format (*.rtf)|*.rtf";

@@ -10,7 +10,7 @@ namespace LanraTroWeb.Forms
 		protected override void ExecuteCore()
 		{
 			OpenFileDialog openFileDialog = new OpenFileDialog();
-			openFileDialog.Filter = R.OpenDialogFilter;
+			openFileDialog.Filter = DialogFilters.OpenDialogFilter;
 			openFileDialog.CheckFileExists = true;
 			openFileDialog.CheckPathExists = true;
 			openFileDialog.DereferenceLinks = true;

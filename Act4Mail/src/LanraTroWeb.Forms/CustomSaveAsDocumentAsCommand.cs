@@ -10,7 +10,7 @@ namespace LanraTroWeb.Forms
 		protected override void ExecuteCore()
 		{
 			SaveFileDialog saveFileDialog = new SaveFileDialog();
-			saveFileDialog.Filter = R.SaveAsDialogFilter;
+			saveFileDialog.Filter = DialogFilters.SaveAsDialogFilter;
 			saveFileDialog.FileName = ((RichEditControl)Control).Options.DocumentSaveOptions.CurrentFileName;
 			saveFileDialog.CheckFileExists = false;
 			saveFileDialog.CheckPathExists = true;

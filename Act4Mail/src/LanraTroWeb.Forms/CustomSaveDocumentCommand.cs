@@ -19,7 +19,7 @@ namespace LanraTroWeb.Forms
 				return;
 			}
 			SaveFileDialog saveFileDialog = new SaveFileDialog();
-			saveFileDialog.Filter = R.SaveAsDialogFilter;
+			saveFileDialog.Filter = DialogFilters.SaveAsDialogFilter;
 			saveFileDialog.FileName = control.Options.DocumentSaveOptions.CurrentFileName;
 			saveFileDialog.CheckFileExists = false;
 			saveFileDialog.CheckPathExists = true;
