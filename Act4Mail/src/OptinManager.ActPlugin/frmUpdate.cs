@@ -172,11 +172,10 @@ namespace OptinManager.ActPlugin
                     Logger.Log("Contact could not be found : " + contactID.ToString(), LogLevel.Warning);
                     return;
                 }
-                Contact c = contact;
 
                 string dValue = "";
-                string cValue = FieldValueHelper.GetContactFieldValue(c, field);
-                c.RecordManager = null;
+                string cValue = FieldValueHelper.GetContactFieldValue(contact, field);
+                contact.RecordManager = null;
                 if (result.Accepted)
                 {
                     dValue = config.OptinValue;
@@ -192,19 +191,19 @@ namespace OptinManager.ActPlugin
                 {
                     if (cValue.ToLower() != dValue.ToLower())
                     {
-                        FieldValueHelper.SetContactFieldValue(c, field, dValue);
-                        api.UpdateContact(c.ID, c);
+                        FieldValueHelper.SetContactFieldValue(contact, field, dValue);
+                        api.UpdateContact(contact.ID, contact);
                         nbRows += 1;
                     }
                 }
                 else
                 {
-                    FieldValueHelper.SetContactFieldValue(c, field, dValue);
-                    api.UpdateContact(c.ID, c);
+                    FieldValueHelper.SetContactFieldValue(contact, field, dValue);
+                    api.UpdateContact(contact.ID, contact);
                     nbRows += 1;
                 }
 
-                CreateHistory(c, result, dValue);
+                CreateHistory(contact, result, dValue);
             }
             catch (Exception ce)
             {
@@ -214,7 +213,6 @@ namespace OptinManager.ActPlugin
 
         private void CreateHistory(Contact contact, APIResponse row, string sChoice)
         {
-            string details;
             try
             {
                 Logger.Log("Adding History to contact");
@@ -226,7 +224,6 @@ namespace OptinManager.ActPlugin
                 strDetails += "Choice: " + sChoice + "\r\n";
                 strDetails += "Date Submitted: " + row.DateSubmitted.ToString() + "\r\n";
 
-                details = strDetails;
                 History history = new History()
                 {
                     HistoryTypeID = systemHistoryType.ID,
@@ -240,7 +237,7 @@ namespace OptinManager.ActPlugin
                     StartTime = DateTimeOffset.Now,
                     EndTime = DateTimeOffset.Now,
                     Regarding = "Opt-in Update",
-                    Details = details
+                    Details = strDetails
                 };
                 api.CreateHistory(history, HistoryFormat.Text);
             }
@@ -255,7 +252,7 @@ namespace OptinManager.ActPlugin
         #region Events
         private void backgroundWorker1_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
-            progressBar1.Value = int.Parse(e.ProgressPercentage.ToString());
+            progressBar1.Value = e.ProgressPercentage;
         }
 
         private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)

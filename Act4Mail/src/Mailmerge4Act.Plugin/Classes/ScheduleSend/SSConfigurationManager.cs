@@ -9,10 +9,10 @@ namespace Mailmerge4Act.Plugin.Classes.ScheduleSend
 {
     class SSConfigurationManager
     {
-        object FiledHistoryConfig = ""; // path to the file history config
-        object ConfigContactIdPath = ""; // path to the file where the ids are written
-        readonly object DbName;
-        readonly object CurrentLogin;
+        string FiledHistoryConfig = ""; // path to the file history config
+        string ConfigContactIdPath = ""; // path to the file where the ids are written
+        readonly string DbName;
+        readonly string CurrentLogin;
 
         #region Constructors
 
@@ -41,8 +41,8 @@ namespace Mailmerge4Act.Plugin.Classes.ScheduleSend
         /// <param name="BlastID">Blast ID to be parsed</param>
         public void ClearContactIds(string BlastID)
         {
-            ConfigContactIdPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + Constants.FOLDERSETTINGS + CleanFileName((string)DbName) + Constants.FILEDATABASE, BlastID + Constants.FILEEXTENSION);
-            if (File.Exists((string)ConfigContactIdPath)) { File.Delete((string)ConfigContactIdPath); }
+            ConfigContactIdPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + Constants.FOLDERSETTINGS + CleanFileName(DbName) + Constants.FILEDATABASE, BlastID + Constants.FILEEXTENSION);
+            if (File.Exists(ConfigContactIdPath)) { File.Delete(ConfigContactIdPath); }
         }
 
         /// <summary>
@@ -55,7 +55,7 @@ namespace Mailmerge4Act.Plugin.Classes.ScheduleSend
             ClearContactIds(BlastID);
             foreach (Guid option in idList)
             {
-                File.AppendAllText((string)ConfigContactIdPath, option + Environment.NewLine);
+                File.AppendAllText(ConfigContactIdPath, option + Environment.NewLine);
             }
         }
 
@@ -66,10 +66,10 @@ namespace Mailmerge4Act.Plugin.Classes.ScheduleSend
         /// <returns type="HashSet"> A hashset containing a list of guid</returns>
         public HashSet<Guid> LoadContactIds(string BlastID)
         {
-            string path = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + Constants.FOLDERSETTINGS + CleanFileName((string)DbName) + Constants.FILEDATABASE;
+            string path = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + Constants.FOLDERSETTINGS + CleanFileName(DbName) + Constants.FILEDATABASE;
             ConfigContactIdPath = Path.Combine(path, BlastID + Constants.FILEEXTENSION);
             HashSet<Guid> options = new HashSet<Guid>();
-            foreach (string uniqid in File.Exists((string)ConfigContactIdPath) ? File.ReadAllLines((string)ConfigContactIdPath) : new string[0])
+            foreach (string uniqid in File.Exists(ConfigContactIdPath) ? File.ReadAllLines(ConfigContactIdPath) : new string[0])
             {
                 if (!string.IsNullOrEmpty(uniqid)) { options.Add(System.Guid.Parse(uniqid)); }
             }
@@ -99,7 +99,7 @@ namespace Mailmerge4Act.Plugin.Classes.ScheduleSend
         /// </summary>
         public void ClearConfig()
         {
-            if (File.Exists((string)FiledHistoryConfig)) { File.Delete((string)FiledHistoryConfig); }
+            if (File.Exists(FiledHistoryConfig)) { File.Delete(FiledHistoryConfig); }
         }
 
         /// <summary>
@@ -113,11 +113,11 @@ namespace Mailmerge4Act.Plugin.Classes.ScheduleSend
 
             try
             {
-                if (File.Exists((string)FiledHistoryConfig))
+                if (File.Exists(FiledHistoryConfig))
                 {
                     string data = "";
 
-                    using (StreamReader sr = new StreamReader((string)FiledHistoryConfig, System.Text.Encoding.UTF8))
+                    using (StreamReader sr = new StreamReader(FiledHistoryConfig, System.Text.Encoding.UTF8))
                     {
                         for (string str = null; (str = sr.ReadLine()) != null;)
                             data = data + str;
@@ -159,11 +159,11 @@ namespace Mailmerge4Act.Plugin.Classes.ScheduleSend
             {
                 var configJson = JsonConvert.SerializeObject(config);
 
-                if (File.Exists((string)FiledHistoryConfig)) { File.Delete((string)FiledHistoryConfig); }
+                if (File.Exists(FiledHistoryConfig)) { File.Delete(FiledHistoryConfig); }
 
-                using (var outputFile = File.CreateText((string)FiledHistoryConfig))
+                using (var outputFile = File.CreateText(FiledHistoryConfig))
                 {
-                    (outputFile).Write(configJson);
+                    outputFile.Write(configJson);
                 }
                 return true;
             }
