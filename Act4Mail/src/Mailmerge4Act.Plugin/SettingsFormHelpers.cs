@@ -3,7 +3,7 @@ using LanraTro.Lang;
 
 namespace Mailmerge4Act.Plugin
 {
-    /// <summary>The settings form's texts by short name: 009's Strings texts.</summary>
+    /// <summary>The settings form's texts by short name, from LanraTro.Lang's Strings.</summary>
     public static class MyRes
     {
         public class Texts
@@ -48,7 +48,7 @@ namespace Mailmerge4Act.Plugin
 
 namespace Act4Mail.Properties
 {
-    /// <summary>The prerequisite messages (009 Strings).</summary>
+    /// <summary>The settings form's prerequisite messages, from LanraTro.Lang's Strings.</summary>
     public static class Resource
     {
         public static string ValidationCaptionHistoryType => Strings.SettingsForm_PreReqPassed_Please_select_or_create_a_valid_history_type_before_saving_;
@@ -59,7 +59,7 @@ namespace Act4Mail.Properties
 
 namespace Act4CASL.Shared.Config
 {
-    /// <summary>Pages of the opt-in site, below WebServiceConstants.BaseURL (the sources keep no values).</summary>
+    /// <summary>Pages of the opt-in site, below WebServiceConstants.BaseURL; the page names are placeholders.</summary>
     public static class WebServiceURLConstants
     {
         public const string GetGoogleSenderURL = "GoogleSender", AcoountType = "AccountType";
