@@ -773,7 +773,7 @@ namespace Mailmerge4Act.Plugin
             this.smtpOptionCheckEdit.Properties.Caption = "Implicit TLS";
             this.smtpOptionCheckEdit.Size = new System.Drawing.Size(392, 20);
             this.smtpOptionCheckEdit.TabIndex = 2;
-            this.smtpOptionCheckEdit.CheckedChanged += new System.EventHandler(this.checkEdit1_CheckedChanged);
+            this.smtpOptionCheckEdit.CheckedChanged += new System.EventHandler(this.smtpOptionCheckEdit_CheckedChanged);
             // 
             // saveSmtpButton
             // 

@@ -256,7 +256,7 @@ namespace Mailmerge4Act.Plugin
         }
         #endregion
 
-        private void checkEdit1_CheckedChanged(object sender, EventArgs e)
+        private void smtpOptionCheckEdit_CheckedChanged(object sender, EventArgs e)
         {
             
         }
