@@ -1,15 +1,12 @@
-using System;
 using Newtonsoft.Json;
 
 namespace Act4Outlook.Shared
 {
-    /// <summary>The lower-case names SendToActForm fills an Outlook contact's fields in by; each is the field of the same meaning.
-    /// extrafields is the one field the others leave: the birthday.</summary>
+    /// <summary>The lower-case names SendToActForm fills an Outlook contact's fields in by; each is the field of the same meaning.</summary>
     public partial class ContactFieldObject
     {
         [JsonIgnore] public string fullname { get => FullName; set => FullName = value; }
         [JsonIgnore] public string websiteaddress { get => Website; set => Website = value; }
-        [JsonIgnore] public string emailaddress { get => IMAddress; set => IMAddress = value; }
         [JsonIgnore] public string department { get => Department; set => Department = value; }
         [JsonIgnore] public string addresscompany { get => Company; set => Company = value; }
         [JsonIgnore] public string emailaddresswork { get => Email1; set => Email1 = value; }
@@ -38,9 +35,7 @@ namespace Act4Outlook.Shared
         [JsonIgnore] public string phonework { get => PrimaryPhone; set => PrimaryPhone = value; }
         [JsonIgnore] public string phonehome { get => HomePhone; set => HomePhone = value; }
         [JsonIgnore] public string phonemobile { get => MobilePhone; set => MobilePhone = value; }
-        [JsonIgnore] public string phoneferx { get => FaxPhone; set => FaxPhone = value; }
         [JsonIgnore] public string phoneother { get => OtherPhone; set => OtherPhone = value; }
         [JsonIgnore] public string title { get => JobTitle; set => JobTitle = value; }
-        [JsonIgnore] public DateTime extrafields { get => Birthday; set => Birthday = value; }
     }
 }

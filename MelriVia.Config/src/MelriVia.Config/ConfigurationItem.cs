@@ -42,46 +42,20 @@ namespace MelriVia.Config
         public ActivitySyncSettings ActivitySyncSettings { get; set; }
         public ContactSyncSettings ContactSyncSettings { get; set; }
 
-        // The names SendToActForm reads: the API in use, the field map, the overwrite setting ("Keep", "Overwrite", "Ask"),
-        // private histories, the record type, and config["Database"] / config["DisplayName"], the contact exclusion field and value.
-        [JsonIgnore] public int NewEntityRelation => APIType;
-        [JsonIgnore] public int ManageContact => APIType;
-        [JsonIgnore] public int awaiKapi => APIType;
+        // The names SendToActForm reads: the field map, the overwrite setting ("Keep", "Overwrite", "Ask"), the record type,
+        // and config["Database"] / config["DisplayName"], the contact exclusion field and value.
         [JsonIgnore] public ContactFieldMap FieldMap => ContactMap;
         [JsonIgnore] public string UpdateType => OverwriteAction;
-        [JsonIgnore] public bool ShowIMailPopup => MakeHistoryPrivate;
         [JsonIgnore] public HistoryRecordType RecordType => HistoryRecordType;
         public string this[string name] => name == "Database" ? ActExclusionField : name == "DisplayName" ? ActExclusionValue : null;
 
-        // The names the Ribbon1 pieces read (notes: config aliases); Language and SyncSettings.LogLevel take the activity type / new-only places of the SyncEngine calls.
-        [JsonIgnore] public int DatabaseType => APIType;
-        [JsonIgnore] public int ActEdition => APIType;
-        [JsonIgnore] public int ApiVersion => APIType;
-        [JsonIgnore] public int AppMode => APIType;
-        [JsonIgnore] public int PortalType => APIType;
-        [JsonIgnore] public string Host => ActExclusionField;
-        [JsonIgnore] public string Port => ActExclusionValue;
-        [JsonIgnore] public string ADSAppUsername => ActExclusionField;
-        [JsonIgnore] public string ADSAppPassword => ActExclusionValue;
-        [JsonIgnore] public string ApiUri => ActExclusionField;
-        [JsonIgnore] public string SessionId => ActExclusionValue;
-        [JsonIgnore] public string ApiPrivateKey => ActExclusionField;
-        [JsonIgnore] public string KeyID => ActExclusionValue;
-        [JsonIgnore] public bool UseCompanyNameMatch => AttachToUsers;
-        [JsonIgnore] public bool AutoCreateNewContacts => AttachToUsers;
-        [JsonIgnore] public HistoryRecordType AddRecipientsToPosting => HistoryRecordType;
-        [JsonIgnore] public HistoryRecordType ActivityAddition => HistoryRecordType;
-        [JsonIgnore] public bool AddHistoryToThread => MakeHistoryPrivate;
-        [JsonIgnore] public bool AddRelatedToParent => LinkEmailsToCompanies;
-        [JsonIgnore] public bool SendAsNotification => LinkEmailsToOpps;
+        // The names the Ribbon1 pieces read.
         [JsonIgnore] public string UserName => Username;
         [JsonIgnore] public string WebApiUrl => Act4OutlookAPIURL;
-        [JsonIgnore] public string OrganizationName => DatabaseName;
         [JsonIgnore] public string ActUrl { get => APFWURL; set => APFWURL = value; }
         [JsonIgnore] public bool ContactMappingChecked { get => MappingSet; set => MappingSet = value; }
         [JsonIgnore] public ContactFieldMap MapContactInfo { get => ContactMap; set => ContactMap = value; }
         [JsonIgnore] public string DupeCheckAction => OverwriteAction;
-        [JsonIgnore] public string Language => ActivityType;
         // RalleNix's settings and sync-now names; Act4ServiceUrl .. AccountSelection, HistoryType and CreateMissingContacts have no counterpart.
         [JsonIgnore] public string SubscriptionUrl { get => Act4OutlookAPIURL; set => Act4OutlookAPIURL = value; }
         [JsonIgnore] public string Act4Uid { get => Username; set => Username = value; }

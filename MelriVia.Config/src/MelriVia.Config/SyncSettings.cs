@@ -28,10 +28,8 @@ namespace MelriVia.Config
         /// </summary>
         public bool SyncNewRecordsOnly { get; set; } = false;
         [JsonIgnore] public bool SyncAtStartup => Enabled;
-        [JsonIgnore] public bool LogLevel => SyncNewRecordsOnly;
-        // RalleNix counts directions 0 both ways, 1 upload, 2 download; Folder is the new-records-only flag SyncNowForm takes.
+        // RalleNix counts directions 0 both ways, 1 upload, 2 download.
         [JsonIgnore] public int Direction => (SyncDirection + 1) % 3;
-        [JsonIgnore] public bool Folder => SyncNewRecordsOnly;
 
         /// <summary>
         /// Determines the sync interval describing how often the server should be queried for new data.
@@ -96,7 +94,6 @@ namespace MelriVia.Config
         /// </summary>
         public int FutureActivities { get; set; } = 2;
         [JsonIgnore] public DateTime OutlookSyncFromDate => GetPastActivityDate();
-        [JsonIgnore] public DateTime IntervalFromDateToSyncFrom => GetFutureActivityDate();
         [JsonIgnore] public DateTime StartDate => GetPastActivityDate();
         [JsonIgnore] public DateTime EndDate => GetFutureActivityDate();
 

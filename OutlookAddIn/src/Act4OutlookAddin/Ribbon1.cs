@@ -235,24 +235,24 @@ namespace MelriVia.OutlookAddin
                     OLSyncStartDate = DateTime.Now;
 
                     var olStartDate = _oConfigurationItem.ActivitySyncSettings.OutlookSyncFromDate;
-                    var actStartDate = _oConfigurationItem.ActivitySyncSettings.IntervalFromDateToSyncFrom;
+                    var actStartDate = _oConfigurationItem.ActivitySyncSettings.GetFutureActivityDate();
 
                     if (_oConfigurationItem.ActivitySyncSettings.SyncDirection == (int)Helper.SYNC_DIRECTION.OUTLOOK_TO_ACT)
                     {
-                        syncEngine.ActivitySyncOutlookToAct(olStartDate, actStartDate, _oConfigurationItem.Language,
-                            _oConfigurationItem.ActivitySyncSettings.LogLevel, token: tokenSourceActivity.Token);
+                        syncEngine.ActivitySyncOutlookToAct(olStartDate, actStartDate, _oConfigurationItem.ActivityType,
+                            _oConfigurationItem.ActivitySyncSettings.SyncNewRecordsOnly, token: tokenSourceActivity.Token);
                     }
                     else if (_oConfigurationItem.ActivitySyncSettings.SyncDirection == (int)Helper.SYNC_DIRECTION.ACT_TO_OUTLOOK)
                     {
-                        syncEngine.ActivitySyncActToOutlook(olStartDate, actStartDate, _oConfigurationItem.Language,
-                            _oConfigurationItem.ActivitySyncSettings.LogLevel, token: tokenSourceActivity.Token);
+                        syncEngine.ActivitySyncActToOutlook(olStartDate, actStartDate, _oConfigurationItem.ActivityType,
+                            _oConfigurationItem.ActivitySyncSettings.SyncNewRecordsOnly, token: tokenSourceActivity.Token);
                     }
                     else if (_oConfigurationItem.ActivitySyncSettings.SyncDirection == (int)Helper.SYNC_DIRECTION.BOTH) // 两者都进行同步
                     {
-                        syncEngine.ActivitySyncActToOutlook(olStartDate, actStartDate, _oConfigurationItem.Language,
-                            _oConfigurationItem.ActivitySyncSettings.LogLevel, token: tokenSourceActivity.Token);
-                        syncEngine.ActivitySyncOutlookToAct(olStartDate, actStartDate, _oConfigurationItem.Language,
-                            _oConfigurationItem.ActivitySyncSettings.LogLevel, token: tokenSourceActivity.Token);
+                        syncEngine.ActivitySyncActToOutlook(olStartDate, actStartDate, _oConfigurationItem.ActivityType,
+                            _oConfigurationItem.ActivitySyncSettings.SyncNewRecordsOnly, token: tokenSourceActivity.Token);
+                        syncEngine.ActivitySyncOutlookToAct(olStartDate, actStartDate, _oConfigurationItem.ActivityType,
+                            _oConfigurationItem.ActivitySyncSettings.SyncNewRecordsOnly, token: tokenSourceActivity.Token);
                     }
 
                     _logger.Write("Activity Sync to ACT and Outlook completed...");
@@ -295,14 +295,14 @@ namespace MelriVia.OutlookAddin
 
                     if (_oConfigurationItem.ContactSyncSettings.SyncDirection == (int)Helper.SYNC_DIRECTION.OUTLOOK_TO_ACT)
                     {
-                        syncEngine.ContactSyncOutlookToAct(syncStartDate, _oConfigurationItem.ContactSyncSettings.LogLevel,
+                        syncEngine.ContactSyncOutlookToAct(syncStartDate, _oConfigurationItem.ContactSyncSettings.SyncNewRecordsOnly,
                             _oConfigurationItem.MapContactInfo, _oConfigurationItem.FieldsToDupeCheck,
                             _oConfigurationItem.DupeCheckAction, token: tokenSourceContact.Token);
                     }
                     else
                     {
                         syncEngine.ContactSyncActToOutlook(syncStartDate, _oConfigurationItem.ContactSyncSettings.FolderName,
-                            _oConfigurationItem.ContactSyncSettings.LogLevel, _oConfigurationItem.MapContactInfo,
+                            _oConfigurationItem.ContactSyncSettings.SyncNewRecordsOnly, _oConfigurationItem.MapContactInfo,
                             _oConfigurationItem.FieldsToDupeCheck, _oConfigurationItem.DupeCheckAction, token: tokenSourceContact.Token);
                     }
 

@@ -50,10 +50,10 @@ namespace MelriVia.OutlookAddin
                 var contactEmail = GetContactEmail(msg);
 
                 List<Guid> oppIdList = null;
-                if (f7H9EslQd3.AppMode == 0)
-                    oppIdList = nKf9FVdka7.LookupContactListByEmails(new List<string>() { contactEmail }, f7H9EslQd3.UseCompanyNameMatch, f7H9EslQd3.ApiPrivateKey, f7H9EslQd3.KeyID);
-                else if (f7H9EslQd3.AppMode == 1)
-                    oppIdList = sPF9R6Xtfd.LookupContactListByEmails(new List<string>() { contactEmail }, f7H9EslQd3.UseCompanyNameMatch, f7H9EslQd3.ApiPrivateKey, f7H9EslQd3.KeyID);
+                if (f7H9EslQd3.APIType == 0)
+                    oppIdList = nKf9FVdka7.LookupContactListByEmails(new List<string>() { contactEmail }, f7H9EslQd3.AttachToUsers, f7H9EslQd3.ActExclusionField, f7H9EslQd3.ActExclusionValue);
+                else if (f7H9EslQd3.APIType == 1)
+                    oppIdList = sPF9R6Xtfd.LookupContactListByEmails(new List<string>() { contactEmail }, f7H9EslQd3.AttachToUsers, f7H9EslQd3.ActExclusionField, f7H9EslQd3.ActExclusionValue);
 
                 if (oppIdList == null || oppIdList.Count == 0)
                 {
@@ -66,7 +66,7 @@ namespace MelriVia.OutlookAddin
                 {
                     _api = nKf9FVdka7,
                     _kapi = sPF9R6Xtfd,
-                    AppMode = f7H9EslQd3.AppMode,
+                    AppMode = f7H9EslQd3.APIType,
                     SelectedContacts = oppIdList,
                     conf_item = f7H9EslQd3,
                     EmailSubject = temp,
@@ -107,10 +107,10 @@ namespace MelriVia.OutlookAddin
                     msg = AppMan.outlookInstance.ActiveExplorer().Selection[1] as Outlook.MailItem;
                 contactEmail = GetContactEmail(msg);
 
-                if (f7H9EslQd3.AppMode == 0)
-                    result = nKf9FVdka7.LookupContactListByEmails(new List<string>() { contactEmail }, true, f7H9EslQd3.ApiPrivateKey, f7H9EslQd3.KeyID);
-                else if (f7H9EslQd3.AppMode == 1)
-                    result = sPF9R6Xtfd.LookupContactListByEmails(new List<string>() { contactEmail }, true, f7H9EslQd3.ApiPrivateKey, f7H9EslQd3.KeyID);
+                if (f7H9EslQd3.APIType == 0)
+                    result = nKf9FVdka7.LookupContactListByEmails(new List<string>() { contactEmail }, true, f7H9EslQd3.ActExclusionField, f7H9EslQd3.ActExclusionValue);
+                else if (f7H9EslQd3.APIType == 1)
+                    result = sPF9R6Xtfd.LookupContactListByEmails(new List<string>() { contactEmail }, true, f7H9EslQd3.ActExclusionField, f7H9EslQd3.ActExclusionValue);
 
                 if (result?.Count > 0)
                 {
@@ -151,8 +151,8 @@ namespace MelriVia.OutlookAddin
                 if (!(xx is Outlook.MailItem)) return;
 
                 contactEmail = GetContactEmail(xx as Outlook.MailItem);
-                int cnt = f7H9EslQd3.AppMode == 1 ? sPF9R6Xtfd.LookupContactListByEmails(new List<string>() { contactEmail }, true, f7H9EslQd3.ApiPrivateKey, f7H9EslQd3.KeyID)?.Count ?? 0
-                    : nKf9FVdka7.LookupContactsByEmail(contactEmail, true, f7H9EslQd3.ApiPrivateKey, f7H9EslQd3.KeyID);
+                int cnt = f7H9EslQd3.APIType == 1 ? sPF9R6Xtfd.LookupContactListByEmails(new List<string>() { contactEmail }, true, f7H9EslQd3.ActExclusionField, f7H9EslQd3.ActExclusionValue)?.Count ?? 0
+                    : nKf9FVdka7.LookupContactsByEmail(contactEmail, true, f7H9EslQd3.ActExclusionField, f7H9EslQd3.ActExclusionValue);
 
                 if (cnt == 0)
                 {
@@ -200,8 +200,8 @@ namespace MelriVia.OutlookAddin
                 }
                 contactEmail = (string)GetContactEmail(msg);
 
-                if ((f7H9EslQd3.AppMode == 1 ? sPF9R6Xtfd.LookupContactListByEmails(new List<string>() { contactEmail }, true, f7H9EslQd3.ApiPrivateKey, f7H9EslQd3.KeyID)?.Count ?? 0
-                    : nKf9FVdka7.LookupContactsByEmail(contactEmail, true, f7H9EslQd3.ApiPrivateKey, f7H9EslQd3.KeyID)) == 0)
+                if ((f7H9EslQd3.APIType == 1 ? sPF9R6Xtfd.LookupContactListByEmails(new List<string>() { contactEmail }, true, f7H9EslQd3.ActExclusionField, f7H9EslQd3.ActExclusionValue)?.Count ?? 0
+                    : nKf9FVdka7.LookupContactsByEmail(contactEmail, true, f7H9EslQd3.ActExclusionField, f7H9EslQd3.ActExclusionValue)) == 0)
                 {
                     MessageBox.Show($"查找联系人失败  \n没有找到邮箱对应的联系人: {contactEmail} ", vCa9xD8FCN, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;

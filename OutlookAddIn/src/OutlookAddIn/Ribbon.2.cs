@@ -59,11 +59,11 @@ namespace MelriVia.OutlookAddin
                     string SenderSMTPAddress = selected_mail.GetSenderSMTPAddress();
 
                     List<string> my_addresses = new List<string>();
-                    if (f7H9EslQd3.ActEdition == 0)
+                    if (f7H9EslQd3.APIType == 0)
                     {
                         my_addresses = nKf9FVdka7.GetMyEmailAddresses();
                     }
-                    else if (f7H9EslQd3.ActEdition == 1)
+                    else if (f7H9EslQd3.APIType == 1)
                     {
                         my_addresses = sPF9R6Xtfd.GetMyEmailAddresses();
                     }
@@ -88,13 +88,13 @@ namespace MelriVia.OutlookAddin
                     {
                         contact_ids = new List<Guid>();
 
-                        if (f7H9EslQd3.ActEdition == 0)
+                        if (f7H9EslQd3.APIType == 0)
                         {
-                            contact_ids = nKf9FVdka7.LookupContactListByEmails(new List<string>() { addr }, true, f7H9EslQd3.ADSAppUsername, f7H9EslQd3.ADSAppPassword);
+                            contact_ids = nKf9FVdka7.LookupContactListByEmails(new List<string>() { addr }, true, f7H9EslQd3.ActExclusionField, f7H9EslQd3.ActExclusionValue);
                         }
-                        else if (f7H9EslQd3.ActEdition == 1)
+                        else if (f7H9EslQd3.APIType == 1)
                         {
-                            contact_ids = sPF9R6Xtfd.LookupContactListByEmails(new List<string>() { addr }, true, f7H9EslQd3.ADSAppUsername, f7H9EslQd3.ADSAppPassword);
+                            contact_ids = sPF9R6Xtfd.LookupContactListByEmails(new List<string>() { addr }, true, f7H9EslQd3.ActExclusionField, f7H9EslQd3.ActExclusionValue);
                         }
 
                         if (contact_ids != null && contact_ids.Count != 0)
@@ -142,13 +142,13 @@ namespace MelriVia.OutlookAddin
 
                     List<Guid> owners = null;
 
-                    if (f7H9EslQd3.ActEdition == 0)
+                    if (f7H9EslQd3.APIType == 0)
                     {
-                        owners = nKf9FVdka7.LookupContactListByEmails(contacts_to_search, f7H9EslQd3.AutoCreateNewContacts, f7H9EslQd3.ADSAppUsername, f7H9EslQd3.ADSAppPassword);
+                        owners = nKf9FVdka7.LookupContactListByEmails(contacts_to_search, f7H9EslQd3.AttachToUsers, f7H9EslQd3.ActExclusionField, f7H9EslQd3.ActExclusionValue);
                     }
-                    else if (f7H9EslQd3.ActEdition == 1)
+                    else if (f7H9EslQd3.APIType == 1)
                     {
-                        owners = sPF9R6Xtfd.LookupContactListByEmails(contacts_to_search, f7H9EslQd3.AutoCreateNewContacts, f7H9EslQd3.ADSAppUsername, f7H9EslQd3.ADSAppPassword);
+                        owners = sPF9R6Xtfd.LookupContactListByEmails(contacts_to_search, f7H9EslQd3.AttachToUsers, f7H9EslQd3.ActExclusionField, f7H9EslQd3.ActExclusionValue);
                     }
 
                     if (owners == null || owners.Count == 0)
@@ -178,13 +178,13 @@ namespace MelriVia.OutlookAddin
                             }
                         }
 
-                        if (f7H9EslQd3.ActEdition == 0)
+                        if (f7H9EslQd3.APIType == 0)
                         {
-                            nKf9FVdka7.AttachEmailToAct(new_location, selected_mail.Subject, selected_mail.Body, selected_mail.SentOn, owners, null, null, null, f7H9EslQd3.AddRecipientsToPosting, hasAttach, return_value, f7H9EslQd3.AddHistoryToThread, f7H9EslQd3.AddRelatedToParent, f7H9EslQd3.SendAsNotification);
+                            nKf9FVdka7.AttachEmailToAct(new_location, selected_mail.Subject, selected_mail.Body, selected_mail.SentOn, owners, null, null, null, f7H9EslQd3.HistoryRecordType, hasAttach, return_value, f7H9EslQd3.MakeHistoryPrivate, f7H9EslQd3.LinkEmailsToCompanies, f7H9EslQd3.LinkEmailsToOpps);
                         }
-                        else if (f7H9EslQd3.ActEdition == 1)
+                        else if (f7H9EslQd3.APIType == 1)
                         {
-                            sPF9R6Xtfd.AttachEmailToAct(new_location, selected_mail.Subject, selected_mail.Body, selected_mail.SentOn, owners, null, null, null, f7H9EslQd3.AddRecipientsToPosting, hasAttach, return_value, f7H9EslQd3.AddHistoryToThread, f7H9EslQd3.AddRelatedToParent, f7H9EslQd3.SendAsNotification);
+                            sPF9R6Xtfd.AttachEmailToAct(new_location, selected_mail.Subject, selected_mail.Body, selected_mail.SentOn, owners, null, null, null, f7H9EslQd3.HistoryRecordType, hasAttach, return_value, f7H9EslQd3.MakeHistoryPrivate, f7H9EslQd3.LinkEmailsToCompanies, f7H9EslQd3.LinkEmailsToOpps);
                         }
                         selected_mail.Move(Common.XPFindFolder.GetStoredFolder());
                         StoredMailsCount++;

@@ -110,9 +110,9 @@ namespace MelriVia.OutlookAddin
                     lstEmailaddresses.Add(Recipient.Address);
                 }
 
-                if (this.f7H9EslQd3.ApiVersion == 0)
+                if (this.f7H9EslQd3.APIType == 0)
                 {
-                    List<AWAI.Framework.Classes.Contact> l_lstCont = this.nKf9FVdka7.LookupContactObjectsByEmails(lstEmailaddresses, false, this.f7H9EslQd3.ApiUri, this.f7H9EslQd3.SessionId);
+                    List<AWAI.Framework.Classes.Contact> l_lstCont = this.nKf9FVdka7.LookupContactObjectsByEmails(lstEmailaddresses, false, this.f7H9EslQd3.ActExclusionField, this.f7H9EslQd3.ActExclusionValue);
                     actFormCA.SelectedContacts = l_lstCont;
 
                     actFormCA.txtDescription.Text = l_mailItem.Body;
@@ -122,9 +122,9 @@ namespace MelriVia.OutlookAddin
                         actFormCA.Show();
                     }
                 }
-                else if (this.f7H9EslQd3.ApiVersion == 1)
+                else if (this.f7H9EslQd3.APIType == 1)
                 {
-                    List<AWAI.Framework.Classes.KAPI.MutableEntityExtended> l_lstCont = this.sPF9R6Xtfd.LookupContactObjectsByEmails(lstEmailaddresses, false, this.f7H9EslQd3.ApiUri, this.f7H9EslQd3.SessionId);
+                    List<AWAI.Framework.Classes.KAPI.MutableEntityExtended> l_lstCont = this.sPF9R6Xtfd.LookupContactObjectsByEmails(lstEmailaddresses, false, this.f7H9EslQd3.ActExclusionField, this.f7H9EslQd3.ActExclusionValue);
                     actFormCA.SelectedContactsK = l_lstCont;
 
                     actFormCA.txtDescription.Text = l_mailItem.Body;

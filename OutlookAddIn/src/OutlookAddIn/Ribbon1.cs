@@ -215,16 +215,16 @@ namespace MelriVia.OutlookAddin
                     return;
                 string mailAddressFromMail = ((control.Context as global::Microsoft.Office.Interop.Outlook.Inspector).CurrentItem as MailItem).GetSenderMailAddressFromMail();
                 System.Collections.Generic.List<Guid> source = (System.Collections.Generic.List<Guid>)null;
-                if (this.f7H9EslQd3.DatabaseType == 0)
+                if (this.f7H9EslQd3.APIType == 0)
                     source = this.nKf9FVdka7.LookupContactListByEmails(new System.Collections.Generic.List<string>()
                     {
                     mailAddressFromMail
-                    }, true, this.f7H9EslQd3.Host, this.f7H9EslQd3.Port);
-                else if (this.f7H9EslQd3.DatabaseType == 1)
+                    }, true, this.f7H9EslQd3.ActExclusionField, this.f7H9EslQd3.ActExclusionValue);
+                else if (this.f7H9EslQd3.APIType == 1)
                     source = this.sPF9R6Xtfd.LookupContactListByEmails(new System.Collections.Generic.List<string>()
                     {
                     mailAddressFromMail
-                    }, true, this.f7H9EslQd3.Host, this.f7H9EslQd3.Port);
+                    }, true, this.f7H9EslQd3.ActExclusionField, this.f7H9EslQd3.ActExclusionValue);
                 if (source != null && source.Count<Guid>() > 0)
                 {
                     Guid guid = source[0];

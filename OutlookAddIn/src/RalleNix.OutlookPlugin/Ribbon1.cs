@@ -173,7 +173,7 @@ namespace MelriVia.OutlookAddin
                 DateTime start = f7H9EslQd3.CalendarSync.StartDate;
                 DateTime end = f7H9EslQd3.CalendarSync.EndDate;
 
-                SyncNowForm syncForm = new SyncNowForm(syncType, f7H9EslQd3.CalendarSync.Folder);
+                SyncNowForm syncForm = new SyncNowForm(syncType, f7H9EslQd3.CalendarSync.SyncNewRecordsOnly);
 
                 syncForm.StartPosition = FormStartPosition.Manual;
                 Rectangle bounds = Screen.FromPoint(Cursor.Position).WorkingArea;
@@ -219,7 +219,7 @@ namespace MelriVia.OutlookAddin
             if (MelriVia.Lang.LangManager.ShowMsgBox(String.Format(Properties.Resources.SyncContactsNowQuestion, title), GlobalStrings.RADT_ErrorCaption
                 , MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
-                SyncNowForm syncForm = new SyncNowForm(syncType, f7H9EslQd3.ContactSync.Folder);
+                SyncNowForm syncForm = new SyncNowForm(syncType, f7H9EslQd3.ContactSync.SyncNewRecordsOnly);
 
                 syncForm.StartPosition = FormStartPosition.Manual;
                 Rectangle bounds = Screen.FromPoint(Cursor.Position).WorkingArea;

@@ -31,10 +31,10 @@ namespace MelriVia.OutlookAddin
             obj.Body = activity.Body;
             obj.ActivityType = f7H9EslQd3.ActivityType;
 
-            if (f7H9EslQd3.PortalType == 0)
+            if (f7H9EslQd3.APIType == 0)
                 obj.ScheduleFor = nKf9FVdka7.GetonCurrentUserContactName();
 
-            if (f7H9EslQd3.PortalType == 1)
+            if (f7H9EslQd3.APIType == 1)
                 obj.ScheduleFor = sPF9R6Xtfd.GetonCurrentUserContactName();
 
             if (activity.Sensitivity == OlSensitivity.olPrivate || activity.Sensitivity == OlSensitivity.olConfidential)
@@ -70,10 +70,10 @@ namespace MelriVia.OutlookAddin
 
                 var newId = Guid.Empty;
 
-                if (f7H9EslQd3.PortalType == 0)
+                if (f7H9EslQd3.APIType == 0)
                     newId = nKf9FVdka7.AddActivity(obj).Id;
 
-                if (f7H9EslQd3.PortalType == 1)
+                if (f7H9EslQd3.APIType == 1)
                     newId = sPF9R6Xtfd.CreateActivityFromEmail(obj);
 
                 int index = 0;
@@ -94,7 +94,7 @@ namespace MelriVia.OutlookAddin
             {
                 obj.Id = Guid.Empty;
 
-                Guid newId = f7H9EslQd3.PortalType == 1 ? sPF9R6Xtfd.CreateActivityFromEmail(obj) : ((Activity)nKf9FVdka7.AddActivity(obj)).Id;
+                Guid newId = f7H9EslQd3.APIType == 1 ? sPF9R6Xtfd.CreateActivityFromEmail(obj) : ((Activity)nKf9FVdka7.AddActivity(obj)).Id;
 
                 activity.UserProperties.Add("a4a_id", OlUserPropertyType.olText).Value = newId.ToString();
             }
@@ -112,7 +112,7 @@ namespace MelriVia.OutlookAddin
             if (!Globals.ThisAddIn.IsLicenseValid())
                 return false;
 
-            if (this.f7H9EslQd3.PortalType == 0)
+            if (this.f7H9EslQd3.APIType == 0)
             {
                 if (nKf9FVdka7.IsAuthenticated)
                     return true;
@@ -121,7 +121,7 @@ namespace MelriVia.OutlookAddin
 
                 try
                 {
-                    nKf9FVdka7.Login(this.f7H9EslQd3.UserName, new SimpleAES().Decrypt(this.f7H9EslQd3.Password), this.f7H9EslQd3.WebApiUrl, this.f7H9EslQd3.OrganizationName);
+                    nKf9FVdka7.Login(this.f7H9EslQd3.UserName, new SimpleAES().Decrypt(this.f7H9EslQd3.Password), this.f7H9EslQd3.WebApiUrl, this.f7H9EslQd3.DatabaseName);
 
                     if (!nKf9FVdka7.IsLoggedIn)
                         throw new System.Exception(GetTrn("MMOL_LOGINFAILED"));
@@ -136,7 +136,7 @@ namespace MelriVia.OutlookAddin
 
                 CloseLoader();
             }
-            else if (this.f7H9EslQd3.PortalType == 1)
+            else if (this.f7H9EslQd3.APIType == 1)
             {
                 if (sPF9R6Xtfd.IsAuthenticated)
                     return true;
@@ -145,7 +145,7 @@ namespace MelriVia.OutlookAddin
 
                 try
                 {
-                    sPF9R6Xtfd.Login(this.f7H9EslQd3.UserName, new SimpleAES().Decrypt(this.f7H9EslQd3.Password), this.f7H9EslQd3.WebApiUrl, this.f7H9EslQd3.OrganizationName);
+                    sPF9R6Xtfd.Login(this.f7H9EslQd3.UserName, new SimpleAES().Decrypt(this.f7H9EslQd3.Password), this.f7H9EslQd3.WebApiUrl, this.f7H9EslQd3.DatabaseName);
 
                     if (!sPF9R6Xtfd.IsLoggedIn)
                         throw new System.Exception(GetTrn("MMOL_LOGINFAILED"));
@@ -223,7 +223,7 @@ namespace MelriVia.OutlookAddin
                 sendToACTForm.lstRecords.Items.Add(GetTrn("HIS_RECORDTYPE4"));
                 sendToACTForm.lstRecords.Items.Add(GetTrn("HIS_RECORDTYPE5"));
 
-                int recordType = (int)this.f7H9EslQd3.ActivityAddition;
+                int recordType = (int)this.f7H9EslQd3.HistoryRecordType;
                 if (recordType >= 0 && recordType <= 4)
                     sendToACTForm.lstRecords.SelectedIndex = recordType;
 

@@ -20,7 +20,7 @@ namespace Act4Outlook.OutlookPlugin
         {
             if (IsImportingMail)
             {
-                if (config.NewEntityRelation == 0)
+                if (config.APIType == 0)
                 {
                     if (rxa9wV3QM8.Count == 0 && QRY9mxPr8r.Count == 0 && TRU9b1Kq7W.Count == 0 && FZY9imPqfI.Count == 0)
                     {
@@ -28,7 +28,7 @@ namespace Act4Outlook.OutlookPlugin
                         return;
                     }
                 }
-                else if (config.NewEntityRelation == 1)
+                else if (config.APIType == 1)
                 {
                     if (gUA9nwX6jD.Count == 0 && W0r9OQyiVx.Count == 0 && qtY9AiHpXM.Count == 0 && I7s9G0WMR7.Count == 0)
                     {
@@ -160,7 +160,7 @@ namespace Act4Outlook.OutlookPlugin
         private void btnLinkToContacts_Click(object sender, EventArgs e)
         {
             EntityLinkForm entityLinkForm;
-            if (config.NewEntityRelation == 0)
+            if (config.APIType == 0)
             {
                 entityLinkForm = new EntityLinkForm(config);
                 entityLinkForm.SetEntitySelectPanel(EntityType.Contact);
@@ -181,7 +181,7 @@ namespace Act4Outlook.OutlookPlugin
 
                 ReloadSelectedRecords();
             }
-            else if (config.NewEntityRelation == 1)
+            else if (config.APIType == 1)
             {
                 EntityLinkForm entityLinkForm1 = new EntityLinkForm(config);
                 entityLinkForm1.SetEntitySelectPanel(EntityType.Contact);

@@ -69,7 +69,7 @@ namespace Act4Outlook.OutlookPlugin
                             List<Guid> groupIDList = new List<Guid>();
                             List<Guid> oppIDList = new List<Guid>();
 
-                            bool manageByApi = this.config.ManageContact == 0;
+                            bool manageByApi = this.config.APIType == 0;
                             if (manageByApi)
                             {
                                 if (this.rxa9wV3QM8 != null)
@@ -100,11 +100,11 @@ namespace Act4Outlook.OutlookPlugin
                                         oppIDList.Add(x.Guid);
                                     });
                                 }
-                                this.TH69rBncoK.AttachEmailToAct(path, mailItem.Subject, mailItem.Body, this.GetCorrectBodyFormat(mailItem.BodyFormat), contactIDList, companyIDList, groupIDList, oppIDList, historyType, hasAttachments, false, this.config.ShowIMailPopup, false, false);
+                                this.TH69rBncoK.AttachEmailToAct(path, mailItem.Subject, mailItem.Body, this.GetCorrectBodyFormat(mailItem.BodyFormat), contactIDList, companyIDList, groupIDList, oppIDList, historyType, hasAttachments, false, this.config.MakeHistoryPrivate, false, false);
                             }
                             else
                             {
-                                bool manageByKapi = this.config.ManageContact == 1;
+                                bool manageByKapi = this.config.APIType == 1;
                                 if (manageByKapi)
                                 {
                                     if (this.gUA9nwX6jD != null)
@@ -136,7 +136,7 @@ namespace Act4Outlook.OutlookPlugin
                                         });
                                     }
                                     this.Log(LanraTro.Lang.Res.getstr(23442));
-                                    this.G4795rLJSN.AttachEmailToAct(path, mailItem.Subject, mailItem.Body, this.GetCorrectBodyFormat(mailItem.BodyFormat), contactIDList, companyIDList, groupIDList, oppIDList, historyType, hasAttachments, false, this.config.ShowIMailPopup, false, false);
+                                    this.G4795rLJSN.AttachEmailToAct(path, mailItem.Subject, mailItem.Body, this.GetCorrectBodyFormat(mailItem.BodyFormat), contactIDList, companyIDList, groupIDList, oppIDList, historyType, hasAttachments, false, this.config.MakeHistoryPrivate, false, false);
                                 }
                             }
                             Marshal.ReleaseComObject(mailItem);
@@ -156,9 +156,9 @@ namespace Act4Outlook.OutlookPlugin
                         this.Log(LanraTro.Lang.Res.getstr(23546) + contactItem.FullName);
                         contactFieldObject.fullname = contactItem.FullName;
                         contactFieldObject.websiteaddress = this.FormatUrl(contactItem.WebPage);
-                        contactFieldObject.emailaddress = contactItem.IMAddress;
+                        contactFieldObject.IMAddress = contactItem.IMAddress;
                         contactFieldObject.department = contactItem.Department;
-                        contactFieldObject.extrafields = this.TryGetExtraField(contactItem);
+                        contactFieldObject.Birthday = this.TryGetExtraField(contactItem);
                         contactFieldObject.addresscompany = contactItem.CompanyName;
                         contactFieldObject.emailaddresswork = contactItem.Email1Address;
                         contactFieldObject.emailaddresshome = contactItem.Email2Address;
@@ -186,12 +186,12 @@ namespace Act4Outlook.OutlookPlugin
                         contactFieldObject.phonework = contactItem.BusinessTelephoneNumber;
                         contactFieldObject.phonehome = contactItem.HomeTelephoneNumber;
                         contactFieldObject.phonemobile = contactItem.MobileTelephoneNumber;
-                        contactFieldObject.phoneferx = contactItem.BusinessFaxNumber;
+                        contactFieldObject.FaxPhone = contactItem.BusinessFaxNumber;
                         contactFieldObject.phoneother = contactItem.OtherTelephoneNumber;
                         contactFieldObject.title = contactItem.JobTitle;
                         this.Log(LanraTro.Lang.Res.getstr(23590));
                         this.Log(LanraTro.Lang.Res.getstr(23634));
-                        bool manageByApi = this.config.ManageContact == 0;
+                        bool manageByApi = this.config.APIType == 0;
                         if (manageByApi)
                         {
                             List<Contact> list = this.FindDuplicateContact(this.config.FieldMap, this.config.FieldsToDupeCheck, contactFieldObject);
@@ -240,7 +240,7 @@ namespace Act4Outlook.OutlookPlugin
                         }
                         else
                         {
-                            bool manageByKapi = this.config.ManageContact == 1;
+                            bool manageByKapi = this.config.APIType == 1;
                             if (manageByKapi)
                             {
                                 List<Guid> list2 = this.FindDuplicateContactK(this.config.FieldMap, this.config.FieldsToDupeCheck, contactFieldObject);

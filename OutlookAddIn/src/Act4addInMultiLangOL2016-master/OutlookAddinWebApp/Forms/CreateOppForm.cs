@@ -77,7 +77,7 @@ namespace MelriVia.OutlookAddin.Forms
             MailItem = mailItem;
             Subject = subject;
             ApiType = apiType;
-            SelectedContacts = act.LookupContactListByEmails(new List<string> { OutlookHelper.GetSMTPAddress(mailItem) }, config.UseCompanyNameMatch, config.ApiPrivateKey, config.KeyID);
+            SelectedContacts = act.LookupContactListByEmails(new List<string> { OutlookHelper.GetSMTPAddress(mailItem) }, config.AttachToUsers, config.ActExclusionField, config.ActExclusionValue);
         }
 
         #endregion Constructor

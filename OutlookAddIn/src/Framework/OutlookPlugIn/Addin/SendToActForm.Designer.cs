@@ -492,7 +492,7 @@ namespace Act4Outlook.OutlookPlugin
                     }
                 }
 
-                if ((int)config.awaiKapi == 0)
+                if ((int)config.APIType == 0)
                 {
                     if (lstRecipients == null || lstRecipients.Count == 0)
                     {
@@ -508,7 +508,7 @@ namespace Act4Outlook.OutlookPlugin
                         ReloadSelectedRecords();
                     }
                 }
-                else if ((int)config.awaiKapi == 1)
+                else if ((int)config.APIType == 1)
                 {
                     
                     if (lstRecipients == null || lstRecipients.Count == 0)
