@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.IO;
-using System.Runtime.CompilerServices;
 
 namespace MelriVia.Log
 {
@@ -12,7 +11,6 @@ namespace MelriVia.Log
         public static void LogInfo(string text) => logger.Log(text, LogLevel.INFO);
         public static void LogError(string text) => logger.Log(text, LogLevel.ERROR);
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private Logger()
         {
             try
@@ -45,13 +43,11 @@ namespace MelriVia.Log
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string GetLogsFolder()
         {
             return logPath;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void DeleteOldFiles()
         {
             var files =
@@ -80,7 +76,6 @@ namespace MelriVia.Log
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GenerateLogFileName()
         {
             string filename = "";
@@ -99,7 +94,6 @@ namespace MelriVia.Log
             return filename;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void Write(string text, LogLevel level)
         {
             try
@@ -109,13 +103,13 @@ namespace MelriVia.Log
                 var date =
                     DateTime.Now;
 
-                string chars = $"[{level}]";
+                string levelTag = $"[{level}]";
 
-                string message = $"[{date.ToShortDateString()}][{date.ToLongTimeString()}]";
+                string timeStamp = $"[{date.ToShortDateString()}][{date.ToLongTimeString()}]";
 
                 var writer = new StreamWriter(logFile, true);
 
-                writer.WriteLine(message + chars + text);
+                writer.WriteLine(timeStamp + levelTag + text);
 
                 writer.Close();
             }
@@ -124,19 +118,16 @@ namespace MelriVia.Log
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Log(string text)
         {
             Write(text, LogLevel.INFO);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Log(string text, LogLevel level)
         {
             Write(text, level);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void LogAndPrompt(string text, LogLevel level)
         {
             Write(text, level);
@@ -165,14 +156,12 @@ namespace MelriVia.Log
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void PrintLine(string text)
         {
             Console.WriteLine(text);
             Write(text, LogLevel.INFO);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void WriteHeading(string text)
         {
             SetHeadingColor();
@@ -182,19 +171,16 @@ namespace MelriVia.Log
             Console.ResetColor();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void SetHeadingColor()
         {
             Console.ForegroundColor = ConsoleColor.Yellow;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void SetErrorColor()
         {
             Console.ForegroundColor = ConsoleColor.Red;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         static Logger()
         {
             _fileNamePrefix = "Act4Router";
