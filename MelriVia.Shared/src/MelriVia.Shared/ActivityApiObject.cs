@@ -32,7 +32,6 @@ namespace MelriVia.Shared
         public bool Private { get => IsPrivate; set => IsPrivate = value; }
         public DateTimeOffset StartDate { get => StartTime; set => StartTime = value; }
         public DateTimeOffset EndDate { get => EndTime; set => EndTime = value; }
-        public string OfferId { get => Location; set => Location = value; }
 
         public ActivityApiObject()
         {

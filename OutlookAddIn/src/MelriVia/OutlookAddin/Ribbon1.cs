@@ -40,7 +40,7 @@ namespace MelriVia.OutlookAddin
             if (activity.Sensitivity == OlSensitivity.olPrivate || activity.Sensitivity == OlSensitivity.olConfidential)
                 obj.IsPrivate = true;
 
-            obj.OfferId = activity.Location;
+            obj.Location = activity.Location;
 
             if (activity.Recipients != null)
             {
