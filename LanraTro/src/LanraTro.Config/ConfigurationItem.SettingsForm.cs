@@ -2,19 +2,14 @@ using Newtonsoft.Json;
 
 namespace LanraTro.Config
 {
-    /// <summary>The names the settings form's pieces use for the settings above. Some pieces name a control in words of their own:
-    /// Signature is the template folder box (the one with the folder browser), SentItemsFolder the sender address box,
-    /// EmailSignature the save-to-sent-items box, UseAuthentication and RequiresAuthentication the STARTTLS radio beside SSL.</summary>
+    /// <summary>The names the settings form's pieces use for the settings above.</summary>
     public partial class ConfigurationItem
     {
         public string HistoryTypeName { get; set; }
         [JsonIgnore] public string HistoryType { get => HistoryTypeName; set => HistoryTypeName = value; }
         [JsonIgnore] public WebAPISettings Connection => WebAPISettings;
         [JsonIgnore] public WebAPISettings ActSettings => WebAPISettings;
-        [JsonIgnore] public string Signature { get => DefaultTemplateFolder; set => DefaultTemplateFolder = value; }
-        [JsonIgnore] public string TagFieldName { get => FieldValue; set => FieldValue = value; }
         [JsonIgnore] public Mailmerge4Act.Plugin.Classes.EmailSettings Email => EmailSettings;
-        [JsonIgnore] public Mailmerge4Act.Plugin.Classes.EmailSettings GmailConfig => EmailSettings;
         /// <summary>The preset the mail settings came from: presets are named by their SMTP host.</summary>
         [JsonIgnore] public string MailPreset => EmailSettings.SMTPSettings.ServerAddress;
 
@@ -37,11 +32,9 @@ namespace Mailmerge4Act.Plugin.Classes
         [JsonIgnore] public EmailServerSettings SmtpSettings => SMTPSettings;
         [JsonIgnore] public EmailServerSettings ImapSettings => IMAPSettings;
         [JsonIgnore] public string SenderAddress { get => EmailAddress; set => EmailAddress = value; }
-        [JsonIgnore] public string SentItemsFolder { get => EmailAddress; set => EmailAddress = value; }
         [JsonIgnore] public string SenderName { get => DisplayName; set => DisplayName = value; }
         [JsonIgnore] public string SenderDisplayName { get => DisplayName; set => DisplayName = value; }
         [JsonIgnore] public bool SaveToSentItems { get => RecordSentMessages; set => RecordSentMessages = value; }
-        [JsonIgnore] public bool EmailSignature { get => RecordSentMessages; set => RecordSentMessages = value; }
     }
 
     public partial class EmailServerSettings
@@ -52,11 +45,5 @@ namespace Mailmerge4Act.Plugin.Classes
         [JsonIgnore] public string UserName { get => Username; set => Username = value; }
         [JsonIgnore] public bool UseSsl { get => UseSSL; set => UseSSL = value; }
         [JsonIgnore] public bool UseStartTls { get => UseTLS; set => UseTLS = value; }
-        [JsonIgnore] public bool UseAuthentication { get => UseTLS; set => UseTLS = value; }
-        [JsonIgnore] public bool RequiresAuthentication { get => UseTLS; set => UseTLS = value; }
-        /// <summary>The form's one number per server beside the port.</summary>
-        [JsonIgnore] public decimal Interval { get => NumberOfConnections; set => NumberOfConnections = value; }
-        [JsonIgnore] public decimal Timeout { get => NumberOfConnections; set => NumberOfConnections = value; }
-        [JsonIgnore] public decimal IdleTimeout { get => NumberOfConnections; set => NumberOfConnections = value; }
     }
 }

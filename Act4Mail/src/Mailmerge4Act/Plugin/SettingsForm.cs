@@ -146,7 +146,7 @@ namespace Mailmerge4Act.Plugin
                 JfpkSZMdCi.Checked = true;
             }
 
-            kMJk5BAu6p.Value = objEmailSettings.Smtp.Interval;
+            kMJk5BAu6p.Value = objEmailSettings.Smtp.NumberOfConnections;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -178,7 +178,7 @@ namespace Mailmerge4Act.Plugin
             objEmailSettings.Smtp.Port = SQCktCqnLd.Value;
             objEmailSettings.Smtp.UseSsl = YykkmV3NBX.Checked;
             objEmailSettings.Smtp.UseStartTls = KBhkDZm9RJ.Checked;
-            objEmailSettings.Smtp.Interval = kMJk5BAu6p.Value;
+            objEmailSettings.Smtp.NumberOfConnections = kMJk5BAu6p.Value;
 
             ReloadMailSettingsFromPreset();
 

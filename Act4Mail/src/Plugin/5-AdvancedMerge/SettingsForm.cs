@@ -170,41 +170,41 @@ namespace Mailmerge4Act.Plugin
                 }
 
                 // if settings passed prereq test then save settings
-                gCqCv1lu0b.Signature = ziekK4DHW3.Text;
+                gCqCv1lu0b.DefaultTemplateFolder = ziekK4DHW3.Text;
                 gCqCv1lu0b.FieldName = mmBkU0Fpwi.Text;
-                gCqCv1lu0b.TagFieldName = CfQkgMHaxJ.Text;
-                gCqCv1lu0b.GmailConfig.SmtpSettings.IdleTimeout = kMJk5BAu6p.Value;
+                gCqCv1lu0b.FieldValue = CfQkgMHaxJ.Text;
+                gCqCv1lu0b.EmailSettings.SmtpSettings.NumberOfConnections = kMJk5BAu6p.Value;
                 if (gCqCv1lu0b.ActSettings.APIType == ApiType.AppServer) // app server 
                     gCqCv1lu0b.HistoryType = Util.GetHistoryTypeName((AWAI.Framework.Classes.HistoryType.HistoryType)vxSkEbA3OK.SelectedItem);
                 else // rest api
                     gCqCv1lu0b.HistoryType = Util.GetHistoryTypeName((KAPI.Classes.Histories.HistoryType)vxSkEbA3OK.SelectedItem);
 
-                gCqCv1lu0b.GmailConfig.SenderDisplayName = SZTksJgIU4.Text;
-                gCqCv1lu0b.GmailConfig.SentItemsFolder = mjykRKqaML.Text;
-                gCqCv1lu0b.GmailConfig.EmailSignature = iM0kIxShWv.Checked;
+                gCqCv1lu0b.EmailSettings.SenderDisplayName = SZTksJgIU4.Text;
+                gCqCv1lu0b.EmailSettings.EmailAddress = mjykRKqaML.Text;
+                gCqCv1lu0b.EmailSettings.RecordSentMessages = iM0kIxShWv.Checked;
 
-                gCqCv1lu0b.GmailConfig.ImapSettings.Server = MlBCNO5v84.Text;
-                gCqCv1lu0b.GmailConfig.ImapSettings.UserName = BxNke3P1tn.Text;
-                gCqCv1lu0b.GmailConfig.ImapSettings.Password = new AESHelper().Encrypt(MxDCcY4SwR.Text);
-                gCqCv1lu0b.GmailConfig.ImapSettings.Port = FXekkw4ROV.Value;
-                gCqCv1lu0b.GmailConfig.ImapSettings.UseSsl = Csbkfv4mbl.Checked;
-                gCqCv1lu0b.GmailConfig.ImapSettings.RequiresAuthentication = P55kdjJJFD.Checked;
+                gCqCv1lu0b.EmailSettings.ImapSettings.Server = MlBCNO5v84.Text;
+                gCqCv1lu0b.EmailSettings.ImapSettings.UserName = BxNke3P1tn.Text;
+                gCqCv1lu0b.EmailSettings.ImapSettings.Password = new AESHelper().Encrypt(MxDCcY4SwR.Text);
+                gCqCv1lu0b.EmailSettings.ImapSettings.Port = FXekkw4ROV.Value;
+                gCqCv1lu0b.EmailSettings.ImapSettings.UseSsl = Csbkfv4mbl.Checked;
+                gCqCv1lu0b.EmailSettings.ImapSettings.UseTLS = P55kdjJJFD.Checked;
 
-                gCqCv1lu0b.GmailConfig.SmtpSettings.Server = pP3kxMYuTW.Text;
-                gCqCv1lu0b.GmailConfig.SmtpSettings.UserName = jijkWVlU8r.Text;
-                gCqCv1lu0b.GmailConfig.SmtpSettings.Password = new AESHelper().Encrypt(o60klKSPvy.Text);
-                gCqCv1lu0b.GmailConfig.SmtpSettings.Port = SQCktCqnLd.Value;
-                gCqCv1lu0b.GmailConfig.SmtpSettings.UseSsl = YykkmV3NBX.Checked;
-                gCqCv1lu0b.GmailConfig.SmtpSettings.RequiresAuthentication = KBhkDZm9RJ.Checked;
+                gCqCv1lu0b.EmailSettings.SmtpSettings.Server = pP3kxMYuTW.Text;
+                gCqCv1lu0b.EmailSettings.SmtpSettings.UserName = jijkWVlU8r.Text;
+                gCqCv1lu0b.EmailSettings.SmtpSettings.Password = new AESHelper().Encrypt(o60klKSPvy.Text);
+                gCqCv1lu0b.EmailSettings.SmtpSettings.Port = SQCktCqnLd.Value;
+                gCqCv1lu0b.EmailSettings.SmtpSettings.UseSsl = YykkmV3NBX.Checked;
+                gCqCv1lu0b.EmailSettings.SmtpSettings.UseTLS = KBhkDZm9RJ.Checked;
 
                 gCqCv1lu0b.PresetSettings = gCqCv1lu0b.PresetSettings;
 
                 if (OvtdCts0fh.Checked)
-                    gCqCv1lu0b.GmailConfig.EmailType = EmailTypeEnum.Gmail;
+                    gCqCv1lu0b.EmailSettings.EmailType = EmailTypeEnum.Gmail;
                 else if (faidR9pWjl.Checked)
-                    gCqCv1lu0b.GmailConfig.EmailType = EmailTypeEnum.Outlook;
+                    gCqCv1lu0b.EmailSettings.EmailType = EmailTypeEnum.Outlook;
                 else if (QJvdZuNJ88.Checked)
-                    gCqCv1lu0b.GmailConfig.EmailType = EmailTypeEnum.Other;
+                    gCqCv1lu0b.EmailSettings.EmailType = EmailTypeEnum.Other;
 
                 ConfigurationManager mgr = new ConfigurationManager();
                 mgr.SaveConfigurationDetails(gCqCv1lu0b);
