@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Text;
 using Mailmerge4Act.Plugin;
 using LanraTro.Lang;
@@ -11,11 +10,8 @@ namespace LanraTro.Config
 {
     public class ConfigurationManager
     {
-        private static string Empty = "";
-
         private string _configFilename;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public ConfigurationManager()
         {
             string path = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\MailManagerForAct";
@@ -26,13 +22,11 @@ namespace LanraTro.Config
             _configFilename = Path.Combine(path, Lang.Resources.ConfigurationFilename);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static string? CleanFileName(string fileName)
         {
             return Path.GetInvalidFileNameChars().Aggregate(fileName, (current, c) => current = current.Replace(c.ToString(), string.Empty));
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public ConfigurationItem? LoadConfig()
         {
             try
@@ -41,15 +35,15 @@ namespace LanraTro.Config
                 {
                     return null;
                 }
-                var empty = "";
+                var content = "";
                 using var streamReader = new StreamReader(_configFilename, Encoding.UTF8);
-                string text2 = null;
-                while ((text2 = streamReader.ReadLine()) != null)
+                string line = null;
+                while ((line = streamReader.ReadLine()) != null)
                 {
-                    empty += text2;
+                    content += line;
                 }
 
-                return JsonConvert.DeserializeObject<ConfigurationItem>(empty);
+                return JsonConvert.DeserializeObject<ConfigurationItem>(content);
             }
             catch (Exception ex)
             {
@@ -58,20 +52,19 @@ namespace LanraTro.Config
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool SaveConfig(ConfigurationItem config)
         {
             try
             {
                 config.SchemaVersion = ConfigurationItem.CurrentSchemaVersion;
-                string value = JsonConvert.SerializeObject(config);
+                string configJson = JsonConvert.SerializeObject(config);
                 if (File.Exists(_configFilename))
                 {
                     File.Delete(_configFilename);
                 }
 
                 using TextWriter textWriter = File.CreateText(_configFilename);
-                textWriter.Write(value);
+                textWriter.Write(configJson);
                 return true;
             }
             catch (Exception ex)

@@ -39,7 +39,7 @@ namespace LanraTro.Config
 
         public WebAPISettings()
         {
-            ApiType = ApiType.Evsarel;
+            ApiType = ApiType.ActApi;
         }
     }
 }
