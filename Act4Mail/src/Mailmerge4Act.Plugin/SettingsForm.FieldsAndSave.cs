@@ -170,41 +170,41 @@ namespace Mailmerge4Act.Plugin
                 }
 
                 // if settings passed prereq test then save settings
-                _config.Signature = pathTextBox.Text;
+                _config.DefaultTemplateFolder = pathTextBox.Text;
                 _config.FieldName = fieldTypeComboBox.Text;
-                _config.TagFieldName = fieldNameTextEdit.Text;
-                _config.GmailConfig.SmtpSettings.IdleTimeout = smtpTimeoutSpinEdit.Value;
+                _config.FieldValue = fieldNameTextEdit.Text;
+                _config.EmailSettings.SmtpSettings.NumberOfConnections = smtpTimeoutSpinEdit.Value;
                 if (_config.ActSettings.APIType == ApiType.AppServer) // app server 
                     _config.HistoryType = Util.GetHistoryTypeName((AWAI.Framework.Classes.HistoryType.HistoryType)historyTypeComboBox.SelectedItem);
                 else // rest api
                     _config.HistoryType = Util.GetHistoryTypeName((KAPI.Classes.Histories.HistoryType)historyTypeComboBox.SelectedItem);
 
-                _config.GmailConfig.SenderDisplayName = senderNameTextEdit.Text;
-                _config.GmailConfig.SentItemsFolder = senderAddressTextEdit.Text;
-                _config.GmailConfig.EmailSignature = smtpOptionCheckEdit.Checked;
+                _config.EmailSettings.SenderDisplayName = senderNameTextEdit.Text;
+                _config.EmailSettings.EmailAddress = senderAddressTextEdit.Text;
+                _config.EmailSettings.RecordSentMessages = smtpOptionCheckEdit.Checked;
 
-                _config.GmailConfig.ImapSettings.Server = imapHostTextEdit.Text;
-                _config.GmailConfig.ImapSettings.UserName = imapUserTextEdit.Text;
-                _config.GmailConfig.ImapSettings.Password = new AESHelper().Encrypt(imapPasswordTextEdit.Text);
-                _config.GmailConfig.ImapSettings.Port = imapPortSpinEdit.Value;
-                _config.GmailConfig.ImapSettings.UseSsl = imapSecurityCheckEdit1.Checked;
-                _config.GmailConfig.ImapSettings.RequiresAuthentication = imapSecurityCheckEdit2.Checked;
+                _config.EmailSettings.ImapSettings.Server = imapHostTextEdit.Text;
+                _config.EmailSettings.ImapSettings.UserName = imapUserTextEdit.Text;
+                _config.EmailSettings.ImapSettings.Password = new AESHelper().Encrypt(imapPasswordTextEdit.Text);
+                _config.EmailSettings.ImapSettings.Port = imapPortSpinEdit.Value;
+                _config.EmailSettings.ImapSettings.UseSsl = imapSecurityCheckEdit1.Checked;
+                _config.EmailSettings.ImapSettings.UseTLS = imapSecurityCheckEdit2.Checked;
 
-                _config.GmailConfig.SmtpSettings.Server = smtpHostTextEdit.Text;
-                _config.GmailConfig.SmtpSettings.UserName = smtpUserTextEdit.Text;
-                _config.GmailConfig.SmtpSettings.Password = new AESHelper().Encrypt(smtpPasswordTextEdit.Text);
-                _config.GmailConfig.SmtpSettings.Port = smtpPortSpinEdit.Value;
-                _config.GmailConfig.SmtpSettings.UseSsl = smtpSecurityCheckEdit1.Checked;
-                _config.GmailConfig.SmtpSettings.RequiresAuthentication = smtpSecurityCheckEdit2.Checked;
+                _config.EmailSettings.SmtpSettings.Server = smtpHostTextEdit.Text;
+                _config.EmailSettings.SmtpSettings.UserName = smtpUserTextEdit.Text;
+                _config.EmailSettings.SmtpSettings.Password = new AESHelper().Encrypt(smtpPasswordTextEdit.Text);
+                _config.EmailSettings.SmtpSettings.Port = smtpPortSpinEdit.Value;
+                _config.EmailSettings.SmtpSettings.UseSsl = smtpSecurityCheckEdit1.Checked;
+                _config.EmailSettings.SmtpSettings.UseTLS = smtpSecurityCheckEdit2.Checked;
 
                 _config.PresetSettings = _config.PresetSettings;
 
                 if (smtpRadioButton.Checked)
-                    _config.GmailConfig.EmailType = EmailTypeEnum.Gmail;
+                    _config.EmailSettings.EmailType = EmailTypeEnum.Gmail;
                 else if (officeRadioButton.Checked)
-                    _config.GmailConfig.EmailType = EmailTypeEnum.Outlook;
+                    _config.EmailSettings.EmailType = EmailTypeEnum.Outlook;
                 else if (googleRadioButton.Checked)
-                    _config.GmailConfig.EmailType = EmailTypeEnum.Other;
+                    _config.EmailSettings.EmailType = EmailTypeEnum.Other;
 
                 ConfigurationManager mgr = new ConfigurationManager();
                 mgr.SaveConfigurationDetails(_config);

@@ -146,7 +146,7 @@ namespace Mailmerge4Act.Plugin
                 smtpSecurityCheckEdit3.Checked = true;
             }
 
-            smtpTimeoutSpinEdit.Value = objEmailSettings.Smtp.Interval;
+            smtpTimeoutSpinEdit.Value = objEmailSettings.Smtp.NumberOfConnections;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -178,7 +178,7 @@ namespace Mailmerge4Act.Plugin
             objEmailSettings.Smtp.Port = smtpPortSpinEdit.Value;
             objEmailSettings.Smtp.UseSsl = smtpSecurityCheckEdit1.Checked;
             objEmailSettings.Smtp.UseStartTls = smtpSecurityCheckEdit2.Checked;
-            objEmailSettings.Smtp.Interval = smtpTimeoutSpinEdit.Value;
+            objEmailSettings.Smtp.NumberOfConnections = smtpTimeoutSpinEdit.Value;
 
             ReloadMailSettingsFromPreset();
 
