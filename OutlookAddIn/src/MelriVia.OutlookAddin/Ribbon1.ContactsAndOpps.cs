@@ -34,7 +34,7 @@ namespace MelriVia.OutlookAddin
 
             if (!IsProgramInitialized)
             {
-                MessageBox.Show("Please Login First!", scg9c6RwS3, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show("Please Login First!", Title, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 
                 return;
             }
@@ -50,10 +50,10 @@ namespace MelriVia.OutlookAddin
                 var contactEmail = GetContactEmail(msg);
 
                 List<Guid> oppIdList = null;
-                if (f7H9EslQd3.AppMode == 0)
-                    oppIdList = nKf9FVdka7.LookupContactListByEmails(new List<string>() { contactEmail }, f7H9EslQd3.UseCompanyNameMatch, f7H9EslQd3.ApiPrivateKey, f7H9EslQd3.KeyID);
-                else if (f7H9EslQd3.AppMode == 1)
-                    oppIdList = sPF9R6Xtfd.LookupContactListByEmails(new List<string>() { contactEmail }, f7H9EslQd3.UseCompanyNameMatch, f7H9EslQd3.ApiPrivateKey, f7H9EslQd3.KeyID);
+                if (_oConfigurationItem.AppMode == 0)
+                    oppIdList = apiHelper.LookupContactListByEmails(new List<string>() { contactEmail }, _oConfigurationItem.UseCompanyNameMatch, _oConfigurationItem.ApiPrivateKey, _oConfigurationItem.KeyID);
+                else if (_oConfigurationItem.AppMode == 1)
+                    oppIdList = kapiHelper.LookupContactListByEmails(new List<string>() { contactEmail }, _oConfigurationItem.UseCompanyNameMatch, _oConfigurationItem.ApiPrivateKey, _oConfigurationItem.KeyID);
 
                 if (oppIdList == null || oppIdList.Count == 0)
                 {
@@ -64,11 +64,11 @@ namespace MelriVia.OutlookAddin
 
                 using (MelriVia.OutlookAddin.Forms.CreateOppForm newOpp = new MelriVia.OutlookAddin.Forms.CreateOppForm()
                 {
-                    _api = nKf9FVdka7,
-                    _kapi = sPF9R6Xtfd,
-                    AppMode = f7H9EslQd3.AppMode,
+                    _api = apiHelper,
+                    _kapi = kapiHelper,
+                    AppMode = _oConfigurationItem.AppMode,
                     SelectedContacts = oppIdList,
-                    conf_item = f7H9EslQd3,
+                    conf_item = _oConfigurationItem,
                     EmailSubject = temp,
                     MailItem = msg
                 })
@@ -80,7 +80,7 @@ namespace MelriVia.OutlookAddin
             {
                 Logger.GetInstance.Log(ex.ToString(), LogLevel.Error);
 
-                MessageBox.Show(ex.ToString(), scg9c6RwS3, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(ex.ToString(), Title, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
             finally
             {
@@ -107,22 +107,22 @@ namespace MelriVia.OutlookAddin
                     msg = AppMan.outlookInstance.ActiveExplorer().Selection[1] as Outlook.MailItem;
                 contactEmail = GetContactEmail(msg);
 
-                if (f7H9EslQd3.AppMode == 0)
-                    result = nKf9FVdka7.LookupContactListByEmails(new List<string>() { contactEmail }, true, f7H9EslQd3.ApiPrivateKey, f7H9EslQd3.KeyID);
-                else if (f7H9EslQd3.AppMode == 1)
-                    result = sPF9R6Xtfd.LookupContactListByEmails(new List<string>() { contactEmail }, true, f7H9EslQd3.ApiPrivateKey, f7H9EslQd3.KeyID);
+                if (_oConfigurationItem.AppMode == 0)
+                    result = apiHelper.LookupContactListByEmails(new List<string>() { contactEmail }, true, _oConfigurationItem.ApiPrivateKey, _oConfigurationItem.KeyID);
+                else if (_oConfigurationItem.AppMode == 1)
+                    result = kapiHelper.LookupContactListByEmails(new List<string>() { contactEmail }, true, _oConfigurationItem.ApiPrivateKey, _oConfigurationItem.KeyID);
 
                 if (result?.Count > 0)
                 {
-                    UVT94jfT6q.Log($"打开联系人 被本地{contactEmail}");
-                    if (MessageBox.Show($"存在 {contactEmail} 的联系人_是否打开()", scg9c6RwS3, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != System.Windows.Forms.DialogResult.Yes)
+                    _logger.Log($"打开联系人 被本地{contactEmail}");
+                    if (MessageBox.Show($"存在 {contactEmail} 的联系人_是否打开()", Title, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != System.Windows.Forms.DialogResult.Yes)
                         return;
                 }
 
-                UVT94jfT6q.Log("创建联系人");
+                _logger.Log("创建联系人");
 
-                Act4Outlook.OutlookPlugin.CreateContactForm ct = new Act4Outlook.OutlookPlugin.CreateContactForm(f7H9EslQd3);
-                ct.conf_Item = f7H9EslQd3;
+                Act4Outlook.OutlookPlugin.CreateContactForm ct = new Act4Outlook.OutlookPlugin.CreateContactForm(_oConfigurationItem);
+                ct.conf_Item = _oConfigurationItem;
                 ct.CreateAccContactEmail = contactEmail;
                 ct.CreateAccContactName = msg.SenderName;
                 ct.Show();
@@ -130,7 +130,7 @@ namespace MelriVia.OutlookAddin
             catch (Exception ex)
             {
 
-                MessageBox.Show($"ERROR: \n{ex.ToString()}", scg9c6RwS3, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show($"ERROR: \n{ex.ToString()}", Title, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
             return;
         }
@@ -151,25 +151,25 @@ namespace MelriVia.OutlookAddin
                 if (!(xx is Outlook.MailItem)) return;
 
                 contactEmail = GetContactEmail(xx as Outlook.MailItem);
-                int cnt = f7H9EslQd3.AppMode == 1 ? sPF9R6Xtfd.LookupContactListByEmails(new List<string>() { contactEmail }, true, f7H9EslQd3.ApiPrivateKey, f7H9EslQd3.KeyID)?.Count ?? 0
-                    : nKf9FVdka7.LookupContactsByEmail(contactEmail, true, f7H9EslQd3.ApiPrivateKey, f7H9EslQd3.KeyID);
+                int cnt = _oConfigurationItem.AppMode == 1 ? kapiHelper.LookupContactListByEmails(new List<string>() { contactEmail }, true, _oConfigurationItem.ApiPrivateKey, _oConfigurationItem.KeyID)?.Count ?? 0
+                    : apiHelper.LookupContactsByEmail(contactEmail, true, _oConfigurationItem.ApiPrivateKey, _oConfigurationItem.KeyID);
 
                 if (cnt == 0)
                 {
-                    MessageBox.Show($"查找联系人失败  \n没有找到邮箱对应的联系人: {contactEmail} ", vCa9xD8FCN, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show($"查找联系人失败  \n没有找到邮箱对应的联系人: {contactEmail} ", TitleErr, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;
                 }
 
-                if (!f7H9EslQd3.ActUrl.ToLower().StartsWith("http://") && !f7H9EslQd3.ActUrl.ToLower().StartsWith("https://"))
-                    f7H9EslQd3.ActUrl = "http://" + f7H9EslQd3.ActUrl;
-                if (!f7H9EslQd3.ActUrl.EndsWith("/"))
-                    f7H9EslQd3.ActUrl = f7H9EslQd3.ActUrl + "/";
+                if (!_oConfigurationItem.ActUrl.ToLower().StartsWith("http://") && !_oConfigurationItem.ActUrl.ToLower().StartsWith("https://"))
+                    _oConfigurationItem.ActUrl = "http://" + _oConfigurationItem.ActUrl;
+                if (!_oConfigurationItem.ActUrl.EndsWith("/"))
+                    _oConfigurationItem.ActUrl = _oConfigurationItem.ActUrl + "/";
 
-                Process.Start(f7H9EslQd3.ActUrl + "Contact/Detail?email=" + HttpUtility.UrlEncode(contactEmail));
+                Process.Start(_oConfigurationItem.ActUrl + "Contact/Detail?email=" + HttpUtility.UrlEncode(contactEmail));
             }
             catch (Exception ex)
             {
-                MessageBox.Show($"ERROR: \n{ex}", scg9c6RwS3, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show($"ERROR: \n{ex}", Title, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
 
@@ -200,23 +200,23 @@ namespace MelriVia.OutlookAddin
                 }
                 contactEmail = (string)GetContactEmail(msg);
 
-                if ((f7H9EslQd3.AppMode == 1 ? sPF9R6Xtfd.LookupContactListByEmails(new List<string>() { contactEmail }, true, f7H9EslQd3.ApiPrivateKey, f7H9EslQd3.KeyID)?.Count ?? 0
-                    : nKf9FVdka7.LookupContactsByEmail(contactEmail, true, f7H9EslQd3.ApiPrivateKey, f7H9EslQd3.KeyID)) == 0)
+                if ((_oConfigurationItem.AppMode == 1 ? kapiHelper.LookupContactListByEmails(new List<string>() { contactEmail }, true, _oConfigurationItem.ApiPrivateKey, _oConfigurationItem.KeyID)?.Count ?? 0
+                    : apiHelper.LookupContactsByEmail(contactEmail, true, _oConfigurationItem.ApiPrivateKey, _oConfigurationItem.KeyID)) == 0)
                 {
-                    MessageBox.Show($"查找联系人失败  \n没有找到邮箱对应的联系人: {contactEmail} ", vCa9xD8FCN, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show($"查找联系人失败  \n没有找到邮箱对应的联系人: {contactEmail} ", TitleErr, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;
                 }
 
-                if (!f7H9EslQd3.ActUrl.ToLower().StartsWith("http://") && !f7H9EslQd3.ActUrl.ToLower().StartsWith("https://"))
-                    f7H9EslQd3.ActUrl = "http://" + f7H9EslQd3.ActUrl;
-                if (!f7H9EslQd3.ActUrl.EndsWith("/"))
-                    f7H9EslQd3.ActUrl = f7H9EslQd3.ActUrl + "/";
+                if (!_oConfigurationItem.ActUrl.ToLower().StartsWith("http://") && !_oConfigurationItem.ActUrl.ToLower().StartsWith("https://"))
+                    _oConfigurationItem.ActUrl = "http://" + _oConfigurationItem.ActUrl;
+                if (!_oConfigurationItem.ActUrl.EndsWith("/"))
+                    _oConfigurationItem.ActUrl = _oConfigurationItem.ActUrl + "/";
 
-                Process.Start(f7H9EslQd3.ActUrl + "Contact/Detail?email=" + HttpUtility.UrlEncode(contactEmail));
+                Process.Start(_oConfigurationItem.ActUrl + "Contact/Detail?email=" + HttpUtility.UrlEncode(contactEmail));
             }
             catch (Exception ex)
             {
-                MessageBox.Show($"ERROR: \n{ex}", scg9c6RwS3, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show($"ERROR: \n{ex}", Title, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
 
         }
@@ -226,28 +226,28 @@ namespace MelriVia.OutlookAddin
 
         private void CloseLoaderForm()
         {
-            this.NbZ9Ci6RJJ.Close();
-            this.NbZ9Ci6RJJ.Dispose();
+            this.frmProgress.Close();
+            this.frmProgress.Dispose();
         }
 
         private void RunLoaderForm()
         {
-            this.NbZ9Ci6RJJ = new LoaderForm();
-            this.NbZ9Ci6RJJ.Shown += (s, e) => this.loaderShown = true;
-            this.NbZ9Ci6RJJ.ShowDialog();
+            this.frmProgress = new LoaderForm();
+            this.frmProgress.Shown += (s, e) => this.loaderShown = true;
+            this.frmProgress.ShowDialog();
         }
 
         private void CloseQuickAttachProgress()
         {
-            this.z9H9tY0DDp.Close();
-            this.z9H9tY0DDp.Dispose();
+            this._pbarQuickAttach.Close();
+            this._pbarQuickAttach.Dispose();
         }
 
         private void TaskLoop()
         {
-            this.z9H9tY0DDp = new QuickAttachProgress();
-            this.z9H9tY0DDp.Shown += (s, e) => this.progressShown = true;
-            this.z9H9tY0DDp.ShowDialog();
+            this._pbarQuickAttach = new QuickAttachProgress();
+            this._pbarQuickAttach.Shown += (s, e) => this.progressShown = true;
+            this._pbarQuickAttach.ShowDialog();
         }
 
         #endregion

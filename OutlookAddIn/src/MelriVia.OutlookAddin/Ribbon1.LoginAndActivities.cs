@@ -29,13 +29,13 @@ namespace MelriVia.OutlookAddin
             obj.Subject = activity.Subject;
             obj.AllDayEvent = activity.AllDayEvent;
             obj.Body = activity.Body;
-            obj.ActivityType = f7H9EslQd3.ActivityType;
+            obj.ActivityType = _oConfigurationItem.ActivityType;
 
-            if (f7H9EslQd3.PortalType == 0)
-                obj.ScheduleFor = nKf9FVdka7.GetonCurrentUserContactName();
+            if (_oConfigurationItem.PortalType == 0)
+                obj.ScheduleFor = apiHelper.GetonCurrentUserContactName();
 
-            if (f7H9EslQd3.PortalType == 1)
-                obj.ScheduleFor = sPF9R6Xtfd.GetonCurrentUserContactName();
+            if (_oConfigurationItem.PortalType == 1)
+                obj.ScheduleFor = kapiHelper.GetonCurrentUserContactName();
 
             if (activity.Sensitivity == OlSensitivity.olPrivate || activity.Sensitivity == OlSensitivity.olConfidential)
                 obj.IsPrivate = true;
@@ -70,11 +70,11 @@ namespace MelriVia.OutlookAddin
 
                 var newId = Guid.Empty;
 
-                if (f7H9EslQd3.PortalType == 0)
-                    newId = nKf9FVdka7.AddActivity(obj).Id;
+                if (_oConfigurationItem.PortalType == 0)
+                    newId = apiHelper.AddActivity(obj).Id;
 
-                if (f7H9EslQd3.PortalType == 1)
-                    newId = sPF9R6Xtfd.CreateActivityFromEmail(obj);
+                if (_oConfigurationItem.PortalType == 1)
+                    newId = kapiHelper.CreateActivityFromEmail(obj);
 
                 int index = 0;
                 for (int i = 1; i <= activity.UserProperties.Count; i++)
@@ -94,7 +94,7 @@ namespace MelriVia.OutlookAddin
             {
                 obj.Id = Guid.Empty;
 
-                Guid newId = f7H9EslQd3.PortalType == 1 ? sPF9R6Xtfd.CreateActivityFromEmail(obj) : ((Activity)nKf9FVdka7.AddActivity(obj)).Id;
+                Guid newId = _oConfigurationItem.PortalType == 1 ? kapiHelper.CreateActivityFromEmail(obj) : ((Activity)apiHelper.AddActivity(obj)).Id;
 
                 activity.UserProperties.Add("a4a_id", OlUserPropertyType.olText).Value = newId.ToString();
             }
@@ -112,49 +112,49 @@ namespace MelriVia.OutlookAddin
             if (!Globals.ThisAddIn.IsLicenseValid())
                 return false;
 
-            if (this.f7H9EslQd3.PortalType == 0)
+            if (this._oConfigurationItem.PortalType == 0)
             {
-                if (nKf9FVdka7.IsAuthenticated)
+                if (apiHelper.IsAuthenticated)
                     return true;
 
                 ShowLoader();
 
                 try
                 {
-                    nKf9FVdka7.Login(this.f7H9EslQd3.UserName, new SimpleAES().Decrypt(this.f7H9EslQd3.Password), this.f7H9EslQd3.WebApiUrl, this.f7H9EslQd3.OrganizationName);
+                    apiHelper.Login(this._oConfigurationItem.UserName, new SimpleAES().Decrypt(this._oConfigurationItem.Password), this._oConfigurationItem.WebApiUrl, this._oConfigurationItem.OrganizationName);
 
-                    if (!nKf9FVdka7.IsLoggedIn)
+                    if (!apiHelper.IsLoggedIn)
                         throw new System.Exception(GetTrn("MMOL_LOGINFAILED"));
                 }
                 catch (System.Exception x)
                 {
                     CloseLoader();
 
-                    MessageBox.Show(x.GetException(), scg9c6RwS3, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(x.GetException(), Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
 
                 CloseLoader();
             }
-            else if (this.f7H9EslQd3.PortalType == 1)
+            else if (this._oConfigurationItem.PortalType == 1)
             {
-                if (sPF9R6Xtfd.IsAuthenticated)
+                if (kapiHelper.IsAuthenticated)
                     return true;
 
                 ShowLoader();
 
                 try
                 {
-                    sPF9R6Xtfd.Login(this.f7H9EslQd3.UserName, new SimpleAES().Decrypt(this.f7H9EslQd3.Password), this.f7H9EslQd3.WebApiUrl, this.f7H9EslQd3.OrganizationName);
+                    kapiHelper.Login(this._oConfigurationItem.UserName, new SimpleAES().Decrypt(this._oConfigurationItem.Password), this._oConfigurationItem.WebApiUrl, this._oConfigurationItem.OrganizationName);
 
-                    if (!sPF9R6Xtfd.IsLoggedIn)
+                    if (!kapiHelper.IsLoggedIn)
                         throw new System.Exception(GetTrn("MMOL_LOGINFAILED"));
                 }
                 catch (System.Exception x)
                 {
                     CloseLoader();
 
-                    MessageBox.Show(x.GetException(), scg9c6RwS3, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(x.GetException(), Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
 
@@ -190,7 +190,7 @@ namespace MelriVia.OutlookAddin
             }
             catch (System.Exception e)
             {
-                MessageBox.Show(GetTrn("MMOL_SOMETHINGWRONG") + " " + e.GetException(), scg9c6RwS3, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(GetTrn("MMOL_SOMETHINGWRONG") + " " + e.GetException(), Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -215,7 +215,7 @@ namespace MelriVia.OutlookAddin
 
                 sendToACTForm.lstRecipients = GetRecipients(mailItem);
 
-                sendToACTForm.Tag = f7H9EslQd3;
+                sendToACTForm.Tag = _oConfigurationItem;
 
                 sendToACTForm.lstRecords.Items.Add(GetTrn("ART_ACTIVITYRECORD"));
                 sendToACTForm.lstRecords.Items.Add(GetTrn("HIS_MANUALLYRECORD"));
@@ -223,7 +223,7 @@ namespace MelriVia.OutlookAddin
                 sendToACTForm.lstRecords.Items.Add(GetTrn("HIS_RECORDTYPE4"));
                 sendToACTForm.lstRecords.Items.Add(GetTrn("HIS_RECORDTYPE5"));
 
-                int recordType = (int)this.f7H9EslQd3.ActivityAddition;
+                int recordType = (int)this._oConfigurationItem.ActivityAddition;
                 if (recordType >= 0 && recordType <= 4)
                     sendToACTForm.lstRecords.SelectedIndex = recordType;
 
@@ -239,7 +239,7 @@ namespace MelriVia.OutlookAddin
             }
             catch (System.Exception e)
             {
-                MessageBox.Show(GetTrn("MMOL_SOMETHINGWRONG") + " " + e.GetException(), scg9c6RwS3, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(GetTrn("MMOL_SOMETHINGWRONG") + " " + e.GetException(), Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

@@ -25,8 +25,8 @@ namespace MelriVia.OutlookAddin
                 if (PerformInitializeAndLoginCheck() == false)
                     return;
 
-                form = new ContactFieldMapperForm { Act = apiHelper, Kapi = kapiHelper, ApiType = appConfig.APIType };
-                if (appConfig.APIType == 0)
+                form = new ContactFieldMapperForm { Act = apiHelper, Kapi = kapiHelper, ApiType = _oConfigurationItem.APIType };
+                if (_oConfigurationItem.APIType == 0)
                 {
                     form.ApiType = apiHelper.GetApiType();
 
@@ -50,32 +50,32 @@ namespace MelriVia.OutlookAddin
 
                 form.GetActivityTypes();
                 form.GetHistoryTypes();
-                form.Map = appConfig.ContactMap;
-                form.OverwriteAction = appConfig.OverwriteAction;
-                form.cbType.SelectedItem = appConfig.ActivityType;
-                form.cbHistoryType.SelectedItem = appConfig.historyType;
-                form.Process = appConfig.OppProcess;
-                form.Stage = appConfig.OppStage;
-                form.cbProduct.Text = appConfig.OppProduct;
-                form.numQuantity.Value = appConfig.OppQuantity;
-                form.numCloseDays.Value = appConfig.OppEstimatedCloseDate;
-                form.chkAlert.Checked = appConfig.AutoActivityCreation;
-                form.FieldToDupeCheck = appConfig.FieldsToDupeCheck;
+                form.Map = _oConfigurationItem.ContactMap;
+                form.OverwriteAction = _oConfigurationItem.OverwriteAction;
+                form.cbType.SelectedItem = _oConfigurationItem.ActivityType;
+                form.cbHistoryType.SelectedItem = _oConfigurationItem.historyType;
+                form.Process = _oConfigurationItem.OppProcess;
+                form.Stage = _oConfigurationItem.OppStage;
+                form.cbProduct.Text = _oConfigurationItem.OppProduct;
+                form.numQuantity.Value = _oConfigurationItem.OppQuantity;
+                form.numCloseDays.Value = _oConfigurationItem.OppEstimatedCloseDate;
+                form.chkAlert.Checked = _oConfigurationItem.AutoActivityCreation;
+                form.FieldToDupeCheck = _oConfigurationItem.FieldsToDupeCheck;
 
                 if (form.ShowDialog() == DialogResult.OK)
                 {
-                    appConfig.ContactMap = form.Map;
-                    appConfig.OverwriteAction = form.OverwriteAction;
-                    appConfig.ActivityType = (string)form.cbType.SelectedItem;
-                    appConfig.historyType = (string)form.cbHistoryType.SelectedItem;
-                    appConfig.OppProcess = form.cbProcess.Text;
-                    appConfig.OppStage = form.cbStage.Text;
-                    appConfig.OppProduct = form.cbProduct.Text;
-                    appConfig.OppQuantity = (int)form.numQuantity.Value;
-                    appConfig.OppEstimatedCloseDate = (int)form.numCloseDays.Value;
-                    appConfig.AutoActivityCreation = form.chkAlert.Checked;
-                    appConfig.FieldsToDupeCheck = form.FieldToDupeCheck;
-                    this.configManager.SaveConfig(appConfig);
+                    _oConfigurationItem.ContactMap = form.Map;
+                    _oConfigurationItem.OverwriteAction = form.OverwriteAction;
+                    _oConfigurationItem.ActivityType = (string)form.cbType.SelectedItem;
+                    _oConfigurationItem.historyType = (string)form.cbHistoryType.SelectedItem;
+                    _oConfigurationItem.OppProcess = form.cbProcess.Text;
+                    _oConfigurationItem.OppStage = form.cbStage.Text;
+                    _oConfigurationItem.OppProduct = form.cbProduct.Text;
+                    _oConfigurationItem.OppQuantity = (int)form.numQuantity.Value;
+                    _oConfigurationItem.OppEstimatedCloseDate = (int)form.numCloseDays.Value;
+                    _oConfigurationItem.AutoActivityCreation = form.chkAlert.Checked;
+                    _oConfigurationItem.FieldsToDupeCheck = form.FieldToDupeCheck;
+                    this._oConfigManager.SaveConfig(_oConfigurationItem);
                 }
 
                 form.Dispose();

@@ -30,42 +30,42 @@ namespace MelriVia.OutlookAddin
                 int counter = 0;
                 bool bPendingContacts = false;
 
-                if (z9H9tY0DDp != null)
+                if (_pbarQuickAttach != null)
                 {
-                    CloseProgress(z9H9tY0DDp);
-                    z9H9tY0DDp = new QuickAttachProgress();
-                    ShowProgress(z9H9tY0DDp);
+                    CloseProgress(_pbarQuickAttach);
+                    _pbarQuickAttach = new QuickAttachProgress();
+                    ShowProgress(_pbarQuickAttach);
                 }
                 else
                 {
-                    z9H9tY0DDp = new QuickAttachProgress();
-                    ShowProgress(z9H9tY0DDp);
+                    _pbarQuickAttach = new QuickAttachProgress();
+                    ShowProgress(_pbarQuickAttach);
                 }
-                SetCount(z9H9tY0DDp, selected_mails.Count);
-                SetCounter(z9H9tY0DDp, 0);
+                SetCount(_pbarQuickAttach, selected_mails.Count);
+                SetCounter(_pbarQuickAttach, 0);
                 foreach (var selected_Item in selected_mails)
                 {
                     counter++;
-                    SetCounter(z9H9tY0DDp, counter);
+                    SetCounter(_pbarQuickAttach, counter);
                     MailItem selected_mail = selected_Item as MailItem;
                     if (selected_mail == null)
                     {
-                        UVT94jfT6q.Log("Selection does not represent a mail item.", LogLevel.ERROR);
+                        _logger.Log("Selection does not represent a mail item.", LogLevel.ERROR);
                         continue;
                     }
 
-                    SetSubject(z9H9tY0DDp, selected_mail.Subject);
+                    SetSubject(_pbarQuickAttach, selected_mail.Subject);
 
                     string SenderSMTPAddress = selected_mail.GetSenderSMTPAddress();
 
                     List<string> my_addresses = new List<string>();
-                    if (f7H9EslQd3.ActEdition == 0)
+                    if (_oConfigurationItem.ActEdition == 0)
                     {
-                        my_addresses = nKf9FVdka7.GetMyEmailAddresses();
+                        my_addresses = apiHelper.GetMyEmailAddresses();
                     }
-                    else if (f7H9EslQd3.ActEdition == 1)
+                    else if (_oConfigurationItem.ActEdition == 1)
                     {
-                        my_addresses = sPF9R6Xtfd.GetMyEmailAddresses();
+                        my_addresses = kapiHelper.GetMyEmailAddresses();
                     }
 
                     List<string> contacts_to_search = new List<string>();
@@ -88,13 +88,13 @@ namespace MelriVia.OutlookAddin
                     {
                         contact_ids = new List<Guid>();
 
-                        if (f7H9EslQd3.ActEdition == 0)
+                        if (_oConfigurationItem.ActEdition == 0)
                         {
-                            contact_ids = nKf9FVdka7.LookupContactListByEmails(new List<string>() { addr }, true, f7H9EslQd3.ADSAppUsername, f7H9EslQd3.ADSAppPassword);
+                            contact_ids = apiHelper.LookupContactListByEmails(new List<string>() { addr }, true, _oConfigurationItem.ADSAppUsername, _oConfigurationItem.ADSAppPassword);
                         }
-                        else if (f7H9EslQd3.ActEdition == 1)
+                        else if (_oConfigurationItem.ActEdition == 1)
                         {
-                            contact_ids = sPF9R6Xtfd.LookupContactListByEmails(new List<string>() { addr }, true, f7H9EslQd3.ADSAppUsername, f7H9EslQd3.ADSAppPassword);
+                            contact_ids = kapiHelper.LookupContactListByEmails(new List<string>() { addr }, true, _oConfigurationItem.ADSAppUsername, _oConfigurationItem.ADSAppPassword);
                         }
 
                         if (contact_ids != null && contact_ids.Count != 0)
@@ -121,15 +121,15 @@ namespace MelriVia.OutlookAddin
                         }
                         else if (dlgres == DialogResult.OK)
                         {
-                            var contact = new CreateContactForm(f7H9EslQd3);
-                            contact.conf_Item = f7H9EslQd3;
+                            var contact = new CreateContactForm(_oConfigurationItem);
+                            contact.conf_Item = _oConfigurationItem;
                             contact.PrepareContactMailDialog(addr);
                             contact.lblNoContacts.Text = "";
                             contact.ShowDialog();
                         }
                     }
 
-                    UVT94jfT6q.Log(string.Format(Language.strStoreMailinAct, selected_mail.Subject));
+                    _logger.Log(string.Format(Language.strStoreMailinAct, selected_mail.Subject));
 
                     string temp_path = Path.GetTempPath();
                     string new_location = Path.Combine(temp_path + "_" + StripIllegalCharacters(selected_mail.Subject) + ".msg");
@@ -142,18 +142,18 @@ namespace MelriVia.OutlookAddin
 
                     List<Guid> owners = null;
 
-                    if (f7H9EslQd3.ActEdition == 0)
+                    if (_oConfigurationItem.ActEdition == 0)
                     {
-                        owners = nKf9FVdka7.LookupContactListByEmails(contacts_to_search, f7H9EslQd3.AutoCreateNewContacts, f7H9EslQd3.ADSAppUsername, f7H9EslQd3.ADSAppPassword);
+                        owners = apiHelper.LookupContactListByEmails(contacts_to_search, _oConfigurationItem.AutoCreateNewContacts, _oConfigurationItem.ADSAppUsername, _oConfigurationItem.ADSAppPassword);
                     }
-                    else if (f7H9EslQd3.ActEdition == 1)
+                    else if (_oConfigurationItem.ActEdition == 1)
                     {
-                        owners = sPF9R6Xtfd.LookupContactListByEmails(contacts_to_search, f7H9EslQd3.AutoCreateNewContacts, f7H9EslQd3.ADSAppUsername, f7H9EslQd3.ADSAppPassword);
+                        owners = kapiHelper.LookupContactListByEmails(contacts_to_search, _oConfigurationItem.AutoCreateNewContacts, _oConfigurationItem.ADSAppUsername, _oConfigurationItem.ADSAppPassword);
                     }
 
                     if (owners == null || owners.Count == 0)
                     {
-                        UVT94jfT6q.Log(Language.strErrorMailHasNoContact);
+                        _logger.Log(Language.strErrorMailHasNoContact);
                     }
                     else
                     {
@@ -178,13 +178,13 @@ namespace MelriVia.OutlookAddin
                             }
                         }
 
-                        if (f7H9EslQd3.ActEdition == 0)
+                        if (_oConfigurationItem.ActEdition == 0)
                         {
-                            nKf9FVdka7.AttachEmailToAct(new_location, selected_mail.Subject, selected_mail.Body, selected_mail.SentOn, owners, null, null, null, f7H9EslQd3.AddRecipientsToPosting, hasAttach, return_value, f7H9EslQd3.AddHistoryToThread, f7H9EslQd3.AddRelatedToParent, f7H9EslQd3.SendAsNotification);
+                            apiHelper.AttachEmailToAct(new_location, selected_mail.Subject, selected_mail.Body, selected_mail.SentOn, owners, null, null, null, _oConfigurationItem.AddRecipientsToPosting, hasAttach, return_value, _oConfigurationItem.AddHistoryToThread, _oConfigurationItem.AddRelatedToParent, _oConfigurationItem.SendAsNotification);
                         }
-                        else if (f7H9EslQd3.ActEdition == 1)
+                        else if (_oConfigurationItem.ActEdition == 1)
                         {
-                            sPF9R6Xtfd.AttachEmailToAct(new_location, selected_mail.Subject, selected_mail.Body, selected_mail.SentOn, owners, null, null, null, f7H9EslQd3.AddRecipientsToPosting, hasAttach, return_value, f7H9EslQd3.AddHistoryToThread, f7H9EslQd3.AddRelatedToParent, f7H9EslQd3.SendAsNotification);
+                            kapiHelper.AttachEmailToAct(new_location, selected_mail.Subject, selected_mail.Body, selected_mail.SentOn, owners, null, null, null, _oConfigurationItem.AddRecipientsToPosting, hasAttach, return_value, _oConfigurationItem.AddHistoryToThread, _oConfigurationItem.AddRelatedToParent, _oConfigurationItem.SendAsNotification);
                         }
                         selected_mail.Move(Common.XPFindFolder.GetStoredFolder());
                         StoredMailsCount++;
@@ -199,17 +199,17 @@ namespace MelriVia.OutlookAddin
                 CloseProgress();
                 if (StoredMailsCount > 0)
                 {
-                    ShowMessageBox($"{StoredMailsCount.ToString()} {Language.strAttached}", scg9c6RwS3, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    ShowMessageBox($"{StoredMailsCount.ToString()} {Language.strAttached}", Title, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
                 else
                 {
-                    ShowMessageBox($"{StoredMailsCount.ToString()} {Language.strAttached}", scg9c6RwS3, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    ShowMessageBox($"{StoredMailsCount.ToString()} {Language.strAttached}", Title, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
             }
             catch (System.Exception ex)
             {
-                UVT94jfT6q.Log(ex.ToString(), LogLevel.FATAL);
-                ShowMessageBox(Language.strErrorOccured + ex.Message, scg9c6RwS3, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                _logger.Log(ex.ToString(), LogLevel.FATAL);
+                ShowMessageBox(Language.strErrorOccured + ex.Message, Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally
             {
@@ -222,9 +222,9 @@ namespace MelriVia.OutlookAddin
         {
             try
             {
-                if (z9H9tY0DDp != null)
+                if (_pbarQuickAttach != null)
                 {
-                    BeginInvokeCrossThread(z9H9tY0DDp, new MethodInvoker(z9H9tY0DDp.Close));
+                    BeginInvokeCrossThread(_pbarQuickAttach, new MethodInvoker(_pbarQuickAttach.Close));
                 }
             }
             catch { }

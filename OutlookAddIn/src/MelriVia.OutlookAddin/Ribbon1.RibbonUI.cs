@@ -20,22 +20,22 @@ namespace MelriVia.OutlookAddin
                 LICENSEINFO licenseInfo = LicenseManager.GetLicenseInfo(LicenseManager.GetLicenseType());
                 if (licenseInfo.Type == LicenseInfoType.TRIAL)
                 {
-                    this.lMJfkxEE03 = licenseInfo.UserId;
-                    this.qOFfpULwHD = licenseInfo.EntityId;
+                    this._licenseUserId = licenseInfo.UserId;
+                    this._licenseEntityId = licenseInfo.EntityId;
                     DateTime generated = licenseInfo.Generated;
                     DateTime date = DateTime.Now.Date;
                     if (generated.Date < date.AddDays(31.0))
                     {
                         int Days = (generated.Date - date).Days;
                         Forms.LicenseReminderForm licenseReminderForm = new Forms.LicenseReminderForm();
-                        licenseReminderForm.SetText("RibbonAlertLine1", string.Format("AddinLicenseExpiresIn {0} days", (object)Days), string.Concat("https://licensing.example/licensing3/upgrade/?eid=", this.qOFfpULwHD, "&uid=", this.lMJfkxEE03));
+                        licenseReminderForm.SetText("RibbonAlertLine1", string.Format("AddinLicenseExpiresIn {0} days", (object)Days), string.Concat("https://licensing.example/licensing3/upgrade/?eid=", this._licenseEntityId, "&uid=", this._licenseUserId));
                         licenseReminderForm.StartPosition = FormStartPosition.Manual;
                         licenseReminderForm.Location = new Point(Screen.PrimaryScreen.Bounds.Width - licenseReminderForm.Width, Screen.PrimaryScreen.Bounds.Height - licenseReminderForm.Height);
                         licenseReminderForm.ShowDialog();
                     }
                     if (generated.Date == date)
                     {
-                        MessageBox.Show(string.Concat("PleaseRenewYourLicense ", this.lMJfkxEE03, "\nlicensing.example"), "", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        MessageBox.Show(string.Concat("PleaseRenewYourLicense ", this._licenseUserId, "\nlicensing.example"), "", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         this.QLicenseManager_LicenseDeleted(sender, e);
                         this._alertForm_Click(sender, e);
                         Timer timer = sender as Timer;
@@ -49,7 +49,7 @@ namespace MelriVia.OutlookAddin
             }
         }
 
-        private void _alertForm_Click(object sender, EventArgs e) => System.Diagnostics.Process.Start(string.Concat("https://licensing.example/licensing3/upgrade/?eid=", this.qOFfpULwHD, "&uid=", this.lMJfkxEE03));
+        private void _alertForm_Click(object sender, EventArgs e) => System.Diagnostics.Process.Start(string.Concat("https://licensing.example/licensing3/upgrade/?eid=", this._licenseEntityId, "&uid=", this._licenseUserId));
 
         private void QLicenseManager_LicenseDeleted(object sender, EventArgs e) => LicenseManager.GetLicenseInfo(LicenseManager.GetLicenseType());
 
@@ -57,20 +57,20 @@ namespace MelriVia.OutlookAddin
 
         public void OnLoad(Microsoft.Office.Core.IRibbonUI ribbonUI)
         {
-            this.wHf9v79n4e = ribbonUI;
+            this.ribbon = ribbonUI;
             this.InitializeAddinComponents();
             ((ThisAddIn)Globals.ThisAddIn).activateReadingMessage += new EventHandler(this.Globals_ThisAddIn_activateReadingMessage);
         }
 
-        public void Ribbon_Load(Microsoft.Office.Core.IRibbonUI ribbonUI) => this.wHf9v79n4e = ribbonUI;
+        public void Ribbon_Load(Microsoft.Office.Core.IRibbonUI ribbonUI) => this.ribbon = ribbonUI;
 
         private void CloseLoader()
         {
             try
             {
-                if (this.NbZ9Ci6RJJ == null)
+                if (this.frmProgress == null)
                     return;
-                this.NbZ9Ci6RJJ.Invoke((Delegate)new MethodInvoker(CloseLoaderForm));
+                this.frmProgress.Invoke((Delegate)new MethodInvoker(CloseLoaderForm));
             }
             catch
             {
@@ -215,20 +215,20 @@ namespace MelriVia.OutlookAddin
                     return;
                 string mailAddressFromMail = ((control.Context as global::Microsoft.Office.Interop.Outlook.Inspector).CurrentItem as MailItem).GetSenderMailAddressFromMail();
                 System.Collections.Generic.List<Guid> source = (System.Collections.Generic.List<Guid>)null;
-                if (this.f7H9EslQd3.DatabaseType == 0)
-                    source = this.nKf9FVdka7.LookupContactListByEmails(new System.Collections.Generic.List<string>()
+                if (this._oConfigurationItem.DatabaseType == 0)
+                    source = this.apiHelper.LookupContactListByEmails(new System.Collections.Generic.List<string>()
                     {
                     mailAddressFromMail
-                    }, true, this.f7H9EslQd3.Host, this.f7H9EslQd3.Port);
-                else if (this.f7H9EslQd3.DatabaseType == 1)
-                    source = this.sPF9R6Xtfd.LookupContactListByEmails(new System.Collections.Generic.List<string>()
+                    }, true, this._oConfigurationItem.Host, this._oConfigurationItem.Port);
+                else if (this._oConfigurationItem.DatabaseType == 1)
+                    source = this.kapiHelper.LookupContactListByEmails(new System.Collections.Generic.List<string>()
                     {
                     mailAddressFromMail
-                    }, true, this.f7H9EslQd3.Host, this.f7H9EslQd3.Port);
+                    }, true, this._oConfigurationItem.Host, this._oConfigurationItem.Port);
                 if (source != null && source.Count<Guid>() > 0)
                 {
                     Guid guid = source[0];
-                    using (Forms.HistoryListForm frmHsitoryList = new Forms.HistoryListForm(this.f7H9EslQd3))
+                    using (Forms.HistoryListForm frmHsitoryList = new Forms.HistoryListForm(this._oConfigurationItem))
                     {
                         frmHsitoryList.SetContactUid(guid);
                         frmHsitoryList.ShowDialog();
@@ -239,7 +239,7 @@ namespace MelriVia.OutlookAddin
             }
             catch (System.Exception ex)
             {
-                int num = (int)MessageBox.Show(string.Concat("genericErrorUseTelnet: ", ex.Message), this.scg9c6RwS3, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                int num = (int)MessageBox.Show(string.Concat("genericErrorUseTelnet: ", ex.Message), this.Title, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
 
@@ -263,11 +263,11 @@ namespace MelriVia.OutlookAddin
                             continue;
                     }
                 }
-                int num = (int)MessageBox.Show("ActivitySavedSuccessful", this.scg9c6RwS3, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                int num = (int)MessageBox.Show("ActivitySavedSuccessful", this.Title, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
             catch (System.Exception ex)
             {
-                int num = (int)MessageBox.Show(string.Concat("genericErrorUseTelnet: ", ex.Message), this.scg9c6RwS3, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                int num = (int)MessageBox.Show(string.Concat("genericErrorUseTelnet: ", ex.Message), this.Title, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
     }

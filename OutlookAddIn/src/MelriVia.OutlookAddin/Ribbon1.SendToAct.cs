@@ -23,7 +23,7 @@ namespace MelriVia.OutlookAddin
             l_objAct.Timeless = true;
             l_objAct.Alarm = false;
             l_objAct.ActivityType = "To-do";
-            l_objAct.ScheduleFor = this.nKf9FVdka7.GetonCurrentUserContactName();
+            l_objAct.ScheduleFor = this.apiHelper.GetonCurrentUserContactName();
             l_objAct.Body = activity.Body;
 
             if (activity.Sensitivity == Microsoft.Office.Interop.Outlook.OlSensitivity.olPrivate || activity.Sensitivity == Microsoft.Office.Interop.Outlook.OlSensitivity.olConfidential)
@@ -50,13 +50,13 @@ namespace MelriVia.OutlookAddin
 
             if (l_guidActivityGuid == System.Guid.Empty)
             {
-                AWAI.Framework.Classes.Activity newAct = (AWAI.Framework.Classes.Activity)this.nKf9FVdka7.InsertActivity(l_objAct);
+                AWAI.Framework.Classes.Activity newAct = (AWAI.Framework.Classes.Activity)this.apiHelper.InsertActivity(l_objAct);
                 activity.UserProperties.Add(Constants.Att4OutlookGuid, Microsoft.Office.Interop.Outlook.OlUserPropertyType.olText).Value = newAct.Id.ToString();
                 return;
             }
 
             l_objAct.Id = l_guidActivityGuid;
-            System.Guid l_guidNewActivity = ((AWAI.Framework.Classes.Activity)this.nKf9FVdka7.InsertActivity(l_objAct)).Id;
+            System.Guid l_guidNewActivity = ((AWAI.Framework.Classes.Activity)this.apiHelper.InsertActivity(l_objAct)).Id;
             int l_idxFound = 0;
             for (int l_idxId = 1; l_idxId <= activity.UserProperties.Count; l_idxId++)
             {
@@ -82,7 +82,7 @@ namespace MelriVia.OutlookAddin
 
                 Microsoft.Office.Interop.Outlook.Inspector myInspector = control.Context as Microsoft.Office.Interop.Outlook.Inspector;
 
-                Act4Outlook.OutlookPlugin.CreateActivityForm actFormCA = new Act4Outlook.OutlookPlugin.CreateActivityForm(this.f7H9EslQd3);
+                Act4Outlook.OutlookPlugin.CreateActivityForm actFormCA = new Act4Outlook.OutlookPlugin.CreateActivityForm(this._oConfigurationItem);
                 actFormCA.OutlookApp = Globals.ThisAddIn.Application;
 
                 Microsoft.Office.Interop.Outlook.MailItem l_mailItem = null;
@@ -110,9 +110,9 @@ namespace MelriVia.OutlookAddin
                     lstEmailaddresses.Add(Recipient.Address);
                 }
 
-                if (this.f7H9EslQd3.ApiVersion == 0)
+                if (this._oConfigurationItem.ApiVersion == 0)
                 {
-                    List<AWAI.Framework.Classes.Contact> l_lstCont = this.nKf9FVdka7.LookupContactObjectsByEmails(lstEmailaddresses, false, this.f7H9EslQd3.ApiUri, this.f7H9EslQd3.SessionId);
+                    List<AWAI.Framework.Classes.Contact> l_lstCont = this.apiHelper.LookupContactObjectsByEmails(lstEmailaddresses, false, this._oConfigurationItem.ApiUri, this._oConfigurationItem.SessionId);
                     actFormCA.SelectedContacts = l_lstCont;
 
                     actFormCA.txtDescription.Text = l_mailItem.Body;
@@ -122,9 +122,9 @@ namespace MelriVia.OutlookAddin
                         actFormCA.Show();
                     }
                 }
-                else if (this.f7H9EslQd3.ApiVersion == 1)
+                else if (this._oConfigurationItem.ApiVersion == 1)
                 {
-                    List<AWAI.Framework.Classes.KAPI.MutableEntityExtended> l_lstCont = this.sPF9R6Xtfd.LookupContactObjectsByEmails(lstEmailaddresses, false, this.f7H9EslQd3.ApiUri, this.f7H9EslQd3.SessionId);
+                    List<AWAI.Framework.Classes.KAPI.MutableEntityExtended> l_lstCont = this.kapiHelper.LookupContactObjectsByEmails(lstEmailaddresses, false, this._oConfigurationItem.ApiUri, this._oConfigurationItem.SessionId);
                     actFormCA.SelectedContactsK = l_lstCont;
 
                     actFormCA.txtDescription.Text = l_mailItem.Body;
@@ -137,7 +137,7 @@ namespace MelriVia.OutlookAddin
             }
             catch (Exception ex)
             {
-                MessageBox.Show("An error occurred: " + ex.Message, this.scg9c6RwS3, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show("An error occurred: " + ex.Message, this.Title, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
     
@@ -153,7 +153,7 @@ namespace MelriVia.OutlookAddin
                 Microsoft.Office.Interop.Outlook.Selection l_currentSeletion = control.Context as Microsoft.Office.Interop.Outlook.Selection;
                 Act4Outlook.OutlookPlugin.SendToActForm _frmSendToAct = new Act4Outlook.OutlookPlugin.SendToActForm();
 
-                _frmSendToAct.SetupConfig(this.f7H9EslQd3);
+                _frmSendToAct.SetupConfig(this._oConfigurationItem);
                 _frmSendToAct.CustomBottomMargin = true;
                 _frmSendToAct.IsImportingMail = true;
                 _frmSendToAct.ThisApplication = Globals.ThisAddIn.Application;
@@ -175,7 +175,7 @@ namespace MelriVia.OutlookAddin
             }
             catch (Exception ex)
             {
-                MessageBox.Show("An error occurred: " + ex.Message, this.scg9c6RwS3, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show("An error occurred: " + ex.Message, this.Title, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
 
@@ -200,7 +200,7 @@ namespace MelriVia.OutlookAddin
                     return;
                 }
 
-                MessageBox.Show("An error occurred: " + ex.Message, this.scg9c6RwS3, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show("An error occurred: " + ex.Message, this.Title, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
 
@@ -213,12 +213,12 @@ namespace MelriVia.OutlookAddin
                     return;
                 }
 
-                if (!this.f7H9EslQd3.ContactMappingChecked)
+                if (!this._oConfigurationItem.ContactMappingChecked)
                 {
-                    if (MessageBox.Show("The contact field mapping has not been checked yet. Do you want to open the mapping now?", this.scg9c6RwS3, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                    if (MessageBox.Show("The contact field mapping has not been checked yet. Do you want to open the mapping now?", this.Title, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
-                        this.f7H9EslQd3.ContactMappingChecked = true;
-                        this.xY09lDxPcT.Save(this.f7H9EslQd3);
+                        this._oConfigurationItem.ContactMappingChecked = true;
+                        this._oConfigManager.Save(this._oConfigurationItem);
                         this.OnMappingClicked(control);
                     }
                 }
@@ -227,7 +227,7 @@ namespace MelriVia.OutlookAddin
 
                 Act4Outlook.OutlookPlugin.SendToActForm _frmSendToAct = new Act4Outlook.OutlookPlugin.SendToActForm();
                 _frmSendToAct.SelectedRecords = this.CreateObjectFromSelection(l_currentSeletion);
-                _frmSendToAct.SetupConfig(this.f7H9EslQd3);
+                _frmSendToAct.SetupConfig(this._oConfigurationItem);
 
                 _frmSendToAct.Show();
             }
@@ -238,7 +238,7 @@ namespace MelriVia.OutlookAddin
                     return;
                 }
 
-                MessageBox.Show("An error occurred: " + ex.Message, this.scg9c6RwS3, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show("An error occurred: " + ex.Message, this.Title, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
 

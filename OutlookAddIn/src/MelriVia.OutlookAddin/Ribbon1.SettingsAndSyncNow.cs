@@ -40,45 +40,45 @@ namespace MelriVia.OutlookAddin
                         }
                     accounts = null;
                 }
-                if (f7H9EslQd3 != null)
+                if (_oConfigurationItem != null)
                 {
                     for (int i = 0; i < settingsForm.cklbAccounts.Items.Count; i++)
                     {
                         string val = settingsForm.cklbAccounts.Items[i].ToString();
-                        if (f7H9EslQd3.AccountsToIgnore.Contains(val))
+                        if (_oConfigurationItem.AccountsToIgnore.Contains(val))
                             settingsForm.cklbAccounts.SetItemChecked(i, true);
                     }
-                    if (f7H9EslQd3.AccountSelection == 0)
+                    if (_oConfigurationItem.AccountSelection == 0)
                     {
                         settingsForm.cbSelectAll.Checked = true;
                     }
-                    settingsForm.txtDefaultAct4Url.Text = f7H9EslQd3.SubscriptionUrl;
-                    settingsForm.Act4ServiceUrl.Text = f7H9EslQd3.Act4ServiceUrl;
-                    settingsForm.Act4Uid.Text = f7H9EslQd3.Act4Uid;
-                    settingsForm.Act4Pwd.Text = new SimpleAES().DecryptString(f7H9EslQd3.Password);
-                    settingsForm.chkStoreEmail.Checked = f7H9EslQd3.StoreEmail;
-                    settingsForm.ckbAttachIncoming.Checked = f7H9EslQd3.AlwaysAttachIncoming;
-                    settingsForm.ckbSaveHtml.Checked = f7H9EslQd3.StoreHTML;
-                    settingsForm.ckbStoreAttachments.Checked = f7H9EslQd3.StoreAttachments;
-                    settingsForm.ckbAttachAllSent.Checked = f7H9EslQd3.AlwaysAttachSent;
-                    settingsForm.ckbLinkHistoryToCompany.Checked = f7H9EslQd3.LinkHistoryToCompany;
-                    settingsForm.ckbLinkHistoryToOpp.Checked = f7H9EslQd3.LinkHistoryToOpp;
+                    settingsForm.txtDefaultAct4Url.Text = _oConfigurationItem.SubscriptionUrl;
+                    settingsForm.Act4ServiceUrl.Text = _oConfigurationItem.Act4ServiceUrl;
+                    settingsForm.Act4Uid.Text = _oConfigurationItem.Act4Uid;
+                    settingsForm.Act4Pwd.Text = new SimpleAES().DecryptString(_oConfigurationItem.Password);
+                    settingsForm.chkStoreEmail.Checked = _oConfigurationItem.StoreEmail;
+                    settingsForm.ckbAttachIncoming.Checked = _oConfigurationItem.AlwaysAttachIncoming;
+                    settingsForm.ckbSaveHtml.Checked = _oConfigurationItem.StoreHTML;
+                    settingsForm.ckbStoreAttachments.Checked = _oConfigurationItem.StoreAttachments;
+                    settingsForm.ckbAttachAllSent.Checked = _oConfigurationItem.AlwaysAttachSent;
+                    settingsForm.ckbLinkHistoryToCompany.Checked = _oConfigurationItem.LinkHistoryToCompany;
+                    settingsForm.ckbLinkHistoryToOpp.Checked = _oConfigurationItem.LinkHistoryToOpp;
                     settingsForm.cbHistoryType.Items.Add("Activity");
                     settingsForm.cbHistoryType.Items.Add("OutlookActivity");
                     settingsForm.cbHistoryType.Items.Add("SalesActivity");
                     settingsForm.cbHistoryType.Items.Add("Standard");
                     settingsForm.cbHistoryType.Items.Add("TimedActivity");
-                    if (f7H9EslQd3.HistoryType == HistoryRecordType.Activity)
+                    if (_oConfigurationItem.HistoryType == HistoryRecordType.Activity)
                         settingsForm.cbHistoryType.SelectedIndex = (int)HistoryRecordType.Activity;
-                    else if (f7H9EslQd3.HistoryType == HistoryRecordType.OutlookActivity)
+                    else if (_oConfigurationItem.HistoryType == HistoryRecordType.OutlookActivity)
                         settingsForm.cbHistoryType.SelectedIndex = (int)HistoryRecordType.OutlookActivity;
-                    else if (f7H9EslQd3.HistoryType == HistoryRecordType.SalesActivity)
+                    else if (_oConfigurationItem.HistoryType == HistoryRecordType.SalesActivity)
                         settingsForm.cbHistoryType.SelectedIndex = (int)HistoryRecordType.SalesActivity;
-                    else if (f7H9EslQd3.HistoryType == HistoryRecordType.Standard)
+                    else if (_oConfigurationItem.HistoryType == HistoryRecordType.Standard)
                         settingsForm.cbHistoryType.SelectedIndex = (int)HistoryRecordType.Standard;
-                    else if (f7H9EslQd3.HistoryType == HistoryRecordType.TimedActivity)
+                    else if (_oConfigurationItem.HistoryType == HistoryRecordType.TimedActivity)
                         settingsForm.cbHistoryType.SelectedIndex = (int)HistoryRecordType.TimedActivity;
-                    foreach (var item in f7H9EslQd3.DomainsToIgnore)
+                    foreach (var item in _oConfigurationItem.DomainsToIgnore)
                     {
                         settingsForm.lbIgnoreList.Items.Add(item.ToString());
                     }
@@ -86,57 +86,57 @@ namespace MelriVia.OutlookAddin
 
                 if (settingsForm.ShowDialog() == DialogResult.OK)
                 {
-                    f7H9EslQd3.SubscriptionUrl = settingsForm.txtDefaultAct4Url.Text;
-                    f7H9EslQd3.Act4Uid = settingsForm.Act4Uid.Text;
-                    f7H9EslQd3.Password = new SimpleAES().EncryptString(settingsForm.Act4Pwd.Text);
-                    f7H9EslQd3.StoreEmail = settingsForm.chkStoreEmail.Checked;
-                    f7H9EslQd3.DomainsToIgnore = new List<string>();
-                    f7H9EslQd3.AlwaysAttachIncoming = settingsForm.ckbAttachIncoming.Checked;
-                    f7H9EslQd3.StoreHTML = settingsForm.ckbSaveHtml.Checked;
-                    f7H9EslQd3.StoreAttachments = settingsForm.ckbStoreAttachments.Checked;
-                    f7H9EslQd3.AlwaysAttachSent = settingsForm.ckbAttachAllSent.Checked;
-                    f7H9EslQd3.LinkHistoryToCompany = settingsForm.ckbLinkHistoryToCompany.Checked;
-                    f7H9EslQd3.LinkHistoryToOpp = settingsForm.ckbLinkHistoryToOpp.Checked;
-                    f7H9EslQd3.Act4ServiceUrl = settingsForm.Act4ServiceUrl.Text;
+                    _oConfigurationItem.SubscriptionUrl = settingsForm.txtDefaultAct4Url.Text;
+                    _oConfigurationItem.Act4Uid = settingsForm.Act4Uid.Text;
+                    _oConfigurationItem.Password = new SimpleAES().EncryptString(settingsForm.Act4Pwd.Text);
+                    _oConfigurationItem.StoreEmail = settingsForm.chkStoreEmail.Checked;
+                    _oConfigurationItem.DomainsToIgnore = new List<string>();
+                    _oConfigurationItem.AlwaysAttachIncoming = settingsForm.ckbAttachIncoming.Checked;
+                    _oConfigurationItem.StoreHTML = settingsForm.ckbSaveHtml.Checked;
+                    _oConfigurationItem.StoreAttachments = settingsForm.ckbStoreAttachments.Checked;
+                    _oConfigurationItem.AlwaysAttachSent = settingsForm.ckbAttachAllSent.Checked;
+                    _oConfigurationItem.LinkHistoryToCompany = settingsForm.ckbLinkHistoryToCompany.Checked;
+                    _oConfigurationItem.LinkHistoryToOpp = settingsForm.ckbLinkHistoryToOpp.Checked;
+                    _oConfigurationItem.Act4ServiceUrl = settingsForm.Act4ServiceUrl.Text;
                     if (settingsForm.cbSelectAll.Checked)
-                        f7H9EslQd3.AccountSelection = 0;
+                        _oConfigurationItem.AccountSelection = 0;
                     else
-                        f7H9EslQd3.AccountSelection = 1;
+                        _oConfigurationItem.AccountSelection = 1;
                     {
                         foreach (var item in settingsForm.lbIgnoreList.Items)
                         {
-                            f7H9EslQd3.DomainsToIgnore.Add(item.ToString());
+                            _oConfigurationItem.DomainsToIgnore.Add(item.ToString());
                         }
                         if (settingsForm.cbHistoryType.SelectedIndex == (int)HistoryRecordType.Activity)
-                            f7H9EslQd3.HistoryType = HistoryRecordType.Activity;
+                            _oConfigurationItem.HistoryType = HistoryRecordType.Activity;
                         else if (settingsForm.cbHistoryType.SelectedIndex == (int)HistoryRecordType.OutlookActivity)
-                            f7H9EslQd3.HistoryType = HistoryRecordType.OutlookActivity;
+                            _oConfigurationItem.HistoryType = HistoryRecordType.OutlookActivity;
                         else if (settingsForm.cbHistoryType.SelectedIndex == (int)HistoryRecordType.SalesActivity)
-                            f7H9EslQd3.HistoryType = HistoryRecordType.SalesActivity;
+                            _oConfigurationItem.HistoryType = HistoryRecordType.SalesActivity;
                         else if (settingsForm.cbHistoryType.SelectedIndex == (int)HistoryRecordType.Standard)
-                            f7H9EslQd3.HistoryType = HistoryRecordType.Standard;
+                            _oConfigurationItem.HistoryType = HistoryRecordType.Standard;
                         else if (settingsForm.cbHistoryType.SelectedIndex == (int)HistoryRecordType.TimedActivity)
-                            f7H9EslQd3.HistoryType = HistoryRecordType.TimedActivity;
-                        f7H9EslQd3.AccountsToIgnore = new HashSet<string>();
+                            _oConfigurationItem.HistoryType = HistoryRecordType.TimedActivity;
+                        _oConfigurationItem.AccountsToIgnore = new HashSet<string>();
                         {
                             for (int i = 0; i < settingsForm.cklbAccounts.Items.Count; i++)
                             {
                                 string val = settingsForm.cklbAccounts.Items[i].ToString();
                                 if (settingsForm.cklbAccounts.GetItemCheckState(i) == CheckState.Checked)
-                                    f7H9EslQd3.AccountsToIgnore.Add(val);
+                                    _oConfigurationItem.AccountsToIgnore.Add(val);
                             }
                         }
                     }
-                    xY09lDxPcT.Save(f7H9EslQd3);
-                    f7H9EslQd3 = xY09lDxPcT.GetConfigurationItem();
+                    _oConfigManager.Save(_oConfigurationItem);
+                    _oConfigurationItem = _oConfigManager.GetConfigurationItem();
                     Program.InitializeProgram(settingsForm);
-                    nKf9FVdka7.SetLicenseKey(f7H9EslQd3.Act4Uid, new SimpleAES().DecryptString(f7H9EslQd3.Password), f7H9EslQd3.SubscriptionUrl, f7H9EslQd3.Act4ServiceUrl);
+                    apiHelper.SetLicenseKey(_oConfigurationItem.Act4Uid, new SimpleAES().DecryptString(_oConfigurationItem.Password), _oConfigurationItem.SubscriptionUrl, _oConfigurationItem.Act4ServiceUrl);
 
                 }
             }
             catch (Exception ex)
             {
-                MelriVia.Lang.LangManager.ShowMsgBox(String.Format("Config.SaveError", ex.ToString()), scg9c6RwS3, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MelriVia.Lang.LangManager.ShowMsgBox(String.Format("Config.SaveError", ex.ToString()), Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -146,7 +146,7 @@ namespace MelriVia.OutlookAddin
                 return;
             string title = "";
             SyncType syncType;
-            switch (f7H9EslQd3.CalendarSync.Direction)
+            switch (_oConfigurationItem.CalendarSync.Direction)
             {
                 case 2:
                     syncType = SyncType.CalendarDownload;
@@ -170,10 +170,10 @@ namespace MelriVia.OutlookAddin
             if (MelriVia.Lang.LangManager.ShowMsgBox(String.Format(Properties.Resources.SyncCalendarNowQuestion, title), GlobalStrings.RADT_ErrorCaption
                 , MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
-                DateTime start = f7H9EslQd3.CalendarSync.StartDate;
-                DateTime end = f7H9EslQd3.CalendarSync.EndDate;
+                DateTime start = _oConfigurationItem.CalendarSync.StartDate;
+                DateTime end = _oConfigurationItem.CalendarSync.EndDate;
 
-                SyncNowForm syncForm = new SyncNowForm(syncType, f7H9EslQd3.CalendarSync.Folder);
+                SyncNowForm syncForm = new SyncNowForm(syncType, _oConfigurationItem.CalendarSync.Folder);
 
                 syncForm.StartPosition = FormStartPosition.Manual;
                 Rectangle bounds = Screen.FromPoint(Cursor.Position).WorkingArea;
@@ -183,7 +183,7 @@ namespace MelriVia.OutlookAddin
 
                 syncForm.StartDate = start;
                 syncForm.EndDate = end;
-                syncForm.CalendarCategory = f7H9EslQd3.CalendarCategory;
+                syncForm.CalendarCategory = _oConfigurationItem.CalendarCategory;
 
                 syncForm.Show();
             }
@@ -195,7 +195,7 @@ namespace MelriVia.OutlookAddin
                 return;
             string title = "";
             SyncType syncType;
-            switch (f7H9EslQd3.ContactSync.Direction)
+            switch (_oConfigurationItem.ContactSync.Direction)
             {
                 case 2:
                     syncType = SyncType.ContactsDownload;
@@ -219,7 +219,7 @@ namespace MelriVia.OutlookAddin
             if (MelriVia.Lang.LangManager.ShowMsgBox(String.Format(Properties.Resources.SyncContactsNowQuestion, title), GlobalStrings.RADT_ErrorCaption
                 , MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
-                SyncNowForm syncForm = new SyncNowForm(syncType, f7H9EslQd3.ContactSync.Folder);
+                SyncNowForm syncForm = new SyncNowForm(syncType, _oConfigurationItem.ContactSync.Folder);
 
                 syncForm.StartPosition = FormStartPosition.Manual;
                 Rectangle bounds = Screen.FromPoint(Cursor.Position).WorkingArea;
@@ -227,11 +227,11 @@ namespace MelriVia.OutlookAddin
                 syncForm.Top = bounds.Top + bounds.Height - syncForm.Height;
                 syncForm.TopMost = true;
 
-                syncForm.SyncConfigData(f7H9EslQd3);
-                syncForm.CreateMissingContacts = f7H9EslQd3.CreateMissingContacts;
-                syncForm.UpdateExistingContacts = f7H9EslQd3.UpdateExistingContacts;
-                syncForm.FieldsToDupeCheck = f7H9EslQd3.FieldsToDupeCheck;
-                syncForm.ContactGroup = f7H9EslQd3.ContactSync.Group;
+                syncForm.SyncConfigData(_oConfigurationItem);
+                syncForm.CreateMissingContacts = _oConfigurationItem.CreateMissingContacts;
+                syncForm.UpdateExistingContacts = _oConfigurationItem.UpdateExistingContacts;
+                syncForm.FieldsToDupeCheck = _oConfigurationItem.FieldsToDupeCheck;
+                syncForm.ContactGroup = _oConfigurationItem.ContactSync.Group;
 
                 syncForm.Show();
             }

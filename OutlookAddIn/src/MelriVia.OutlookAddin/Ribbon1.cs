@@ -55,19 +55,7 @@ namespace MelriVia.OutlookAddin
         KapiHelper kapiHelper = null;
         string mappedMailLink4hd = "";
         string actToken4hd = "";
-        private IRibbonUI wHf9v79n4e { get => ribbon; set => ribbon = value; }
-        private ConfigurationItem f7H9EslQd3 { get => _oConfigurationItem; set => _oConfigurationItem = value; }
-        private ConfigurationItem appConfig => _oConfigurationItem;
-        private ConfigManager xY09lDxPcT => _oConfigManager;
-        private ConfigManager configManager => _oConfigManager;
-        private ApiHelper nKf9FVdka7 => apiHelper;
-        private KapiHelper sPF9R6Xtfd => kapiHelper;
-        private Logger UVT94jfT6q => _logger;
-        private LoaderForm NbZ9Ci6RJJ { get => frmProgress; set => frmProgress = value; }
-        private QuickAttachProgress z9H9tY0DDp { get => _pbarQuickAttach; set => _pbarQuickAttach = value; }
-        private string scg9c6RwS3 => Title;
-        private string vCa9xD8FCN => TitleErr;
-        private string lMJfkxEE03, qOFfpULwHD;
+        private string _licenseUserId, _licenseEntityId;
         public Ribbon1()
         {
             tokenSourceActivity = new CancellationTokenSource();
