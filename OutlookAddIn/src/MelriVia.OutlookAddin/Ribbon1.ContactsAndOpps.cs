@@ -47,7 +47,7 @@ namespace MelriVia.OutlookAddin
                 msg = selection[1] as Outlook.MailItem;
 
                 string temp = msg.Subject;
-                var contactEmail = GetContactEmail(msg);
+                var contactEmail = OutlookHelper.GetSMTPAddress(msg);
 
                 List<Guid> oppIdList = null;
                 if (_oConfigurationItem.AppMode == 0)
@@ -105,7 +105,7 @@ namespace MelriVia.OutlookAddin
                     msg = inspector.CurrentItem as Outlook.MailItem;
                 else if (control.Id == "OpenContactOnEmail")
                     msg = AppMan.outlookInstance.ActiveExplorer().Selection[1] as Outlook.MailItem;
-                contactEmail = GetContactEmail(msg);
+                contactEmail = OutlookHelper.GetSMTPAddress(msg);
 
                 if (_oConfigurationItem.AppMode == 0)
                     result = apiHelper.LookupContactListByEmails(new List<string>() { contactEmail }, true, _oConfigurationItem.ApiPrivateKey, _oConfigurationItem.KeyID);
@@ -150,9 +150,9 @@ namespace MelriVia.OutlookAddin
 
                 if (!(xx is Outlook.MailItem)) return;
 
-                contactEmail = GetContactEmail(xx as Outlook.MailItem);
+                contactEmail = OutlookHelper.GetSMTPAddress(xx as Outlook.MailItem);
                 int cnt = _oConfigurationItem.AppMode == 1 ? kapiHelper.LookupContactListByEmails(new List<string>() { contactEmail }, true, _oConfigurationItem.ApiPrivateKey, _oConfigurationItem.KeyID)?.Count ?? 0
-                    : apiHelper.LookupContactsByEmail(contactEmail, true, _oConfigurationItem.ApiPrivateKey, _oConfigurationItem.KeyID);
+                    : apiHelper.LookupContactCountBy(contactEmail, true, _oConfigurationItem.ApiPrivateKey, _oConfigurationItem.KeyID);
 
                 if (cnt == 0)
                 {
@@ -198,10 +198,10 @@ namespace MelriVia.OutlookAddin
                 {
                     msg = AppMan.outlookInstance.ActiveExplorer().Selection[1] as Outlook.MailItem;
                 }
-                contactEmail = (string)GetContactEmail(msg);
+                contactEmail = OutlookHelper.GetSMTPAddress(msg);
 
                 if ((_oConfigurationItem.AppMode == 1 ? kapiHelper.LookupContactListByEmails(new List<string>() { contactEmail }, true, _oConfigurationItem.ApiPrivateKey, _oConfigurationItem.KeyID)?.Count ?? 0
-                    : apiHelper.LookupContactsByEmail(contactEmail, true, _oConfigurationItem.ApiPrivateKey, _oConfigurationItem.KeyID)) == 0)
+                    : apiHelper.LookupContactCountBy(contactEmail, true, _oConfigurationItem.ApiPrivateKey, _oConfigurationItem.KeyID)) == 0)
                 {
                     MessageBox.Show($"查找联系人失败  \n没有找到邮箱对应的联系人: {contactEmail} ", TitleErr, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;

@@ -6,7 +6,6 @@ using System.Threading;
 using System.Windows.Forms;
 using Act4Outlook.Shared;
 using LanraTro.Lang;
-using MelriVia.Log;
 using MelriVia.OutlookAddin.Classes;
 using Outlook = Microsoft.Office.Interop.Outlook;
 
@@ -27,18 +26,11 @@ namespace MelriVia.OutlookAddin
 
         private static string TrimToLower(string text) => (text ?? "").Trim().ToLower();
         private static string StripIllegalCharacters(string text) => Helpers.MakeValidFileName(text ?? "");
-        private static string GetContactEmail(Outlook.MailItem mail) => Act4Outlook.OutlookAddin.OutlookHelper.GetSMTPAddress(mail);
         private void Globals_ThisAddIn_activateReadingMessage(object sender, EventArgs e) => ribbon?.InvalidateControl("OpenContactOnEmailMenu");
     }
 
     internal static class Ribbon1Extensions
     {
-        public static string GetSenderSMTPAddress(this Outlook.MailItem mail) => Act4Outlook.OutlookAddin.OutlookHelper.GetSMTPAddress(mail);
-        public static string GetSenderMailAddressFromMail(this Outlook.MailItem mail) => Act4Outlook.OutlookAddin.OutlookHelper.GetSMTPAddress(mail);
-        public static string GetException(this Exception e) => (string)Ribbon1.GetExceptionMessage(e);
-        public static void Write(this Logger logger, string text, LogLevel level = LogLevel.INFO) => logger.Log(text, level);
-        public static void SetOutlookApplication(this SyncEngine engine, object application) => engine.Initialize((Outlook.Application)application);
-        public static DateTime Add(this DateTime date, int syncInterval) => date.Add(new MelriVia.Config.SyncSettings { SyncInterval = syncInterval }.GetSyncInterval());
         public static void ActivitySyncOutlookToAct(this SyncEngine engine, DateTime from, DateTime to, string activityType, bool newOnly, CancellationToken token) =>
             engine.ActivitySyncOutlookToAct(from, to, activityType, newOnly, token, null);
         public static void ActivitySyncActToOutlook(this SyncEngine engine, DateTime from, DateTime to, string activityType, bool newOnly, CancellationToken token) =>
@@ -49,17 +41,11 @@ namespace MelriVia.OutlookAddin
             engine.ContactSyncActToOutlook(lastSync, group, newOnly, map, dupeFields, overwrite, token, null);
     }
 
-    internal static class LogUtility
-    {
-        public static Logger GetLogger() => Logger.GetInstance;
-    }
-
     internal static class Helper
     {
         public enum T_STR { PRODUCT_NAME, CHECK_LICENSE, INIT_OUTLOOK_ADDIN }
         public enum SYNC_DIRECTION { OUTLOOK_TO_ACT, ACT_TO_OUTLOOK, BOTH }
         public static string GetTranslation(T_STR key) => TrnLang.GetTrn(key.ToString());
-        public static object GetOutlookApplication() => Globals.ThisAddIn.Application;
     }
 
     internal static class Constants

@@ -71,7 +71,7 @@ namespace MelriVia.OutlookAddin
                 var newId = Guid.Empty;
 
                 if (_oConfigurationItem.PortalType == 0)
-                    newId = apiHelper.AddActivity(obj).Id;
+                    newId = apiHelper.CreateActivity(obj).Id;
 
                 if (_oConfigurationItem.PortalType == 1)
                     newId = kapiHelper.CreateActivityFromEmail(obj);
@@ -94,7 +94,7 @@ namespace MelriVia.OutlookAddin
             {
                 obj.Id = Guid.Empty;
 
-                Guid newId = _oConfigurationItem.PortalType == 1 ? kapiHelper.CreateActivityFromEmail(obj) : ((Activity)apiHelper.AddActivity(obj)).Id;
+                Guid newId = _oConfigurationItem.PortalType == 1 ? kapiHelper.CreateActivityFromEmail(obj) : apiHelper.CreateActivity(obj).Id;
 
                 activity.UserProperties.Add("a4a_id", OlUserPropertyType.olText).Value = newId.ToString();
             }
@@ -114,7 +114,7 @@ namespace MelriVia.OutlookAddin
 
             if (this._oConfigurationItem.PortalType == 0)
             {
-                if (apiHelper.IsAuthenticated)
+                if (apiHelper.IsLoggedIn)
                     return true;
 
                 ShowLoader();
@@ -130,7 +130,7 @@ namespace MelriVia.OutlookAddin
                 {
                     CloseLoader();
 
-                    MessageBox.Show(x.GetException(), Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(x.Message, Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
 
@@ -138,7 +138,7 @@ namespace MelriVia.OutlookAddin
             }
             else if (this._oConfigurationItem.PortalType == 1)
             {
-                if (kapiHelper.IsAuthenticated)
+                if (kapiHelper.IsLoggedIn)
                     return true;
 
                 ShowLoader();
@@ -154,7 +154,7 @@ namespace MelriVia.OutlookAddin
                 {
                     CloseLoader();
 
-                    MessageBox.Show(x.GetException(), Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(x.Message, Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
 
@@ -190,7 +190,7 @@ namespace MelriVia.OutlookAddin
             }
             catch (System.Exception e)
             {
-                MessageBox.Show(GetTrn("MMOL_SOMETHINGWRONG") + " " + e.GetException(), Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(GetTrn("MMOL_SOMETHINGWRONG") + " " + e.Message, Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -239,7 +239,7 @@ namespace MelriVia.OutlookAddin
             }
             catch (System.Exception e)
             {
-                MessageBox.Show(GetTrn("MMOL_SOMETHINGWRONG") + " " + e.GetException(), Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(GetTrn("MMOL_SOMETHINGWRONG") + " " + e.Message, Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

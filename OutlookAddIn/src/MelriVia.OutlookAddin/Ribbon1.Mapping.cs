@@ -28,7 +28,7 @@ namespace MelriVia.OutlookAddin
                 form = new ContactFieldMapperForm { Act = apiHelper, Kapi = kapiHelper, ApiType = _oConfigurationItem.APIType };
                 if (_oConfigurationItem.APIType == 0)
                 {
-                    form.ApiType = apiHelper.GetApiType();
+                    form.ApiType = apiHelper.APIType;
 
                     form.ActFields = apiHelper.GetContactFields().Select(k => k.DisplayName).ToList();
                     form.Products = apiHelper.GetProducts();

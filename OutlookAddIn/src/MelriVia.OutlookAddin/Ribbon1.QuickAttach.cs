@@ -56,7 +56,7 @@ namespace MelriVia.OutlookAddin
 
                     SetSubject(_pbarQuickAttach, selected_mail.Subject);
 
-                    string SenderSMTPAddress = selected_mail.GetSenderSMTPAddress();
+                    string SenderSMTPAddress = OutlookHelper.GetSMTPAddress(selected_mail);
 
                     List<string> my_addresses = new List<string>();
                     if (_oConfigurationItem.ActEdition == 0)

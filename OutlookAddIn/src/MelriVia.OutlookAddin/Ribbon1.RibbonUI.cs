@@ -213,7 +213,7 @@ namespace MelriVia.OutlookAddin
             {
                 if (!this.PerformInitializeAndLoginCheck())
                     return;
-                string mailAddressFromMail = ((control.Context as global::Microsoft.Office.Interop.Outlook.Inspector).CurrentItem as MailItem).GetSenderMailAddressFromMail();
+                string mailAddressFromMail = Act4Outlook.OutlookAddin.OutlookHelper.GetSMTPAddress((control.Context as global::Microsoft.Office.Interop.Outlook.Inspector).CurrentItem as MailItem);
                 System.Collections.Generic.List<Guid> source = (System.Collections.Generic.List<Guid>)null;
                 if (this._oConfigurationItem.DatabaseType == 0)
                     source = this.apiHelper.LookupContactListByEmails(new System.Collections.Generic.List<string>()

@@ -50,13 +50,13 @@ namespace MelriVia.OutlookAddin
 
             if (l_guidActivityGuid == System.Guid.Empty)
             {
-                AWAI.Framework.Classes.Activity newAct = (AWAI.Framework.Classes.Activity)this.apiHelper.InsertActivity(l_objAct);
+                AWAI.Framework.Classes.Activity newAct = this.apiHelper.CreateActivity(l_objAct);
                 activity.UserProperties.Add(Constants.Att4OutlookGuid, Microsoft.Office.Interop.Outlook.OlUserPropertyType.olText).Value = newAct.Id.ToString();
                 return;
             }
 
             l_objAct.Id = l_guidActivityGuid;
-            System.Guid l_guidNewActivity = ((AWAI.Framework.Classes.Activity)this.apiHelper.InsertActivity(l_objAct)).Id;
+            System.Guid l_guidNewActivity = this.apiHelper.CreateActivity(l_objAct).Id;
             int l_idxFound = 0;
             for (int l_idxId = 1; l_idxId <= activity.UserProperties.Count; l_idxId++)
             {

@@ -31,7 +31,7 @@ namespace MelriVia.OutlookAddin
         private void ShowSyncSettings(Microsoft.Office.Core.IRibbonControl control, bool doFromOpen)
         {
             if (!PerformInitializeAndLoginCheck()) return;
-            if (Globals.ThisAddIn.Act.LoggedIn)
+            if (ApiHelper.Instance.IsLoggedIn)
             {
                 Form syncSettingsForm = new Act4Outlook.OutlookAddin.Forms.SyncSettingsForm(((Microsoft.Office.Interop.Outlook.Application)(Globals.ThisAddIn.Application)))
                 {
@@ -101,7 +101,7 @@ namespace MelriVia.OutlookAddin
                 Commons.MM4ACT_PRODUCT_LIC_MANAGER_RIBBON, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
                 return;
 
-            if ((Globals.ThisAddIn.Act.LoggedIn) && Globals.ThisAddIn.Configuration != null)
+            if ((ApiHelper.Instance.IsLoggedIn) && Globals.ThisAddIn.Configuration != null)
             {
                 if (string.IsNullOrEmpty(MelriVia.Config.Commons.APFW_USERNAME) ||
                     string.IsNullOrEmpty(MelriVia.Config.Commons.APFW_PASSWORD))
@@ -164,7 +164,7 @@ namespace MelriVia.OutlookAddin
         int cpmNestedCall = 0;
         public void onPrefill_click(Microsoft.Office.Core.IRibbonControl contextmenu)
         {
-            if ((Globals.ThisAddIn.Act.LoggedIn))
+            if ((ApiHelper.Instance.IsLoggedIn))
             {
                 switch (cpmNestedCall)
                 {

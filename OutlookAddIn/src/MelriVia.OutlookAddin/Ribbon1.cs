@@ -63,7 +63,7 @@ namespace MelriVia.OutlookAddin
             syncEngine = MelriVia.OutlookAddin.Classes.SyncEngine.Instance;
             actToken4hd = "";
 
-            _logger = LogUtility.GetLogger();
+            _logger = Logger.GetInstance;
 
             Title = Helper.GetTranslation(Helper.T_STR.PRODUCT_NAME);
             TitleErr = Helper.GetTranslation(Helper.T_STR.PRODUCT_NAME);
@@ -115,8 +115,8 @@ namespace MelriVia.OutlookAddin
 
                     if (!string.IsNullOrEmpty(licObj.GetErrInfo()))
                     {
-                        _logger.Write("no licObj error");
-                        _logger.Write("license is invalid : " + licObj.GetErrInfo());
+                        _logger.Log("no licObj error");
+                        _logger.Log("license is invalid : " + licObj.GetErrInfo());
                     }
 
                     timer?.Stop();
@@ -134,7 +134,7 @@ namespace MelriVia.OutlookAddin
 
                     _timer_Tick(sender, e);
 
-                    syncEngine.SetOutlookApplication(Helper.GetOutlookApplication());
+                    syncEngine.Initialize(Globals.ThisAddIn.Application);
                     IsProgramInitialized = true; // the licence has passed: the start-up syncs below log in
 
 
@@ -188,7 +188,7 @@ namespace MelriVia.OutlookAddin
                 return;
             }
 
-            _logger.Write("InitializeAddin Start");
+            _logger.Log("InitializeAddin Start");
 
             IsProgramInitialized = true;
             ribbon.InvalidateControl("btnShowReminders");
@@ -204,7 +204,7 @@ namespace MelriVia.OutlookAddin
             {
                 do
                 {
-                    var hourSpan = _oConfigurationItem.ActivitySyncSettings.SyncInterval;
+                    var hourSpan = _oConfigurationItem.ActivitySyncSettings.GetSyncInterval();
 
                     if (OLSyncStartDate.Add(hourSpan) > DateTime.Now)
                     {
@@ -212,8 +212,8 @@ namespace MelriVia.OutlookAddin
                         continue;
                     }
 
-                    _logger.Write(":::::::::::::::::::::::" + DateTime.Now.ToString());
-                    _logger.Write("||" + DateTime.Now.Add(hourSpan));
+                    _logger.Log(":::::::::::::::::::::::" + DateTime.Now.ToString());
+                    _logger.Log("||" + DateTime.Now.Add(hourSpan));
 
                     Act4Outlook.Config.ActivitySyncConfigManager oActivitySyncConfigManager = new Act4Outlook.Config.ActivitySyncConfigManager();
                     var activityConfigItem = (oActivitySyncConfigManager.GetSyncConfigItem() as Act4Outlook.Config.SyncConfigItem) ?? new Act4Outlook.Config.SyncConfigItem();
@@ -243,16 +243,16 @@ namespace MelriVia.OutlookAddin
                             _oConfigurationItem.ActivitySyncSettings.LogLevel, token: tokenSourceActivity.Token);
                     }
 
-                    _logger.Write("Activity Sync to ACT and Outlook completed...");
+                    _logger.Log("Activity Sync to ACT and Outlook completed...");
                 }
                 while (!tokenSourceActivity.IsCancellationRequested);
             }
             catch (Exception exp)
             {
-                _logger.Write("Ribbon1.cs -> Activity Sync error, Error Message: " + exp.ToString(), LogLevel.Error);
+                _logger.Log("Ribbon1.cs -> Activity Sync error, Error Message: " + exp.ToString(), LogLevel.Error);
             }
 
-            _logger.Write("OutlookAddin exited...");
+            _logger.Log("OutlookAddin exited...");
         }
 
 
@@ -262,15 +262,15 @@ namespace MelriVia.OutlookAddin
             {
                 do
                 {
-                    var hourSpan = _oConfigurationItem.ContactSyncSettings.SyncInterval;
+                    var hourSpan = _oConfigurationItem.ContactSyncSettings.GetSyncInterval();
                     if (ACTSyncStartDate.Add(hourSpan) > DateTime.Now)
                     {
                         Thread.Sleep(5 * 60000);
                         continue;
                     }
 
-                    _logger.Write(":::::::::::::::::::::::" + DateTime.Now.ToString());
-                    _logger.Write("||" + DateTime.Now.Add(hourSpan));
+                    _logger.Log(":::::::::::::::::::::::" + DateTime.Now.ToString());
+                    _logger.Log("||" + DateTime.Now.Add(hourSpan));
 
                     var syncStartDate = ACTSyncStartDate;
 
@@ -294,16 +294,16 @@ namespace MelriVia.OutlookAddin
                             _oConfigurationItem.FieldsToDupeCheck, _oConfigurationItem.DupeCheckAction, token: tokenSourceContact.Token);
                     }
 
-                    _logger.Write("End of SyncContactFromOutlookToACT...");
+                    _logger.Log("End of SyncContactFromOutlookToACT...");
                 }
                 while (!tokenSourceContact.IsCancellationRequested);
             }
             catch (Exception exp)
             {
-                _logger.Write("Ribbon1.cs-> Contact Sync err, Error Message: " + exp.ToString(), LogLevel.Error);
+                _logger.Log("Ribbon1.cs-> Contact Sync err, Error Message: " + exp.ToString(), LogLevel.Error);
             }
 
-            _logger.Write("SyncContactThreadFunc exited...");
+            _logger.Log("SyncContactThreadFunc exited...");
         }
 
     }

@@ -10,7 +10,6 @@ namespace MelriVia.OutlookAddin
 {
     public sealed partial class ThisAddIn
     {
-        internal ApiHelper Act => ApiHelper.Instance;
         /// <summary>No piece says what it migrates: it does nothing.</summary>
         internal void migrateFullNames() { }
         internal ApiHelper updateMMInstances(MelriVia.Config.ConfigurationItem cfg) => ApiHelper.Instance;

@@ -91,15 +91,9 @@ namespace MelriVia.OutlookAddin.Classes
         }
 
 
-        public bool IsAuthenticated => IsLoggedIn;
-        public bool LoggedIn => IsLoggedIn;
         /// <summary>The account moved to the licence service: it is asked to check again; the key is its to accept.</summary>
         public void SetLicenseKey(string uid, string password, string subscriptionUrl, string serviceUrl) => MelriVia.Lic.QLicenseManager.GetInstance.RefreshExpiryDate();
         public Guid UserId => ((AWAIFramework) _framework).CurrentUserID;
-        public int GetApiType() => APIType;
-        public int LookupContactsByEmail(string email, bool attachToUsers, string exclusionField, string exclusionValue) => LookupContactCountBy(email, attachToUsers, exclusionField, exclusionValue);
-        public Activity InsertActivity(ActivityApiObject activityObject) => CreateActivity(activityObject);
-        public Activity AddActivity(ActivityApiObject activityObject) => CreateActivity(activityObject);
         public void Login(string username, string password, string webAPIURL, string database)
         {
             _baseUrl = webAPIURL;

@@ -45,7 +45,6 @@ namespace MelriVia.OutlookAddin.Classes
             Api.Initialize(username, password, database, webAPIURL);
         }
 
-        public bool IsAuthenticated => IsLoggedIn;
         public void Login(string username, string password, string webAPIURL, string database)
         {
             Initialize(username, password, database, webAPIURL);
