@@ -59,7 +59,7 @@ namespace MelriVia.OutlookAddin
         {
             this.ribbon = ribbonUI;
             this.InitializeAddinComponents();
-            ((ThisAddIn)Globals.ThisAddIn).activateReadingMessage += new EventHandler(this.Globals_ThisAddIn_activateReadingMessage);
+            Globals.ThisAddIn.activateReadingMessage += new EventHandler(this.Globals_ThisAddIn_activateReadingMessage);
         }
 
         public void Ribbon_Load(Microsoft.Office.Core.IRibbonUI ribbonUI) => this.ribbon = ribbonUI;
@@ -70,7 +70,7 @@ namespace MelriVia.OutlookAddin
             {
                 if (this.frmProgress == null)
                     return;
-                this.frmProgress.Invoke((Delegate)new MethodInvoker(CloseLoaderForm));
+                this.frmProgress.Invoke(new MethodInvoker(CloseLoaderForm));
             }
             catch
             {
@@ -103,7 +103,7 @@ namespace MelriVia.OutlookAddin
                         return streamReader.ReadToEnd();
                 }
             }
-            return (string)null;
+            return null;
         }
 
         public string GetCustomUI(string ribbonID)
@@ -137,7 +137,7 @@ namespace MelriVia.OutlookAddin
         {
             try
             {
-                foreach (object obj in (IEnumerable)(control.Context as Selection))
+                foreach (object obj in control.Context as Selection)
                 {
                     switch (obj)
                     {
@@ -159,7 +159,7 @@ namespace MelriVia.OutlookAddin
         {
             try
             {
-                foreach (object obj in (IEnumerable)(control.Context as Selection))
+                foreach (object obj in control.Context as Selection)
                 {
                     if (obj is ContactItem)
                         return true;
@@ -194,7 +194,7 @@ namespace MelriVia.OutlookAddin
             {
                 if (control.Context is MailItem)
                     return true;
-                foreach (object obj in (IEnumerable)(control.Context as Selection))
+                foreach (object obj in control.Context as Selection)
                 {
                     if (obj is MailItem)
                         return true;
@@ -214,7 +214,7 @@ namespace MelriVia.OutlookAddin
                 if (!this.PerformInitializeAndLoginCheck())
                     return;
                 string mailAddressFromMail = Act4Outlook.OutlookAddin.OutlookHelper.GetSMTPAddress((control.Context as global::Microsoft.Office.Interop.Outlook.Inspector).CurrentItem as MailItem);
-                System.Collections.Generic.List<Guid> source = (System.Collections.Generic.List<Guid>)null;
+                System.Collections.Generic.List<Guid> source = null;
                 if (this._oConfigurationItem.DatabaseType == 0)
                     source = this.apiHelper.LookupContactListByEmails(new System.Collections.Generic.List<string>()
                     {
@@ -239,7 +239,7 @@ namespace MelriVia.OutlookAddin
             }
             catch (System.Exception ex)
             {
-                int num = (int)MessageBox.Show(string.Concat("genericErrorUseTelnet: ", ex.Message), this.Title, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(string.Concat("genericErrorUseTelnet: ", ex.Message), this.Title, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
 
@@ -249,7 +249,7 @@ namespace MelriVia.OutlookAddin
             {
                 if (!this.PerformInitializeAndLoginCheck())
                     return;
-                foreach (object selectedOutlookItem in (IEnumerable)(control.Context as Selection))
+                foreach (object selectedOutlookItem in control.Context as Selection)
                 {
                     switch (selectedOutlookItem)
                     {
@@ -263,11 +263,11 @@ namespace MelriVia.OutlookAddin
                             continue;
                     }
                 }
-                int num = (int)MessageBox.Show("ActivitySavedSuccessful", this.Title, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show("ActivitySavedSuccessful", this.Title, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
             catch (System.Exception ex)
             {
-                int num = (int)MessageBox.Show(string.Concat("genericErrorUseTelnet: ", ex.Message), this.Title, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(string.Concat("genericErrorUseTelnet: ", ex.Message), this.Title, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
     }

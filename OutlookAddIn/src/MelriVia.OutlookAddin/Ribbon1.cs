@@ -216,7 +216,7 @@ namespace MelriVia.OutlookAddin
                     _logger.Log("||" + DateTime.Now.Add(hourSpan));
 
                     Act4Outlook.Config.ActivitySyncConfigManager oActivitySyncConfigManager = new Act4Outlook.Config.ActivitySyncConfigManager();
-                    var activityConfigItem = (oActivitySyncConfigManager.GetSyncConfigItem() as Act4Outlook.Config.SyncConfigItem) ?? new Act4Outlook.Config.SyncConfigItem();
+                    var activityConfigItem = oActivitySyncConfigManager.GetSyncConfigItem() ?? new Act4Outlook.Config.SyncConfigItem();
                     activityConfigItem.OLLastSyncTime = DateTime.Now.Ticks;
                     oActivitySyncConfigManager.UpsertConfig(activityConfigItem);
 
@@ -275,7 +275,7 @@ namespace MelriVia.OutlookAddin
                     var syncStartDate = ACTSyncStartDate;
 
                     Act4Outlook.Config.ContactSyncConfigManager oContactSyncConfigManager = new Act4Outlook.Config.ContactSyncConfigManager();
-                    var contactConfigItem = (oContactSyncConfigManager.GetSyncConfigItem() as Act4Outlook.Config.SyncConfigItem) ?? new Act4Outlook.Config.SyncConfigItem();
+                    var contactConfigItem = oContactSyncConfigManager.GetSyncConfigItem() ?? new Act4Outlook.Config.SyncConfigItem();
                     contactConfigItem.OLLastSyncTime = DateTime.Now.Ticks;
                     oContactSyncConfigManager.UpsertConfig(contactConfigItem);
 

@@ -465,7 +465,7 @@ namespace MelriVia.OutlookAddin
                 _configManager = new ConfigManager();
                 fakEmailsSentToAddIn = new List<object>();
 
-                _config = (Config.ConfigurationItem)_configManager.LoadConfig();
+                _config = _configManager.LoadConfig();
 
                 if (_config == null)
                 {

@@ -173,7 +173,7 @@ namespace MelriVia.OutlookAddin
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
         private void InitializeControls()
         {
-            this.CustomTaskPanes = ((Microsoft.Office.Tools.CustomTaskPaneCollection)(Globals.Factory.CreateCustomTaskPaneCollection(null, null, "qMo6uNgCnx", "qMo6uNgCnx", this)));
+            this.CustomTaskPanes = ((Microsoft.Office.Tools.CustomTaskPaneCollection)(Globals.Factory.CreateCustomTaskPaneCollection(null, null, "Microsoft.Office.Tools.Outlook.CustomTaskPaneCollection", "Microsoft.Office.Tools.Outlook.CustomTaskPaneCollection", this)));
         }
 
         /// <summary>
