@@ -1,4 +1,5 @@
-// Members and small types the Ribbon1 pieces call that no piece declares, written from their callers.
+// Ribbon1's helpers (the QuickAttach progress window, text helpers), the SyncEngine calls of the start-up syncs, and the small types
+// the ribbon commands use: texts, the loader and progress windows, the licence reminder, ribbon images, the Stored-in-Act! folder.
 using System;
 using System.Diagnostics;
 using System.Drawing;

@@ -1,4 +1,5 @@
-// Members and small types the RalleNix and OutlookAddinOpp Ribbon1 pieces call that no piece declares, written from their callers.
+// What the settings, sync-now, sync-settings, opportunity and prefilled-mail commands use: ThisAddIn members, texts and captions,
+// ribbon images, the shared database dialog and the Commons helpers.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -10,14 +11,14 @@ namespace MelriVia.OutlookAddin
 {
     public sealed partial class ThisAddIn
     {
-        /// <summary>No piece says what it migrates: it does nothing.</summary>
+        /// <summary>Has nothing to migrate: does nothing.</summary>
         internal void migrateFullNames() { }
         internal ApiHelper updateMMInstances(MelriVia.Config.ConfigurationItem cfg) => ApiHelper.Instance;
     }
 
     internal static class Program
     {
-        /// <summary>Nothing says what it initialises beyond what the caller already did (save, reload): it does nothing.</summary>
+        /// <summary>The caller has already saved and reloaded the settings: does nothing.</summary>
         public static void InitializeProgram(IWin32Window owner) { }
     }
 
@@ -47,7 +48,7 @@ namespace MelriVia.OutlookAddin
 
     namespace Forms
     {
-        /// <summary>Nothing says what it shares: it asks to go ahead (OK) or not.</summary>
+        /// <summary>Asks to go ahead (OK) or not.</summary>
         public class frmSharedActDBDialog : Form
         {
             public frmSharedActDBDialog()
