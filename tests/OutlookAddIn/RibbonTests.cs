@@ -342,7 +342,7 @@ namespace Enterprise.Tests
                 Call(AddIn, "OnMeetingCreated", Item(Outlook.OlDefaultFolders.olFolderCalendar, 1));
             });
             Assert.Empty(seen);
-            Assert.Empty((List<string>)Get(AddIn, "fakEmailsToAddIn"));
+            Assert.Empty((List<string>)Get(AddIn, "sentMailIDsToAttach"));
             Assert.Equal(before, Db["Histories"].Count());
         }
     }

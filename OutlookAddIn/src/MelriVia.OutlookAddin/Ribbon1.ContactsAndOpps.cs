@@ -46,7 +46,7 @@ namespace MelriVia.OutlookAddin
                 selection = AppMan.outlookInstance.ActiveExplorer().Selection;
                 msg = selection[1] as Outlook.MailItem;
 
-                string temp = msg.Subject;
+                string subject = msg.Subject;
                 var contactEmail = OutlookHelper.GetSMTPAddress(msg);
 
                 List<Guid> oppIdList = null;
@@ -69,7 +69,7 @@ namespace MelriVia.OutlookAddin
                     AppMode = _oConfigurationItem.AppMode,
                     SelectedContacts = oppIdList,
                     conf_item = _oConfigurationItem,
-                    EmailSubject = temp,
+                    EmailSubject = subject,
                     MailItem = msg
                 })
                 {
@@ -121,11 +121,11 @@ namespace MelriVia.OutlookAddin
 
                 _logger.Log("创建联系人");
 
-                Act4Outlook.OutlookPlugin.CreateContactForm ct = new Act4Outlook.OutlookPlugin.CreateContactForm(_oConfigurationItem);
-                ct.conf_Item = _oConfigurationItem;
-                ct.CreateAccContactEmail = contactEmail;
-                ct.CreateAccContactName = msg.SenderName;
-                ct.Show();
+                Act4Outlook.OutlookPlugin.CreateContactForm contactForm = new Act4Outlook.OutlookPlugin.CreateContactForm(_oConfigurationItem);
+                contactForm.conf_Item = _oConfigurationItem;
+                contactForm.CreateAccContactEmail = contactEmail;
+                contactForm.CreateAccContactName = msg.SenderName;
+                contactForm.Show();
             }
             catch (Exception ex)
             {
@@ -146,11 +146,11 @@ namespace MelriVia.OutlookAddin
                 string contactEmail = String.Empty;
 
                 if (sel.Count <= 0) return;
-                var xx = sel[1];
+                var selectedItem = sel[1];
 
-                if (!(xx is Outlook.MailItem)) return;
+                if (!(selectedItem is Outlook.MailItem)) return;
 
-                contactEmail = OutlookHelper.GetSMTPAddress(xx as Outlook.MailItem);
+                contactEmail = OutlookHelper.GetSMTPAddress(selectedItem as Outlook.MailItem);
                 int cnt = _oConfigurationItem.AppMode == 1 ? kapiHelper.LookupContactListByEmails(new List<string>() { contactEmail }, true, _oConfigurationItem.ApiPrivateKey, _oConfigurationItem.KeyID)?.Count ?? 0
                     : apiHelper.LookupContactCountBy(contactEmail, true, _oConfigurationItem.ApiPrivateKey, _oConfigurationItem.KeyID);
 

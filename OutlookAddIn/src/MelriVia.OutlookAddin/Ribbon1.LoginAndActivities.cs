@@ -22,7 +22,7 @@ namespace MelriVia.OutlookAddin
 
             UserProperties props = activity.UserProperties;
 
-            var an = Guid.Empty;
+            var activityId = Guid.Empty;
 
             obj.StartDate = activity.Start;
             obj.EndDate = activity.End;
@@ -56,7 +56,7 @@ namespace MelriVia.OutlookAddin
                 {
                     try
                     {
-                        an = Guid.Parse((string)p.Value);
+                        activityId = Guid.Parse((string)p.Value);
                     }
                     catch { }
 
@@ -64,9 +64,9 @@ namespace MelriVia.OutlookAddin
                 }
             }
 
-            if (an != Guid.Empty)
+            if (activityId != Guid.Empty)
             {
-                obj.Id = an;
+                obj.Id = activityId;
 
                 var newId = Guid.Empty;
 
@@ -168,7 +168,7 @@ namespace MelriVia.OutlookAddin
         public void CreateActivityFromTaskInAct(IRibbonControl control)
         {
             object task;
-            TaskItem mailItem;
+            TaskItem taskItem;
 
             try
             {
@@ -179,9 +179,9 @@ namespace MelriVia.OutlookAddin
 
                 if (task is TaskItem)
                 {
-                    mailItem = task as TaskItem;
+                    taskItem = task as TaskItem;
 
-                    SendTaskItemToAct(mailItem);
+                    SendTaskItemToAct(taskItem);
                 }
                 else
                 {

@@ -69,15 +69,15 @@ namespace MelriVia.OutlookAddin
                     }
 
                     List<string> contacts_to_search = new List<string>();
-                    bool return_value = false;
+                    bool is_incoming = false;
                     if (!my_addresses.Contains(TrimToLower(SenderSMTPAddress)))
                     {
                         contacts_to_search.Add(SenderSMTPAddress);
-                        return_value = true;
+                        is_incoming = true;
                     }
                     else
                     {
-                        return_value = false;
+                        is_incoming = false;
                         foreach (string recipient_email in GetRecipients(selected_mail))
                         {
                             contacts_to_search.Add(recipient_email);
@@ -109,11 +109,11 @@ namespace MelriVia.OutlookAddin
 
                         DialogResult dlgres = DialogResult.OK;
 
-                        ContactCheckSkipForm cool = new ContactCheckSkipForm();
+                        ContactCheckSkipForm checkSkipForm = new ContactCheckSkipForm();
 
-                        cool.lblPrompt.Text = $"{Language.strContactNotFoundInADSQuestion} ({addr})";
+                        checkSkipForm.lblPrompt.Text = $"{Language.strContactNotFoundInADSQuestion} ({addr})";
 
-                        dlgres = cool.ShowDialog();
+                        dlgres = checkSkipForm.ShowDialog();
 
                         if (dlgres == DialogResult.Abort)
                         {
@@ -180,11 +180,11 @@ namespace MelriVia.OutlookAddin
 
                         if (_oConfigurationItem.ActEdition == 0)
                         {
-                            apiHelper.AttachEmailToAct(new_location, selected_mail.Subject, selected_mail.Body, selected_mail.SentOn, owners, null, null, null, _oConfigurationItem.AddRecipientsToPosting, hasAttach, return_value, _oConfigurationItem.AddHistoryToThread, _oConfigurationItem.AddRelatedToParent, _oConfigurationItem.SendAsNotification);
+                            apiHelper.AttachEmailToAct(new_location, selected_mail.Subject, selected_mail.Body, selected_mail.SentOn, owners, null, null, null, _oConfigurationItem.AddRecipientsToPosting, hasAttach, is_incoming, _oConfigurationItem.AddHistoryToThread, _oConfigurationItem.AddRelatedToParent, _oConfigurationItem.SendAsNotification);
                         }
                         else if (_oConfigurationItem.ActEdition == 1)
                         {
-                            kapiHelper.AttachEmailToAct(new_location, selected_mail.Subject, selected_mail.Body, selected_mail.SentOn, owners, null, null, null, _oConfigurationItem.AddRecipientsToPosting, hasAttach, return_value, _oConfigurationItem.AddHistoryToThread, _oConfigurationItem.AddRelatedToParent, _oConfigurationItem.SendAsNotification);
+                            kapiHelper.AttachEmailToAct(new_location, selected_mail.Subject, selected_mail.Body, selected_mail.SentOn, owners, null, null, null, _oConfigurationItem.AddRecipientsToPosting, hasAttach, is_incoming, _oConfigurationItem.AddHistoryToThread, _oConfigurationItem.AddRelatedToParent, _oConfigurationItem.SendAsNotification);
                         }
                         selected_mail.Move(Common.XPFindFolder.GetStoredFolder());
                         StoredMailsCount++;

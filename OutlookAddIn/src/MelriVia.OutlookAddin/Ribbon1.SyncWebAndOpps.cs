@@ -128,10 +128,10 @@ namespace MelriVia.OutlookAddin
                                 );
                             System.Drawing.Point location = Cursor.Position;
                             Screen currentscreen = Screen.FromPoint(location);
-                            int a = currentscreen.Bounds.Left + (int)Math.Floor(((decimal)(currentscreen.Bounds.Width - createOppFrm.Size.Width) / 2));
-                            int b = currentscreen.Bounds.Top + (int)Math.Floor((decimal)(currentscreen.Bounds.Height - createOppFrm.Size.Height) / 2);
-                            createOppFrm.Left = a;
-                            createOppFrm.Top = b;
+                            int left = currentscreen.Bounds.Left + (int)Math.Floor(((decimal)(currentscreen.Bounds.Width - createOppFrm.Size.Width) / 2));
+                            int top = currentscreen.Bounds.Top + (int)Math.Floor((decimal)(currentscreen.Bounds.Height - createOppFrm.Size.Height) / 2);
+                            createOppFrm.Left = left;
+                            createOppFrm.Top = top;
                             createOppFrm.TopMost = true;
                             createOppFrm.ShowDialog();
                             if (createOppFrm.DialogResult == DialogResult.OK)

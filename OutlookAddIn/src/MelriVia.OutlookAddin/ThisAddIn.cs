@@ -35,14 +35,14 @@ namespace MelriVia.OutlookAddin
         Config.ConfigurationItem _config;
         Config.ConfigManager _configManager = null;
         static string version = "Act4 OutlookWeb Web v1.1.0";
-        static string myAddressBetter = "MelriVia";
+        static string messageBoxCaption = "MelriVia";
         public static bool timerIsRunning;
         static public List<object> fakEmailsSentToAddIn = new List<object>();
         LoaderForm frmLoad = null;
         private Queue<object> itemsPendingHandling = new Queue<object>();
         private string lastItemID;
         private List<string> manuallySentMailIDs = new List<string>();
-        private List<string> fakEmailsToAddIn = new List<string>();
+        private List<string> sentMailIDsToAttach = new List<string>();
         private Office.CommandBarButton toolbarPushButton;
         private System.Windows.Forms.Timer _incomingTimer;
         private Outlook.Items _sentItems, _inboxItems, _calendarItems;
@@ -90,7 +90,7 @@ namespace MelriVia.OutlookAddin
                     catch (Exception ex)
                     {
                         CloseLoader();
-                        MessageBox.Show(ex.Message, myAddressBetter, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+                        MessageBox.Show(ex.Message, messageBoxCaption, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                         return false;
                     }
                     CloseLoader();
@@ -121,7 +121,7 @@ namespace MelriVia.OutlookAddin
                     catch (Exception ex)
                     {
                         CloseLoader();
-                        MessageBox.Show(ex.Message, myAddressBetter, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+                        MessageBox.Show(ex.Message, messageBoxCaption, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                         return false;
                     }
                     CloseLoader();
@@ -172,10 +172,10 @@ namespace MelriVia.OutlookAddin
                     bool foundInHashList = false;
                     logger.Log("Checking VersandHashList for " + mailUniqueID);
 
-                    if (fakEmailsToAddIn.Contains(mailUniqueID))
+                    if (sentMailIDsToAttach.Contains(mailUniqueID))
                     {
                         foundInHashList = true;
-                        fakEmailsToAddIn.Remove(mailUniqueID);
+                        sentMailIDsToAttach.Remove(mailUniqueID);
                         logger.Log("Found this email in HashList");
                     }
 
@@ -480,7 +480,7 @@ namespace MelriVia.OutlookAddin
             }
             catch (Exception ex)
             {
-                MessageBox.Show("InitializeAddinComponents\n" + ex.Message, myAddressBetter, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("InitializeAddinComponents\n" + ex.Message, messageBoxCaption, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
             try
@@ -686,7 +686,7 @@ namespace MelriVia.OutlookAddin
                     catch (Exception ex)
                     {
                         CloseLoader();
-                        MessageBox.Show(ex.Message, myAddressBetter, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+                        MessageBox.Show(ex.Message, messageBoxCaption, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                         return;
                     }
                     CloseLoader();
@@ -744,7 +744,7 @@ namespace MelriVia.OutlookAddin
             }
             catch (Exception ex)
             {
-                MessageBox.Show("CreateActivityInActFromMeetingItem\n" + ex.Message, myAddressBetter, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("CreateActivityInActFromMeetingItem\n" + ex.Message, messageBoxCaption, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -840,7 +840,7 @@ namespace MelriVia.OutlookAddin
                             string mailUniqueID = GetMailUniqueID(mail);
 
                             logger.Log("Email ID in outbox: " + mailUniqueID);
-                            fakEmailsToAddIn.Add(mailUniqueID);
+                            sentMailIDsToAttach.Add(mailUniqueID);
                         }
                     }
                     else
@@ -852,7 +852,7 @@ namespace MelriVia.OutlookAddin
             catch (Exception ex)
             {
                 logger.Log(ex.ToString(), Log.LogLevel.ERROR);
-                MessageBox.Show("ItemSend\n" + ex.Message, myAddressBetter, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("ItemSend\n" + ex.Message, messageBoxCaption, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
