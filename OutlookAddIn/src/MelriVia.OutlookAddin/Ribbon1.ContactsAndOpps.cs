@@ -1,7 +1,6 @@
 using DevExpress.XtraRichEdit;
 using System;
 using System.Windows.Forms;
-using AppMan = MelriVia.OutlookAddin.ThisAddIn;
 using MelriVia.Config;
 using MelriVia.Shared;
 using MelriVia.Log;
@@ -43,7 +42,7 @@ namespace MelriVia.OutlookAddin
             {
                 if (!PerformInitializeAndLoginCheck()) return;
 
-                selection = AppMan.outlookInstance.ActiveExplorer().Selection;
+                selection = ThisAddIn.outlookInstance.ActiveExplorer().Selection;
                 msg = selection[1] as Outlook.MailItem;
 
                 string subject = msg.Subject;
@@ -104,7 +103,7 @@ namespace MelriVia.OutlookAddin
                 if (control.Id == "AddContact")
                     msg = inspector.CurrentItem as Outlook.MailItem;
                 else if (control.Id == "OpenContactOnEmail")
-                    msg = AppMan.outlookInstance.ActiveExplorer().Selection[1] as Outlook.MailItem;
+                    msg = ThisAddIn.outlookInstance.ActiveExplorer().Selection[1] as Outlook.MailItem;
                 contactEmail = OutlookHelper.GetSMTPAddress(msg);
 
                 if (_oConfigurationItem.AppMode == 0)
@@ -141,7 +140,7 @@ namespace MelriVia.OutlookAddin
             {
                 if (!PerformInitializeAndLoginCheck()) return;
 
-                var sel = AppMan.outlookInstance.ActiveExplorer().Selection;
+                var sel = ThisAddIn.outlookInstance.ActiveExplorer().Selection;
                 //Retrieves sender Email from email selected in preview pane
                 string contactEmail = String.Empty;
 
@@ -196,7 +195,7 @@ namespace MelriVia.OutlookAddin
                 }
                 else if (control.Id == "OpenContactOnEmail")
                 {
-                    msg = AppMan.outlookInstance.ActiveExplorer().Selection[1] as Outlook.MailItem;
+                    msg = ThisAddIn.outlookInstance.ActiveExplorer().Selection[1] as Outlook.MailItem;
                 }
                 contactEmail = OutlookHelper.GetSMTPAddress(msg);
 
