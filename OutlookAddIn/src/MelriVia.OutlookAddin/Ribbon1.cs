@@ -55,19 +55,7 @@ namespace MelriVia.OutlookAddin
         KapiHelper kapiHelper = null;
         string mappedMailLink4hd = "";
         string actToken4hd = "";
-        private IRibbonUI wHf9v79n4e { get => ribbon; set => ribbon = value; }
-        private ConfigurationItem f7H9EslQd3 { get => _oConfigurationItem; set => _oConfigurationItem = value; }
-        private ConfigurationItem appConfig => _oConfigurationItem;
-        private ConfigManager xY09lDxPcT => _oConfigManager;
-        private ConfigManager configManager => _oConfigManager;
-        private ApiHelper nKf9FVdka7 => apiHelper;
-        private KapiHelper sPF9R6Xtfd => kapiHelper;
-        private Logger UVT94jfT6q => _logger;
-        private LoaderForm NbZ9Ci6RJJ { get => frmProgress; set => frmProgress = value; }
-        private QuickAttachProgress z9H9tY0DDp { get => _pbarQuickAttach; set => _pbarQuickAttach = value; }
-        private string scg9c6RwS3 => Title;
-        private string vCa9xD8FCN => TitleErr;
-        private string lMJfkxEE03, qOFfpULwHD;
+        private string _licenseUserId, _licenseEntityId;
         public Ribbon1()
         {
             tokenSourceActivity = new CancellationTokenSource();
@@ -75,7 +63,7 @@ namespace MelriVia.OutlookAddin
             syncEngine = MelriVia.OutlookAddin.Classes.SyncEngine.Instance;
             actToken4hd = "";
 
-            _logger = LogUtility.GetLogger();
+            _logger = Logger.GetInstance;
 
             Title = Helper.GetTranslation(Helper.T_STR.PRODUCT_NAME);
             TitleErr = Helper.GetTranslation(Helper.T_STR.PRODUCT_NAME);
@@ -127,8 +115,8 @@ namespace MelriVia.OutlookAddin
 
                     if (!string.IsNullOrEmpty(licObj.GetErrInfo()))
                     {
-                        _logger.Write("no licObj error");
-                        _logger.Write("license is invalid : " + licObj.GetErrInfo());
+                        _logger.Log("no licObj error");
+                        _logger.Log("license is invalid : " + licObj.GetErrInfo());
                     }
 
                     timer?.Stop();
@@ -146,7 +134,7 @@ namespace MelriVia.OutlookAddin
 
                     _timer_Tick(sender, e);
 
-                    syncEngine.SetOutlookApplication(Helper.GetOutlookApplication());
+                    syncEngine.Initialize(Globals.ThisAddIn.Application);
                     IsProgramInitialized = true; // the licence has passed: the start-up syncs below log in
 
 
@@ -200,7 +188,7 @@ namespace MelriVia.OutlookAddin
                 return;
             }
 
-            _logger.Write("InitializeAddin Start");
+            _logger.Log("InitializeAddin Start");
 
             IsProgramInitialized = true;
             ribbon.InvalidateControl("btnShowReminders");
@@ -216,7 +204,7 @@ namespace MelriVia.OutlookAddin
             {
                 do
                 {
-                    var hourSpan = _oConfigurationItem.ActivitySyncSettings.SyncInterval;
+                    var hourSpan = _oConfigurationItem.ActivitySyncSettings.GetSyncInterval();
 
                     if (OLSyncStartDate.Add(hourSpan) > DateTime.Now)
                     {
@@ -224,11 +212,11 @@ namespace MelriVia.OutlookAddin
                         continue;
                     }
 
-                    _logger.Write(":::::::::::::::::::::::" + DateTime.Now.ToString());
-                    _logger.Write("||" + DateTime.Now.Add(hourSpan));
+                    _logger.Log(":::::::::::::::::::::::" + DateTime.Now.ToString());
+                    _logger.Log("||" + DateTime.Now.Add(hourSpan));
 
                     Act4Outlook.Config.ActivitySyncConfigManager oActivitySyncConfigManager = new Act4Outlook.Config.ActivitySyncConfigManager();
-                    var activityConfigItem = (oActivitySyncConfigManager.GetSyncConfigItem() as Act4Outlook.Config.SyncConfigItem) ?? new Act4Outlook.Config.SyncConfigItem();
+                    var activityConfigItem = oActivitySyncConfigManager.GetSyncConfigItem() ?? new Act4Outlook.Config.SyncConfigItem();
                     activityConfigItem.OLLastSyncTime = DateTime.Now.Ticks;
                     oActivitySyncConfigManager.UpsertConfig(activityConfigItem);
 
@@ -255,16 +243,16 @@ namespace MelriVia.OutlookAddin
                             _oConfigurationItem.ActivitySyncSettings.SyncNewRecordsOnly, token: tokenSourceActivity.Token);
                     }
 
-                    _logger.Write("Activity Sync to ACT and Outlook completed...");
+                    _logger.Log("Activity Sync to ACT and Outlook completed...");
                 }
                 while (!tokenSourceActivity.IsCancellationRequested);
             }
             catch (Exception exp)
             {
-                _logger.Write("Ribbon1.cs -> Activity Sync error, Error Message: " + exp.ToString(), LogLevel.Error);
+                _logger.Log("Ribbon1.cs -> Activity Sync error, Error Message: " + exp.ToString(), LogLevel.Error);
             }
 
-            _logger.Write("OutlookAddin exited...");
+            _logger.Log("OutlookAddin exited...");
         }
 
 
@@ -274,20 +262,20 @@ namespace MelriVia.OutlookAddin
             {
                 do
                 {
-                    var hourSpan = _oConfigurationItem.ContactSyncSettings.SyncInterval;
+                    var hourSpan = _oConfigurationItem.ContactSyncSettings.GetSyncInterval();
                     if (ACTSyncStartDate.Add(hourSpan) > DateTime.Now)
                     {
                         Thread.Sleep(5 * 60000);
                         continue;
                     }
 
-                    _logger.Write(":::::::::::::::::::::::" + DateTime.Now.ToString());
-                    _logger.Write("||" + DateTime.Now.Add(hourSpan));
+                    _logger.Log(":::::::::::::::::::::::" + DateTime.Now.ToString());
+                    _logger.Log("||" + DateTime.Now.Add(hourSpan));
 
                     var syncStartDate = ACTSyncStartDate;
 
                     Act4Outlook.Config.ContactSyncConfigManager oContactSyncConfigManager = new Act4Outlook.Config.ContactSyncConfigManager();
-                    var contactConfigItem = (oContactSyncConfigManager.GetSyncConfigItem() as Act4Outlook.Config.SyncConfigItem) ?? new Act4Outlook.Config.SyncConfigItem();
+                    var contactConfigItem = oContactSyncConfigManager.GetSyncConfigItem() ?? new Act4Outlook.Config.SyncConfigItem();
                     contactConfigItem.OLLastSyncTime = DateTime.Now.Ticks;
                     oContactSyncConfigManager.UpsertConfig(contactConfigItem);
 
@@ -306,16 +294,16 @@ namespace MelriVia.OutlookAddin
                             _oConfigurationItem.FieldsToDupeCheck, _oConfigurationItem.DupeCheckAction, token: tokenSourceContact.Token);
                     }
 
-                    _logger.Write("End of SyncContactFromOutlookToACT...");
+                    _logger.Log("End of SyncContactFromOutlookToACT...");
                 }
                 while (!tokenSourceContact.IsCancellationRequested);
             }
             catch (Exception exp)
             {
-                _logger.Write("Ribbon1.cs-> Contact Sync err, Error Message: " + exp.ToString(), LogLevel.Error);
+                _logger.Log("Ribbon1.cs-> Contact Sync err, Error Message: " + exp.ToString(), LogLevel.Error);
             }
 
-            _logger.Write("SyncContactThreadFunc exited...");
+            _logger.Log("SyncContactThreadFunc exited...");
         }
 
     }
