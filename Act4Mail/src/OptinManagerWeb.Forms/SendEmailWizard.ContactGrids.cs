@@ -54,9 +54,9 @@ namespace OptinManagerWeb.Forms
             var date = MiscFunctions.CurZone(DateTime.Now);
             var dateAndHour = $"[{date.ToShortDateString()} - {date.ToLongTimeString()}]: ";
 
-            DJfbzMZFl9.Text += dateAndHour + data + Environment.NewLine;
-            DJfbzMZFl9.Select(DJfbzMZFl9.Text.Length - 1, 0);
-            DJfbzMZFl9.ScrollToCaret();
+            memoEdit1.Text += dateAndHour + data + Environment.NewLine;
+            memoEdit1.Select(memoEdit1.Text.Length - 1, 0);
+            memoEdit1.ScrollToCaret();
         }
 
         #endregion
@@ -64,11 +64,11 @@ namespace OptinManagerWeb.Forms
         #region Source
         private void LoadContactsFromGroup()
         {
-            var group = HuabXwQLYI.SelectedItem as AWAI.Framework.Classes.Groups.Group;
+            var group = comboBoxEdit1.SelectedItem as AWAI.Framework.Classes.Groups.Group;
 
-            U6Af60H5xf = ORafTjoPyG.GetContactsForGroup(group.ID);
+            selectedContacts = awaiFramework.GetContactsForGroup(group.ID);
 
-            A1Zfy0kDPX.DoLog($"Contacts loaded from the group {group.Name}");
+            logger.DoLog($"Contacts loaded from the group {group.Name}");
         }
 
         /// <summary>
@@ -103,14 +103,14 @@ namespace OptinManagerWeb.Forms
             {
                 YPub6N007U.Visible = true;
                 RegenConnectionType();
-                string filter = eURbInlc5h.Text.Trim();
+                string filter = textEdit1.Text.Trim();
 
-                A1Zfy0kDPX.DoLog("[START] Obteniendo contactos");
+                logger.DoLog("[START] Obteniendo contactos");
 
                 if (!string.IsNullOrEmpty(filter))
                 {
                     //Filtered
-                    if (eWpfUK4VAd.ApiType == ApiType.Awai)
+                    if (configuration.ApiType == ApiType.Awai)
                     {
                         var filterCriteria = new List<FilterCriteria>();
                         filterCriteria.Add(new FilterCriteria()
@@ -135,37 +135,37 @@ namespace OptinManagerWeb.Forms
                             AndOr = AndOr.Or
                         });
 
-                        k2SfKk7BgZ = ORafTjoPyG.GetContacts(filterCriteria, AdefoeXhD7);
+                        contacts = awaiFramework.GetContacts(filterCriteria, currentRecordIndex);
                     }
                     else
                     {
-                        Lr9f8WwSvr.SetUrl($"infostores/{AdefoeXhD7}/records?q=%22{Uri.EscapeDataString(filter)}%22");
+                        kapiFramework.SetUrl($"infostores/{currentRecordIndex}/records?q=%22{Uri.EscapeDataString(filter)}%22");
 
-                        Lr9f8WwSvr.RequestHeadersToSend = new Dictionary<string, string>()
+                        kapiFramework.RequestHeadersToSend = new Dictionary<string, string>()
                         {
-                            { "Accept", Lr9f8WwSvr.ApiRequestContentType.ToString() },
-                            { "InfoStore", AdefoeXhD7.ToString() }
+                            { "Accept", kapiFramework.ApiRequestContentType.ToString() },
+                            { "InfoStore", currentRecordIndex.ToString() }
                         };
 
-                        k2SfKk7BgZ = ParseKapiContactList(Lr9f8WwSvr.GetContacts());
+                        contacts = ParseKapiContactList(kapiFramework.GetContacts());
                     }
                 }
                 else
                 {
                     //No filtered
-                    if (eWpfUK4VAd.ApiType == ApiType.Awai)
+                    if (configuration.ApiType == ApiType.Awai)
                     {
-                        k2SfKk7BgZ = ORafTjoPyG.GetContacts(AdefoeXhD7);
+                        contacts = awaiFramework.GetContacts(currentRecordIndex);
                     }
                     else
                     {
-                        Lr9f8WwSvr.SetUrl("infostores/1/records?q=^*");
-                        Lr9f8WwSvr.RequestHeadersToSend = new Dictionary<string, string>()
+                        kapiFramework.SetUrl("infostores/1/records?q=^*");
+                        kapiFramework.RequestHeadersToSend = new Dictionary<string, string>()
                         {
-                            { "Accept", Lr9f8WwSvr.ApiRequestContentType.ToString() },
-                            { "InfoStore", AdefoeXhD7.ToString() }
+                            { "Accept", kapiFramework.ApiRequestContentType.ToString() },
+                            { "InfoStore", currentRecordIndex.ToString() }
                         };
-                        k2SfKk7BgZ = ParseKapiContactList(Lr9f8WwSvr.GetContacts());
+                        contacts = ParseKapiContactList(kapiFramework.GetContacts());
                     }
 
                 }
@@ -216,9 +216,9 @@ namespace OptinManagerWeb.Forms
         /// </summary>
         private void RefreshSourceDgv()
         {
-            mxrbFscjBl.OptionsBehavior.Editable = false;
-            zF7b0IRmgG.DataSource = null;
-            zF7b0IRmgG.DataSource = k2SfKk7BgZ;
+            gridView2.OptionsBehavior.Editable = false;
+            gridControl2.DataSource = null;
+            gridControl2.DataSource = contacts;
         }
 
         /// <summary>
@@ -226,9 +226,9 @@ namespace OptinManagerWeb.Forms
         /// </summary>
         private void RefreshSslectedDgv()
         {
-            ep1b5yu5fV.OptionsBehavior.Editable = false;
-            OEqbMZrfbE.DataSource = null;
-            OEqbMZrfbE.DataSource = U6Af60H5xf;
+            gridView1.OptionsBehavior.Editable = false;
+            gridControl1.DataSource = null;
+            gridControl1.DataSource = selectedContacts;
         }
 
         /// <summary>
@@ -236,13 +236,13 @@ namespace OptinManagerWeb.Forms
         /// </summary>
         private void RefreshConfirmDgv()
         {
-            dcVbo7sZae.OptionsBehavior.Editable = false;
-            lLCby5Ka8j.DataSource = null;
-            lLCby5Ka8j.DataSource = U6Af60H5xf;
+            gridView3.OptionsBehavior.Editable = false;
+            gridControl3.DataSource = null;
+            gridControl3.DataSource = selectedContacts;
 
-            if (U6Af60H5xf != null)
+            if (selectedContacts != null)
             {
-                OyTbGKNyxw.Text = U6Af60H5xf.Count.ToString();
+                OyTbGKNyxw.Text = selectedContacts.Count.ToString();
             }
             else
             {
@@ -277,9 +277,9 @@ namespace OptinManagerWeb.Forms
 
             GridColumn column = new GridColumn();
 
-            if (eWpfUK4VAd.ApiType == ApiType.Awai)
+            if (configuration.ApiType == ApiType.Awai)
             {
-                field = xmNfqlw92D.FirstOrDefault(f => f.SqlColumnName == name);
+                field = fields.FirstOrDefault(f => f.SqlColumnName == name);
             }
             else
             {
@@ -298,7 +298,7 @@ namespace OptinManagerWeb.Forms
                     sName = KapiFields.Email;
                 }
 
-                DBField field2 = JbTfJOLoiQ.FirstOrDefault(f => f.sName == sName);
+                DBField field2 = dbFields.FirstOrDefault(f => f.sName == sName);
                 field = new AWAI.Framework.Classes.Field
                 {
                     SqlColumnName = name,
@@ -335,14 +335,14 @@ namespace OptinManagerWeb.Forms
         {
             try
             {
-                k2SfKk7BgZ = null;
-                U6Af60H5xf = null;
+                contacts = null;
+                selectedContacts = null;
 
-                xmNfqlw92D = null;
+                fields = null;
             }
             catch (Exception ex)
             {
-                A1Zfy0kDPX.DoLog(ex.Message, LogLevel.Error);
+                logger.DoLog(ex.Message, LogLevel.Error);
             }
         }
 

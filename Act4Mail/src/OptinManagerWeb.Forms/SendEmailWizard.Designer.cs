@@ -23,53 +23,12 @@ namespace OptinManagerWeb.Forms
     public partial class SendEmailWizard
     {
         // obfuscated names (FeatureAddressValidation.cs, OptinManagerWeb/Forms/SendEmailWizard.cs, frmSendEmail.cs)
-        Mailmerge4Act.Plugin.Logger A1Zfy0kDPX => logger;
-        ConfigurationItem eWpfUK4VAd => configuration;
-        AWAIFramework ORafTjoPyG => awaiFramework;
-        KAPIFramework Lr9f8WwSvr => kapiFramework;
-        List<Field> xmNfqlw92D { get => fields; set => fields = value; }
-        List<DBField> JbTfJOLoiQ { get => dbFields; set => dbFields = value; }
-        List<HistoryType> zPUf2YF4Cu { get => historyTypes; set => historyTypes = value; }
-        List<Contact> k2SfKk7BgZ { get => contacts; set => contacts = value; }
-        List<Contact> U6Af60H5xf { get => selectedContacts; set => selectedContacts = value; }
-        BackgroundWorker beDf4YLarC { get => backgroundWorker; set => backgroundWorker = value; }
-        Queue<Guid> dHZbpcu3TG { get => contactIdQueue; set => contactIdQueue = value; }
-        OAuthTokens DiBbdXrLUB { get => oauthTokens; set => oauthTokens = value; }
-        bool shGfXVx8ST { get => isLoaded; set => isLoaded = value; }
-        WizardControl dfabm2yUEU => wizardControl;
-        ComboBoxEdit HuabXwQLYI => comboBoxEdit1;
-        RadioButton b4WbaNn1P7 => radioButton1;
-        RadioButton C3DbABHYao => radioButton2;
-        RadioButton p1HblWO2xn => radioButton3;
-        GridView mxrbFscjBl => gridView2;
-        GridControl zF7b0IRmgG => gridControl2;
-        GridView ep1b5yu5fV => gridView1;
-        GridControl OEqbMZrfbE => gridControl1;
-        GridView dcVbo7sZae => gridView3;
-        GridControl lLCby5Ka8j => gridControl3;
-        TextEdit eURbInlc5h => textEdit1;
-        MemoEdit DJfbzMZFl9 => memoEdit1;
-        RichEditControl CNppTsNsYb => richEditControl;
-        TextEdit AgepHXkqiC => txtSubject;
-        CheckEdit lyPprPi7kv => ckbSendInBatches;
-        SpinEdit VRIp0m4EqJ => spinEdit1;
-        SpinEdit FEgpFWQZEY => spinEdit2;
-        CheckEdit Q1DQ2Tydto => checkEdit7;
-        ComboBoxEdit ExAQ6JhtpZ => comboBoxEdit2;
-        MemoEdit tmjQXlo8kJ => memoEdit2;
-        TextEdit PoCpZ46a1H => txtFilePath;
-        WizardPage axDbtc58Kh => wizardPage2;
-        WizardPage jSUbxisOCV => wizardPage2;
-        WizardPage lyDb2CaBLh => wizardPage3;
-        WizardPage nKmbcPkUHc => wizardPage4;
-        int AdefoeXhD7 => currentRecordIndex;
         bool YWgbsIOydC;
         List<string> jKMbfy8kCJ;
         List<Guid> KC9bb7c7GN;
         TextEdit i1XpWBxnOE, K9KpL78a5d, Pu5pYlpYB2;
         CheckEdit OydplX0pTt, VMipalUuCM, SKxpn7Tkq5;
         LabelControl YPub6N007U, jSXb4TPyyW, OyTbGKNyxw, ftUbO50a0x, A2PbWKdAoX;
-        Control NtBbNBf5PO, bG1pDBugc6, qa5pIw3pET, mxap3U0PAM, ns0pCvyIxM, attpP8UERg, cw2phP3nId;
 
         // the other version's names (source/Forms/SendEmailWizard.cs)
         AWAIFramework ContactEntityService => awaiFramework;
@@ -160,7 +119,6 @@ namespace OptinManagerWeb.Forms
             ftUbO50a0x = new LabelControl { AutoSize = true };
             jSXb4TPyyW = new LabelControl { Text = "Loading...", Visible = false, AutoSize = true };
             gridControl3 = Sized(new GridControl { MainView = gridView3 = new GridView() }, 560, 200);
-            NtBbNBf5PO = gridControl3;
             OyTbGKNyxw = new LabelControl { AutoSize = true };
             Lay(wizardPage3, ftUbO50a0x, jSXb4TPyyW, gridControl3, OyTbGKNyxw);
 
@@ -218,9 +176,6 @@ namespace OptinManagerWeb.Forms
             marqueeProgressBarControl = Sized(new MarqueeProgressBarControl(), 560);
             memoEdit1 = Sized(new MemoEdit { ReadOnly = true }, 560, 260);
             Lay(wizardPage4, marqueeProgressBarControl, memoEdit1);
-
-            bG1pDBugc6 = groupControl2; qa5pIw3pET = simpleButton9; cw2phP3nId = panel2;
-            mxap3U0PAM = groupControl3; ns0pCvyIxM = ckbSendInBatches; attpP8UERg = SKxpn7Tkq5;
 
             wizardControl.Pages.AddRange(new WizardPage[] { welcomeWizardPage, wizardPage1, wizardPage2, wizardPage3, wizardPage6, wizardPage7,
                 wizardPage8, wizardPage9, wizardPage10, wizardPage5, wizardPage4, completionWizardPage });

@@ -32,22 +32,22 @@ namespace OptinManagerWeb.Forms
 
                 if (Merge2Word)
                 {
-                    bG1pDBugc6.Visible = false;
-                    qa5pIw3pET.Visible = false;
-                    cw2phP3nId.Visible = true;
-                    PoCpZ46a1H.Properties.ReadOnly = true;
-                    mxap3U0PAM.Visible = false;
-                    ns0pCvyIxM.Visible = false;
-                    attpP8UERg.Visible = false;
+                    groupControl2.Visible = false;
+                    simpleButton9.Visible = false;
+                    panel2.Visible = true;
+                    txtFilePath.Properties.ReadOnly = true;
+                    groupControl3.Visible = false;
+                    ckbSendInBatches.Visible = false;
+                    SKxpn7Tkq5.Visible = false;
                 }
 
-                A1Zfy0kDPX.Log("Loading fields");
+                logger.Log("Loading fields");
 
-                if (eWpfUK4VAd.ApiType == ApiType.AWAI)
+                if (configuration.ApiType == ApiType.AWAI)
                 {
-                    xmNfqlw92D = ORafTjoPyG.GetFields(RecordType.Contact);
-                    ORafTjoPyG.RecordsPerPage = Constants.RecordsPerPage;
-                    ORafTjoPyG.ContactFieldsToSelect = new List<AWAI.Framework.Filtering.FieldSelection>()
+                    fields = awaiFramework.GetFields(RecordType.Contact);
+                    awaiFramework.RecordsPerPage = Constants.RecordsPerPage;
+                    awaiFramework.ContactFieldsToSelect = new List<AWAI.Framework.Filtering.FieldSelection>()
                     {
                         new AWAI.Framework.Filtering.FieldSelection(UFields.RecordId),
                         new AWAI.Framework.Filtering.FieldSelection(UFields.FirstName),
@@ -57,21 +57,21 @@ namespace OptinManagerWeb.Forms
                 }
                 else
                 {
-                    Lr9f8WwSvr.FieldsToSelect = null;
-                    JbTfJOLoiQ = Lr9f8WwSvr.GetFields(RecordType.Contact);
-                    Lr9f8WwSvr.RecordsPerPage = Constants.RecordsPerPage;
-                    zPUf2YF4Cu = Lr9f8WwSvr.GetHistoryTypes();
-                    Lr9f8WwSvr.FieldsToSelect = new List<string>() { UFields.RecordId, UFields.FirstName, UFields.LastName, UFields.EmailAddress };
+                    kapiFramework.FieldsToSelect = null;
+                    dbFields = kapiFramework.GetFields(RecordType.Contact);
+                    kapiFramework.RecordsPerPage = Constants.RecordsPerPage;
+                    historyTypes = kapiFramework.GetHistoryTypes();
+                    kapiFramework.FieldsToSelect = new List<string>() { UFields.RecordId, UFields.FirstName, UFields.LastName, UFields.EmailAddress };
                 }
 
-                A1Zfy0kDPX.Log("Fields loaded");
+                logger.Log("Fields loaded");
 
                 RefreshSourceDgv();
                 RefreshSslectedDgv();
-                LoadGridColumns(dcVbo7sZae);
+                LoadGridColumns(gridView3);
                 RefreshConfirmDgv();
 
-                A1Zfy0kDPX.Log(DictionaryNew.LoadedSuccess);
+                logger.Log(DictionaryNew.LoadedSuccess);
             }
             catch (Exception ex)
             {
@@ -82,11 +82,11 @@ namespace OptinManagerWeb.Forms
 
         private void wizardControl1_SelectedPageChanging(object sender, DevExpress.XtraWizard.WizardPageChangingEventArgs e)
         {
-            if (e.Page == axDbtc58Kh && e.Direction == DevExpress.XtraWizard.Direction.Forward)
+            if (e.Page == wizardPageListSelection && e.Direction == DevExpress.XtraWizard.Direction.Forward)
             {
-                if (p1HblWO2xn.Checked)
+                if (radioButton3.Checked)
                 {
-                    if (HuabXwQLYI.Text == "")
+                    if (comboBoxEdit1.Text == "")
                     {
                         MessageBox.Show(DictionaryNew.PleaseSelectTarget, DictionaryNew.InvalidInput, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         e.Cancel = true;
@@ -100,38 +100,38 @@ namespace OptinManagerWeb.Forms
         {
             try
             {
-                if (e.Page == jSUbxisOCV && e.Direction == DevExpress.XtraWizard.Direction.Forward)
+                if (e.Page == wizardPageListSelection && e.Direction == DevExpress.XtraWizard.Direction.Forward)
                 {
-                    if (!shGfXVx8ST)
+                    if (!isLoaded)
                     {
-                        LoadGridColumns(mxrbFscjBl);
-                        LoadGridColumns(ep1b5yu5fV);
-                        shGfXVx8ST = true;
+                        LoadGridColumns(gridView2);
+                        LoadGridColumns(gridView1);
+                        isLoaded = true;
                     }
 
                     LoadRecords();
                 }
-                else if (e.Page == lyDb2CaBLh && e.Direction == DevExpress.XtraWizard.Direction.Forward)
+                else if (e.Page == wizardPage3 && e.Direction == DevExpress.XtraWizard.Direction.Forward)
                 {
-                    NtBbNBf5PO.Visible = true;
+                    gridControl3.Visible = true;
                     ftUbO50a0x.Text = DictionaryNew.CaptionConfirm;
 
-                    if (b4WbaNn1P7.Checked)
+                    if (radioButton1.Checked)
                     {
-                        NtBbNBf5PO.Visible = false;
+                        gridControl3.Visible = false;
                         ftUbO50a0x.Text = DictionaryNew.CaptionByAddress;
-                        U6Af60H5xf = new List<Contact>();
+                        selectedContacts = new List<Contact>();
                     }
-                    else if (p1HblWO2xn.Checked)
+                    else if (radioButton3.Checked)
                     {
-                        NtBbNBf5PO.Visible = false;
-                        ftUbO50a0x.Text = string.Format(DictionaryNew.CaptionByTarget, HuabXwQLYI.Text);
-                        U6Af60H5xf = new List<Contact>();
+                        gridControl3.Visible = false;
+                        ftUbO50a0x.Text = string.Format(DictionaryNew.CaptionByTarget, comboBoxEdit1.Text);
+                        selectedContacts = new List<Contact>();
                     }
 
                     LoadConfirmRecords();
                 }
-                else if (e.Page == nKmbcPkUHc && e.Direction == DevExpress.XtraWizard.Direction.Forward)
+                else if (e.Page == wizardPage4 && e.Direction == DevExpress.XtraWizard.Direction.Forward)
                 {
                     SendEmails();
                 }
@@ -146,29 +146,29 @@ namespace OptinManagerWeb.Forms
         {
             try
             {
-                A1Zfy0kDPX.LogAdded -= Logger_LogAdded;
-                A1Zfy0kDPX.LogAdded += Logger_LogAdded;
-                beDf4YLarC = new BackgroundWorker();
-                beDf4YLarC.WorkerSupportsCancellation = true;
-                beDf4YLarC.DoWork += _bg_DoWork;
-                beDf4YLarC.RunWorkerCompleted += _bg_RunWorkerCompleted;
-                beDf4YLarC.WorkerReportsProgress = true;
-                beDf4YLarC.ProgressChanged += _bg_ProgressChanged;
+                logger.LogAdded -= Logger_LogAdded;
+                logger.LogAdded += Logger_LogAdded;
+                backgroundWorker = new BackgroundWorker();
+                backgroundWorker.WorkerSupportsCancellation = true;
+                backgroundWorker.DoWork += _bg_DoWork;
+                backgroundWorker.RunWorkerCompleted += _bg_RunWorkerCompleted;
+                backgroundWorker.WorkerReportsProgress = true;
+                backgroundWorker.ProgressChanged += _bg_ProgressChanged;
 
                 if (ckSendLater.Checked) // send later: the worker starts at the chosen date and time
                 {
                     timer = new System.Timers.Timer(Math.Max(1, (dateEdit.Value.Date + timeEdit.Value.TimeOfDay - DateTime.Now).TotalMilliseconds)) { AutoReset = false, SynchronizingObject = this };
-                    timer.Elapsed += (s, a) => beDf4YLarC.RunWorkerAsync();
+                    timer.Elapsed += (s, a) => backgroundWorker.RunWorkerAsync();
                     components.Add(timer);
                     timer.Start();
                     return;
                 }
-                beDf4YLarC.RunWorkerAsync();
+                backgroundWorker.RunWorkerAsync();
             }
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message, DictionaryNew.InvalidInput, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                dfabm2yUEU.SelectedPageIndex--;
+                wizardControl.SelectedPageIndex--;
             }
         }
 
@@ -190,18 +190,18 @@ namespace OptinManagerWeb.Forms
 
             if (objStatus == Constants.STATUS)
             {
-                dfabm2yUEU.SelectedPageIndex--;
+                wizardControl.SelectedPageIndex--;
                 return;
             }
 
             if (e.Result != null)
             {
                 MessageBox.Show(e.Result.ToString(), DictionaryNew.InvalidInput, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                dfabm2yUEU.SelectedPageIndex--;
+                wizardControl.SelectedPageIndex--;
             }
             else
             {
-                dfabm2yUEU.SelectedPageIndex++;
+                wizardControl.SelectedPageIndex++;
             }
         }
 

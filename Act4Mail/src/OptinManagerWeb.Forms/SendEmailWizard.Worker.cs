@@ -44,9 +44,9 @@ namespace OptinManagerWeb.Forms
             try
             {
                 int resultCount = 0;
-                var fieldsToRemove = xmNfqlw92D?.Where(x => x.FieldType != FieldType.Picture);
+                var fieldsToRemove = fields?.Where(x => x.FieldType != FieldType.Picture);
 
-                MailMergeHelper docServer = new MailMergeHelper(eWpfUK4VAd.ApiType, ORafTjoPyG, Lr9f8WwSvr);
+                MailMergeHelper docServer = new MailMergeHelper(configuration.ApiType, awaiFramework, kapiFramework);
 
                 int success = 0;
 
@@ -56,37 +56,37 @@ namespace OptinManagerWeb.Forms
                 KC9bb7c7GN = new List<Guid>();
 
                 //skipped contact ids
-                dHZbpcu3TG = new Queue<Guid>();
+                contactIdQueue = new Queue<Guid>();
 
                 if (Merge2Word)
                 {
                     SetupEmail2Word(docServer);
                 }
 
-                if (eWpfUK4VAd.ApiType == ApiType.AWAIFramework)
+                if (configuration.ApiType == ApiType.AWAIFramework)
                 {
-                    if ((b4WbaNn1P7.Checked) || (p1HblWO2xn.Checked))
+                    if ((radioButton1.Checked) || (radioButton3.Checked))
                     {
                         int Skip = 0;
-                        ORafTjoPyG.PagingSize = Constants.RecordsPerPage;
-                        ORafTjoPyG.ContactFieldsToSelect = null;
+                        awaiFramework.PagingSize = Constants.RecordsPerPage;
+                        awaiFramework.ContactFieldsToSelect = null;
 
                         while (true)
                         {
-                            if (beDf4YLarC.CancellationPending)
+                            if (backgroundWorker.CancellationPending)
                             {
                                 e.Result = Resource.ProcessCancelled;
                                 break;
                             }
                             var contacts = new List<Contact>();
-                            if (b4WbaNn1P7.Checked)
+                            if (radioButton1.Checked)
                             {
-                                contacts = ORafTjoPyG.GetContacts(Skip);
+                                contacts = awaiFramework.GetContacts(Skip);
                             }
-                            else if (p1HblWO2xn.Checked)
+                            else if (radioButton3.Checked)
                             {
-                                var selectedGroup = HuabXwQLYI.SelectedItem as Group;
-                                contacts = ORafTjoPyG.GetContactsForGroup(selectedGroup.ID, Skip);
+                                var selectedGroup = comboBoxEdit1.SelectedItem as Group;
+                                contacts = awaiFramework.GetContactsForGroup(selectedGroup.ID, Skip);
                             }
 
                             if (contacts == null || contacts.Count == 0)
@@ -98,7 +98,7 @@ namespace OptinManagerWeb.Forms
 
                             foreach (var contact in contacts)
                             {
-                                beDf4YLarC.ReportProgress(0, $"{Resource.Done}: {resultCount}-{contact.FirstName}");
+                                backgroundWorker.ReportProgress(0, $"{Resource.Done}: {resultCount}-{contact.FirstName}");
 
                                 success++;
                                 resultCount++;
@@ -107,16 +107,16 @@ namespace OptinManagerWeb.Forms
                             }
                         }
                     }
-                    else if (C3DbABHYao.Checked)
+                    else if (radioButton2.Checked)
                     {
-                        foreach (var contact in U6Af60H5xf)
+                        foreach (var contact in selectedContacts)
                         {
-                            if (beDf4YLarC.CancellationPending)
+                            if (backgroundWorker.CancellationPending)
                             {
                                 e.Result = Resource.ProcessCancelled;
                                 break;
                             }
-                            beDf4YLarC.ReportProgress(0, $"{Resource.Done}: {resultCount}-{contact.FirstName}");
+                            backgroundWorker.ReportProgress(0, $"{Resource.Done}: {resultCount}-{contact.FirstName}");
 
                             success++;
 
@@ -128,37 +128,37 @@ namespace OptinManagerWeb.Forms
                 }
                 else
                 {
-                    if ((b4WbaNn1P7.Checked) || (p1HblWO2xn.Checked))
+                    if ((radioButton1.Checked) || (radioButton3.Checked))
                     {
                         int Skip = 0;
-                        Lr9f8WwSvr.PagingSize = Constants.RecordsPerPage;
-                        Lr9f8WwSvr.FieldsToSelect = null;
+                        kapiFramework.PagingSize = Constants.RecordsPerPage;
+                        kapiFramework.FieldsToSelect = null;
 
                         while (true)
                         {
-                            if (beDf4YLarC.CancellationPending)
+                            if (backgroundWorker.CancellationPending)
                             {
                                 e.Result = Resource.ProcessCancelled;
                                 break;
                             }
                             var contacts = new List<MutableEntityExtended>();
-                            if (b4WbaNn1P7.Checked)
+                            if (radioButton1.Checked)
                             {
-                                Lr9f8WwSvr.RequestHeadersToSend = new Dictionary<string, string>
+                                kapiFramework.RequestHeadersToSend = new Dictionary<string, string>
                                 {
                                     {
-                                        Constants.PageSizeHeader, Lr9f8WwSvr.PagingSize.ToString()
+                                        Constants.PageSizeHeader, kapiFramework.PagingSize.ToString()
                                     },
                                     {
                                         Constants.PageIndexHeader, Skip.ToString()
                                     }
                                 };
 
-                                contacts = Lr9f8WwSvr.GetContacts();
+                                contacts = kapiFramework.GetContacts();
                             }
                             else
                             {
-                                contacts = Lr9f8WwSvr.GetContactsForGroup(HuabXwQLYI.Text, Skip);
+                                contacts = kapiFramework.GetContactsForGroup(comboBoxEdit1.Text, Skip);
                             }
 
                             if (contacts == null || contacts.Count == 0)
@@ -169,7 +169,7 @@ namespace OptinManagerWeb.Forms
                             Skip += Constants.RecordsPerPage;
                             foreach (var contact in contacts)
                             {
-                                beDf4YLarC.ReportProgress(0,
+                                backgroundWorker.ReportProgress(0,
                                 $"{Resource.Done}: {resultCount}-{contact.GetFieldValue(KAPICommon.ENTITY_FIELD_NAME)}");
 
                                 success++;
@@ -179,25 +179,25 @@ namespace OptinManagerWeb.Forms
                             }
                         }
                     }
-                    else if (C3DbABHYao.Checked)
+                    else if (radioButton2.Checked)
                     {
-                        foreach (var c in U6Af60H5xf)
+                        foreach (var c in selectedContacts)
                         {
-                            if (beDf4YLarC.CancellationPending)
+                            if (backgroundWorker.CancellationPending)
                             {
                                 e.Result = Resource.ProcessCancelled;
                                 break;
                             }
-                            beDf4YLarC.ReportProgress(0,
+                            backgroundWorker.ReportProgress(0,
                            $"{Resource.Done}: {resultCount}-{c.FirstName}");
 
                             success++;
 
                             resultCount++;
 
-                            Lr9f8WwSvr.FieldsToSelect = null;
-                            Lr9f8WwSvr.RequestHeadersToSend = null;
-                            var contact = (Lr9f8WwSvr.GetContactById(c.ID)) as MutableEntityExtended;
+                            kapiFramework.FieldsToSelect = null;
+                            kapiFramework.RequestHeadersToSend = null;
+                            var contact = (kapiFramework.GetContactById(c.ID)) as MutableEntityExtended;
 
                             ProcessContactKapi(contact, fieldsToRemove, docServer, success);
                         }
@@ -206,10 +206,10 @@ namespace OptinManagerWeb.Forms
 
                 if (Merge2Word)
                 {
-                    docServer.ProcessWord(PoCpZ46a1H.Text);
+                    docServer.ProcessWord(txtFilePath.Text);
                     docServer.DeleteAndCopyIfDone();
                     KillLingeringWordProcess();
-                    MailMergeHelper.CleanUpTempFiles(PoCpZ46a1H.Text);
+                    MailMergeHelper.CleanUpTempFiles(txtFilePath.Text);
                 }
             }
             catch (Exception ex)
@@ -232,12 +232,12 @@ namespace OptinManagerWeb.Forms
             MutableEntityExtended fixedEntity = null;
 
             //Refresh Contact Data with Relations
-            var contact = Lr9f8WwSvr.GetContactById(contactMin.ID);
+            var contact = kapiFramework.GetContactById(contactMin.ID);
             fixedEntity = contact;
 
-            var sender = Lr9f8WwSvr.GetContactById(Lr9f8WwSvr.CurrentUserID);
+            var sender = kapiFramework.GetContactById(kapiFramework.CurrentUserID);
 
-            A1Zfy0kDPX.Log($"Fixed Name: {contact.GetFieldValue(KAPICommon.ENTITY_FIELD_NAME)}");
+            logger.Log($"Fixed Name: {contact.GetFieldValue(KAPICommon.ENTITY_FIELD_NAME)}");
 
             if (Merge2Word)
             {
@@ -251,29 +251,29 @@ namespace OptinManagerWeb.Forms
                     Constants.TemplateFileName,
                      Path.GetTempPath());
 
-                    if (ExAQ6JhtpZ.SelectedIndex == 2 || ExAQ6JhtpZ.SelectedIndex == 3)
+                    if (comboBoxEdit2.SelectedIndex == 2 || comboBoxEdit2.SelectedIndex == 3)
                     {
                         historyBody = docServer.GetPlainTextBodyForHistory(wordFile);
                     }
 
                     // create history if need be
-                    if (Q1DQ2Tydto.Checked)
+                    if (checkEdit7.Checked)
                     {
 
-                        if (ExAQ6JhtpZ.SelectedIndex == 0)
+                        if (comboBoxEdit2.SelectedIndex == 0)
                         {
                             historyBody = "";
                         }
-                        else if (ExAQ6JhtpZ.SelectedIndex == 1)
+                        else if (comboBoxEdit2.SelectedIndex == 1)
                         {
-                            historyBody = tmjQXlo8kJ.Text;
+                            historyBody = memoEdit2.Text;
                         }
 
-                        var hisType = zPUf2YF4Cu.FirstOrDefault(x => (HistoryTypeEnum)x.HistoryTypeId == (HistoryTypeEnum)eWpfUK4VAd.HistoryOption);
+                        var hisType = historyTypes.FirstOrDefault(x => (HistoryTypeEnum)x.HistoryTypeId == (HistoryTypeEnum)configuration.HistoryOption);
 
                         if (hisType == null)
                         {
-                            hisType = Lr9f8WwSvr.GetHistoryTypeById(16);
+                            hisType = kapiFramework.GetHistoryTypeById(16);
                         }
 
                         var history = new History
@@ -292,7 +292,7 @@ namespace OptinManagerWeb.Forms
                             Details = historyBody
                         };
 
-                        Lr9f8WwSvr.CreateHistory(history);
+                        kapiFramework.CreateHistory(history);
                         hisType = null;
                     }
 
@@ -305,67 +305,67 @@ namespace OptinManagerWeb.Forms
             {
                 if (string.IsNullOrEmpty((contact.GetFieldValue(KAPICommon.ENTITY_EMAIL_NAME))?.ToString()))
                 {
-                    A1Zfy0kDPX.Log(Mailmerge4Act.Plugin.Resource.LogEmailNotPresent, Mailmerge4Act.Plugin.LogLevel.Error);
+                    logger.Log(Mailmerge4Act.Plugin.Resource.LogEmailNotPresent, Mailmerge4Act.Plugin.LogLevel.Error);
                     return false;
                 }
 
                 email = new EmailEngine()
                 {
                     LogoData = Properties.Resource.mm4alogo,
-                    EmailAddress = eWpfUK4VAd.EmailSettings.EmailAddress,
-                    EmailFrom = eWpfUK4VAd.EmailSettings.DisplayName,
-                    SMTPHost = eWpfUK4VAd.EmailSettings.SMTPSettings.ServerAddress,
+                    EmailAddress = configuration.EmailSettings.EmailAddress,
+                    EmailFrom = configuration.EmailSettings.DisplayName,
+                    SMTPHost = configuration.EmailSettings.SMTPSettings.ServerAddress,
                     // SMTP credentials
-                    SMTPPassword = new AESHelper().Decrypt(eWpfUK4VAd.EmailSettings.SMTPSettings.Password),
-                    SMTPPort = (int)eWpfUK4VAd.EmailSettings.SMTPSettings.Port,
-                    SMTPUsername = eWpfUK4VAd.EmailSettings.SMTPSettings.Username,
-                    UseSSL = eWpfUK4VAd.EmailSettings.SMTPSettings.UseSSL,
-                    UseTLS = eWpfUK4VAd.EmailSettings.SMTPSettings.UseTLS,
+                    SMTPPassword = new AESHelper().Decrypt(configuration.EmailSettings.SMTPSettings.Password),
+                    SMTPPort = (int)configuration.EmailSettings.SMTPSettings.Port,
+                    SMTPUsername = configuration.EmailSettings.SMTPSettings.Username,
+                    UseSSL = configuration.EmailSettings.SMTPSettings.UseSSL,
+                    UseTLS = configuration.EmailSettings.SMTPSettings.UseTLS,
                     ReplyTo = ckReplyTo.Checked ? txtReplyTo.Text : null,
-                    EmailType = eWpfUK4VAd.EmailSettings.EmailType
+                    EmailType = configuration.EmailSettings.EmailType
                 };
 
                 if (email.EmailType != EmailType.Basic)
                 {
-                    DiBbdXrLUB = new OAuthManager().LoadConfig() ?? new OAuthTokens();
-                    email.OAuthAccessToken = DiBbdXrLUB.AccessToken;
-                    if (DateTimeOffset.Now > DiBbdXrLUB.ExpiryTime)
+                    oauthTokens = new OAuthManager().LoadConfig() ?? new OAuthTokens();
+                    email.OAuthAccessToken = oauthTokens.AccessToken;
+                    if (DateTimeOffset.Now > oauthTokens.ExpiryTime)
                     {
-                        DiBbdXrLUB = email.RefreshAndSaveTokens(email.EmailType, DiBbdXrLUB.RefreshToken);
-                        if (DiBbdXrLUB == null || string.IsNullOrEmpty(DiBbdXrLUB.AccessToken))
+                        oauthTokens = email.RefreshAndSaveTokens(email.EmailType, oauthTokens.RefreshToken);
+                        if (oauthTokens == null || string.IsNullOrEmpty(oauthTokens.AccessToken))
                         {
                             throw new Exception("Failed to refresh access. Consider going to OAuth form and manual resign in.");
                         }
 
-                        email.OAuthAccessToken = DiBbdXrLUB.AccessToken;
+                        email.OAuthAccessToken = oauthTokens.AccessToken;
                     }
                 }
 
                 email.ReloadSMTPSettings();
 
-                if (eWpfUK4VAd.EmailSettings.RecordSentMessages)
+                if (configuration.EmailSettings.RecordSentMessages)
                 {
-                    email.IMAPHost = eWpfUK4VAd.EmailSettings.IMAPSettings.ServerAddress;
-                    email.IMAPPassword = new AESHelper().Decrypt(eWpfUK4VAd.EmailSettings.IMAPSettings.Password);
-                    email.IMAPPort = (int)eWpfUK4VAd.EmailSettings.IMAPSettings.Port;
-                    email.IMAPUsername = eWpfUK4VAd.EmailSettings.IMAPSettings.Username;
-                    email.UseSSLIMAP = eWpfUK4VAd.EmailSettings.IMAPSettings.UseSSL;
-                    email.UseTLSIMAP = eWpfUK4VAd.EmailSettings.IMAPSettings.UseTLS;
-                    email.EmailType = eWpfUK4VAd.EmailSettings.EmailType;
+                    email.IMAPHost = configuration.EmailSettings.IMAPSettings.ServerAddress;
+                    email.IMAPPassword = new AESHelper().Decrypt(configuration.EmailSettings.IMAPSettings.Password);
+                    email.IMAPPort = (int)configuration.EmailSettings.IMAPSettings.Port;
+                    email.IMAPUsername = configuration.EmailSettings.IMAPSettings.Username;
+                    email.UseSSLIMAP = configuration.EmailSettings.IMAPSettings.UseSSL;
+                    email.UseTLSIMAP = configuration.EmailSettings.IMAPSettings.UseTLS;
+                    email.EmailType = configuration.EmailSettings.EmailType;
 
                     if (email.EmailType != EmailType.Basic)
                     {
-                        DiBbdXrLUB = new OAuthManager().LoadConfig() ?? new OAuthTokens();
-                        email.OAuthAccessToken = DiBbdXrLUB.AccessToken;
-                        if (DateTimeOffset.Now > DiBbdXrLUB.ExpiryTime)
+                        oauthTokens = new OAuthManager().LoadConfig() ?? new OAuthTokens();
+                        email.OAuthAccessToken = oauthTokens.AccessToken;
+                        if (DateTimeOffset.Now > oauthTokens.ExpiryTime)
                         {
-                            DiBbdXrLUB = email.RefreshAndSaveTokens(email.EmailType, DiBbdXrLUB.RefreshToken);
-                            if (DiBbdXrLUB == null || string.IsNullOrEmpty(DiBbdXrLUB.AccessToken))
+                            oauthTokens = email.RefreshAndSaveTokens(email.EmailType, oauthTokens.RefreshToken);
+                            if (oauthTokens == null || string.IsNullOrEmpty(oauthTokens.AccessToken))
                             {
                                 throw new Exception("Failed to refresh access. Consider going to OAuth form and manual resign in.");
                             }
 
-                            email.OAuthAccessToken = DiBbdXrLUB.AccessToken;
+                            email.OAuthAccessToken = oauthTokens.AccessToken;
                         }
                     }
 
@@ -374,18 +374,18 @@ namespace OptinManagerWeb.Forms
 
                 Mailmerge4Act.Plugin.Logger.GetInstance.Log($"Fixed Name: {((MutableEntityExtended)fixedEntity).ToString()}");
 
-                subject = CreateSubjectFromCode(AgepHXkqiC.Text, fixedEntity);
+                subject = CreateSubjectFromCode(txtSubject.Text, fixedEntity);
 
-                var cf = JbTfJOLoiQ.FirstOrDefault(x => x.Entity.Equals(eWpfUK4VAd.FieldName));
+                var cf = dbFields.FirstOrDefault(x => x.Entity.Equals(configuration.FieldName));
 
                 if (cf == null)
                 {
-                    throw new Exception($"{Resource.EntityFieldNameNotFound}{eWpfUK4VAd.FieldName}");
+                    throw new Exception($"{Resource.EntityFieldNameNotFound}{configuration.FieldName}");
                 }
 
                 var cft = fixedEntity.GetFieldValue(cf.Alias)?.ToString() ?? "";
 
-                if (cft.Contains(eWpfUK4VAd.FieldValue))
+                if (cft.Contains(configuration.FieldValue))
                 {
                     Mailmerge4Act.Plugin.Logger.GetInstance.Log(Resource.SkippedContactAsNotMatched, Mailmerge4Act.Plugin.LogLevel.Error);
                     return false;
@@ -424,27 +424,27 @@ namespace OptinManagerWeb.Forms
                         var newFile = Constants.TemplateMergeName + Guid.NewGuid().ToString() + Constants.TemplateFileName;
 
                         //get the subject without the CASL
-                        var subjectasf = CreateSubjectFromCode(eWpfUK4VAd.GreetingText, fixedEntity);
+                        var subjectasf = CreateSubjectFromCode(configuration.GreetingText, fixedEntity);
 
 
                         var logAl = ParagraphAlignment.Left;
 
-                        if (eWpfUK4VAd.StationeryLogoAlign == DocumentAlign.Left)
+                        if (configuration.StationeryLogoAlign == DocumentAlign.Left)
                         {
                             logAl = ParagraphAlignment.Left;
                         }
-                        else if (eWpfUK4VAd.StationeryLogoAlign == DocumentAlign.Right)
+                        else if (configuration.StationeryLogoAlign == DocumentAlign.Right)
                         {
                             logAl = ParagraphAlignment.Right;
                         }
-                        else if (eWpfUK4VAd.StationeryLogoAlign == DocumentAlign.Center)
+                        else if (configuration.StationeryLogoAlign == DocumentAlign.Center)
                         {
                             logAl = ParagraphAlignment.Center;
                         }
 
                         TemplateFile = docServer.SaveDocumentFromStationerySettings(subjectasf,
-                             CNppTsNsYb.Document.HtmlText, eWpfUK4VAd.ClosingTextStationery, newFile, eWpfUK4VAd.AutoCenterStationeryEmail,
-                             eWpfUK4VAd.StationeryEmailWidth, ImageHelper.Base64ToImage(eWpfUK4VAd.StationeryLogo), logAl);
+                             richEditControl.Document.HtmlText, configuration.ClosingTextStationery, newFile, configuration.AutoCenterStationeryEmail,
+                             configuration.StationeryEmailWidth, ImageHelper.Base64ToImage(configuration.StationeryLogo), logAl);
 
                         // we have the file
                         msgFile = TemplateFile;
@@ -466,7 +466,7 @@ namespace OptinManagerWeb.Forms
 
                     YWgbsIOydC = true;
 
-                    if (eWpfUK4VAd.UseAllEmailFields)
+                    if (configuration.UseAllEmailFields)
                     {
                         to = GetEmailFields(fixedEntity).ToList();
 
@@ -488,7 +488,7 @@ namespace OptinManagerWeb.Forms
                         to.Add(str);
                     }
 
-                    email.CreateEML(Path.GetFileNameWithoutExtension(TemplateFile), to, toemails, ccemails, subject, msgFile, SKxpn7Tkq5.Checked, Pu5pYlpYB2.Text, ref historyBody, eWpfUK4VAd.EmailSettings.RecordSentMessages, jKMbfy8kCJ, txtHistDescr, eWpfUK4VAd.FooterSettings, IsHTMLMerge);
+                    email.CreateEML(Path.GetFileNameWithoutExtension(TemplateFile), to, toemails, ccemails, subject, msgFile, SKxpn7Tkq5.Checked, Pu5pYlpYB2.Text, ref historyBody, configuration.EmailSettings.RecordSentMessages, jKMbfy8kCJ, txtHistDescr, configuration.FooterSettings, IsHTMLMerge);
 
                     // delete the msg file since we don't need it anymore
                     File.Delete(msgFile);
@@ -500,25 +500,25 @@ namespace OptinManagerWeb.Forms
                     }
 
                     // create history if need be
-                    if (Q1DQ2Tydto.Checked)
+                    if (checkEdit7.Checked)
                     {
-                        if (ExAQ6JhtpZ.SelectedIndex == 0)
+                        if (comboBoxEdit2.SelectedIndex == 0)
                         {
                             historyBody = "";
                         }
-                        else if (ExAQ6JhtpZ.SelectedIndex == 1)
+                        else if (comboBoxEdit2.SelectedIndex == 1)
                         {
                             // get text from txtHistoryText
-                            historyBody = tmjQXlo8kJ.Text;
+                            historyBody = memoEdit2.Text;
                         }
 
                         //Need to get the history type Id
-                        var hisType = zPUf2YF4Cu.FirstOrDefault(x => (HistoryTypeEnum)x.HistoryTypeId == (HistoryTypeEnum)eWpfUK4VAd.HistoryOption);
+                        var hisType = historyTypes.FirstOrDefault(x => (HistoryTypeEnum)x.HistoryTypeId == (HistoryTypeEnum)configuration.HistoryOption);
 
                         //just in case, revert to note if not found.
                         if (hisType == null)
                         {
-                            hisType = zPUf2YF4Cu.FirstOrDefault(x => x.HistoryTypeId == 16);
+                            hisType = historyTypes.FirstOrDefault(x => x.HistoryTypeId == 16);
                         }
 
                         var history = new History
@@ -537,18 +537,18 @@ namespace OptinManagerWeb.Forms
                             }
                         };
 
-                        Lr9f8WwSvr.CreateHistory(history);
+                        kapiFramework.CreateHistory(history);
                         hisType = null;
                     }
 
                     cSent++;
 
-                    if (lyPprPi7kv.Checked && cSent >= VRIp0m4EqJ.Value)
+                    if (ckbSendInBatches.Checked && cSent >= spinEdit1.Value)
                     {
                         cSent = 0;
                         email.DisconnectSMTP();
                         //since we're using a connected SMTP client now, we need this to sleep to prevent it from closing the connection to the SMTP client too quick.
-                        Thread.Sleep((int)(FEgpFWQZEY.Value * 1000));
+                        Thread.Sleep((int)(spinEdit2.Value * 1000));
                     }
 
                     dataSource.Dispose();
