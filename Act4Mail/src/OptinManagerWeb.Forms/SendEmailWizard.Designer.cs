@@ -31,18 +31,8 @@ namespace OptinManagerWeb.Forms
         LabelControl YPub6N007U, jSXb4TPyyW, OyTbGKNyxw, ftUbO50a0x, A2PbWKdAoX;
 
         // the other version's names (source/Forms/SendEmailWizard.cs)
-        AWAIFramework ContactEntityService => awaiFramework;
-        Mailmerge4Act.Plugin.Logger _logger => logger;
-        List<Field> Fields => fields;
-        List<DBField> DbFields => dbFields;
-        ConfigurationItem cAppSettings => configuration;
         TextEdit cmbEmailFrom => i1XpWBxnOE;
         TextEdit cmbEmail2 => K9KpL78a5d;
-        ComboBoxEdit cmbStationary => comboBoxEdit2;
-        CheckEdit chkHistory => checkEdit7;
-        MemoEdit txtBody => memoEdit2;
-        OAuthTokens m_authTokens { get => oauthTokens; set => oauthTokens = value; }
-        RichEditControl dxEmailBody => richEditControl;
         CheckEdit chkMultiSendTo => OydplX0pTt;
         CheckEdit chkCcMultiSendTo => VMipalUuCM;
         bool m_bIsMultipleReceipient { get => YWgbsIOydC; set => YWgbsIOydC = value; }
@@ -50,9 +40,6 @@ namespace OptinManagerWeb.Forms
         TextEdit txtAttachment => Pu5pYlpYB2;
         List<string> bin => jKMbfy8kCJ;
         List<Guid> failedToSendIDs => KC9bb7c7GN;
-        CheckEdit chkLimEmails => ckbSendInBatches;
-        SpinEdit batchNumEmails => spinEdit1;
-        SpinEdit batchWaitTime => spinEdit2;
 
         static Mailmerge4Act.Plugin.Logger CreateLogger() => Mailmerge4Act.Plugin.Logger.GetInstance;
 

@@ -21,11 +21,6 @@ namespace OptinManagerWeb.Forms
 {
     public partial class SendEmailWizard : DevExpress.XtraBars.Ribbon.RibbonForm
     {
-        private AWAIFramework _awaiFramework => awaiFramework;
-        private KAPIFramework _kapiFramework => kapiFramework;
-        private ConfigurationItem configurationItem => configuration;
-        private List<AWAI.Framework.Classes.Field> contactsFields => fields;
-        private List<Contact> allContacts => contacts;
         private int currentRecordIndex;
         private Mailmerge4Act.Plugin.InsertMergeFieldForm _mailmerge4ActForm;
 
@@ -79,15 +74,15 @@ namespace OptinManagerWeb.Forms
                 Application.DoEvents();
                 try
                 {
-                    if (configurationItem.Config.ApiType == ApiType.SOAP)
+                    if (configuration.Config.ApiType == ApiType.SOAP)
                     {
-                        List<Group> groups = _awaiFramework.GetGroups();
+                        List<Group> groups = awaiFramework.GetGroups();
                         comboBoxEdit1.Properties.Items.AddRange(groups.ToArray());
                     }
                     else
                     {
-                        _kapiFramework.FieldsToSelect = new List<string> { "guid" };
-                        var groups = _kapiFramework.GetGroups();
+                        kapiFramework.FieldsToSelect = new List<string> { "guid" };
+                        var groups = kapiFramework.GetGroups();
                         var groupNames = groups?.Select(x => x.GetFieldValue("name"));
                         comboBoxEdit1.Properties.Items.AddRange(groupNames.ToArray());
                     }
@@ -112,7 +107,7 @@ namespace OptinManagerWeb.Forms
 
         private void BtnAddAll_Click(object sender, EventArgs e)
         {
-            foreach (var contact in allContacts)
+            foreach (var contact in contacts)
             {
                 if (!selectedContacts.Contains(contact))
                 {
@@ -186,7 +181,7 @@ namespace OptinManagerWeb.Forms
             _mailmerge4ActForm.TopMost = true;
             _mailmerge4ActForm.FormTitle = txtSubject;
             var tablesAndFields = new Dictionary<string, List<string>>();
-            tablesAndFields.Add(Language.Current.GetString(27842) , contactsFields.Select(f => f.FieldName).ToList());
+            tablesAndFields.Add(Language.Current.GetString(27842) , fields.Select(f => f.FieldName).ToList());
             _mailmerge4ActForm.TablesAndFields = tablesAndFields;
             _mailmerge4ActForm.Show();
         }

@@ -32,12 +32,12 @@ namespace OptinManagerWeb.Forms
             string sTempPath = "";
             string strSignature = "";
             Contact contactMerge = null;
-            Contact contact = ContactEntityService.GetContactByID(contactMin.ID);
-            Contact currentUser = ContactEntityService.GetContactByID(ContactEntityService.CurrentUserID);
+            Contact contact = awaiFramework.GetContactByID(contactMin.ID);
+            Contact currentUser = awaiFramework.GetContactByID(awaiFramework.CurrentUserID);
             contactMerge = contact;
 
-            _logger.Log("Process contact: " + contact);
-            Fields.FirstOrDefault(x => x.AliasName.ToLower().Equals(cAppSettings.FieldName.ToLower()));
+            logger.Log("Process contact: " + contact);
+            fields.FirstOrDefault(x => x.AliasName.ToLower().Equals(configuration.FieldName.ToLower()));
 
             if (Merge2Word)
             {
@@ -46,25 +46,25 @@ namespace OptinManagerWeb.Forms
                 {
                     var sTempFile = docServer.PerformMailMergeWithFormat(TemplateFile, tableData,
                         DevExpress.XtraRichEdit.DocumentFormat.Doc, "Merged_Email_{0}.doc", Path.GetTempPath());
-                    if (cmbStationary.SelectedIndex == 2 || cmbStationary.SelectedIndex == 3)
+                    if (comboBoxEdit2.SelectedIndex == 2 || comboBoxEdit2.SelectedIndex == 3)
                     {
                         strSignature = docServer.GetPlainTextBodyForHistory(sTempFile);
                     }
 
-                    if (chkHistory.Checked)
+                    if (checkEdit7.Checked)
                     {
-                        if (cmbStationary.SelectedIndex == 0)
+                        if (comboBoxEdit2.SelectedIndex == 0)
                         {
                             strSignature = "";
                         }
-                        else if (cmbStationary.SelectedIndex == 1)
+                        else if (comboBoxEdit2.SelectedIndex == 1)
                         {
-                            strSignature = txtBody.Text;
+                            strSignature = memoEdit2.Text;
                         }
-                        var historyType = ContactEntityService.GetHistoryTypes().FirstOrDefault(x => x.Name == cAppSettings.HistoryTypeName);
+                        var historyType = awaiFramework.GetHistoryTypes().FirstOrDefault(x => x.Name == configuration.HistoryTypeName);
                         if (historyType == null)
                         {
-                            historyType = ContactEntityService.GetHistoryTypeById(SystemHistoryType.Email);
+                            historyType = awaiFramework.GetHistoryTypeById(SystemHistoryType.Email);
                         }
                         History history = new History
                         {
@@ -81,7 +81,7 @@ namespace OptinManagerWeb.Forms
                             Regarding = strRegarding,
                             Details = strSignature,
                         };
-                        ContactEntityService.CreateHistory(history, HistoryFormat.Text);
+                        awaiFramework.CreateHistory(history, HistoryFormat.Text);
                         historyType = null;
                     }
                     docServer.AppendDocumentForMerge2Word(sTempFile, iCounter);
@@ -91,50 +91,50 @@ namespace OptinManagerWeb.Forms
             }
             if (string.IsNullOrEmpty(contact.EmailAddress))
             {
-                _logger.Log("Contact has no email address", LogLevel.Warning);
+                logger.Log("Contact has no email address", LogLevel.Warning);
                 return false;
             }
             engine = new EmailEngine
             {
                 LogoData = Resource.mm4alogo,
-                EmailAddress = cAppSettings.EmailSettings.EmailAddress,
-                EmailFrom = cAppSettings.EmailSettings.DisplayName,
-                SMTPHost = cAppSettings.EmailSettings.SMTPSettings.ServerAddress,
-                SMTPPassword = new AESHelper().Decrypt(cAppSettings.EmailSettings.SMTPSettings.Password),
-                SMTPPort = (int)cAppSettings.EmailSettings.SMTPSettings.Port,
-                SMTPUsername = cAppSettings.EmailSettings.SMTPSettings.Username,
-                UseSSL = cAppSettings.EmailSettings.SMTPSettings.UseSSL,
-                UseTLS = cAppSettings.EmailSettings.SMTPSettings.UseTLS,
-                EmailType = cAppSettings.EmailSettings.EmailType,
+                EmailAddress = configuration.EmailSettings.EmailAddress,
+                EmailFrom = configuration.EmailSettings.DisplayName,
+                SMTPHost = configuration.EmailSettings.SMTPSettings.ServerAddress,
+                SMTPPassword = new AESHelper().Decrypt(configuration.EmailSettings.SMTPSettings.Password),
+                SMTPPort = (int)configuration.EmailSettings.SMTPSettings.Port,
+                SMTPUsername = configuration.EmailSettings.SMTPSettings.Username,
+                UseSSL = configuration.EmailSettings.SMTPSettings.UseSSL,
+                UseTLS = configuration.EmailSettings.SMTPSettings.UseTLS,
+                EmailType = configuration.EmailSettings.EmailType,
                 ReplyTo = ckReplyTo.Checked ? txtReplyTo.Text : null,
             };
             engine.ReloadSMTPSettings();
-            if (cAppSettings.EmailSettings.RecordSentMessages)
+            if (configuration.EmailSettings.RecordSentMessages)
             {
-                engine.IMAPHost = cAppSettings.EmailSettings.IMAPSettings.ServerAddress;
-                engine.IMAPPassword = new AESHelper().Decrypt(cAppSettings.EmailSettings.IMAPSettings.Password);
-                engine.IMAPPort = (int)cAppSettings.EmailSettings.IMAPSettings.Port;
-                engine.IMAPUsername = cAppSettings.EmailSettings.IMAPSettings.Username;
-                engine.UseSSLIMAP = cAppSettings.EmailSettings.IMAPSettings.UseSSL;
-                engine.UseTLSIMAP = cAppSettings.EmailSettings.IMAPSettings.UseTLS;
+                engine.IMAPHost = configuration.EmailSettings.IMAPSettings.ServerAddress;
+                engine.IMAPPassword = new AESHelper().Decrypt(configuration.EmailSettings.IMAPSettings.Password);
+                engine.IMAPPort = (int)configuration.EmailSettings.IMAPSettings.Port;
+                engine.IMAPUsername = configuration.EmailSettings.IMAPSettings.Username;
+                engine.UseSSLIMAP = configuration.EmailSettings.IMAPSettings.UseSSL;
+                engine.UseTLSIMAP = configuration.EmailSettings.IMAPSettings.UseTLS;
                 engine.ReloadIMAPSettings();
             }
             if (engine.EmailType != EmailType.SMTP)
             {
-                m_authTokens = new OAuthManager().LoadConfig() ?? new OAuthTokens();
-                engine.OAuthAccessToken = m_authTokens.AccessToken;
+                oauthTokens = new OAuthManager().LoadConfig() ?? new OAuthTokens();
+                engine.OAuthAccessToken = oauthTokens.AccessToken;
                 engine.ReloadSMTPSettings();
             }
             if (engine.EmailType != EmailType.SMTP)
             {
-                if (m_authTokens == null || DateTimeOffset.Now > m_authTokens.ExpiryTime)
+                if (oauthTokens == null || DateTimeOffset.Now > oauthTokens.ExpiryTime)
                 {
-                    m_authTokens = engine.RefreshAndSaveTokens(engine.EmailType, m_authTokens.RefreshToken);
-                    if (m_authTokens == null || string.IsNullOrEmpty(m_authTokens.AccessToken))
+                    oauthTokens = engine.RefreshAndSaveTokens(engine.EmailType, oauthTokens.RefreshToken);
+                    if (oauthTokens == null || string.IsNullOrEmpty(oauthTokens.AccessToken))
                     {
                         throw new Exception("Failed to get access token");
                     }
-                    engine.OAuthAccessToken = m_authTokens.AccessToken;
+                    engine.OAuthAccessToken = oauthTokens.AccessToken;
                     engine.ReloadSMTPSettings();
                 }
             }
@@ -142,12 +142,12 @@ namespace OptinManagerWeb.Forms
             Mailmerge4Act.Plugin.Logger.GetInstance.Log("Process contact: " + contactMerge.ToString());
             strRegarding = CreateSubjectFromCode(txtSubject.Text, contactMerge);
 
-            var field = Fields.FirstOrDefault(x => x.AliasName.ToLower().Equals(cAppSettings.FieldName.ToLower()));
+            var field = fields.FirstOrDefault(x => x.AliasName.ToLower().Equals(configuration.FieldName.ToLower()));
             if (field == null)
             {
-                throw new Exception("Missing field " + cAppSettings.FieldName);
+                throw new Exception("Missing field " + configuration.FieldName);
             }
-            if ((FieldValueHelper.GetContactFieldValue(contactMerge, field)?.ToString() ?? "").Contains(cAppSettings.FieldValue))
+            if ((FieldValueHelper.GetContactFieldValue(contactMerge, field)?.ToString() ?? "").Contains(configuration.FieldValue))
             {
                 Mailmerge4Act.Plugin.Logger.GetInstance.Log("Email field failed check", LogLevel.Warning);
                 return false;
@@ -177,24 +177,24 @@ namespace OptinManagerWeb.Forms
                 {
                     string tempFile = "MM4A_EmailWizard_" + Guid.NewGuid() + "Merged_Email_{0}.mht";
                     //remove any mergefields in Subject line
-                    string sSubject = CreateSubjectFromCode(cAppSettings.GreetingText, contactMerge);
+                    string sSubject = CreateSubjectFromCode(configuration.GreetingText, contactMerge);
                     ParagraphAlignment paragraphAlignment = ParagraphAlignment.Left;
-                    if (cAppSettings.StationeryLogoAlign == DocumentAlign.Left)
+                    if (configuration.StationeryLogoAlign == DocumentAlign.Left)
                     {
                         paragraphAlignment = ParagraphAlignment.Left;
                     }
-                    else if (cAppSettings.StationeryLogoAlign == DocumentAlign.Right)
+                    else if (configuration.StationeryLogoAlign == DocumentAlign.Right)
                     {
                         paragraphAlignment = ParagraphAlignment.Right;
                     }
-                    else if (cAppSettings.StationeryLogoAlign == DocumentAlign.Center)
+                    else if (configuration.StationeryLogoAlign == DocumentAlign.Center)
                     {
                         paragraphAlignment = ParagraphAlignment.Center;
                     }
 
-                    TemplateFile = docServer.SaveDocumentFromStationerySettings(sSubject, dxEmailBody.Document.HtmlText
-                        , cAppSettings.ClosingTextStationery, tempFile, cAppSettings.AutoCenterStationeryEmail, cAppSettings.StationeryEmailWidth
-                        , ImageHelper.Base64ToImage(cAppSettings.StationeryLogo), paragraphAlignment);
+                    TemplateFile = docServer.SaveDocumentFromStationerySettings(sSubject, richEditControl.Document.HtmlText
+                        , configuration.ClosingTextStationery, tempFile, configuration.AutoCenterStationeryEmail, configuration.StationeryEmailWidth
+                        , ImageHelper.Base64ToImage(configuration.StationeryLogo), paragraphAlignment);
 
                     sFile = TemplateFile;
                 }
@@ -209,7 +209,7 @@ namespace OptinManagerWeb.Forms
                     ccAddresses = new List<string>();
                 }
                 m_bIsMultipleReceipient = true;
-                if (cAppSettings.UseAllEmailFields)
+                if (configuration.UseAllEmailFields)
                 {
                     sSendToList = GetEmailFields(contactMerge).ToList();
                     if (sSendToList.Count == 0)
@@ -235,9 +235,9 @@ namespace OptinManagerWeb.Forms
                     , rbAttachDoc.Checked
                     , txtAttachment.Text
                     , ref strSignature
-                    , cAppSettings.EmailSettings.RecordSentMessages
+                    , configuration.EmailSettings.RecordSentMessages
                     , bin, sTempPath
-                    , cAppSettings.FooterSettings
+                    , configuration.FooterSettings
                     , IsHTMLMerge);
                 File.Delete(sFile);
                 if (string.IsNullOrEmpty(strSignature))
@@ -246,20 +246,20 @@ namespace OptinManagerWeb.Forms
                     failedToSendIDs.Add(contactMerge.ID);
                     return false;
                 }
-                if (chkHistory.Checked)
+                if (checkEdit7.Checked)
                 {
-                    if (cmbStationary.SelectedIndex == 0)
+                    if (comboBoxEdit2.SelectedIndex == 0)
                     {
                         strSignature = "";
                     }
-                    else if (cmbStationary.SelectedIndex == 1)
+                    else if (comboBoxEdit2.SelectedIndex == 1)
                     {
-                        strSignature = txtBody.Text;
+                        strSignature = memoEdit2.Text;
                     }
-                    var historyType = ContactEntityService.GetHistoryTypes().FirstOrDefault(x => x.Name == cAppSettings.HistoryTypeName);
+                    var historyType = awaiFramework.GetHistoryTypes().FirstOrDefault(x => x.Name == configuration.HistoryTypeName);
                     if (historyType == null)
                     {
-                        historyType = ContactEntityService.GetHistoryTypeById(SystemHistoryType.Email);
+                        historyType = awaiFramework.GetHistoryTypeById(SystemHistoryType.Email);
                     }
                     History history = new History
                     {
@@ -276,15 +276,15 @@ namespace OptinManagerWeb.Forms
                         Regarding = strRegarding,
                         Details = strSignature
                     };
-                    ContactEntityService.CreateHistory(history, HistoryFormat.Text);
+                    awaiFramework.CreateHistory(history, HistoryFormat.Text);
                     historyType = null;
                 }
                 cSent++;
-                if (chkLimEmails.Checked && cSent >= batchNumEmails.Value)
+                if (ckbSendInBatches.Checked && cSent >= spinEdit1.Value)
                 {
                     cSent = 0;
                     engine.DisconnectSMTP();
-                    Thread.Sleep((int)(batchWaitTime.Value * 1000));
+                    Thread.Sleep((int)(spinEdit2.Value * 1000));
                 }
 
                 tableData.Dispose();
@@ -298,7 +298,7 @@ namespace OptinManagerWeb.Forms
         private HashSet<string> GetEmailFields(Contact contact)
         {
             HashSet<string> emailFields = new HashSet<string>();
-            foreach (var field in Fields)
+            foreach (var field in fields)
             {
                 if (field.Type == FieldType.Email)
                 {
@@ -318,7 +318,7 @@ namespace OptinManagerWeb.Forms
         private HashSet<string> GetEmailFields(AWAI.Framework.Classes.KAPI.MutableEntityExtended contact)
         {
             HashSet<string> emailFields = new HashSet<string>();
-            foreach (var field in Fields)
+            foreach (var field in fields)
             {
                 if (field.Type == FieldType.Email)
                 {
@@ -363,10 +363,10 @@ namespace OptinManagerWeb.Forms
                             string[] stringArray = middle.Split(':');
                             string sFieldName = stringArray[1];
 
-                            KAPI.Classes.Fields.DBField v = DbFields.FirstOrDefault(x => x.AliasName == sFieldName);
+                            KAPI.Classes.Fields.DBField v = dbFields.FirstOrDefault(x => x.AliasName == sFieldName);
                             if (v == null)
                             {
-                                KAPI.Classes.Fields.DBField v2 = DbFields.FirstOrDefault(x => x.AliasName == "companyname");
+                                KAPI.Classes.Fields.DBField v2 = dbFields.FirstOrDefault(x => x.AliasName == "companyname");
                                 if (v2 != null)
                                 {
                                     v = v2;
@@ -436,10 +436,10 @@ namespace OptinManagerWeb.Forms
                             string[] stringArray = middle.Split(':');
                             string sFieldName = stringArray[1];
 
-                            var fieldMatch = Fields.FirstOrDefault(x => x.AliasName == sFieldName);
+                            var fieldMatch = fields.FirstOrDefault(x => x.AliasName == sFieldName);
                             if (fieldMatch == null)
                             {
-                                var name = Fields.FirstOrDefault(x => x.AliasName == "companyname");
+                                var name = fields.FirstOrDefault(x => x.AliasName == "companyname");
 
                                 if (name != null)
                                 {
