@@ -78,7 +78,7 @@ namespace OptinManagerWeb.Forms
         {
             try
             {
-                jSXb4TPyyW.Visible = true;
+                lblLoadingConfirm.Visible = true;
 
                 RegenConnectionType();
 
@@ -90,7 +90,7 @@ namespace OptinManagerWeb.Forms
             }
             finally
             {
-                jSXb4TPyyW.Visible = false;
+                lblLoadingConfirm.Visible = false;
             }
         }
 
@@ -101,7 +101,7 @@ namespace OptinManagerWeb.Forms
         {
             try
             {
-                YPub6N007U.Visible = true;
+                lblLoadingRecords.Visible = true;
                 RegenConnectionType();
                 string filter = textEdit1.Text.Trim();
 
@@ -178,7 +178,7 @@ namespace OptinManagerWeb.Forms
             }
             finally
             {
-                YPub6N007U.Visible = false;
+                lblLoadingRecords.Visible = false;
             }
         }
 
@@ -242,11 +242,11 @@ namespace OptinManagerWeb.Forms
 
             if (selectedContacts != null)
             {
-                OyTbGKNyxw.Text = selectedContacts.Count.ToString();
+                lblRecordCount.Text = selectedContacts.Count.ToString();
             }
             else
             {
-                OyTbGKNyxw.Text = "0 records";
+                lblRecordCount.Text = "0 records";
             }
         }
         #endregion

@@ -19,27 +19,16 @@ using Mailmerge4Act.Plugin;
 
 namespace OptinManagerWeb.Forms
 {
-    /// <summary>The wizard's layout, and the names the other pieces use for D_.cs's state and controls.</summary>
+    /// <summary>The wizard's layout, the controls and state the main piece (SendEmailWizard.cs) lacks, and the helpers the send uses.</summary>
     public partial class SendEmailWizard
     {
-        // obfuscated names (FeatureAddressValidation.cs, OptinManagerWeb/Forms/SendEmailWizard.cs, frmSendEmail.cs)
-        bool YWgbsIOydC;
-        List<string> jKMbfy8kCJ;
-        List<Guid> KC9bb7c7GN;
-        TextEdit i1XpWBxnOE, K9KpL78a5d, Pu5pYlpYB2;
-        CheckEdit OydplX0pTt, VMipalUuCM, SKxpn7Tkq5;
-        LabelControl YPub6N007U, jSXb4TPyyW, OyTbGKNyxw, ftUbO50a0x, A2PbWKdAoX;
-
-        // the other version's names (source/Forms/SendEmailWizard.cs)
-        TextEdit cmbEmailFrom => i1XpWBxnOE;
-        TextEdit cmbEmail2 => K9KpL78a5d;
-        CheckEdit chkMultiSendTo => OydplX0pTt;
-        CheckEdit chkCcMultiSendTo => VMipalUuCM;
-        bool m_bIsMultipleReceipient { get => YWgbsIOydC; set => YWgbsIOydC = value; }
-        CheckEdit rbAttachDoc => SKxpn7Tkq5;
-        TextEdit txtAttachment => Pu5pYlpYB2;
-        List<string> bin => jKMbfy8kCJ;
-        List<Guid> failedToSendIDs => KC9bb7c7GN;
+        // state and controls of the send and page pieces that the main piece does not declare
+        bool isAfterFirstEmail;
+        List<string> emlFiles;
+        List<Guid> failedToSendIDs;
+        TextEdit txtSendTo, txtCcSendTo, txtAttachment;
+        CheckEdit chkMultiSendTo, chkCcMultiSendTo, ckAttachDoc;
+        LabelControl lblLoadingRecords, lblLoadingConfirm, lblRecordCount, lblConfirmCaption, lblSourceCaption;
 
         static Mailmerge4Act.Plugin.Logger CreateLogger() => Mailmerge4Act.Plugin.Logger.GetInstance;
 
@@ -81,18 +70,18 @@ namespace OptinManagerWeb.Forms
             wizardPage8 = new WizardPage(); wizardPage9 = new WizardPage(); wizardPage10 = new WizardPage();
 
             // source
-            A2PbWKdAoX = new LabelControl { Text = "Send the e-mail to:", AutoSize = true };
+            lblSourceCaption = new LabelControl { Text = "Send the e-mail to:", AutoSize = true };
             radioButton1 = new RadioButton { Text = "All contacts", Checked = true, AutoSize = true };
             radioButton2 = new RadioButton { Text = "Contacts chosen from a list", AutoSize = true };
             radioButton3 = new RadioButton { Text = "A group", AutoSize = true };
             comboBoxEdit1 = Sized(new ComboBoxEdit(), 300);
             labelControl1 = new LabelControl { Text = "Loading groups...", Enabled = false, AutoSize = true };
-            Lay(wizardPage1, A2PbWKdAoX, radioButton1, radioButton2, radioButton3, comboBoxEdit1, labelControl1);
+            Lay(wizardPage1, lblSourceCaption, radioButton1, radioButton2, radioButton3, comboBoxEdit1, labelControl1);
 
             // list
             textEdit1 = Sized(new TextEdit(), 300);
             simpleButton1 = new SimpleButton { Text = "Search" };
-            YPub6N007U = new LabelControl { Text = "Loading...", Visible = false, AutoSize = true };
+            lblLoadingRecords = new LabelControl { Text = "Loading...", Visible = false, AutoSize = true };
             gridControl2 = Sized(new GridControl { MainView = gridView2 = new GridView() }, 560, 140);
             simpleButton2 = new SimpleButton { Text = "Add" }; simpleButton3 = new SimpleButton { Text = "Remove" };
             simpleButton4 = new SimpleButton { Text = "Add all" }; simpleButton5 = new SimpleButton { Text = "Remove all" };
@@ -100,21 +89,21 @@ namespace OptinManagerWeb.Forms
             gridControl1 = Sized(new GridControl { MainView = gridView1 = new GridView() }, 560, 140);
             var buttons = new FlowLayoutPanel { AutoSize = true };
             buttons.Controls.AddRange(new Control[] { simpleButton2, simpleButton3, simpleButton4, simpleButton5, simpleButton6, simpleButton7 });
-            Lay(wizardPage2, textEdit1, simpleButton1, YPub6N007U, gridControl2, buttons, gridControl1);
+            Lay(wizardPage2, textEdit1, simpleButton1, lblLoadingRecords, gridControl2, buttons, gridControl1);
 
             // confirm
-            ftUbO50a0x = new LabelControl { AutoSize = true };
-            jSXb4TPyyW = new LabelControl { Text = "Loading...", Visible = false, AutoSize = true };
+            lblConfirmCaption = new LabelControl { AutoSize = true };
+            lblLoadingConfirm = new LabelControl { Text = "Loading...", Visible = false, AutoSize = true };
             gridControl3 = Sized(new GridControl { MainView = gridView3 = new GridView() }, 560, 200);
-            OyTbGKNyxw = new LabelControl { AutoSize = true };
-            Lay(wizardPage3, ftUbO50a0x, jSXb4TPyyW, gridControl3, OyTbGKNyxw);
+            lblRecordCount = new LabelControl { AutoSize = true };
+            Lay(wizardPage3, lblConfirmCaption, lblLoadingConfirm, gridControl3, lblRecordCount);
 
             // message: to, cc, subject
             groupControl2 = Sized(new GroupControl { Text = "Also send to" }, 560, 110);
-            i1XpWBxnOE = Sized(new TextEdit(), 300); K9KpL78a5d = Sized(new TextEdit(), 300);
-            OydplX0pTt = new CheckEdit { Text = "To: only with the first e-mail", AutoSize = true };
-            VMipalUuCM = new CheckEdit { Text = "Cc: only with the first e-mail", AutoSize = true };
-            Lay(groupControl2, i1XpWBxnOE, OydplX0pTt, K9KpL78a5d, VMipalUuCM);
+            txtSendTo = Sized(new TextEdit(), 300); txtCcSendTo = Sized(new TextEdit(), 300);
+            chkMultiSendTo = new CheckEdit { Text = "To: only with the first e-mail", AutoSize = true };
+            chkCcMultiSendTo = new CheckEdit { Text = "Cc: only with the first e-mail", AutoSize = true };
+            Lay(groupControl2, txtSendTo, chkMultiSendTo, txtCcSendTo, chkCcMultiSendTo);
             txtSubject = textEdit3 = Sized(new TextEdit(), 400);
             simpleButton9 = new SimpleButton { Text = "Insert field", AutoSize = true };
             Lay(wizardPage6, groupControl2, new LabelControl { Text = "Subject:" }, txtSubject, simpleButton9);
@@ -130,10 +119,10 @@ namespace OptinManagerWeb.Forms
             Lay(wizardPage7, ckReplyTo, txtReplyTo, ckbSendInBatches, groupControl3);
 
             // attachments
-            SKxpn7Tkq5 = new CheckEdit { Text = "Attach the merged document", AutoSize = true };
-            Pu5pYlpYB2 = Sized(new TextEdit(), 400);
+            ckAttachDoc = new CheckEdit { Text = "Attach the merged document", AutoSize = true };
+            txtAttachment = Sized(new TextEdit(), 400);
             listBoxControl = new ListBoxControl();
-            Lay(wizardPage8, SKxpn7Tkq5, new LabelControl { Text = "Attachment:" }, Pu5pYlpYB2);
+            Lay(wizardPage8, ckAttachDoc, new LabelControl { Text = "Attachment:" }, txtAttachment);
 
             // stationery body
             richEditControl = new RichEditControl { Dock = DockStyle.Fill };

@@ -26,8 +26,8 @@ namespace OptinManagerWeb.Forms
                 if (IsBriteVerifyForm)
                 {
                     this.Text = DictionaryNew.AddressValidation;
-                    A2PbWKdAoX.Text = "Select the contacts whose addresses should be checked.";
-                    ftUbO50a0x.Text = "Address check";
+                    lblSourceCaption.Text = "Select the contacts whose addresses should be checked.";
+                    lblConfirmCaption.Text = "Address check";
                 }
 
                 if (Merge2Word)
@@ -38,7 +38,7 @@ namespace OptinManagerWeb.Forms
                     txtFilePath.Properties.ReadOnly = true;
                     groupControl3.Visible = false;
                     ckbSendInBatches.Visible = false;
-                    SKxpn7Tkq5.Visible = false;
+                    ckAttachDoc.Visible = false;
                 }
 
                 logger.Log("Loading fields");
@@ -114,18 +114,18 @@ namespace OptinManagerWeb.Forms
                 else if (e.Page == wizardPage3 && e.Direction == DevExpress.XtraWizard.Direction.Forward)
                 {
                     gridControl3.Visible = true;
-                    ftUbO50a0x.Text = DictionaryNew.CaptionConfirm;
+                    lblConfirmCaption.Text = DictionaryNew.CaptionConfirm;
 
                     if (radioButton1.Checked)
                     {
                         gridControl3.Visible = false;
-                        ftUbO50a0x.Text = DictionaryNew.CaptionByAddress;
+                        lblConfirmCaption.Text = DictionaryNew.CaptionByAddress;
                         selectedContacts = new List<Contact>();
                     }
                     else if (radioButton3.Checked)
                     {
                         gridControl3.Visible = false;
-                        ftUbO50a0x.Text = string.Format(DictionaryNew.CaptionByTarget, comboBoxEdit1.Text);
+                        lblConfirmCaption.Text = string.Format(DictionaryNew.CaptionByTarget, comboBoxEdit1.Text);
                         selectedContacts = new List<Contact>();
                     }
 

@@ -24,8 +24,8 @@ namespace OptinManagerWeb.Forms
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private bool ProcessContact(Contact contactMin, IEnumerable<Field> fieldsToRemove, MailMergeHelper docServer, int iCounter)
         {
-            List<string> toAddresses = cmbEmailFrom.Text.Split(',', ';').ToList<string>();
-            List<string> ccAddresses = cmbEmail2.Text.Split(',', ';').ToList<string>();
+            List<string> toAddresses = txtSendTo.Text.Split(',', ';').ToList<string>();
+            List<string> ccAddresses = txtCcSendTo.Text.Split(',', ';').ToList<string>();
 
             EmailEngine engine = null;
             string strRegarding = "";
@@ -200,15 +200,15 @@ namespace OptinManagerWeb.Forms
                 }
                 
                 sSendToList = new List<string>();
-                if (chkMultiSendTo.Checked && m_bIsMultipleReceipient)
+                if (chkMultiSendTo.Checked && isAfterFirstEmail)
                 {
                     toAddresses = new List<string>();
                 }
-                if (chkCcMultiSendTo.Checked && m_bIsMultipleReceipient)
+                if (chkCcMultiSendTo.Checked && isAfterFirstEmail)
                 {
                     ccAddresses = new List<string>();
                 }
-                m_bIsMultipleReceipient = true;
+                isAfterFirstEmail = true;
                 if (configuration.UseAllEmailFields)
                 {
                     sSendToList = GetEmailFields(contactMerge).ToList();
@@ -232,11 +232,11 @@ namespace OptinManagerWeb.Forms
                     , ccAddresses
                     , strRegarding
                     , sFile
-                    , rbAttachDoc.Checked
+                    , ckAttachDoc.Checked
                     , txtAttachment.Text
                     , ref strSignature
                     , configuration.EmailSettings.RecordSentMessages
-                    , bin, sTempPath
+                    , emlFiles, sTempPath
                     , configuration.FooterSettings
                     , IsHTMLMerge);
                 File.Delete(sFile);

@@ -50,10 +50,10 @@ namespace OptinManagerWeb.Forms
 
                 int success = 0;
 
-                jKMbfy8kCJ = new List<string>();
+                emlFiles = new List<string>();
 
                 //add for contact processing.
-                KC9bb7c7GN = new List<Guid>();
+                failedToSendIDs = new List<Guid>();
 
                 //skipped contact ids
                 contactIdQueue = new Queue<Guid>();
@@ -222,8 +222,8 @@ namespace OptinManagerWeb.Forms
         private bool ProcessContactKapi(MutableEntityExtended contactMin, IEnumerable<Field> fieldsToRemove,
             MailMergeHelper docServer, int iCounter)
         {
-            var toemails = i1XpWBxnOE.Text.Split(new char[] { ',', ';' }).ToList();
-            var ccemails = K9KpL78a5d.Text.Split(new char[] { ',', ';' }).ToList();
+            var toemails = txtSendTo.Text.Split(new char[] { ',', ';' }).ToList();
+            var ccemails = txtCcSendTo.Text.Split(new char[] { ',', ';' }).ToList();
             EmailEngine email = null;
             var subject = "";
             var historyBody = "";
@@ -452,19 +452,19 @@ namespace OptinManagerWeb.Forms
 
                     List<string> to = new List<string>();
 
-                    if (VMipalUuCM.Checked && YWgbsIOydC)
+                    if (chkCcMultiSendTo.Checked && isAfterFirstEmail)
                     {
                         // reset the BCC emails to blank to allow it to populate with new TO/BCC for multiple
                         ccemails = new List<string>();
                     }
 
-                    if (OydplX0pTt.Checked && YWgbsIOydC)
+                    if (chkMultiSendTo.Checked && isAfterFirstEmail)
                     {
                         // reset the BCC emails to blank to allow it to populate with new TO/BCC for multiple
                         toemails = new List<string>();
                     }
 
-                    YWgbsIOydC = true;
+                    isAfterFirstEmail = true;
 
                     if (configuration.UseAllEmailFields)
                     {
@@ -488,14 +488,14 @@ namespace OptinManagerWeb.Forms
                         to.Add(str);
                     }
 
-                    email.CreateEML(Path.GetFileNameWithoutExtension(TemplateFile), to, toemails, ccemails, subject, msgFile, SKxpn7Tkq5.Checked, Pu5pYlpYB2.Text, ref historyBody, configuration.EmailSettings.RecordSentMessages, jKMbfy8kCJ, txtHistDescr, configuration.FooterSettings, IsHTMLMerge);
+                    email.CreateEML(Path.GetFileNameWithoutExtension(TemplateFile), to, toemails, ccemails, subject, msgFile, ckAttachDoc.Checked, txtAttachment.Text, ref historyBody, configuration.EmailSettings.RecordSentMessages, emlFiles, txtHistDescr, configuration.FooterSettings, IsHTMLMerge);
 
                     // delete the msg file since we don't need it anymore
                     File.Delete(msgFile);
 
                     if (string.IsNullOrEmpty(historyBody))
                     {
-                        KC9bb7c7GN.Add(fixedEntity.ID);
+                        failedToSendIDs.Add(fixedEntity.ID);
                         return false;
                     }
 
