@@ -150,7 +150,7 @@ namespace OptinManagerWeb.Forms
         //Source Grid's Cancel button clicked
         private void wizardControl1_CancelClick(object sender, CancelEventArgs e)
         {
-            if (!(backgroundWorker == null) && backgroundWorker.IsBusy)
+            if (backgroundWorker != null && backgroundWorker.IsBusy)
             {
                 backgroundWorker.CancelAsync();
                 e.Cancel=true;
@@ -188,7 +188,7 @@ namespace OptinManagerWeb.Forms
 
         private void CkReplyTo_CheckedChanged(object sender, EventArgs e)
         {
-            if (bool.Parse(ckReplyTo.Checked.ToString()))
+            if (ckReplyTo.Checked)
             {
                 txtReplyTo.Enabled = true;
             }
@@ -200,7 +200,7 @@ namespace OptinManagerWeb.Forms
 
         private void CkbSendInBatches_CheckedChanged(object sender, EventArgs e)
         {
-            if (bool.Parse(ckbSendInBatches.Checked.ToString()))
+            if (ckbSendInBatches.Checked)
             {
                 groupSendInBatches.Enabled = true;
             }

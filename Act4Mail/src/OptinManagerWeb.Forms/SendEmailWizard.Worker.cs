@@ -197,7 +197,7 @@ namespace OptinManagerWeb.Forms
 
                             kapiFramework.FieldsToSelect = null;
                             kapiFramework.RequestHeadersToSend = null;
-                            var contact = (kapiFramework.GetContactById(c.ID)) as MutableEntityExtended;
+                            var contact = kapiFramework.GetContactById(c.ID);
 
                             ProcessContactKapi(contact, fieldsToRemove, docServer, success);
                         }
@@ -269,11 +269,11 @@ namespace OptinManagerWeb.Forms
                             historyBody = memoEdit2.Text;
                         }
 
-                        var hisType = historyTypes.FirstOrDefault(x => (HistoryTypeEnum)x.HistoryTypeId == (HistoryTypeEnum)configuration.HistoryOption);
+                        var hisType = historyTypes.FirstOrDefault(x => x.HistoryTypeId == configuration.HistoryOption);
 
                         if (hisType == null)
                         {
-                            hisType = kapiFramework.GetHistoryTypeById(16);
+                            hisType = kapiFramework.GetHistoryTypeById((int)HistoryTypeEnum.Note);
                         }
 
                         var history = new History
@@ -372,7 +372,7 @@ namespace OptinManagerWeb.Forms
                     email.ReloadIMAPSettings();
                 }
 
-                Mailmerge4Act.Plugin.Logger.GetInstance.Log($"Fixed Name: {((MutableEntityExtended)fixedEntity).ToString()}");
+                Mailmerge4Act.Plugin.Logger.GetInstance.Log($"Fixed Name: {fixedEntity.ToString()}");
 
                 subject = CreateSubjectFromCode(txtSubject.Text, fixedEntity);
 
@@ -513,12 +513,12 @@ namespace OptinManagerWeb.Forms
                         }
 
                         //Need to get the history type Id
-                        var hisType = historyTypes.FirstOrDefault(x => (HistoryTypeEnum)x.HistoryTypeId == (HistoryTypeEnum)configuration.HistoryOption);
+                        var hisType = historyTypes.FirstOrDefault(x => x.HistoryTypeId == configuration.HistoryOption);
 
                         //just in case, revert to note if not found.
                         if (hisType == null)
                         {
-                            hisType = historyTypes.FirstOrDefault(x => x.HistoryTypeId == 16);
+                            hisType = historyTypes.FirstOrDefault(x => x.HistoryTypeId == (int)HistoryTypeEnum.Note);
                         }
 
                         var history = new History
