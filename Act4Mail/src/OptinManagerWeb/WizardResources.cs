@@ -4,7 +4,7 @@ using LanraTro.Lang;
 
 namespace OptinManagerWeb.Lang
 {
-    /// <summary>The wizard's grid captions (009 Strings).</summary>
+    /// <summary>The wizard's grid captions (LanraTro.Lang Strings).</summary>
     public static class SendEmailWizard
     {
         public static string FullName => Strings.ResourceManager.GetString("SendEmailWizard_FullName");
@@ -15,7 +15,7 @@ namespace OptinManagerWeb.Lang
 
 namespace OptinManagerWeb
 {
-    /// <summary>The wizard's captions and messages (009 Strings).</summary>
+    /// <summary>The wizard's captions and messages (LanraTro.Lang Strings).</summary>
     public static class DictionaryNew
     {
         public static string AddressValidation => Strings.ResourceManager.GetString("DictionaryNew_AddressValidation");
@@ -27,7 +27,7 @@ namespace OptinManagerWeb
         public static string CaptionConfirm => Strings.SendEmailWizard_wizardControl1_SelectedPageChanged_The_emails_will_be_sent_out_to_the_following_Contacts__;
     }
 
-    /// <summary>Texts by the product's numeric string ids (009 Strings, key Language_id).</summary>
+    /// <summary>Texts by the product's numeric string ids (LanraTro.Lang Strings, key Language_id).</summary>
     public class Language
     {
         public static Language Current { get; } = new Language();
@@ -45,7 +45,7 @@ namespace OptinManagerWeb.Properties
 
 namespace Mailmerge4Act.Plugin
 {
-    /// <summary>The merge's log messages (009 Strings) and the logo (a blank placeholder image).</summary>
+    /// <summary>The merge's log messages (LanraTro.Lang Strings) and the logo (a blank placeholder image).</summary>
     public static class Resource
     {
         public static string ProcessCancelled => Strings.ResourceManager.GetString("Resource_ProcessCancelled");
