@@ -4,18 +4,12 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
-using AWAI.Framework;
-using AWAI.Framework.Classes;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraRichEdit;
 using DevExpress.XtraWizard;
-using KAPI.Classes.Fields;
-using KAPI.Classes.Histories;
-using LanraTro.Config;
 using Mailmerge4Act.Merge;
-using Mailmerge4Act.Plugin;
 
 namespace OptinManagerWeb.Forms
 {

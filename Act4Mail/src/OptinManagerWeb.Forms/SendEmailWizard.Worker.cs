@@ -311,7 +311,7 @@ namespace OptinManagerWeb.Forms
 
                 email = new EmailEngine()
                 {
-                    LogoData = Properties.Resource.mm4alogo,
+                    LogoData = Resource.mm4alogo,
                     EmailAddress = configuration.EmailSettings.EmailAddress,
                     EmailFrom = configuration.EmailSettings.DisplayName,
                     SMTPHost = configuration.EmailSettings.SMTPSettings.ServerAddress,

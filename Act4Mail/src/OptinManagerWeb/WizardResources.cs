@@ -35,14 +35,6 @@ namespace OptinManagerWeb
     }
 }
 
-namespace OptinManagerWeb.Properties
-{
-    public static class Resource
-    {
-        public static Image mm4alogo => Mailmerge4Act.Plugin.Resource.mm4alogo;
-    }
-}
-
 namespace Mailmerge4Act.Plugin
 {
     /// <summary>The merge's log messages (LanraTro.Lang Strings) and the logo (a blank placeholder image).</summary>
