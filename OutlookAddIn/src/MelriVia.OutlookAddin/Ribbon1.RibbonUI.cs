@@ -20,22 +20,22 @@ namespace MelriVia.OutlookAddin
                 LICENSEINFO licenseInfo = LicenseManager.GetLicenseInfo(LicenseManager.GetLicenseType());
                 if (licenseInfo.Type == LicenseInfoType.TRIAL)
                 {
-                    this._licenseUserId = licenseInfo.UserId;
-                    this._licenseEntityId = licenseInfo.EntityId;
+                    this.lMJfkxEE03 = licenseInfo.UserId;
+                    this.qOFfpULwHD = licenseInfo.EntityId;
                     DateTime generated = licenseInfo.Generated;
                     DateTime date = DateTime.Now.Date;
                     if (generated.Date < date.AddDays(31.0))
                     {
                         int Days = (generated.Date - date).Days;
                         Forms.LicenseReminderForm licenseReminderForm = new Forms.LicenseReminderForm();
-                        licenseReminderForm.SetText("RibbonAlertLine1", string.Format("AddinLicenseExpiresIn {0} days", (object)Days), string.Concat("https://licensing.example/licensing3/upgrade/?eid=", this._licenseEntityId, "&uid=", this._licenseUserId));
+                        licenseReminderForm.SetText("RibbonAlertLine1", string.Format("AddinLicenseExpiresIn {0} days", (object)Days), string.Concat("https://licensing.example/licensing3/upgrade/?eid=", this.qOFfpULwHD, "&uid=", this.lMJfkxEE03));
                         licenseReminderForm.StartPosition = FormStartPosition.Manual;
                         licenseReminderForm.Location = new Point(Screen.PrimaryScreen.Bounds.Width - licenseReminderForm.Width, Screen.PrimaryScreen.Bounds.Height - licenseReminderForm.Height);
                         licenseReminderForm.ShowDialog();
                     }
                     if (generated.Date == date)
                     {
-                        MessageBox.Show(string.Concat("PleaseRenewYourLicense ", this._licenseUserId, "\nlicensing.example"), "", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        MessageBox.Show(string.Concat("PleaseRenewYourLicense ", this.lMJfkxEE03, "\nlicensing.example"), "", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         this.QLicenseManager_LicenseDeleted(sender, e);
                         this._alertForm_Click(sender, e);
                         Timer timer = sender as Timer;
@@ -49,7 +49,7 @@ namespace MelriVia.OutlookAddin
             }
         }
 
-        private void _alertForm_Click(object sender, EventArgs e) => System.Diagnostics.Process.Start(string.Concat("https://licensing.example/licensing3/upgrade/?eid=", this._licenseEntityId, "&uid=", this._licenseUserId));
+        private void _alertForm_Click(object sender, EventArgs e) => System.Diagnostics.Process.Start(string.Concat("https://licensing.example/licensing3/upgrade/?eid=", this.qOFfpULwHD, "&uid=", this.lMJfkxEE03));
 
         private void QLicenseManager_LicenseDeleted(object sender, EventArgs e) => LicenseManager.GetLicenseInfo(LicenseManager.GetLicenseType());
 

@@ -55,7 +55,7 @@ namespace MelriVia.OutlookAddin
         KapiHelper kapiHelper = null;
         string mappedMailLink4hd = "";
         string actToken4hd = "";
-        private string _licenseUserId, _licenseEntityId;
+        private string lMJfkxEE03, qOFfpULwHD;
         public Ribbon1()
         {
             tokenSourceActivity = new CancellationTokenSource();
