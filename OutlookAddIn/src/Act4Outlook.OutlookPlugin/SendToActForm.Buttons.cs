@@ -22,7 +22,7 @@ namespace Act4Outlook.OutlookPlugin
             {
                 if (config.NewEntityRelation == 0)
                 {
-                    if (rxa9wV3QM8.Count == 0 && QRY9mxPr8r.Count == 0 && TRU9b1Kq7W.Count == 0 && FZY9imPqfI.Count == 0)
+                    if (_selectedContacts.Count == 0 && _selectedGroups.Count == 0 && _selectedCompanies.Count == 0 && _selectedOpportunities.Count == 0)
                     {
                         CommonFrameworkUtils.ShowSimpleMessage(ResourceText.msg_noRecordSelected, ResourceText.error, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return;
@@ -30,7 +30,7 @@ namespace Act4Outlook.OutlookPlugin
                 }
                 else if (config.NewEntityRelation == 1)
                 {
-                    if (gUA9nwX6jD.Count == 0 && W0r9OQyiVx.Count == 0 && qtY9AiHpXM.Count == 0 && I7s9G0WMR7.Count == 0)
+                    if (_kapiContacts.Count == 0 && _kapiGroups.Count == 0 && _kapiCompanies.Count == 0 && _kapiOpportunities.Count == 0)
                     {
                         CommonFrameworkUtils.ShowSimpleMessage(ResourceText.msg_noRecordSelected, ResourceText.error, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return;
@@ -39,17 +39,17 @@ namespace Act4Outlook.OutlookPlugin
             }
 
             DisableControls();
-            d4h9yRHOdH = new BackgroundWorker();
-            d4h9yRHOdH.WorkerSupportsCancellation = true;
+            _backgroundWorker = new BackgroundWorker();
+            _backgroundWorker.WorkerSupportsCancellation = true;
             //  Kick off the Async Operation.
-            d4h9yRHOdH.DoWork += new DoWorkEventHandler(Bg_DoWork);
-            d4h9yRHOdH.RunWorkerCompleted += new RunWorkerCompletedEventHandler(Bg_RunWorkerCompleted);
-            d4h9yRHOdH.RunWorkerAsync();
+            _backgroundWorker.DoWork += new DoWorkEventHandler(Bg_DoWork);
+            _backgroundWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(Bg_RunWorkerCompleted);
+            _backgroundWorker.RunWorkerAsync();
         }
 
         private void Bg_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (!mX69esspaf)
+            if (!_sendFailed)
             {
                 CommonFrameworkUtils.ShowSimpleMessage(ResourceText.msg_fullSync_relatedCanNotSuccess, ResourceText.error, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 DialogResult = DialogResult.OK;
@@ -84,19 +84,19 @@ namespace Act4Outlook.OutlookPlugin
             EntityLinkForm entityLinkForm;
             entityLinkForm = new EntityLinkForm(config);
             entityLinkForm.SetEntitySelectPanel(EntityType.Opportunity);
-            entityLinkForm.SelectedRecords = this.CreateCopyOfList<Opportunity>(FZY9imPqfI);
+            entityLinkForm.SelectedRecords = this.CreateCopyOfList<Opportunity>(_selectedOpportunities);
 
             var result = entityLinkForm.ShowDialog();
 
             if (result != DialogResult.OK)
             {
-                FZY9imPqfI = entityLinkForm.OriginalSelectedRecords as List<Opportunity>;
+                _selectedOpportunities = entityLinkForm.OriginalSelectedRecords as List<Opportunity>;
 
                 return;
             }
             else
             {
-                FZY9imPqfI = this.CreateCopyOfList<Opportunity>(entityLinkForm.SelectedRecords);
+                _selectedOpportunities = this.CreateCopyOfList<Opportunity>(entityLinkForm.SelectedRecords);
             }
 
             ReloadSelectedRecords();
@@ -107,19 +107,19 @@ namespace Act4Outlook.OutlookPlugin
             EntityLinkForm entityLinkForm;
             entityLinkForm = new EntityLinkForm(config);
             entityLinkForm.SetEntitySelectPanel(EntityType.Group);
-            entityLinkForm.SelectedRecords = this.CreateCopyOfList<Group>(QRY9mxPr8r);
+            entityLinkForm.SelectedRecords = this.CreateCopyOfList<Group>(_selectedGroups);
 
             var result = entityLinkForm.ShowDialog();
 
             if (result != DialogResult.OK)
             {
-                QRY9mxPr8r = entityLinkForm.OriginalSelectedRecords as List<Group>;
+                _selectedGroups = entityLinkForm.OriginalSelectedRecords as List<Group>;
 
                 return;
             }
             else
             {
-                QRY9mxPr8r = this.CreateCopyOfList<Group>(entityLinkForm.SelectedRecords);
+                _selectedGroups = this.CreateCopyOfList<Group>(entityLinkForm.SelectedRecords);
             }
 
             ReloadSelectedRecords();
@@ -130,7 +130,7 @@ namespace Act4Outlook.OutlookPlugin
             EntityLinkForm entityLinkForm;
             entityLinkForm = new EntityLinkForm(config);
             entityLinkForm.SetEntitySelectPanel(EntityType.Company);
-            entityLinkForm.SelectedRecords = this.CreateCopyOfList<Company>(TRU9b1Kq7W);
+            entityLinkForm.SelectedRecords = this.CreateCopyOfList<Company>(_selectedCompanies);
             try
             {
                 var myContactItem = SelectedRecords[0] as Microsoft.Office.Interop.Outlook.ContactItem;
@@ -145,13 +145,13 @@ namespace Act4Outlook.OutlookPlugin
 
             if (result != DialogResult.OK)
             {
-                TRU9b1Kq7W = entityLinkForm.OriginalSelectedRecords as List<Company>;
+                _selectedCompanies = entityLinkForm.OriginalSelectedRecords as List<Company>;
 
                 return;
             }
             else
             {
-                TRU9b1Kq7W = this.CreateCopyOfList<Company>(entityLinkForm.SelectedRecords);
+                _selectedCompanies = this.CreateCopyOfList<Company>(entityLinkForm.SelectedRecords);
             }
 
             ReloadSelectedRecords();
@@ -164,19 +164,19 @@ namespace Act4Outlook.OutlookPlugin
             {
                 entityLinkForm = new EntityLinkForm(config);
                 entityLinkForm.SetEntitySelectPanel(EntityType.Contact);
-                entityLinkForm.OriginalSelectedRecords = rxa9wV3QM8;
-                entityLinkForm.SelectedRecords = this.CreateCopyOfList<Contact>(rxa9wV3QM8);
+                entityLinkForm.OriginalSelectedRecords = _selectedContacts;
+                entityLinkForm.SelectedRecords = this.CreateCopyOfList<Contact>(_selectedContacts);
                 var result = entityLinkForm.ShowDialog();
 
                 if (result != DialogResult.OK)
                 {
-                    rxa9wV3QM8 = entityLinkForm.OriginalSelectedRecords as List<Contact>;
+                    _selectedContacts = entityLinkForm.OriginalSelectedRecords as List<Contact>;
 
                     return;
                 }
                 else
                 {
-                    rxa9wV3QM8 = this.CreateCopyOfList<Contact>(entityLinkForm.SelectedRecords);
+                    _selectedContacts = this.CreateCopyOfList<Contact>(entityLinkForm.SelectedRecords);
                 }
 
                 ReloadSelectedRecords();
@@ -185,19 +185,19 @@ namespace Act4Outlook.OutlookPlugin
             {
                 EntityLinkForm entityLinkForm1 = new EntityLinkForm(config);
                 entityLinkForm1.SetEntitySelectPanel(EntityType.Contact);
-                entityLinkForm1.OriginalSelectedRecords = gUA9nwX6jD;
-                entityLinkForm1.SelectedRecords = this.CreateCopyOfList<MutableEntityExtended>(gUA9nwX6jD);
+                entityLinkForm1.OriginalSelectedRecords = _kapiContacts;
+                entityLinkForm1.SelectedRecords = this.CreateCopyOfList<MutableEntityExtended>(_kapiContacts);
                 var result1 = entityLinkForm1.ShowDialog();
 
                 if (result1 != DialogResult.OK)
                 {
-                    gUA9nwX6jD = entityLinkForm1.OriginalSelectedRecords as List<MutableEntityExtended>;
+                    _kapiContacts = entityLinkForm1.OriginalSelectedRecords as List<MutableEntityExtended>;
 
                     return;
                 }
                 else
                 {
-                    gUA9nwX6jD = this.CreateCopyOfList<MutableEntityExtended>(entityLinkForm1.SelectedRecords);
+                    _kapiContacts = this.CreateCopyOfList<MutableEntityExtended>(entityLinkForm1.SelectedRecords);
                 }
 
                 ReloadSelectedRecords();
@@ -237,9 +237,9 @@ namespace Act4Outlook.OutlookPlugin
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing && (Ie197YhvnJ != null))
+            if (disposing && (components != null))
             {
-                Ie197YhvnJ.Dispose();
+                components.Dispose();
             }
             base.Dispose(disposing);
         }

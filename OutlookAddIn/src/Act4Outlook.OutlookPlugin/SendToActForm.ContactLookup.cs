@@ -33,7 +33,7 @@ namespace Act4Outlook.OutlookPlugin
                 return new List<Guid>();
 
             string criteria = "";
-            foreach (DBField f in UNW9ap0CK0)
+            foreach (DBField f in _kapiFields)
             {
                 foreach (string toCheck in fieldsToDupeCheck)
                 {
@@ -229,7 +229,7 @@ namespace Act4Outlook.OutlookPlugin
                 }
             }
 
-            return string.IsNullOrEmpty(criteria) ? null : G4795rLJSN.GetContactsWithFilter(criteria);
+            return string.IsNullOrEmpty(criteria) ? null : _kapi.GetContactsWithFilter(criteria);
         }
 
         public List<AWAI.Framework.Classes.Contact> FindDuplicateContact(Shared.ContactFieldMap map, HashSet<string> fieldsToDupeCheck, Shared.ContactFieldObject contactData)
@@ -239,7 +239,7 @@ namespace Act4Outlook.OutlookPlugin
             List<AWAI.Framework.Classes.Contact> lc = new List<AWAI.Framework.Classes.Contact>();
 
             List<AWAI.Framework.Filtering.FilterCriteria> crit = new List<AWAI.Framework.Filtering.FilterCriteria>();
-            foreach (AWAI.Framework.Classes.Field f in uoS9HifRN5)
+            foreach (AWAI.Framework.Classes.Field f in ContactFields)
             {
                 foreach (string toCheck in fieldsToDupeCheck) {
                     if (f.DisplayName.ToLower() == toCheck.ToLower())
@@ -401,7 +401,7 @@ namespace Act4Outlook.OutlookPlugin
                 }
             }
 
-            return (crit.Count == 0) ? null : TH69rBncoK.GetContactsWithFilter(crit);
+            return (crit.Count == 0) ? null : _api.GetContactsWithFilter(crit);
         }
                 
      
@@ -498,13 +498,13 @@ namespace Act4Outlook.OutlookPlugin
                     {
                         if (emails.Count > 0)
                         {
-                            rxa9wV3QM8 = TH69rBncoK.LookupContactListObjectByEmails(emails, true, (string)config["Database"], (string)config["DisplayName"]);
+                            _selectedContacts = _api.LookupContactListObjectByEmails(emails, true, (string)config["Database"], (string)config["DisplayName"]);
                             ReloadSelectedRecords();
                         }
                     }
                     else
                     {
-                        rxa9wV3QM8 = TH69rBncoK.LookupContactListObjectByEmails(lstRecipients, true, (string)config["Database"], (string)config["DisplayName"]);
+                        _selectedContacts = _api.LookupContactListObjectByEmails(lstRecipients, true, (string)config["Database"], (string)config["DisplayName"]);
                         ReloadSelectedRecords();
                     }
                 }
@@ -515,13 +515,13 @@ namespace Act4Outlook.OutlookPlugin
                     {
                         if (emails.Count > 0)
                         {
-                            gUA9nwX6jD = G4795rLJSN.LookupContactListObjectByEmails(emails, true, (string)config["Database"], (string)config["DisplayName"]);
+                            _kapiContacts = _kapi.LookupContactListObjectByEmails(emails, true, (string)config["Database"], (string)config["DisplayName"]);
                             ReloadSelectedRecordsKapi();
                         }
                     }
                     else
                     {
-                        gUA9nwX6jD = G4795rLJSN.LookupContactListObjectByEmails(lstRecipients, true, (string)config["Database"], (string)config["DisplayName"]);
+                        _kapiContacts = _kapi.LookupContactListObjectByEmails(lstRecipients, true, (string)config["Database"], (string)config["DisplayName"]);
                         ReloadSelectedRecordsKapi();
                     }
                 }
@@ -568,7 +568,7 @@ namespace Act4Outlook.OutlookPlugin
 
         private void btnCancel_Click(object sender, EventArgs e)
         {
-            d4h9yRHOdH.CancelAsync();
+            _backgroundWorker.CancelAsync();
         }
 
         private void ContactImportForm_FormClosing(object sender, FormClosingEventArgs e)

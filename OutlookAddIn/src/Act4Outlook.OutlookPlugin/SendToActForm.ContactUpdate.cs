@@ -30,7 +30,7 @@ namespace Act4Outlook.OutlookPlugin
             var Fields = ApiHelper.Instance.GetContactFields();
             foreach (var contact in lstContact)
             {
-                _log.Log("The lstContact lstnodes.Attributes: " + contact);
+                _logger.Log("The lstContact lstnodes.Attributes: " + contact);
                 if (Company != null && Company.Count > 0)
                 {
                     contact.Company = Company[0].Name;
@@ -75,7 +75,7 @@ namespace Act4Outlook.OutlookPlugin
                 WriteValueToContact(contact, contactData.Website, Fields.FirstOrDefault(f => f.InternalName == fieldMap.Website));
                 WriteValueToContact(contact, contactData.Department, Fields.FirstOrDefault(f => f.InternalName == fieldMap.Department));
                 WriteValueToContact(contact, contactData.JobTitle, Fields.FirstOrDefault(f => f.InternalName == fieldMap.JobTitle));
-                _apiHelper.UpdateContact(contact);
+                _api.UpdateContact(contact);
             }
             
         }

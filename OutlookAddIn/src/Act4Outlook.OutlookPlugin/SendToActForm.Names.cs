@@ -22,27 +22,11 @@ namespace Act4Outlook.OutlookPlugin
     /// and the helpers the pieces call that no piece defines.</summary>
     public partial class SendToActForm
     {
-        // ---- obfuscated names used by pieces B, C, D, E, F, H: each is its readable twin in piece A ----
-        private List<Contact> rxa9wV3QM8 { get => _selectedContacts; set => _selectedContacts = value; }
-        private List<Company> TRU9b1Kq7W { get => _selectedCompanies; set => _selectedCompanies = value; }
-        private List<Group> QRY9mxPr8r { get => _selectedGroups; set => _selectedGroups = value; }
-        private List<Opportunity> FZY9imPqfI { get => _selectedOpportunities; set => _selectedOpportunities = value; }
-        private List<MutableEntityExtended> gUA9nwX6jD { get => _kapiContacts; set => _kapiContacts = value; }
-        private List<MutableEntityExtended> qtY9AiHpXM { get => _kapiCompanies; set => _kapiCompanies = value; }
-        private List<MutableEntityExtended> W0r9OQyiVx { get => _kapiGroups; set => _kapiGroups = value; }
-        private List<MutableEntityExtended> I7s9G0WMR7 { get => _kapiOpportunities; set => _kapiOpportunities = value; }
-        private ApiHelper TH69rBncoK => _api;
-        private ApiHelper _apiHelper => _api;
-        private KapiHelper G4795rLJSN => _kapi;
-        private IEnumerable<DBField> UNW9ap0CK0 { get => _kapiFields; set => _kapiFields = value; }
-        private IEnumerable<Field> uoS9HifRN5 => _fields ?? (_fields = _api.GetContactFields());
-        private BackgroundWorker d4h9yRHOdH { get => _backgroundWorker; set => _backgroundWorker = value; }
-        private IContainer Ie197YhvnJ => components;
-        private Logger TJC9SYJ9Pb => _logger;
-        private Logger _log => _logger;
+        /// <summary>The Act! contact fields (API), read once.</summary>
+        private IEnumerable<Field> ContactFields => _fields ?? (_fields = _api.GetContactFields());
 
         /// <summary>Set by the worker when an item could not be sent.</summary>
-        private bool mX69esspaf;
+        private bool _sendFailed;
 
         // controls: Send, the progress box, Cancel, Close; the record-type label, the Contacts button, the record-type list
         private Button Klf92Ck3Rn => btnSend;
@@ -52,12 +36,6 @@ namespace Act4Outlook.OutlookPlugin
         private Label Jms90XvH67 => lblHistoryType;
         private Button g129j6iwh8 => btnContacts;
         private ComboBox qD991xlF5p => cboHistoryType;
-
-        /// <summary>A's `Services.Logger`: the add-in's logger.</summary>
-        private static class Services
-        {
-            internal static Logger Logger => MelriVia.Log.Logger.GetInstance;
-        }
 
         // ---- what the ribbon commands use ----
         public void SetupConfig(ConfigurationItem configuration) => config = configuration;

@@ -24,11 +24,11 @@ namespace Act4Outlook.OutlookPlugin
         {
             HistoryRecordType historyType = HistoryRecordType.EMAIL;
             this.Invoke(new MethodInvoker(this.PrepareProgress));
-            this.mX69esspaf = false;
+            this._sendFailed = false;
             foreach (object obj in this.SelectedRecords)
             {
                 this.Invoke(new MethodInvoker(this.AdvanceProgress));
-                bool cancelConfirmed = d4h9yRHOdH.CancellationPending && MessageBox.Show(LanraTro.Lang.Res.getstr(23218), LanraTro.Lang.Res.getstr(1344), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
+                bool cancelConfirmed = _backgroundWorker.CancellationPending && MessageBox.Show(LanraTro.Lang.Res.getstr(23218), LanraTro.Lang.Res.getstr(1344), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
                 if (cancelConfirmed)
                 {
                     break;
@@ -72,71 +72,71 @@ namespace Act4Outlook.OutlookPlugin
                             bool manageByApi = this.config.ManageContact == 0;
                             if (manageByApi)
                             {
-                                if (this.rxa9wV3QM8 != null)
+                                if (this._selectedContacts != null)
                                 {
-                                    this.rxa9wV3QM8.ForEach(delegate (Contact x)
+                                    this._selectedContacts.ForEach(delegate (Contact x)
                                     {
                                         contactIDList.Add(x.KAPI_ID);
                                     });
                                 }
-                                if (this.TRU9b1Kq7W != null)
+                                if (this._selectedCompanies != null)
                                 {
-                                    this.TRU9b1Kq7W.ForEach(delegate (Company x)
+                                    this._selectedCompanies.ForEach(delegate (Company x)
                                     {
                                         companyIDList.Add(x.KAPI_ID);
                                     });
                                 }
-                                if (this.QRY9mxPr8r != null)
+                                if (this._selectedGroups != null)
                                 {
-                                    this.QRY9mxPr8r.ForEach(delegate (Group x)
+                                    this._selectedGroups.ForEach(delegate (Group x)
                                     {
                                         groupIDList.Add(x.KAPI_ID);
                                     });
                                 }
-                                if (this.FZY9imPqfI != null)
+                                if (this._selectedOpportunities != null)
                                 {
-                                    this.FZY9imPqfI.ForEach(delegate (Opportunity x)
+                                    this._selectedOpportunities.ForEach(delegate (Opportunity x)
                                     {
                                         oppIDList.Add(x.Guid);
                                     });
                                 }
-                                this.TH69rBncoK.AttachEmailToAct(path, mailItem.Subject, mailItem.Body, this.GetCorrectBodyFormat(mailItem.BodyFormat), contactIDList, companyIDList, groupIDList, oppIDList, historyType, hasAttachments, false, this.config.ShowIMailPopup, false, false);
+                                this._api.AttachEmailToAct(path, mailItem.Subject, mailItem.Body, this.GetCorrectBodyFormat(mailItem.BodyFormat), contactIDList, companyIDList, groupIDList, oppIDList, historyType, hasAttachments, false, this.config.ShowIMailPopup, false, false);
                             }
                             else
                             {
                                 bool manageByKapi = this.config.ManageContact == 1;
                                 if (manageByKapi)
                                 {
-                                    if (this.gUA9nwX6jD != null)
+                                    if (this._kapiContacts != null)
                                     {
-                                        this.gUA9nwX6jD.ForEach(delegate (MutableEntityExtended x)
+                                        this._kapiContacts.ForEach(delegate (MutableEntityExtended x)
                                         {
                                             contactIDList.Add(x.KAPI_ID);
                                         });
                                     }
-                                    if (this.qtY9AiHpXM != null)
+                                    if (this._kapiCompanies != null)
                                     {
-                                        this.qtY9AiHpXM.ForEach(delegate (MutableEntityExtended x)
+                                        this._kapiCompanies.ForEach(delegate (MutableEntityExtended x)
                                         {
                                             companyIDList.Add(x.KAPI_ID);
                                         });
                                     }
-                                    if (this.W0r9OQyiVx != null)
+                                    if (this._kapiGroups != null)
                                     {
-                                        this.W0r9OQyiVx.ForEach(delegate (MutableEntityExtended x)
+                                        this._kapiGroups.ForEach(delegate (MutableEntityExtended x)
                                         {
                                             groupIDList.Add(x.KAPI_ID);
                                         });
                                     }
-                                    if (this.I7s9G0WMR7 != null)
+                                    if (this._kapiOpportunities != null)
                                     {
-                                        this.I7s9G0WMR7.ForEach(delegate (MutableEntityExtended x)
+                                        this._kapiOpportunities.ForEach(delegate (MutableEntityExtended x)
                                         {
                                             oppIDList.Add(x.KAPI_ID);
                                         });
                                     }
                                     this.Log(LanraTro.Lang.Res.getstr(23442));
-                                    this.G4795rLJSN.AttachEmailToAct(path, mailItem.Subject, mailItem.Body, this.GetCorrectBodyFormat(mailItem.BodyFormat), contactIDList, companyIDList, groupIDList, oppIDList, historyType, hasAttachments, false, this.config.ShowIMailPopup, false, false);
+                                    this._kapi.AttachEmailToAct(path, mailItem.Subject, mailItem.Body, this.GetCorrectBodyFormat(mailItem.BodyFormat), contactIDList, companyIDList, groupIDList, oppIDList, historyType, hasAttachments, false, this.config.ShowIMailPopup, false, false);
                                 }
                             }
                             Marshal.ReleaseComObject(mailItem);
@@ -145,12 +145,12 @@ namespace Act4Outlook.OutlookPlugin
                         catch (System.Exception ex)
                         {
                             this.Log(LanraTro.Lang.Res.getstr(23526) + ex.Message);
-                            this.mX69esspaf = true;
+                            this._sendFailed = true;
                         }
                     }
                     else
                     {
-                        this.UNW9ap0CK0 = this.G4795rLJSN.ContactFields;
+                        this._kapiFields = this._kapi.ContactFields;
                         ContactItem contactItem = (ContactItem)obj;
                         ContactFieldObject contactFieldObject = new ContactFieldObject();
                         this.Log(LanraTro.Lang.Res.getstr(23546) + contactItem.FullName);
@@ -203,9 +203,9 @@ namespace Act4Outlook.OutlookPlugin
                                 Contact contact = new Contact();
                                 contact.FirstName = this.ParseName(contactFieldObject.fullname);
                                 contact.LastName = this.ParseLastName(contactFieldObject.fullname);
-                                Contact item = (Contact)this.TH69rBncoK.CreateContact(contact);
+                                Contact item = (Contact)this._api.CreateContact(contact);
                                 list.Add(item);
-                                this.UpdateContact(list, this.config.FieldMap, contactFieldObject, UpdateType.Overwrite, this.TRU9b1Kq7W, this.QRY9mxPr8r, this.FZY9imPqfI);
+                                this.UpdateContact(list, this.config.FieldMap, contactFieldObject, UpdateType.Overwrite, this._selectedCompanies, this._selectedGroups, this._selectedOpportunities);
                                 this.Log(LanraTro.Lang.Res.getstr(23772) + contactFieldObject.fullname);
                             }
                             else
@@ -220,7 +220,7 @@ namespace Act4Outlook.OutlookPlugin
                                 bool overwriteBlanks = updateType == LanraTro.Lang.Res.getstr(10164);
                                 if (overwriteBlanks)
                                 {
-                                    this.UpdateContact(list, this.config.FieldMap, contactFieldObject, UpdateType.OverwriteIfBlank, this.TRU9b1Kq7W, this.QRY9mxPr8r, this.FZY9imPqfI);
+                                    this.UpdateContact(list, this.config.FieldMap, contactFieldObject, UpdateType.OverwriteIfBlank, this._selectedCompanies, this._selectedGroups, this._selectedOpportunities);
                                     this.Log(LanraTro.Lang.Res.getstr(23894));
                                 }
                                 else
@@ -228,7 +228,7 @@ namespace Act4Outlook.OutlookPlugin
                                     bool overwriteAll = updateType == LanraTro.Lang.Res.getstr(10230);
                                     if (overwriteAll)
                                     {
-                                        this.UpdateContact(list, this.config.FieldMap, contactFieldObject, UpdateType.Overwrite, this.TRU9b1Kq7W, this.QRY9mxPr8r, this.FZY9imPqfI);
+                                        this.UpdateContact(list, this.config.FieldMap, contactFieldObject, UpdateType.Overwrite, this._selectedCompanies, this._selectedGroups, this._selectedOpportunities);
                                         this.Log(LanraTro.Lang.Res.getstr(23894));
                                     }
                                     else
@@ -261,9 +261,9 @@ namespace Act4Outlook.OutlookPlugin
                                             contactFieldObject.fullname
                                         }
                                     };
-                                    Guid item2 = this.G4795rLJSN.CreateContact(mutableEntityExtended);
+                                    Guid item2 = this._kapi.CreateContact(mutableEntityExtended);
                                     list2.Add(item2);
-                                    this.UpdateContactK(list2, this.config.FieldMap, contactFieldObject, UpdateType.Overwrite, this.qtY9AiHpXM, this.W0r9OQyiVx, this.I7s9G0WMR7);
+                                    this.UpdateContactK(list2, this.config.FieldMap, contactFieldObject, UpdateType.Overwrite, this._kapiCompanies, this._kapiGroups, this._kapiOpportunities);
                                     this.Log(LanraTro.Lang.Res.getstr(23772) + contactFieldObject.fullname);
                                 }
                                 else
@@ -278,7 +278,7 @@ namespace Act4Outlook.OutlookPlugin
                                     bool overwriteBlanks = updateType == LanraTro.Lang.Res.getstr(10164);
                                     if (overwriteBlanks)
                                     {
-                                        this.UpdateContactK(list2, this.config.FieldMap, contactFieldObject, UpdateType.OverwriteIfBlank, this.qtY9AiHpXM, this.W0r9OQyiVx, this.I7s9G0WMR7);
+                                        this.UpdateContactK(list2, this.config.FieldMap, contactFieldObject, UpdateType.OverwriteIfBlank, this._kapiCompanies, this._kapiGroups, this._kapiOpportunities);
                                         this.Log(LanraTro.Lang.Res.getstr(23894));
                                     }
                                     else
@@ -286,7 +286,7 @@ namespace Act4Outlook.OutlookPlugin
                                         bool overwriteAll = updateType == LanraTro.Lang.Res.getstr(10230);
                                         if (overwriteAll)
                                         {
-                                            this.UpdateContactK(list2, this.config.FieldMap, contactFieldObject, UpdateType.Overwrite, this.qtY9AiHpXM, this.W0r9OQyiVx, this.I7s9G0WMR7);
+                                            this.UpdateContactK(list2, this.config.FieldMap, contactFieldObject, UpdateType.Overwrite, this._kapiCompanies, this._kapiGroups, this._kapiOpportunities);
                                             this.Log(LanraTro.Lang.Res.getstr(23894));
                                         }
                                         else
@@ -302,7 +302,7 @@ namespace Act4Outlook.OutlookPlugin
                 catch (System.Exception ex)
                 {
                     this.Log(LanraTro.Lang.Res.getstr(23526) + ex.Message);
-                    this.mX69esspaf = true;
+                    this._sendFailed = true;
                 }
             }
         }

@@ -50,7 +50,7 @@ namespace Act4Outlook.OutlookPlugin
 
         public SendToActForm()
         {
-            _logger = Services.Logger;
+            _logger = Logger.GetInstance;
 
             _api = ApiHelper.Instance;
 
