@@ -65,18 +65,18 @@ namespace Act4Outlook.OutlookPlugin
 
         private void EnableControls()
         {
-            Klf92Ck3Rn.Visible = false;
-            sY79gKS9Yb.Visible = false;
-            QCI9K31YKs.Visible = false;
-            aXl96LuYIX.Visible = true;
+            btnSend.Visible = false;
+            grpProgress.Visible = false;
+            btnCancel.Visible = false;
+            btnClose.Visible = true;
         }
 
 
         private void DisableControls()
         {
-            Klf92Ck3Rn.Visible = false;
-            sY79gKS9Yb.Visible = true;
-            QCI9K31YKs.Visible = true;
+            btnSend.Visible = false;
+            grpProgress.Visible = true;
+            btnCancel.Visible = true;
         }
 
         private void button3_Click(object sender, EventArgs e)

@@ -427,9 +427,9 @@ namespace Act4Outlook.OutlookPlugin
             if (!IsImportingMail)
                 return;
 
-            Jms90XvH67.Visible = true;
-            g129j6iwh8.Visible = true;
-            qD991xlF5p.Visible = true;
+            lblHistoryType.Visible = true;
+            btnContacts.Visible = true;
+            cboHistoryType.Visible = true;
 
             Log("FindAndLinkContact: Called from ContactImportForm_Load");
             FindAndLinkContact();
@@ -438,23 +438,23 @@ namespace Act4Outlook.OutlookPlugin
 
             if (config.RecordType == Shared.HistoryRecordType.Contact)
             {
-                qD991xlF5p.SelectedIndex = 0;
+                cboHistoryType.SelectedIndex = 0;
             }
             else if (config.RecordType == Shared.HistoryRecordType.Master)
             {
-                qD991xlF5p.SelectedIndex = 1;
+                cboHistoryType.SelectedIndex = 1;
             }
             else if (config.RecordType == Shared.HistoryRecordType.Folder)
             {
-                qD991xlF5p.SelectedIndex = 2;
+                cboHistoryType.SelectedIndex = 2;
             }
             else if (config.RecordType == Shared.HistoryRecordType.Billing)
             {
-                qD991xlF5p.SelectedIndex = 3;
+                cboHistoryType.SelectedIndex = 3;
             }
             else if (config.RecordType == Shared.HistoryRecordType.Email)
             {
-                qD991xlF5p.SelectedIndex = 4;
+                cboHistoryType.SelectedIndex = 4;
             }
         }
 

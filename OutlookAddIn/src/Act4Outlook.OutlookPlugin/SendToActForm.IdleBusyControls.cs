@@ -6,12 +6,12 @@ namespace Act4Outlook.OutlookPlugin
     {
         private void ShowIdleControls()
         {
-            Klf92Ck3Rn.Visible=false;sY79gKS9Yb.Visible=false;QCI9K31YKs.Visible=false;aXl96LuYIX.Visible=true;
+            btnSend.Visible=false;grpProgress.Visible=false;btnCancel.Visible=false;btnClose.Visible=true;
         }
 
         private void ShowBusyControls()
         {
-            Klf92Ck3Rn.Visible=false;sY79gKS9Yb.Visible=true;QCI9K31YKs.Visible=true;
+            btnSend.Visible=false;grpProgress.Visible=true;btnCancel.Visible=true;
         }
     }
 }

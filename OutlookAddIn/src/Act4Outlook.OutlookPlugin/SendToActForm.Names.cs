@@ -28,15 +28,6 @@ namespace Act4Outlook.OutlookPlugin
         /// <summary>Set by the worker when an item could not be sent.</summary>
         private bool _sendFailed;
 
-        // controls: Send, the progress box, Cancel, Close; the record-type label, the Contacts button, the record-type list
-        private Button Klf92Ck3Rn => btnSend;
-        private GroupBox sY79gKS9Yb => grpProgress;
-        private Button QCI9K31YKs => btnCancel;
-        private Button aXl96LuYIX => btnClose;
-        private Label Jms90XvH67 => lblHistoryType;
-        private Button g129j6iwh8 => btnContacts;
-        private ComboBox qD991xlF5p => cboHistoryType;
-
         // ---- what the ribbon commands use ----
         public void SetupConfig(ConfigurationItem configuration) => config = configuration;
         public bool IsSendMode { get => IsSendAndLink; set => IsSendAndLink = value; }
