@@ -72,10 +72,10 @@ namespace Enterprise.Tests
 
             // as Ribbon.SendEmailToAct, which also has to set IsImportingMail
             var form = new SendToActForm();
-            form.SetupConfig(new ConfigurationItem());
+            form.config = new ConfigurationItem();
             form.CustomBottomMargin = true;
-            form.ThisApplication = app;
-            foreach (var activity in new[] { "Call", "Meeting", "To-do", "Personal activity", "E-mail" }) form.cmdActivities.Items.Add(activity);
+            form.OutlookApp = app;
+            foreach (var activity in new[] { "Call", "Meeting", "To-do", "Personal activity", "E-mail" }) form.cboHistoryType.Items.Add(activity);
             form.SelectedRecords = new List<object> { mail };
             form.IsImportingMail = true;
             form.Show();
@@ -122,9 +122,9 @@ namespace Enterprise.Tests
             var mail = ServicesTests.Items<Outlook.MailItem>(app, Outlook.OlDefaultFolders.olFolderInbox).Single();
 
             // as MelriVia's Ribbon1.SendAndLinkEmailToAct, which also has to set IsImportingMail
-            var form = new SendToActForm { TopMost = true, IsSendMode = true, OutlookApplication = app, lstRecipients = new List<string>(), Tag = new ConfigurationItem { APIType = 1 } };
-            foreach (var entry in new[] { "Activity", "Manually", "Only send", "Type 4", "Type 5" }) form.lstRecords.Items.Add(entry);
-            form.lstRecords.SelectedIndex = 1;
+            var form = new SendToActForm { TopMost = true, IsSendAndLink = true, OutlookApp = app, lstRecipients = new List<string>(), Tag = new ConfigurationItem { APIType = 1 } };
+            foreach (var entry in new[] { "Activity", "Manually", "Only send", "Type 4", "Type 5" }) form.cboHistoryType.Items.Add(entry);
+            form.cboHistoryType.SelectedIndex = 1;
             form.SelectedRecords = new List<object> { mail };
             form.IsImportingMail = true;
             form.Show();
@@ -132,7 +132,7 @@ namespace Enterprise.Tests
             {
                 // send-and-link links the mail's recipients: Chris, an Act! user and contact
                 Assert.Equal("Contacts:\r\nChris Huffman\r\n\r\n", Find<TextBox>(form, "txtSelectedRecords").Text);
-                Assert.Equal(5, form.lstRecords.Items.Count);
+                Assert.Equal(5, form.cboHistoryType.Items.Count);
                 Assert.Equal(new[] { "Send to Act!: The items were sent to Act!." }, Send(form));
             }
             finally { form.Dispose(); }
@@ -158,7 +158,7 @@ namespace Enterprise.Tests
                 // as Ribbon.SendContactToAct
                 var form = new SendToActForm();
                 form.SelectedRecords = new List<object> { contact };
-                form.SetupConfig(config);
+                form.config = config;
                 form.Show();
                 try
                 {
@@ -212,7 +212,7 @@ namespace Enterprise.Tests
                 // as Ribbon.SendContactToAct
                 var form = new SendToActForm();
                 form.SelectedRecords = new List<object> { contact };
-                form.SetupConfig(config);
+                form.config = config;
                 form.Show();
                 try { Assert.Equal(new[] { "Send to Act!: The items were sent to Act!." }, Send(form)); }
                 finally { form.Dispose(); }

@@ -147,7 +147,7 @@ namespace Enterprise.Tests
             Ribbon.SendEmailToAct(Selected("btnSendEmailToAct", Mail(1), Mail(2)));
             var form = OpenForm<Act4Outlook.OutlookPlugin.SendToActForm>();
             Assert.Equal(new object[] { Mail(1), Mail(2) }, form.SelectedRecords);
-            Assert.Equal(5, form.cmdActivities.Items.Count);
+            Assert.Equal(5, form.cboHistoryType.Items.Count);
         }
 
         [Fact]

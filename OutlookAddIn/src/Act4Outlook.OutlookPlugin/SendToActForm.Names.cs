@@ -29,12 +29,6 @@ namespace Act4Outlook.OutlookPlugin
         private bool _sendFailed;
 
         // ---- what the ribbon commands use ----
-        public void SetupConfig(ConfigurationItem configuration) => config = configuration;
-        public bool IsSendMode { get => IsSendAndLink; set => IsSendAndLink = value; }
-        public Outlook.Application OutlookApplication { get => OutlookApp; set => OutlookApp = value; }
-        public Outlook.Application ThisApplication { get => OutlookApp; set => OutlookApp = value; }
-        public ComboBox lstRecords => cboHistoryType;
-        public ComboBox cmdActivities => cboHistoryType;
         /// <summary>Leaves a margin below the buttons.</summary>
         public bool CustomBottomMargin { get => Padding.Bottom > 0; set => Padding = new Padding(0, 0, 0, value ? 12 : 0); }
 

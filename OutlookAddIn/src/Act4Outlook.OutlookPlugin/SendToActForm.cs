@@ -45,7 +45,7 @@ namespace Act4Outlook.OutlookPlugin
 
         public int iSelectedHistoryType;
 
-        public Microsoft.Office.Interop.Outlook.Application OutlookApp { get => outlookApp; internal set => outlookApp = value; }
+        public Microsoft.Office.Interop.Outlook.Application OutlookApp { get => outlookApp; set => outlookApp = value; }
 
 
         public SendToActForm()
@@ -249,6 +249,6 @@ namespace Act4Outlook.OutlookPlugin
         private System.Windows.Forms.Button btnSend;
         private System.Windows.Forms.Button btnClose;
         private System.Windows.Forms.Label lblHistoryType;
-        internal System.Windows.Forms.ComboBox cboHistoryType;
+        public System.Windows.Forms.ComboBox cboHistoryType;
     }
 }

@@ -153,15 +153,15 @@ namespace MelriVia.OutlookAddin
                 Microsoft.Office.Interop.Outlook.Selection l_currentSeletion = control.Context as Microsoft.Office.Interop.Outlook.Selection;
                 Act4Outlook.OutlookPlugin.SendToActForm _frmSendToAct = new Act4Outlook.OutlookPlugin.SendToActForm();
 
-                _frmSendToAct.SetupConfig(this.f7H9EslQd3);
+                _frmSendToAct.config = this.f7H9EslQd3;
                 _frmSendToAct.CustomBottomMargin = true;
                 _frmSendToAct.IsImportingMail = true;
-                _frmSendToAct.ThisApplication = Globals.ThisAddIn.Application;
-                _frmSendToAct.cmdActivities.Items.Add("Call");
-                _frmSendToAct.cmdActivities.Items.Add("Meeting");
-                _frmSendToAct.cmdActivities.Items.Add("To-do");
-                _frmSendToAct.cmdActivities.Items.Add("Personal activity");
-                _frmSendToAct.cmdActivities.Items.Add("E-mail");
+                _frmSendToAct.OutlookApp = Globals.ThisAddIn.Application;
+                _frmSendToAct.cboHistoryType.Items.Add("Call");
+                _frmSendToAct.cboHistoryType.Items.Add("Meeting");
+                _frmSendToAct.cboHistoryType.Items.Add("To-do");
+                _frmSendToAct.cboHistoryType.Items.Add("Personal activity");
+                _frmSendToAct.cboHistoryType.Items.Add("E-mail");
                 List<object> l_lstObjects = new List<object>();
 
                 foreach (object MailItem in l_currentSeletion)
@@ -227,7 +227,7 @@ namespace MelriVia.OutlookAddin
 
                 Act4Outlook.OutlookPlugin.SendToActForm _frmSendToAct = new Act4Outlook.OutlookPlugin.SendToActForm();
                 _frmSendToAct.SelectedRecords = this.CreateObjectFromSelection(l_currentSeletion);
-                _frmSendToAct.SetupConfig(this.f7H9EslQd3);
+                _frmSendToAct.config = this.f7H9EslQd3;
 
                 _frmSendToAct.Show();
             }

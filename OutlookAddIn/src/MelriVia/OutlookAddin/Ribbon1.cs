@@ -209,23 +209,23 @@ namespace MelriVia.OutlookAddin
 
                 Act4Outlook.OutlookPlugin.SendToActForm sendToACTForm = new Act4Outlook.OutlookPlugin.SendToActForm();
                 sendToACTForm.TopMost = true;
-                sendToACTForm.IsSendMode = true;
+                sendToACTForm.IsSendAndLink = true;
                 sendToACTForm.IsImportingMail = true;
-                sendToACTForm.OutlookApplication = Globals.ThisAddIn.Application;
+                sendToACTForm.OutlookApp = Globals.ThisAddIn.Application;
 
                 sendToACTForm.lstRecipients = GetRecipients(mailItem);
 
                 sendToACTForm.Tag = f7H9EslQd3;
 
-                sendToACTForm.lstRecords.Items.Add(GetTrn("ART_ACTIVITYRECORD"));
-                sendToACTForm.lstRecords.Items.Add(GetTrn("HIS_MANUALLYRECORD"));
-                sendToACTForm.lstRecords.Items.Add(GetTrn("MMOLL_ONLYSEND"));
-                sendToACTForm.lstRecords.Items.Add(GetTrn("HIS_RECORDTYPE4"));
-                sendToACTForm.lstRecords.Items.Add(GetTrn("HIS_RECORDTYPE5"));
+                sendToACTForm.cboHistoryType.Items.Add(GetTrn("ART_ACTIVITYRECORD"));
+                sendToACTForm.cboHistoryType.Items.Add(GetTrn("HIS_MANUALLYRECORD"));
+                sendToACTForm.cboHistoryType.Items.Add(GetTrn("MMOLL_ONLYSEND"));
+                sendToACTForm.cboHistoryType.Items.Add(GetTrn("HIS_RECORDTYPE4"));
+                sendToACTForm.cboHistoryType.Items.Add(GetTrn("HIS_RECORDTYPE5"));
 
                 int recordType = (int)this.f7H9EslQd3.ActivityAddition;
                 if (recordType >= 0 && recordType <= 4)
-                    sendToACTForm.lstRecords.SelectedIndex = recordType;
+                    sendToACTForm.cboHistoryType.SelectedIndex = recordType;
 
                 sendToACTForm.SelectedRecords = new List<object>() { mailItem };
 
