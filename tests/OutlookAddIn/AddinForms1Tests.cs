@@ -257,8 +257,8 @@ namespace Enterprise.Tests
             // as Ribbon.QuickAttach after ContactCheckSkipForm's Create
             var form = new CreateContactForm(config);
             form.conf_Item = config;
-            form.PrepareContactMailDialog("dana@newcomer.example");
-            form.CreateAccContactName = "Dana Newman";
+            form.ContactEmailAddress = "dana@newcomer.example";
+            form.ContactName = "Dana Newman";
             form.lblNoContacts.Text = "";
             form.Show();
             try
@@ -289,7 +289,7 @@ namespace Enterprise.Tests
             var culture = Thread.CurrentThread.CurrentCulture;
             Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
             culture.ClearCachedData();
-            var form = new CreateContactForm(new ConfigurationItem()) { CreateAccContactEmail = "dana@newcomer.example", CreateAccContactName = "Dana Newman" };
+            var form = new CreateContactForm(new ConfigurationItem()) { ContactEmailAddress = "dana@newcomer.example", ContactName = "Dana Newman" };
             form.Show();
             try { Assert.Equal(new[] { "Create Contact: The contact has been created." }, Dialogs.Answer(DialogResult.OK, () => Click(form, "btnCreate"))); }
             finally
@@ -306,7 +306,7 @@ namespace Enterprise.Tests
         public void ContactFieldSelectFormChoosesTheGridFields()
         {
             new ConfigManager().SaveConfig(new ConfigurationItem());
-            var form = new CreateContactForm(new ConfigurationItem()) { CreateAccContactEmail = "dana@newcomer.example" };
+            var form = new CreateContactForm(new ConfigurationItem()) { ContactEmailAddress = "dana@newcomer.example" };
             form.Show();
             try
             {

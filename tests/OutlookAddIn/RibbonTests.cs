@@ -232,7 +232,7 @@ namespace Enterprise.Tests
             var unknown = App.Session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderInbox).Items.Cast<Outlook.MailItem>().First(m => m.SenderEmailAddress == "dana@newcomer.example");
             Ribbon.CreateContactInAct(Opened("AddContact", unknown));
             var contact = OpenForm<Act4Outlook.OutlookPlugin.CreateContactForm>();
-            Assert.Equal("dana@newcomer.example", contact.CreateAccContactEmail);
+            Assert.Equal("dana@newcomer.example", contact.ContactEmailAddress);
 
             Ribbon.CreateActivityInAct(Selected("btnCreateActivityExplorer", Mail(1)));
             var activity = OpenForm<Act4Outlook.OutlookPlugin.CreateActivityForm>();

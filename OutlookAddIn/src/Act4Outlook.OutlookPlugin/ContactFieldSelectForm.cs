@@ -18,9 +18,6 @@ namespace Act4Outlook.OutlookPlugin
 
         public string ContactEmailAddress { get; internal set; }
 
-        /// <summary>OK, as CreateContactForm names it.</summary>
-        public Button btn_Accept => btn_accept;
-
         public ContactFieldSelectForm()
         {
             InitializeComponent();

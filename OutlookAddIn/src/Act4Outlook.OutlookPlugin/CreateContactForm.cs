@@ -29,12 +29,9 @@ namespace Act4Outlook.OutlookPlugin
         private ConfigManager _configManager;
         public ConfigurationItem conf_Item;
         private ContactFieldSelectForm _contactFieldSelectForm;
-        public string ContactName { get; internal set; }
-        public string ContactEmailAddress { get; internal set; }
-        // the names the ribbon commands use
-        public string CreateAccContactEmail { get => ContactEmailAddress; set => ContactEmailAddress = value; }
-        public string CreateAccContactName { get => ContactName; set => ContactName = value; }
-        public void PrepareContactMailDialog(string emailAddress) => ContactEmailAddress = emailAddress;
+        public string ContactName { get; set; }
+        public string ContactEmailAddress { get; set; }
+        // the label the ribbon commands blank
         public Label lblNoContacts => label1;
         private List<Field> lstAWAPIContactFields;
         private List<DBField> lstAWMDBContactFields;
@@ -670,7 +667,7 @@ namespace Act4Outlook.OutlookPlugin
             {
                 _contactFieldSelectForm._lstContactFields = lstAWMDBContactFields.Select(x => x.DisplayName).ToList();
             }
-            _contactFieldSelectForm.btn_Accept.Click += new EventHandler(btn_Accept_Click);
+            _contactFieldSelectForm.btn_accept.Click += new EventHandler(btn_Accept_Click);
             _contactFieldSelectForm.ShowDialog();
         }
 

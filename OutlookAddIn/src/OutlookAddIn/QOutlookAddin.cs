@@ -123,8 +123,8 @@ namespace MelriVia.OutlookAddin
 
                 Act4Outlook.OutlookPlugin.CreateContactForm ct = new Act4Outlook.OutlookPlugin.CreateContactForm(f7H9EslQd3);
                 ct.conf_Item = f7H9EslQd3;
-                ct.CreateAccContactEmail = contactEmail;
-                ct.CreateAccContactName = msg.SenderName;
+                ct.ContactEmailAddress = contactEmail;
+                ct.ContactName = msg.SenderName;
                 ct.Show();
             }
             catch (Exception ex)

@@ -123,7 +123,7 @@ namespace MelriVia.OutlookAddin
                         {
                             var contact = new CreateContactForm(f7H9EslQd3);
                             contact.conf_Item = f7H9EslQd3;
-                            contact.PrepareContactMailDialog(addr);
+                            contact.ContactEmailAddress = addr;
                             contact.lblNoContacts.Text = "";
                             contact.ShowDialog();
                         }
