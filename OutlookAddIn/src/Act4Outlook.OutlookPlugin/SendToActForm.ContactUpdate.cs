@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using AWAI.Framework.Classes;
 using AWAI.Framework.Classes.Companies;
 using AWAI.Framework.Classes.Groups;
-using CALDAVIO = AWAI;
 using Act4Outlook.Shared;
 using Microsoft.Office.Tools.Ribbon;
 using Outlook = Microsoft.Office.Interop.Outlook;
@@ -87,9 +86,9 @@ namespace Act4Outlook.OutlookPlugin
         {
             var alias = f?.Alias;
             if (string.IsNullOrEmpty(alias)) return;
-            if (f.FieldType == CALDAVIO.Framework.Classes.FieldType.Phone && !string.IsNullOrEmpty(fieldValue))
+            if (f.FieldType == AWAI.Framework.Classes.FieldType.Phone && !string.IsNullOrEmpty(fieldValue))
             {
-                fieldValue = JsonConvert.SerializeObject(new CALDAVIO.Framework.Classes.KAPI.Phones.PhoneNumber()
+                fieldValue = JsonConvert.SerializeObject(new AWAI.Framework.Classes.KAPI.Phones.PhoneNumber()
                     { FormattedNumber = fieldValue, RawNumber = fieldValue});
             }
 

@@ -3,7 +3,6 @@ using MelriVia.Log;
 using MelriVia.OutlookAddin.Classes;
 using AWAI.Framework.Classes;
 using AWAI.Framework.Classes.KAPI;
-using CALDAVIO = AWAI;
 using Companies = AWAI.Framework.Classes.Companies;
 using Groups = AWAI.Framework.Classes.Groups;
 using System;
@@ -222,15 +221,15 @@ namespace Act4Outlook.OutlookPlugin
 
         bool _isLoaded = false;
 
-        List<CALDAVIO.Framework.Classes.Contact> _selectedContacts;
+        List<AWAI.Framework.Classes.Contact> _selectedContacts;
 
-        List<CALDAVIO.Framework.Classes.Companies.Company> _selectedCompanies;
+        List<AWAI.Framework.Classes.Companies.Company> _selectedCompanies;
 
-        List<CALDAVIO.Framework.Classes.Groups.Group> _selectedGroups;
+        List<AWAI.Framework.Classes.Groups.Group> _selectedGroups;
 
-        List<CALDAVIO.Framework.Classes.Opportunity> _selectedOpportunities;
+        List<AWAI.Framework.Classes.Opportunity> _selectedOpportunities;
 
-        IEnumerable<CALDAVIO.Framework.Classes.Field> _fields;
+        IEnumerable<AWAI.Framework.Classes.Field> _fields;
 
         IEnumerable<KAPI.Classes.Fields.DBField> _kapiFields;
 
