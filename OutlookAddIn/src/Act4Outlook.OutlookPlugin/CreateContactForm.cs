@@ -62,7 +62,7 @@ namespace Act4Outlook.OutlookPlugin
         }
         private void LoadSelectedFields()
         {
-            conf_Item = (ConfigurationItem)_configManager.LoadConfig() ?? conf_Item ?? configItem;
+            conf_Item = _configManager.LoadConfig() ?? conf_Item ?? configItem;
             dgv.AllowUserToAddRows = false;
             LoadActFields();
             dgv.Refresh();
@@ -467,7 +467,7 @@ namespace Act4Outlook.OutlookPlugin
 
                     if (cb_SelectContactCompany.Checked)
                     {
-                        var relatedCompany = (Company)ApiHelper.Instance.CreateCompany(newContact.Company);
+                        var relatedCompany = ApiHelper.Instance.CreateCompany(newContact.Company);
                         newContact.CompanyID = relatedCompany.ID.ToString();
                     }
 
@@ -651,7 +651,7 @@ namespace Act4Outlook.OutlookPlugin
         }
         public void btn_Accept_Click(object sender, EventArgs e)
         {
-            conf_Item = (ConfigurationItem)_configManager.LoadConfig() ?? conf_Item ?? configItem;
+            conf_Item = _configManager.LoadConfig() ?? conf_Item ?? configItem;
             dgv.AllowUserToAddRows = false;
             LoadActFields();
             dgv.Refresh();

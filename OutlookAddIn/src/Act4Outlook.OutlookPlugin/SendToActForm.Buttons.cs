@@ -206,13 +206,12 @@ namespace Act4Outlook.OutlookPlugin
 
         private List<object> CreateCopyOfList<T>(List<T> listRecords)
         {
-            var listFirst = listRecords;
             List<object> listSecond = new List<object>();
 
-            foreach (var item in listFirst)
+            foreach (var item in listRecords)
             {
                 var jsonString = JsonConvert.SerializeObject(item);
-                listSecond.Add((object)JsonConvert.DeserializeObject<T>(jsonString));
+                listSecond.Add(JsonConvert.DeserializeObject<T>(jsonString));
             }
             return listSecond;
         }

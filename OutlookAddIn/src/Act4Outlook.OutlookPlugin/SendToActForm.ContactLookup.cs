@@ -492,36 +492,36 @@ namespace Act4Outlook.OutlookPlugin
                     }
                 }
 
-                if ((int)config.awaiKapi == 0)
+                if (config.awaiKapi == 0)
                 {
                     if (lstRecipients == null || lstRecipients.Count == 0)
                     {
                         if (emails.Count > 0)
                         {
-                            _selectedContacts = _api.LookupContactListObjectByEmails(emails, true, (string)config["Database"], (string)config["DisplayName"]);
+                            _selectedContacts = _api.LookupContactListObjectByEmails(emails, true, config["Database"], config["DisplayName"]);
                             ReloadSelectedRecords();
                         }
                     }
                     else
                     {
-                        _selectedContacts = _api.LookupContactListObjectByEmails(lstRecipients, true, (string)config["Database"], (string)config["DisplayName"]);
+                        _selectedContacts = _api.LookupContactListObjectByEmails(lstRecipients, true, config["Database"], config["DisplayName"]);
                         ReloadSelectedRecords();
                     }
                 }
-                else if ((int)config.awaiKapi == 1)
+                else if (config.awaiKapi == 1)
                 {
                     
                     if (lstRecipients == null || lstRecipients.Count == 0)
                     {
                         if (emails.Count > 0)
                         {
-                            _kapiContacts = _kapi.LookupContactListObjectByEmails(emails, true, (string)config["Database"], (string)config["DisplayName"]);
+                            _kapiContacts = _kapi.LookupContactListObjectByEmails(emails, true, config["Database"], config["DisplayName"]);
                             ReloadSelectedRecordsKapi();
                         }
                     }
                     else
                     {
-                        _kapiContacts = _kapi.LookupContactListObjectByEmails(lstRecipients, true, (string)config["Database"], (string)config["DisplayName"]);
+                        _kapiContacts = _kapi.LookupContactListObjectByEmails(lstRecipients, true, config["Database"], config["DisplayName"]);
                         ReloadSelectedRecordsKapi();
                     }
                 }

@@ -35,8 +35,7 @@ namespace Act4Outlook.OutlookPlugin
                 }
                 try
                 {
-                    bool isImportingMail = this.IsImportingMail;
-                    if (isImportingMail)
+                    if (this.IsImportingMail)
                     {
                         try
                         {
@@ -54,7 +53,7 @@ namespace Act4Outlook.OutlookPlugin
                             {
                                 File.Delete(path);
                             }
-                            ((_MailItem)mailItem).SaveAs(path, Type.Missing);
+                            mailItem.SaveAs(path, Type.Missing);
 
                             bool hasAttachments = false;
                             bool attachmentsFound = mailItem.Attachments != null && mailItem.Attachments.Count > 0;
@@ -203,20 +202,15 @@ namespace Act4Outlook.OutlookPlugin
                                 Contact contact = new Contact();
                                 contact.FirstName = this.ParseName(contactFieldObject.fullname);
                                 contact.LastName = this.ParseLastName(contactFieldObject.fullname);
-                                Contact item = (Contact)this._api.CreateContact(contact);
+                                Contact item = this._api.CreateContact(contact);
                                 list.Add(item);
                                 this.UpdateContact(list, this.config.FieldMap, contactFieldObject, UpdateType.Overwrite, this._selectedCompanies, this._selectedGroups, this._selectedOpportunities);
                                 this.Log(LanraTro.Lang.Res.getstr(23772) + contactFieldObject.fullname);
                             }
                             else
                             {
-                                object prefix = LanraTro.Lang.Res.getstr(23810);
-                                int num = list.Count;
-                                string text = num.ToString();
-                                object suffix = LanraTro.Lang.Res.getstr(23826);
-                                object updateTypeValue = this.config.UpdateType;
-                                this.Log(prefix + text + suffix + updateTypeValue);
-                                string updateType = (string)this.config.UpdateType;
+                                this.Log(LanraTro.Lang.Res.getstr(23810) + list.Count + LanraTro.Lang.Res.getstr(23826) + this.config.UpdateType);
+                                string updateType = this.config.UpdateType;
                                 bool overwriteBlanks = updateType == LanraTro.Lang.Res.getstr(10164);
                                 if (overwriteBlanks)
                                 {
@@ -268,13 +262,8 @@ namespace Act4Outlook.OutlookPlugin
                                 }
                                 else
                                 {
-                                    object prefix = LanraTro.Lang.Res.getstr(23810);
-                                    int num = list2.Count;
-                                    string text = num.ToString();
-                                    object suffix = LanraTro.Lang.Res.getstr(23826);
-                                    object updateTypeValue = this.config.UpdateType;
-                                    this.Log(prefix + text + suffix + updateTypeValue);
-                                    string updateType = (string)this.config.UpdateType;
+                                    this.Log(LanraTro.Lang.Res.getstr(23810) + list2.Count + LanraTro.Lang.Res.getstr(23826) + this.config.UpdateType);
+                                    string updateType = this.config.UpdateType;
                                     bool overwriteBlanks = updateType == LanraTro.Lang.Res.getstr(10164);
                                     if (overwriteBlanks)
                                     {
