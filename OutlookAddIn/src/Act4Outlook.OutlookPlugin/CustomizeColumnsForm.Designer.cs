@@ -162,7 +162,7 @@ namespace Act4Outlook.OutlookPlugin
             this.Name = "CustomizeColumnsForm";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "CustomizeColumnsForm";
-            this.Load += new System.EventHandler(this.ContactFieldSelectForm_Load);
+            this.Load += new System.EventHandler(this.CustomizeColumnsForm_Load);
             this.ResumeLayout(false);
 
         }

@@ -50,7 +50,7 @@ namespace Act4Outlook.OutlookPlugin
             this.DialogResult = DialogResult.OK;
         }
 
-        private void ContactFieldSelectForm_Load(object sender, EventArgs e)
+        private void CustomizeColumnsForm_Load(object sender, EventArgs e)
         {
             if (this.SelectedFields == null) this.SelectedFields = LoadColumns();
             lbSelectedFields.Items.AddRange(this.SelectedFields.ToArray());

@@ -2,7 +2,7 @@ namespace Act4Outlook.OutlookPlugin
 {
     partial class SendToActForm
     {
-        /// <summary>The controls the pieces declare (OutlookPlugin/SendToActForm.cs) and use, and the handlers they define.
+        /// <summary>The controls declared in SendToActForm.cs, and the handlers of the partial files.
         /// The record-type list, its label and the Contacts button show only for mails (ContactImportForm_Load);
         /// the progress box and Cancel only while sending (DisableControls / EnableControls).</summary>
         private void InitializeComponent()

@@ -1,25 +1,18 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using Act4Outlook.Shared;
 using AWAI.Framework.Classes;
-using AWAI.Framework.Classes.Companies;
-using AWAI.Framework.Classes.Groups;
-using AWAI.Framework.Classes.KAPI;
-using KAPI.Classes.Fields;
 using MelriVia.Config;
-using MelriVia.Log;
-using MelriVia.OutlookAddin.Classes;
 using MelriVia.Shared;
 using Newtonsoft.Json;
 using Outlook = Microsoft.Office.Interop.Outlook;
 
 namespace Act4Outlook.OutlookPlugin
 {
-    /// <summary>SendToActForm: the names its pieces and its callers use for what piece A declares,
-    /// and the helpers the pieces call that no piece defines.</summary>
+    /// <summary>SendToActForm's helpers: the contact fields, the failure flag, the bottom margin, the record-type list,
+    /// the progress and the conversions the worker uses.</summary>
     public partial class SendToActForm
     {
         /// <summary>The Act! contact fields (API), read once.</summary>
@@ -28,7 +21,6 @@ namespace Act4Outlook.OutlookPlugin
         /// <summary>Set by the worker when an item could not be sent.</summary>
         private bool _sendFailed;
 
-        // ---- what the ribbon commands use ----
         /// <summary>Leaves a margin below the buttons.</summary>
         public bool CustomBottomMargin { get => Padding.Bottom > 0; set => Padding = new Padding(0, 0, 0, value ? 12 : 0); }
 
@@ -39,7 +31,6 @@ namespace Act4Outlook.OutlookPlugin
                 cboHistoryType.Items.AddRange(new object[] { "Details and attachment", "Details and attachment individually", "Attachment only", "Details only", "Subject only" });
         }
 
-        // ---- helpers the pieces call ----
         private MelriVia.Shared.UpdateType _updateType = MelriVia.Shared.UpdateType.Overwrite;
 
         private void PrepareProgress()

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace Act4Outlook.Shared.Utils
 {
-    /// <summary>The message texts SendToActForm's send button shows (piece B). The two result messages are named after
+    /// <summary>The message texts SendToActForm's send button shows. The two result messages are named after
     /// failures, but B shows the first when every item was sent and the second when one failed; the texts say what happened.</summary>
     public static class ResourceText
     {
@@ -22,7 +22,7 @@ namespace Act4Outlook.Shared.Utils
 
 namespace LanraTro.Lang
 {
-    /// <summary>SendToActForm's string table (piece C), of which only the ids survive: each text is what its call site needs.</summary>
+    /// <summary>SendToActForm's string table (its worker's texts), of which only the ids survive: each text is what its call site needs.</summary>
     public static class Res
     {
         static readonly Dictionary<int, string> texts = new Dictionary<int, string>
