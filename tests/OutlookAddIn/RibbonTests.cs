@@ -147,7 +147,7 @@ namespace Enterprise.Tests
             Ribbon.SendEmailToAct(Selected("btnSendEmailToAct", Mail(1), Mail(2)));
             var form = OpenForm<Act4Outlook.OutlookPlugin.SendToActForm>();
             Assert.Equal(new object[] { Mail(1), Mail(2) }, form.SelectedRecords);
-            Assert.Equal(5, form.cmdActivities.Items.Count);
+            Assert.Equal(5, form.cboHistoryType.Items.Count);
         }
 
         [Fact]
@@ -232,7 +232,7 @@ namespace Enterprise.Tests
             var unknown = App.Session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderInbox).Items.Cast<Outlook.MailItem>().First(m => m.SenderEmailAddress == "dana@newcomer.example");
             Ribbon.CreateContactInAct(Opened("AddContact", unknown));
             var contact = OpenForm<Act4Outlook.OutlookPlugin.CreateContactForm>();
-            Assert.Equal("dana@newcomer.example", contact.CreateAccContactEmail);
+            Assert.Equal("dana@newcomer.example", contact.ContactEmailAddress);
 
             Ribbon.CreateActivityInAct(Selected("btnCreateActivityExplorer", Mail(1)));
             var activity = OpenForm<Act4Outlook.OutlookPlugin.CreateActivityForm>();

@@ -122,8 +122,8 @@ namespace MelriVia.OutlookAddin
 
                 Act4Outlook.OutlookPlugin.CreateContactForm contactForm = new Act4Outlook.OutlookPlugin.CreateContactForm(_oConfigurationItem);
                 contactForm.conf_Item = _oConfigurationItem;
-                contactForm.CreateAccContactEmail = contactEmail;
-                contactForm.CreateAccContactName = msg.SenderName;
+                contactForm.ContactEmailAddress = contactEmail;
+                contactForm.ContactName = msg.SenderName;
                 contactForm.Show();
             }
             catch (Exception ex)

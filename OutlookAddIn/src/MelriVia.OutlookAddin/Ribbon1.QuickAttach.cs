@@ -123,7 +123,7 @@ namespace MelriVia.OutlookAddin
                         {
                             var contact = new CreateContactForm(_oConfigurationItem);
                             contact.conf_Item = _oConfigurationItem;
-                            contact.PrepareContactMailDialog(addr);
+                            contact.ContactEmailAddress = addr;
                             contact.lblNoContacts.Text = "";
                             contact.ShowDialog();
                         }

@@ -33,7 +33,7 @@ namespace Act4Outlook.OutlookPlugin
                 return new List<Guid>();
 
             string criteria = "";
-            foreach (DBField f in UNW9ap0CK0)
+            foreach (DBField f in _kapiFields)
             {
                 foreach (string toCheck in fieldsToDupeCheck)
                 {
@@ -229,7 +229,7 @@ namespace Act4Outlook.OutlookPlugin
                 }
             }
 
-            return string.IsNullOrEmpty(criteria) ? null : G4795rLJSN.GetContactsWithFilter(criteria);
+            return string.IsNullOrEmpty(criteria) ? null : _kapi.GetContactsWithFilter(criteria);
         }
 
         public List<AWAI.Framework.Classes.Contact> FindDuplicateContact(Shared.ContactFieldMap map, HashSet<string> fieldsToDupeCheck, Shared.ContactFieldObject contactData)
@@ -239,7 +239,7 @@ namespace Act4Outlook.OutlookPlugin
             List<AWAI.Framework.Classes.Contact> lc = new List<AWAI.Framework.Classes.Contact>();
 
             List<AWAI.Framework.Filtering.FilterCriteria> crit = new List<AWAI.Framework.Filtering.FilterCriteria>();
-            foreach (AWAI.Framework.Classes.Field f in uoS9HifRN5)
+            foreach (AWAI.Framework.Classes.Field f in ContactFields)
             {
                 foreach (string toCheck in fieldsToDupeCheck) {
                     if (f.DisplayName.ToLower() == toCheck.ToLower())
@@ -401,7 +401,7 @@ namespace Act4Outlook.OutlookPlugin
                 }
             }
 
-            return (crit.Count == 0) ? null : TH69rBncoK.GetContactsWithFilter(crit);
+            return (crit.Count == 0) ? null : _api.GetContactsWithFilter(crit);
         }
                 
      
@@ -427,9 +427,9 @@ namespace Act4Outlook.OutlookPlugin
             if (!IsImportingMail)
                 return;
 
-            Jms90XvH67.Visible = true;
-            g129j6iwh8.Visible = true;
-            qD991xlF5p.Visible = true;
+            lblHistoryType.Visible = true;
+            btnContacts.Visible = true;
+            cboHistoryType.Visible = true;
 
             Log("FindAndLinkContact: Called from ContactImportForm_Load");
             FindAndLinkContact();
@@ -438,23 +438,23 @@ namespace Act4Outlook.OutlookPlugin
 
             if (config.RecordType == Shared.HistoryRecordType.Contact)
             {
-                qD991xlF5p.SelectedIndex = 0;
+                cboHistoryType.SelectedIndex = 0;
             }
             else if (config.RecordType == Shared.HistoryRecordType.Master)
             {
-                qD991xlF5p.SelectedIndex = 1;
+                cboHistoryType.SelectedIndex = 1;
             }
             else if (config.RecordType == Shared.HistoryRecordType.Folder)
             {
-                qD991xlF5p.SelectedIndex = 2;
+                cboHistoryType.SelectedIndex = 2;
             }
             else if (config.RecordType == Shared.HistoryRecordType.Billing)
             {
-                qD991xlF5p.SelectedIndex = 3;
+                cboHistoryType.SelectedIndex = 3;
             }
             else if (config.RecordType == Shared.HistoryRecordType.Email)
             {
-                qD991xlF5p.SelectedIndex = 4;
+                cboHistoryType.SelectedIndex = 4;
             }
         }
 
@@ -492,36 +492,36 @@ namespace Act4Outlook.OutlookPlugin
                     }
                 }
 
-                if ((int)config.APIType == 0)
+                if (config.APIType == 0)
                 {
                     if (lstRecipients == null || lstRecipients.Count == 0)
                     {
                         if (emails.Count > 0)
                         {
-                            rxa9wV3QM8 = TH69rBncoK.LookupContactListObjectByEmails(emails, true, (string)config["Database"], (string)config["DisplayName"]);
+                            _selectedContacts = _api.LookupContactListObjectByEmails(emails, true, config["Database"], config["DisplayName"]);
                             ReloadSelectedRecords();
                         }
                     }
                     else
                     {
-                        rxa9wV3QM8 = TH69rBncoK.LookupContactListObjectByEmails(lstRecipients, true, (string)config["Database"], (string)config["DisplayName"]);
+                        _selectedContacts = _api.LookupContactListObjectByEmails(lstRecipients, true, config["Database"], config["DisplayName"]);
                         ReloadSelectedRecords();
                     }
                 }
-                else if ((int)config.APIType == 1)
+                else if (config.APIType == 1)
                 {
                     
                     if (lstRecipients == null || lstRecipients.Count == 0)
                     {
                         if (emails.Count > 0)
                         {
-                            gUA9nwX6jD = G4795rLJSN.LookupContactListObjectByEmails(emails, true, (string)config["Database"], (string)config["DisplayName"]);
+                            _kapiContacts = _kapi.LookupContactListObjectByEmails(emails, true, config["Database"], config["DisplayName"]);
                             ReloadSelectedRecordsKapi();
                         }
                     }
                     else
                     {
-                        gUA9nwX6jD = G4795rLJSN.LookupContactListObjectByEmails(lstRecipients, true, (string)config["Database"], (string)config["DisplayName"]);
+                        _kapiContacts = _kapi.LookupContactListObjectByEmails(lstRecipients, true, config["Database"], config["DisplayName"]);
                         ReloadSelectedRecordsKapi();
                     }
                 }
@@ -568,7 +568,7 @@ namespace Act4Outlook.OutlookPlugin
 
         private void btnCancel_Click(object sender, EventArgs e)
         {
-            d4h9yRHOdH.CancelAsync();
+            _backgroundWorker.CancelAsync();
         }
 
         private void ContactImportForm_FormClosing(object sender, FormClosingEventArgs e)

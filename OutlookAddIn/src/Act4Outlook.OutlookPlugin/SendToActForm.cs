@@ -3,7 +3,6 @@ using MelriVia.Log;
 using MelriVia.OutlookAddin.Classes;
 using AWAI.Framework.Classes;
 using AWAI.Framework.Classes.KAPI;
-using CALDAVIO = AWAI;
 using Companies = AWAI.Framework.Classes.Companies;
 using Groups = AWAI.Framework.Classes.Groups;
 using System;
@@ -45,12 +44,12 @@ namespace Act4Outlook.OutlookPlugin
 
         public int iSelectedHistoryType;
 
-        public Microsoft.Office.Interop.Outlook.Application OutlookApp { get => outlookApp; internal set => outlookApp = value; }
+        public Microsoft.Office.Interop.Outlook.Application OutlookApp { get => outlookApp; set => outlookApp = value; }
 
 
         public SendToActForm()
         {
-            _logger = Services.Logger;
+            _logger = Logger.GetInstance;
 
             _api = ApiHelper.Instance;
 
@@ -222,15 +221,15 @@ namespace Act4Outlook.OutlookPlugin
 
         bool _isLoaded = false;
 
-        List<CALDAVIO.Framework.Classes.Contact> _selectedContacts;
+        List<AWAI.Framework.Classes.Contact> _selectedContacts;
 
-        List<CALDAVIO.Framework.Classes.Companies.Company> _selectedCompanies;
+        List<AWAI.Framework.Classes.Companies.Company> _selectedCompanies;
 
-        List<CALDAVIO.Framework.Classes.Groups.Group> _selectedGroups;
+        List<AWAI.Framework.Classes.Groups.Group> _selectedGroups;
 
-        List<CALDAVIO.Framework.Classes.Opportunity> _selectedOpportunities;
+        List<AWAI.Framework.Classes.Opportunity> _selectedOpportunities;
 
-        IEnumerable<CALDAVIO.Framework.Classes.Field> _fields;
+        IEnumerable<AWAI.Framework.Classes.Field> _fields;
 
         IEnumerable<KAPI.Classes.Fields.DBField> _kapiFields;
 
@@ -249,6 +248,6 @@ namespace Act4Outlook.OutlookPlugin
         private System.Windows.Forms.Button btnSend;
         private System.Windows.Forms.Button btnClose;
         private System.Windows.Forms.Label lblHistoryType;
-        internal System.Windows.Forms.ComboBox cboHistoryType;
+        public System.Windows.Forms.ComboBox cboHistoryType;
     }
 }

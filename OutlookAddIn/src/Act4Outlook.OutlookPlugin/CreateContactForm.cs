@@ -29,12 +29,9 @@ namespace Act4Outlook.OutlookPlugin
         private ConfigManager _configManager;
         public ConfigurationItem conf_Item;
         private ContactFieldSelectForm _contactFieldSelectForm;
-        public string ContactName { get; internal set; }
-        public string ContactEmailAddress { get; internal set; }
-        // the names the ribbon commands use
-        public string CreateAccContactEmail { get => ContactEmailAddress; set => ContactEmailAddress = value; }
-        public string CreateAccContactName { get => ContactName; set => ContactName = value; }
-        public void PrepareContactMailDialog(string emailAddress) => ContactEmailAddress = emailAddress;
+        public string ContactName { get; set; }
+        public string ContactEmailAddress { get; set; }
+        // the label the ribbon commands blank
         public Label lblNoContacts => label1;
         private List<Field> lstAWAPIContactFields;
         private List<DBField> lstAWMDBContactFields;
@@ -65,7 +62,7 @@ namespace Act4Outlook.OutlookPlugin
         }
         private void LoadSelectedFields()
         {
-            conf_Item = (ConfigurationItem)_configManager.LoadConfig() ?? conf_Item ?? configItem;
+            conf_Item = _configManager.LoadConfig() ?? conf_Item ?? configItem;
             dgv.AllowUserToAddRows = false;
             LoadActFields();
             dgv.Refresh();
@@ -470,7 +467,7 @@ namespace Act4Outlook.OutlookPlugin
 
                     if (cb_SelectContactCompany.Checked)
                     {
-                        var relatedCompany = (Company)ApiHelper.Instance.CreateCompany(newContact.Company);
+                        var relatedCompany = ApiHelper.Instance.CreateCompany(newContact.Company);
                         newContact.CompanyID = relatedCompany.ID.ToString();
                     }
 
@@ -654,7 +651,7 @@ namespace Act4Outlook.OutlookPlugin
         }
         public void btn_Accept_Click(object sender, EventArgs e)
         {
-            conf_Item = (ConfigurationItem)_configManager.LoadConfig() ?? conf_Item ?? configItem;
+            conf_Item = _configManager.LoadConfig() ?? conf_Item ?? configItem;
             dgv.AllowUserToAddRows = false;
             LoadActFields();
             dgv.Refresh();
@@ -670,7 +667,7 @@ namespace Act4Outlook.OutlookPlugin
             {
                 _contactFieldSelectForm._lstContactFields = lstAWMDBContactFields.Select(x => x.DisplayName).ToList();
             }
-            _contactFieldSelectForm.btn_Accept.Click += new EventHandler(btn_Accept_Click);
+            _contactFieldSelectForm.btn_accept.Click += new EventHandler(btn_Accept_Click);
             _contactFieldSelectForm.ShowDialog();
         }
 

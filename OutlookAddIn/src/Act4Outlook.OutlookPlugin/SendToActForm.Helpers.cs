@@ -1,71 +1,26 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using Act4Outlook.Shared;
 using AWAI.Framework.Classes;
-using AWAI.Framework.Classes.Companies;
-using AWAI.Framework.Classes.Groups;
-using AWAI.Framework.Classes.KAPI;
-using KAPI.Classes.Fields;
 using MelriVia.Config;
-using MelriVia.Log;
-using MelriVia.OutlookAddin.Classes;
 using MelriVia.Shared;
 using Newtonsoft.Json;
 using Outlook = Microsoft.Office.Interop.Outlook;
 
 namespace Act4Outlook.OutlookPlugin
 {
-    /// <summary>SendToActForm: the names its pieces and its callers use for what piece A declares,
-    /// and the helpers the pieces call that no piece defines.</summary>
+    /// <summary>SendToActForm's helpers: the contact fields, the failure flag, the bottom margin, the record-type list,
+    /// the progress and the conversions the worker uses.</summary>
     public partial class SendToActForm
     {
-        // ---- obfuscated names used by pieces B, C, D, E, F, H: each is its readable twin in piece A ----
-        private List<Contact> rxa9wV3QM8 { get => _selectedContacts; set => _selectedContacts = value; }
-        private List<Company> TRU9b1Kq7W { get => _selectedCompanies; set => _selectedCompanies = value; }
-        private List<Group> QRY9mxPr8r { get => _selectedGroups; set => _selectedGroups = value; }
-        private List<Opportunity> FZY9imPqfI { get => _selectedOpportunities; set => _selectedOpportunities = value; }
-        private List<MutableEntityExtended> gUA9nwX6jD { get => _kapiContacts; set => _kapiContacts = value; }
-        private List<MutableEntityExtended> qtY9AiHpXM { get => _kapiCompanies; set => _kapiCompanies = value; }
-        private List<MutableEntityExtended> W0r9OQyiVx { get => _kapiGroups; set => _kapiGroups = value; }
-        private List<MutableEntityExtended> I7s9G0WMR7 { get => _kapiOpportunities; set => _kapiOpportunities = value; }
-        private ApiHelper TH69rBncoK => _api;
-        private ApiHelper _apiHelper => _api;
-        private KapiHelper G4795rLJSN => _kapi;
-        private IEnumerable<DBField> UNW9ap0CK0 { get => _kapiFields; set => _kapiFields = value; }
-        private IEnumerable<Field> uoS9HifRN5 => _fields ?? (_fields = _api.GetContactFields());
-        private BackgroundWorker d4h9yRHOdH { get => _backgroundWorker; set => _backgroundWorker = value; }
-        private IContainer Ie197YhvnJ => components;
-        private Logger TJC9SYJ9Pb => _logger;
-        private Logger _log => _logger;
+        /// <summary>The Act! contact fields (API), read once.</summary>
+        private IEnumerable<Field> ContactFields => _fields ?? (_fields = _api.GetContactFields());
 
         /// <summary>Set by the worker when an item could not be sent.</summary>
-        private bool mX69esspaf;
+        private bool _sendFailed;
 
-        // controls: Send, the progress box, Cancel, Close; the record-type label, the Contacts button, the record-type list
-        private Button Klf92Ck3Rn => btnSend;
-        private GroupBox sY79gKS9Yb => grpProgress;
-        private Button QCI9K31YKs => btnCancel;
-        private Button aXl96LuYIX => btnClose;
-        private Label Jms90XvH67 => lblHistoryType;
-        private Button g129j6iwh8 => btnContacts;
-        private ComboBox qD991xlF5p => cboHistoryType;
-
-        /// <summary>A's `Services.Logger`: the add-in's logger.</summary>
-        private static class Services
-        {
-            internal static Logger Logger => MelriVia.Log.Logger.GetInstance;
-        }
-
-        // ---- what the ribbon commands use ----
-        public void SetupConfig(ConfigurationItem configuration) => config = configuration;
-        public bool IsSendMode { get => IsSendAndLink; set => IsSendAndLink = value; }
-        public Outlook.Application OutlookApplication { get => OutlookApp; set => OutlookApp = value; }
-        public Outlook.Application ThisApplication { get => OutlookApp; set => OutlookApp = value; }
-        public ComboBox lstRecords => cboHistoryType;
-        public ComboBox cmdActivities => cboHistoryType;
         /// <summary>Leaves a margin below the buttons.</summary>
         public bool CustomBottomMargin { get => Padding.Bottom > 0; set => Padding = new Padding(0, 0, 0, value ? 12 : 0); }
 
@@ -76,7 +31,6 @@ namespace Act4Outlook.OutlookPlugin
                 cboHistoryType.Items.AddRange(new object[] { "Details and attachment", "Details and attachment individually", "Attachment only", "Details only", "Subject only" });
         }
 
-        // ---- helpers the pieces call ----
         private MelriVia.Shared.UpdateType _updateType = MelriVia.Shared.UpdateType.Overwrite;
 
         private void PrepareProgress()

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using AWAI.Framework.Classes;
 using AWAI.Framework.Classes.Companies;
 using AWAI.Framework.Classes.Groups;
-using CALDAVIO = AWAI;
 using Act4Outlook.Shared;
 using Microsoft.Office.Tools.Ribbon;
 using Outlook = Microsoft.Office.Interop.Outlook;
@@ -30,7 +29,7 @@ namespace Act4Outlook.OutlookPlugin
             var Fields = ApiHelper.Instance.GetContactFields();
             foreach (var contact in lstContact)
             {
-                _log.Log("The lstContact lstnodes.Attributes: " + contact);
+                _logger.Log("The lstContact lstnodes.Attributes: " + contact);
                 if (Company != null && Company.Count > 0)
                 {
                     contact.Company = Company[0].Name;
@@ -75,7 +74,7 @@ namespace Act4Outlook.OutlookPlugin
                 WriteValueToContact(contact, contactData.Website, Fields.FirstOrDefault(f => f.InternalName == fieldMap.Website));
                 WriteValueToContact(contact, contactData.Department, Fields.FirstOrDefault(f => f.InternalName == fieldMap.Department));
                 WriteValueToContact(contact, contactData.JobTitle, Fields.FirstOrDefault(f => f.InternalName == fieldMap.JobTitle));
-                _apiHelper.UpdateContact(contact);
+                _api.UpdateContact(contact);
             }
             
         }
@@ -87,9 +86,9 @@ namespace Act4Outlook.OutlookPlugin
         {
             var alias = f?.Alias;
             if (string.IsNullOrEmpty(alias)) return;
-            if (f.FieldType == CALDAVIO.Framework.Classes.FieldType.Phone && !string.IsNullOrEmpty(fieldValue))
+            if (f.FieldType == AWAI.Framework.Classes.FieldType.Phone && !string.IsNullOrEmpty(fieldValue))
             {
-                fieldValue = JsonConvert.SerializeObject(new CALDAVIO.Framework.Classes.KAPI.Phones.PhoneNumber()
+                fieldValue = JsonConvert.SerializeObject(new AWAI.Framework.Classes.KAPI.Phones.PhoneNumber()
                     { FormattedNumber = fieldValue, RawNumber = fieldValue});
             }
 
