@@ -13,10 +13,10 @@ using Mailmerge4Act.Merge;
 
 namespace OptinManagerWeb.Forms
 {
-    /// <summary>The wizard's layout, the controls and state the main piece (SendEmailWizard.cs) lacks, and the helpers the send uses.</summary>
+    /// <summary>The wizard's layout, the controls and state SendEmailWizard.cs does not declare, and the helpers the send uses.</summary>
     public partial class SendEmailWizard
     {
-        // state and controls of the send and page pieces that the main piece does not declare
+        // state and controls of the send and the pages that SendEmailWizard.cs does not declare
         bool isAfterFirstEmail;
         List<string> emlFiles;
         List<Guid> failedToSendIDs;

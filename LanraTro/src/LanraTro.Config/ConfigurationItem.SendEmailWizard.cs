@@ -2,7 +2,7 @@ using Newtonsoft.Json;
 
 namespace LanraTro.Config
 {
-    /// <summary>The names the e-mail wizard's pieces use for the settings above.</summary>
+    /// <summary>The names the e-mail wizard uses for the settings above.</summary>
     public partial class ConfigurationItem
     {
         [JsonIgnore] public ApiType ApiType { get => WebAPISettings.ApiType; set => WebAPISettings.ApiType = value; }

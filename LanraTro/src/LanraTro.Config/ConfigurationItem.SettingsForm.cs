@@ -2,7 +2,7 @@ using Newtonsoft.Json;
 
 namespace LanraTro.Config
 {
-    /// <summary>The names the settings form's pieces use for the settings above.</summary>
+    /// <summary>The names the settings form uses for the settings above.</summary>
     public partial class ConfigurationItem
     {
         public string HistoryTypeName { get; set; }

@@ -49,7 +49,7 @@ namespace MelriVia.Config
         [JsonIgnore] public HistoryRecordType RecordType => HistoryRecordType;
         public string this[string name] => name == "Database" ? ActExclusionField : name == "DisplayName" ? ActExclusionValue : null;
 
-        // The names the Ribbon1 pieces read.
+        // The names the ribbon commands read.
         [JsonIgnore] public string UserName => Username;
         [JsonIgnore] public string WebApiUrl => Act4OutlookAPIURL;
         [JsonIgnore] public string ActUrl { get => APFWURL; set => APFWURL = value; }
